@@ -1,0 +1,28 @@
+namespace NWN2Toolset.NWN2.Rules
+{
+	/////////////////////////////
+	//  GMATERIAL_ID enum
+	//  GMaterial Type
+	//	Total Materials: 13
+	/////////////////////////////
+	public enum GMATERIAL_ID
+	{
+		GMATERIAL_NONSPECIFIC = 0,
+		GMATERIAL_METAL_ADAMANTINE = 1,
+		GMATERIAL_METAL_COLD_IRON = 2,
+		GMATERIAL_METAL_DARKSTEEL = 3,
+		GMATERIAL_METAL_IRON = 4,
+		GMATERIAL_METAL_MITHRAL = 5,
+		GMATERIAL_METAL_ALCHEMICAL_SILVER = 6,
+		GMATERIAL_WOOD_DUSKWOOD = 7,
+		GMATERIAL_WOOD_DARKWOOD = 8,
+		GMATERIAL_CREATURE_RED_DRAGON = 9,
+		GMATERIAL_CREATURE_SALAMANDER = 10,
+		GMATERIAL_CREATURE_UMBER_HULK = 11,
+		GMATERIAL_CREATURE_WYVERN = 12,
+		/// <summary>
+		/// MAX equals 13, the count of the materials 0 to 12.
+		/// </summary>
+		GMATERIAL_MAX = 13
+	};
+}

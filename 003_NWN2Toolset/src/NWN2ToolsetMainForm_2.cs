@@ -1,0 +1,613 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+using Crownwood.DotNetMagic.Common;
+using Crownwood.DotNetMagic.Docking;
+using GlacialComponents.Controls;
+using NWN2Toolset;
+using NWN2Toolset.Data;
+using NWN2Toolset.NWN2;
+using NWN2Toolset.NWN2.Data;
+using NWN2Toolset.NWN2.Data.Blueprints;
+using NWN2Toolset.NWN2.Data.Campaign;
+using NWN2Toolset.NWN2.Data.Instances;
+using NWN2Toolset.NWN2.Data.Templates;
+using NWN2Toolset.NWN2.Data.TypedCollections;
+using NWN2Toolset.NWN2.NetDisplay;
+using NWN2Toolset.NWN2.UI;
+using NWN2Toolset.NWN2.Views;
+using NWN2Toolset.Plugins;
+using NWN2Toolset.Properties;
+using OEILocalization;
+using OEIShared.IO;
+using OEIShared.UI;
+using OEIShared.Utils;
+using NWN2Toolset.NWN2.IO;
+using TD.SandBar;
+
+namespace NWN2Toolset
+{
+	public partial class NWN2ToolsetMainForm : Form
+	{
+		#region part 2: AutoSave and verification    
+		private void DoAutosave()
+		{
+			// Captured before saving so the finally block can switch the module back to its
+			// original name, even if the save throws.
+			string strOriginalModuleName = bm.FileName;
+			try
+			{
+				string filePath = null;
+				// An unnamed module still needs a fixed base name, so its autosaves all share one
+				// set of rotating slots.
+				if (bm.Name == string.Empty)
+				{
+					filePath = Path.Combine(bm.Repository.DirectoryName, "savecache");
+					filePath = Path.Combine(filePath, "unnamed_autosaved_module");
+				}
+				else
+				{
+					filePath = Path.Combine(bm.Repository.DirectoryName, "savecache");
+					filePath = Path.Combine(filePath, bm.Name) + "_autosaved_module";
+				}
+
+				// -1 means no free slot was found. If AutosaveCopies is zero or less, the loop
+				// never runs and the rotation branch below takes over with no valid slot.
+				int saveCopy = -1;
+				// Picks the lowest-numbered free slot, counting from 1. The file name is the base
+				// path, the slot number, then ".mod", for example "name_autosaved_module2.mod".
+				for (int i = 0; i < NWN2ToolsetPreferences.Instance.General.AutosaveCopies; ++i)
+				{
+					string path = filePath + (i + 1) + ".mod";
+					if (!File.Exists(path))
+					{
+						saveCopy = i + 1;
+						break;
+					}
+				}
+
+				// if we didn't find an open spot, rename all the files        
+				if (saveCopy == -1)
+				{
+					File.Delete(filePath + 1 + ".mod");
+
+					for (int i = 1; i < NWN2ToolsetPreferences.Instance.General.AutosaveCopies; ++i)
+					{
+						File.Move(filePath + (i + 1) + ".mod", filePath + i + ".mod");
+					}
+					saveCopy = NWN2ToolsetPreferences.Instance.General.AutosaveCopies;
+				}
+
+				// SaveModule can change the module's location type. It is restored afterwards so
+				// the autosave does not change where a later normal save goes.
+				ModuleLocationType eOldLocationType = Module.LocationType;
+
+				GC.Collect();
+
+				switch (Module.LocationType)
+				{
+					// A directory module is still autosaved as a single packed .mod file, the same
+					// as a file module.
+					case ModuleLocationType.File:
+					{
+						SaveModule(filePath + saveCopy + ".mod", ModuleLocationType.File, true);
+						break;
+					}
+					case ModuleLocationType.Directory:
+					{
+						SaveModule(filePath + saveCopy + ".mod", ModuleLocationType.File, true);
+						break;
+					}
+					// A temporary module is saved as temporary, not as a file.
+					case ModuleLocationType.Temporary:
+					{
+						SaveModule(filePath + saveCopy + ".mod", ModuleLocationType.Temporary, true);
+						break;
+					}
+				}
+				Module.LocationType = eOldLocationType;
+			}
+			catch (Exception e)
+			{
+				// Autosave failures are reported and swallowed, so a failed autosave never
+				// propagates out of this method.
+				MessageBox.Show(RMManager.GetString(GetType(), "IDS_AUTOSAVE_MODULE_ERROR") + e.ToString(), 
+					RMManager.GetString(GetType(), "IDS_TITLE_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			finally
+			{
+				// The rename back has its own try/catch, so a failure there is reported without
+				// hiding the outcome of the save.
+				try
+				{
+					// module might have switched to in-temp view mode
+					// so need to switch it back
+					Module.RenameModule(strOriginalModuleName);
+				}
+				catch (Exception e)
+				{
+					MessageBox.Show(RMManager.GetString(GetType(), "IDS_MODULE_RENAME_ERROR") + e.ToString(), 
+						RMManager.GetString(GetType(), "IDS_TITLE_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
+				ca = cb;
+			}
+		}
+
+		#endregion
+
+		#region part 2: save and dispose
+		private void NWN2ToolsetMainForm_Closing(object sender, CancelEventArgs e)
+		{
+			// Closing goes ahead unless the user picks Cancel at the prompt. Answering No closes
+			// without saving.
+			e.Cancel = false;
+
+			if (Module.Dirty)
+			{
+				DialogResult oResult = MessageBox.Show(RMManager.GetString(GetType(), "IDS_MODULE_DIRTY_NEED_TO_RESAVE"),
+					RMManager.GetString(GetType(), "IDS_TITLE_WARN"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
+				if (oResult == DialogResult.Yes)
+				{
+					NWN2ToolsetMainForm_Save(sender, e);
+				}
+				else if (oResult == DialogResult.Cancel)
+				{
+					e.Cancel = true;
+					return;
+				}
+			}
+
+			// Clearing the selections in every area viewer before shutdown stops the property grid
+			// from being refilled while the form closes.
+			List<NWN2AreaViewer> aViewers = GetAllAreaViewers();
+
+			for (int i = 0; i < aViewers.Count; i++)
+			{
+				aViewers[i].SelectedNDOs.Clear();
+				aViewers[i].SelectedInstances.Clear();
+			}
+
+			//This will prevent errors from happening if winforms tries to show the property grid on form closing (which isn't supposed to happen)
+			bl.SelectedObjects = null;
+
+			//Need to save off the current layout before we get distracted by campaigns.
+			NWN2ToolsetPreferences.Instance.General.ToolbarLayout = ci.GetLayout(true);
+
+			// Preferences are shut down last, after the toolbar layout has been written into them,
+			// so the layout is included.
+			NWN2ToolsetPreferences.Instance.Shutdown(App.bb);
+		}
+		#endregion
+
+		#region part 20: CreateResourceFromTemplate
+		public object CreateResourceFromTemplate(string sFilename, INWN2GameResourceContainer cContainer)
+		{
+			// The extension is compared without its leading dot and in upper case. For example
+			// "foo.are" gives "ARE", which matches the exact-case checks further down.
+			string sExtension = Path.GetExtension(sFilename).TrimStart(new char[] { '.' }).ToUpper();
+			string sTemporaryName = null;
+
+			if (string.Compare(sExtension, "ARE", true) == 0)
+			{
+				// The template is copied under a temporary name that the container supplies for
+				// the resource type. Only area, conversation and script templates are supported.
+				sTemporaryName = cContainer.GetTemporaryName(ModuleResourceType.Area);
+			}
+			else if (string.Compare(sExtension, "DLG", true) == 0)
+			{
+				sTemporaryName = cContainer.GetTemporaryName(ModuleResourceType.Conversation);
+			}
+			else if (string.Compare(sExtension, "NSS", true) == 0)
+			{
+				sTemporaryName = cContainer.GetTemporaryName(ModuleResourceType.Script);
+			}
+			else
+			{
+				throw new Exception("ERROR: CreateNewFile type is not setup.");
+			}
+
+			string sNewPath = Path.Combine(cContainer.Repository.DirectoryName, sTemporaryName + "." + sExtension);
+			// If a file with the temporary name already exists, nothing is copied or registered
+			// and the method returns null.
+			if (!File.Exists(sNewPath))
+			{
+				File.Copy(sFilename, sNewPath);
+				// Copies of read-only templates would stay read-only, so the flag is cleared to
+				// let the new resource be saved.
+				File.SetAttributes(sNewPath, File.GetAttributes(sNewPath) & ~FileAttributes.ReadOnly);
+
+				// The file has to be registered in the repository before the typed resource is
+				// built from that repository and added to the container.
+				cContainer.Repository.Resources.Add(new DirectoryResourceEntry(sTemporaryName + "." + sExtension, cContainer.Repository));
+
+				if (sExtension == "ARE")
+				{
+					NWN2GameArea cArea = new NWN2GameArea(sTemporaryName, cContainer.Repository.DirectoryName, cContainer.Repository);
+					cArea = cContainer.AddResource(cArea) as NWN2GameArea;
+
+					return cArea;
+				}
+				else if (sExtension == "DLG")
+				{
+					NWN2GameConversation cConversation = new NWN2GameConversation(sTemporaryName, cContainer.Repository.DirectoryName, cContainer.Repository);
+					cConversation = cContainer.AddResource(cConversation) as NWN2GameConversation;
+
+					return cConversation;
+				}
+				else if (sExtension == "NSS")
+				{
+					NWN2GameScript cScript = new NWN2GameScript(sTemporaryName, cContainer.Repository.DirectoryName, cContainer.Repository);
+					cScript = cContainer.AddResource(cScript) as NWN2GameScript;
+
+					return cScript;
+				}
+				else
+				{
+					throw new Exception("ERROR: CreateNewFile type is not setup.");
+				}
+			}
+
+			return null;
+		}
+		#endregion
+
+		#region part 21: Verification
+		#region delegates
+		delegate void RunVerificationDelegate(NWN2ModuleVerificationType type);
+		#endregion
+
+		public void RunVerification(NWN2ModuleVerificationType cType)
+		{
+			// Invoke runs the verification on the form's UI thread and blocks the caller until it
+			// finishes, so this can be called from other threads.
+			Invoke(new RunVerificationDelegate(RunVerificationImpl), new object[] { cType });
+		}
+
+		private void RunVerificationImpl(NWN2ModuleVerificationType type)
+		{
+			bb.ShowContent(bk);
+			// Earlier output is cleared so that each run shows only its own results.
+			bh.ClearVerifyOutput();
+
+			using (OEIWaitCursor waitCursor = new OEIWaitCursor())
+			{
+				// Only plugins that implement INWN2VerifyPlugin take part. They all write into the
+				// same output, in plugin list order.
+				foreach (INWN2Plugin plugin in fz.Plugins)
+				{
+					INWN2VerifyPlugin verifyPlugin = plugin as INWN2VerifyPlugin;
+					if (verifyPlugin != null)
+					{
+						verifyPlugin.Verify(App, Module, type, bh);
+					}
+				}
+			}
+		}
+		#endregion
+
+		#region Part 20: Surface Mesh
+		public bool SurfaceMeshVisible
+		{
+			get
+			{
+				return eb.SurfaceMeshVisible;
+			}
+			set
+			{
+				eb.SurfaceMeshVisible = value;
+			}
+		}
+		#endregion
+
+		#region part 21.2: Show/hide routines
+		private void m_showHideButtonItem_Click(object obj, EventArgs args)
+		{
+			MenuButtonItem pItem = obj as MenuButtonItem;
+			// The clicked item is toggled first, so the filter built below already includes the
+			// new state.
+			pItem.Checked = !pItem.Checked;
+
+
+			// The filter is rebuilt from every menu item's check state, not patched for the one
+			// item that changed.
+			NWN2InstanceFilter eFilter = NWN2InstanceFilter.None; ;
+
+			if (ee.Checked) eFilter |= NWN2InstanceFilter.Creature;
+			if (ef.Checked) eFilter |= NWN2InstanceFilter.Door;
+			if (eg.Checked) eFilter |= NWN2InstanceFilter.Encounter;
+			if (eh.Checked) eFilter |= NWN2InstanceFilter.Item;
+			if (ei.Checked) eFilter |= NWN2InstanceFilter.Placeable;
+			if (ej.Checked) eFilter |= NWN2InstanceFilter.Sound;
+			if (ek.Checked) eFilter |= NWN2InstanceFilter.StaticCamera;
+			if (el.Checked) eFilter |= NWN2InstanceFilter.Store;
+			if (em.Checked) eFilter |= NWN2InstanceFilter.Trigger;
+			if (en.Checked) eFilter |= NWN2InstanceFilter.Waypoint;
+			if (ew.Checked) eFilter |= NWN2InstanceFilter.Tree;
+			if (ex.Checked) eFilter |= NWN2InstanceFilter.Environment;
+			if (ey.Checked) eFilter |= NWN2InstanceFilter.Light;
+			if (fl.Checked) eFilter |= NWN2InstanceFilter.PlacedEffect;
+			if (ᑆ.Checked) eFilter |= NWN2InstanceFilter.PlacedEffectHelper;
+
+			// When lights are hidden, the light spheres are switched off too. Turning lights back
+			// on does not bring the spheres back.
+			if (!ey.Checked)
+			{
+				NWN2NetDisplayManager.Instance.ShowLightSpheres = false;
+			}
+
+			// spawn points
+			NWN2NetDisplayManager.Instance.SetSpawnPointVisibility(eg.Checked);
+
+			NWN2NetDisplayManager.Instance.InstanceFilter = eFilter;
+		}
+
+		private void NWN2ToolsetMainForm_ShowHideMenuPopup(object obj, MenuPopupEventArgs args)
+		{
+			// The check marks are refreshed from the stored preference each time the menu opens,
+			// so they match the current filter.
+			NWN2InstanceFilter eFilter = NWN2ToolsetPreferences.Instance.Graphics.InstanceFilter;
+
+			ee.Checked = ((eFilter & NWN2InstanceFilter.Creature          ) > 0);
+			ef.Checked = ((eFilter & NWN2InstanceFilter.Door              ) > 0);
+			eg.Checked = ((eFilter & NWN2InstanceFilter.Encounter         ) > 0);
+			eh.Checked = ((eFilter & NWN2InstanceFilter.Item              ) > 0);
+			ei.Checked = ((eFilter & NWN2InstanceFilter.Placeable         ) > 0);
+			ej.Checked = ((eFilter & NWN2InstanceFilter.Sound             ) > 0);
+			ek.Checked = ((eFilter & NWN2InstanceFilter.StaticCamera      ) > 0);
+			el.Checked = ((eFilter & NWN2InstanceFilter.Store             ) > 0);
+			em.Checked = ((eFilter & NWN2InstanceFilter.Trigger           ) > 0);
+			en.Checked = ((eFilter & NWN2InstanceFilter.Waypoint          ) > 0);
+			ew.Checked = ((eFilter & NWN2InstanceFilter.Tree              ) > 0);
+			ex.Checked = ((eFilter & NWN2InstanceFilter.Environment       ) > 0);
+			ey.Checked = ((eFilter & NWN2InstanceFilter.Light             ) > 0);
+			fl.Checked = ((eFilter & NWN2InstanceFilter.PlacedEffect      ) > 0);
+			ᑆ.Checked  = ((eFilter & NWN2InstanceFilter.PlacedEffectHelper) > 0);
+		}
+		#endregion
+
+		#region part 22.5: Mouse Mode Stuff
+		private void m_toolBarMouseMode_ButtonClick(object obj, EventArgs args)
+		{
+			if (obj == eo)
+			{
+				NWN2AreaViewer.MouseMode = MouseMode.SelectObjects;
+			}
+			else if (obj == ep)
+			{
+				// The paint-object button does not set a single mode. The mode depends on the
+				// focused blueprint type, and the ghost preview is refreshed at the same time.
+				UpdateGhostObjectAndMouseMode();
+			}
+			else if (obj == eu)
+			{
+				NWN2AreaViewer.MouseMode = MouseMode.PaintSpawnPoint;
+			}
+			else if (obj == eq)
+			{
+				NWN2AreaViewer.MouseMode = MouseMode.SelectTerrain;
+			}
+			else if (obj == er)
+			{
+				NWN2AreaViewer.MouseMode = MouseMode.PaintTerrain;
+			}
+			else if (obj == et)
+			{
+				NWN2AreaViewer.MouseMode = MouseMode.SetStartLocation;
+			}
+			else if (obj == es)
+			{
+				NWN2AreaViewer.MouseMode = MouseMode.SelectTiles;
+			}
+			else if (obj == ev)
+			{
+				NWN2AreaViewer.MouseMode = MouseMode.CreateTransition;
+			}
+		}
+
+		private void m_toolBarMouseMode_PopupMenu(object obj, EventArgs args)
+		{
+			// One menu entry covers several related modes, so its check mark shows for any of
+			// them.
+			eo.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SelectObjects ||
+				             NWN2AreaViewer.MouseMode == MouseMode.MoveObjects ||
+				             NWN2AreaViewer.MouseMode == MouseMode.SelectCameras);
+
+			ep.Checked = (NWN2AreaViewer.MouseMode == MouseMode.PaintObjects ||
+                             NWN2AreaViewer.MouseMode == MouseMode.PaintPolygon);
+
+            eu.Checked = (NWN2AreaViewer.MouseMode == MouseMode.PaintSpawnPoint);
+			eq.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SelectTerrain);
+			er.Checked = (NWN2AreaViewer.MouseMode == MouseMode.PaintTerrain);
+			et.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SetStartLocation);
+			es.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SelectTiles);
+			ev.Checked = (NWN2AreaViewer.MouseMode == MouseMode.CreateTransition);
+		}
+		#endregion
+
+		#region part 23: Toolbar snapping
+		public bool SnapOn
+		{
+			get
+			{
+				return fm.Checked;
+			}
+		}
+
+		private void m_mouseSnap_Click(object sender, EventArgs e)
+		{
+			fm.Checked = !fm.Checked;
+		}
+		#endregion
+
+		#region part 24: Script Generation
+		private void UpdateCompilerDebugInfo()
+		{
+			Compiler.GenerateDebugInfo = NWN2ToolsetPreferences.Instance.Script.GenerateDebugInformation;
+		}
+
+		private void NWN2ToolsetMainForm_CompilerSettingsChanged(object sender, EventArgs e)
+		{
+			UpdateCompilerDebugInfo();
+		}
+		#endregion
+
+		#region part 24: GFF Conversion
+		private void NWN2MainToolsetWindow_DisplayConversionProgress(byte[] loadData, ref bool exitProgram)
+		{
+			BinaryReader reader = new BinaryReader(new MemoryStream(loadData));
+			// The first four bytes of the payload hold the progress value as an Int32. Any value
+			// other than the two handled cases throws.
+			ConvertGFFProgress progress = (ConvertGFFProgress)reader.ReadInt32();
+			reader.Close();
+			switch (progress)
+			{
+				case ConvertGFFProgress.IN_PROGRESS:
+					MessageBox.Show(RMManager.GetString(GetType(), "IDS_TERRAIN_DIALOG_TEXT"),
+						RMManager.GetString(GetType(), "IDS_TITLE_TERRAIN_DIALOG"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					break;
+				case ConvertGFFProgress.COMPLETE:
+					break;
+				default:
+					throw new Exception("ERROR: This conversion type is not setup for this program.");
+			}
+		}
+		#endregion
+
+		#region part 25: Compile
+		public string Compile(string sFilename, string sDirectoryName)
+		{
+			return Compiler.CompileFile(sFilename, sDirectoryName);
+		}
+		#endregion
+
+		#region part 27: Ticks
+		//Used so property grid tick stops when toolset not active
+		public static void StopTickTimer()
+		{
+			bx.Stop();
+		}
+		#endregion
+
+		#region Tools->Options Menu
+		private void NWN2ToolsetMainForm_OptionsFormFinished(object obj, EventArgs args)
+		{
+			NWN2GameModule m = obj as NWN2GameModule;
+			// Assumes obj is an NWN2GameModule. Any other sender leaves m null and throws.
+			NWN2CampaignManager.Instance.ActiveCampaign = NWN2CampaignManager.Instance[m.ModuleInfo.CampaignID];
+		}
+		#endregion
+
+		#region OpenResourceManagerResource
+		private void OpenResourceManagerResource(IResourceEntry cEntry)
+		{
+			ShowResource(cEntry.FullName);
+		}
+		#endregion
+
+		#region PropertyGrid Stuff
+		private void NWN2ToolsetMainForm_PreviewWindowStateChanged(object obj, EventArgs args)
+		{
+			NWN2ToolsetPreferences.Instance.PropertyGrid.DefaultPreviewWindow = bl.ShowPreview;
+		}
+		#endregion
+
+		#region PaintObjects
+
+		private void m_blueprintView_PaintObjectSelectionChanged(object obj, BlueprintSelectionChangedEventArgs args)
+		{
+			NWN2BlueprintView bluePrintView = obj as NWN2BlueprintView;
+			if (bluePrintView == null) return;
+
+			// An empty selection shows a placeholder panel and returns early, so the ghost object
+			// and mouse mode are left unchanged.
+			if (args.Selection.Length == 0)
+			{
+				CreateNewPropertyPanel(null, null, false, RMManager.GetString(GetType(), "IDS_NOTHING_SELECTED"));
+				return;
+			}
+			else
+			{
+				System.Text.StringBuilder output = new System.Text.StringBuilder();
+				foreach (object o in args.Selection)
+				{
+					if (o is INWN2Object)
+					{
+						INWN2Object inwn = o as INWN2Object;
+						// The selected objects' localized names are joined without any separator
+						// to form the panel title.
+						output.Append(inwn.LocalizedName[BWLanguages.CurrentLanguage]);
+					}
+				}
+				CreateNewPropertyPanel(args.Selection, Module, false, output.ToString());
+			}
+
+			UpdateGhostObjectAndMouseMode();
+		}
+
+		public string ToolbarLayout
+		{
+			set { ci.SetLayout(value); }
+			get { return ci.GetLayout(true); }
+		}
+
+		public void UpdateGhostObjectAndMouseMode()
+		{
+            NWN2AreaViewer ava = GetActiveViewer() as NWN2AreaViewer;
+			if (ava != null)
+			{
+				NWN2ObjectType eType = bo.GetFocusedListObjectType();
+
+                // Set default mode to paint objects
+                NWN2AreaViewer.MouseMode = MouseMode.PaintObjects;
+
+                // Reset mouse mode to paint polygon if one is needed
+                if (eType == NWN2ObjectType.Trigger || eType == NWN2ObjectType.Encounter)
+				{
+					NWN2AreaViewer.MouseMode = MouseMode.PaintPolygon;
+				}
+
+				NWN2BlueprintCollection bpc = bo.GetFocusedListSelectedBlueprints();
+                
+                // With exactly one non-prefab blueprint, a real instance is created so the ghost
+                // shows what will be placed. Otherwise the first selected item is used as the
+                // ghost directly. With nothing selected, the previous ghost is kept.
+                if (bpc.Count == 1 && eType != NWN2ObjectType.Prefab)
+                {
+                    INWN2Instance miInst = NWN2GlobalBlueprintManager.CreateInstanceFromBlueprint(bpc[0]);
+                    ava.PaintObjectInput.MouseGhostObject = miInst as INWN2Object;
+			        ava.PaintObjectInput.MouseGhostBlueprint = bpc[0];
+                }
+                else if (bpc.Count > 0)
+                {
+                    ava.PaintObjectInput.MouseGhostObject = bpc[0] as INWN2Object;
+                }
+			}
+		}
+
+        public void AttachInstancesToMouse(List<INWN2Object> pCollection)
+        {
+            NWN2AreaViewer ava = GetActiveViewer() as NWN2AreaViewer;
+            if (ava != null)
+            {
+                // Attaching instances always switches to paint-object mode, whatever the focused
+                // blueprint type.
+                NWN2AreaViewer.MouseMode = MouseMode.PaintObjects;
+                ava.PaintObjectInput.MouseGhostObjects = pCollection;
+
+                // Create a focused property grid
+                object[] myobj = new object[pCollection.Count];
+                System.Text.StringBuilder output = new System.Text.StringBuilder();
+                for (int i = 0; i < pCollection.Count; i++)
+                {
+                    output.Append(pCollection[i].LocalizedName[BWLanguages.CurrentLanguage]);
+                    myobj[i] = pCollection[i];
+                }
+
+                CreateNewPropertyPanel(myobj, Module, false, output.ToString());
+            }
+        }
+        #endregion
+    }
+}

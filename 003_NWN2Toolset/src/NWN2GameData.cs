@@ -6,25 +6,18 @@ using Microsoft.VisualC;
 using NWN2Toolset;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Campaign;
-using NWN2Toolset.NWN2.Data.Depreciated;
 using NWN2Toolset.NWN2.Data.Generators;
 using NWN2Toolset.NWN2.Data.Instances;
-using NWN2Toolset.NWN2.Data.Job;
-using NWN2Toolset.NWN2.Data.ModuleLibrary;
 using NWN2Toolset.NWN2.Data.Plot;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Data.Factions;
-using NWN2Toolset.NWN2.Data.References;
 using NWN2Toolset.NWN2.Data.TypedCollections;
 using NWN2Toolset.NWN2.Data.VisualTransform;
-using NWN2Toolset.NWN2.Data.WalkMeshes;
-using NWN2Toolset.NWN2.Rendering;
 using NWN2Toolset.NWN2.Views;
 using NWN2Toolset.NWN2.Data.Gruffy;
-using NWN2Toolset.NWN2.Data.Feedback;
 using OEIShared.IO;
 using OEIShared.IO.GFF;
-using OEIShared.IO.TWODA;
+using OEIShared.IO.TwoDA;
 using OEIShared.Utils;
 using ManagedNWScript;
 using Microsoft.DirectX;
@@ -32,8 +25,6 @@ using FunctionData = ManagedNWScript.FunctionData;
 using ParameterData = ManagedNWScript.ParameterData;
 using TypeData = ManagedNWScript.TypeData;
 using OEILocalization;
-using OEIShared.OEException;
-using NWN2Toolset.NWN2.Data.Expansions;
 
 
 #endregion

@@ -1,6 +1,5 @@
 using System;
 
-using OEIShared.Crypto;
 
 namespace NWN2Toolset
 {

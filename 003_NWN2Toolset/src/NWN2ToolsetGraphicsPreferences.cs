@@ -5,8 +5,6 @@ using System.ComponentModel.Design;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using NWN2;
-using NWN2.Renderer;
 using NWN2Toolset.NWN2.NetDisplay;
 
 namespace NWN2Toolset

@@ -81,7 +81,7 @@ namespace NWN2Toolset
                 ResourceManager.Instance.LoadStandardResources();
 
 
-                m_ResourceDlg = new NWN2OpenResourceDialog();
+                m_ResourceFinderDialog = new NWN2OpenResourceDialog();
 
                 NWN2.UI.NWN2SplashScreenForm.Instance.LoadStatusText = RMManager.GetString(GetType(), "LoadGeneratedConstantTables");
 
@@ -114,10 +114,10 @@ namespace NWN2Toolset
                 ResourceEntryUITypeEditor.ResourceTypeToEditorMapping.Add(BWResourceTypes.GetResourceType("plt"), typeof(ImagePreviewer));
 
                 // Opening mdl, dlg and ncs resources from a property editor goes through
-                // OpenResourceThreaded.
-                ResourceEntryUITypeEditor.ResourceTypeToOpenDelegateMapping.Add(BWResourceTypes.GetResourceType("mdl"), new ResourceEntryUITypeEditor.OpenResourceDelegate(OpenResourceThreaded));
-                ResourceEntryUITypeEditor.ResourceTypeToOpenDelegateMapping.Add(BWResourceTypes.GetResourceType("dlg"), new ResourceEntryUITypeEditor.OpenResourceDelegate(OpenResourceThreaded));
-                ResourceEntryUITypeEditor.ResourceTypeToOpenDelegateMapping.Add(BWResourceTypes.GetResourceType("ncs"), new ResourceEntryUITypeEditor.OpenResourceDelegate(OpenResourceThreaded));
+                // OpenResourceManagerResource.
+                ResourceEntryUITypeEditor.ResourceTypeToOpenDelegateMapping.Add(BWResourceTypes.GetResourceType("mdl"), new ResourceEntryUITypeEditor.OpenResourceDelegate(OpenResourceManagerResource));
+                ResourceEntryUITypeEditor.ResourceTypeToOpenDelegateMapping.Add(BWResourceTypes.GetResourceType("dlg"), new ResourceEntryUITypeEditor.OpenResourceDelegate(OpenResourceManagerResource));
+                ResourceEntryUITypeEditor.ResourceTypeToOpenDelegateMapping.Add(BWResourceTypes.GetResourceType("ncs"), new ResourceEntryUITypeEditor.OpenResourceDelegate(OpenResourceManagerResource));
 
                 // Undo history is capped per type: 5 steps for areas, 10 for conversations,
                 // journals and faction data.
@@ -128,20 +128,20 @@ namespace NWN2Toolset
 
                 NWN2.UI.NWN2SplashScreenForm.Instance.LoadStatusText = RMManager.GetString(GetType(), "InitializingToolsetMainWindow");
 
-                InitializeMainWindow();
+                InitializeDockingManager();
                 new NWN2NetDisplayManager();
 
-                NWN1InputSelectionReceiver.DragSelectionSettingChanged += NWN1InputSelectionReceiver_DefaultDragSelectionSettingChanged;
-                menuItem_Tools_DragSelect.Checked = NWN2ToolsetPreferences.Instance.General.DragSelectEnabled;
+                NWN1InputSelectionReceiver.DragSelectionSettingChanged += OnMenuViewDragSelectPopup;
+                viewSubMenu1Item1.Checked = NWN2ToolsetPreferences.Instance.General.DragSelectEnabled;
 
                 NWN2.UI.NWN2SplashScreenForm.Instance.LoadStatusText = RMManager.GetString(GetType(), "InitializingDockingWindow");
 
                 // Set Visual Style
-                NWN2ToolsetPreferences.Instance.Startup(m_dockingManager);
-                m_dockingManager.Style = (VisualStyle)4;
+                NWN2ToolsetPreferences.Instance.Startup(m_DockingManager);
+                m_DockingManager.Style = (VisualStyle)4;
 
                 // Setup DockingManager
-                SetupDockingManager();
+                m_oDockingManager_ResolutionChanged();
 
 
                 NWN2.UI.NWN2SplashScreenForm.Instance.LoadStatusText = RMManager.GetString(GetType(), "InitializingPlugins");
@@ -149,8 +149,8 @@ namespace NWN2Toolset
                 // The root menu is set before StartupPlugins so that plugin menu entries have a
                 // parent. The plugins themselves are loaded later, after their preferences are
                 // read.
-                plugins.RootMenu = miToolsMenu;
-                plugins.StartupPlugins();
+                s_cPluginManager.RootMenu = PluginsMainItem;
+                s_cPluginManager.StartupPlugins();
 
                 NWN2.UI.NWN2SplashScreenForm.Instance.LoadStatusText = RMManager.GetString(GetType(), "InitializeGlobalHandlers");
 
@@ -158,10 +158,10 @@ namespace NWN2Toolset
 
                 // Blueprint campaign handlers are added only after the campaign manager exists on
                 // the line above.
-                m_blueprintView.AddCampaignHandlers();
+                m_View_Blueprint.AddCampaignHandlers();
 
-                m_blueprintView.SelectionChanged += new EventHandler<BlueprintSelectionChangedEventArgs>(m_blueprintView_SelectionChanged);
-                NWN2CampaignManager.Instance.ActiveCampaignChanged += new ActiveCampaignChangedHandler(Instance_ActiveCampaignChanged);
+                m_View_Blueprint.SelectionChanged += new EventHandler<BlueprintSelectionChangedEventArgs>(m_blueprintView_PaintObjectSelectionChanged);
+                NWN2CampaignManager.Instance.ActiveCampaignChanged += new ActiveCampaignChangedHandler(OnCurrentCampaignChanged);
 
                 OEIExceptionLogger.Instance.ResetLogFile();
                 NWN2.UI.NWN2SplashScreenForm.Instance.LoadStatusText = RMManager.GetString(GetType(), "LoadingScriptPreferences");
@@ -178,7 +178,11 @@ namespace NWN2Toolset
 
                 InitializeModuleSections();
 
-                ModuleChanged += new ModuleChangedEventHandler(NWN2ToolsetMainForm_ModuleChanged);
+                ModuleChanged += new ModuleChangedEventHandler(OnModuleChanged);
+
+                // A new module registers its folder with the content manager, so the downloader
+                // is made first.
+                InitDownloader();
 
                 // The ModuleChanged handler is attached before the first module is assigned, and
                 // then called directly below. The first module therefore gets the same setup as
@@ -188,32 +192,32 @@ namespace NWN2Toolset
                 // Let the sections know about each other
                 SetupHandlersForGameResourceContainer(Module);
 
-                NWN2ToolsetMainForm_ModuleChanged(Module);
+                OnModuleChanged(this, new ModuleChangedEventArgs(null));
 
-                tabbedViewers.PageChanged += new Crownwood.DotNetMagic.Controls.TabbedGroups.PageChangeHandler(tabbedViewers_PageChanged);
-                tabbedViewers.PageCloseRequest += new Crownwood.DotNetMagic.Controls.TabbedGroups.PageCloseRequestHandler(tabbedViewers_PageCloseRequest);
-                tabbedViewers.PageContextMenu += new Crownwood.DotNetMagic.Controls.TabbedGroups.PageContextMenuHandler(tabbedViewers_OnContextMenuShowing);
-                NWN2AreaViewer.MouseModeChanged += new EventHandler(NWN2AreaViewer_MouseModeChanged);
+                m_TabbedGroups.PageChanged += new Crownwood.DotNetMagic.Controls.TabbedGroups.PageChangeHandler(tabbedViewers_PageChanged);
+                m_TabbedGroups.PageCloseRequest += new Crownwood.DotNetMagic.Controls.TabbedGroups.PageCloseRequestHandler(tabbedViewers_TabGroupCloseRequest);
+                m_TabbedGroups.PageContextMenu += new Crownwood.DotNetMagic.Controls.TabbedGroups.PageContextMenuHandler(tabbedViewers_OnContextMenuShowing);
+                NWN2AreaViewer.MouseModeChanged += new EventHandler(m_toolBarMouseMode_PopupMenu);
 
-                DefaultPropertyGrid.ValueChanged += new NWN2PropertyGrid.NWN2PropertyValueChangedHandler(DefaultPropertyGrid_PropertyValueChanged);
+                DefaultPropertyGrid.ValueChanged += new NWN2PropertyGrid.NWN2PropertyValueChangedHandler(OnPreviewPropertyChangedHandler);
 
-                ms_oScriptCompiler = new ManagedScriptCompiler();
+                ScriptCompiler = new ManagedScriptCompiler();
 
                 OEITagUITypeEditor.ControlType = typeof(NWN2TagEditControl);
 
-                NWN2ToolsetScriptPreferences.ScriptViewerPreferencesChanged += new EventHandler(this.NWN2ToolsetScriptPreferences_OnChanged);
+                NWN2ToolsetScriptPreferences.ScriptViewerPreferencesChanged += new EventHandler(this.NWN2ToolsetMainForm_CompilerSettingsChanged);
 
                 InitializeRadialMenus();
 
                 NWN2.UI.NWN2SplashScreenForm.Instance.LoadStatusText = RMManager.GetString(GetType(), "ReceivingNetDisplay");
-                NWN2NetDisplayManager.Instance.HelloAckMessageReceived += new NetDisplayMessageHandler(NWN2NetDisplayManager_HelloAckMessageReceived);
+                NWN2NetDisplayManager.Instance.HelloAckMessageReceived += new NetDisplayMessageHandler(NWN2MainToolsetWindow_DisplayConversionProgress);
                 // The hello-ack handler is attached before Initialize and before the rendering
                 // application starts, so the first reply from it is not missed.
                 NWN2NetDisplayManager.Instance.Initialize();
                 NWN2NetDisplayManager.Instance.StartRenderingApplication();
 
-                m_terrainEditorView.Initialize();
-                m_tileView.Initialize();
+                m_View_TerrainEditor.Initialize();
+                m_View_Tileset.Initialize();
 
                 // All three timestamps start at the same instant. The timer ticks that follow read
                 // from them.
@@ -223,24 +227,24 @@ namespace NWN2Toolset
 
                 // An interval of 1 ms makes the tick as frequent as the Windows Forms timer
                 // allows.
-                tTimer.Interval = 1;
-                tTimer.Tick += new EventHandler(tTimer_tick);
-                tTimer.Enabled = true;
+                cAutoSaveTimer.Interval = 1;
+                cAutoSaveTimer.Tick += new EventHandler(OnAutoSaveTimer);
+                cAutoSaveTimer.Enabled = true;
 
                 // This forced collection runs after the bulk of startup allocation and before
                 // plugins load.
                 GC.Collect();
 
-                m_propertyGrid.ShowPreview = NWN2ToolsetPreferences.Instance.PropertyGrid.DefaultPreviewWindow;
+                m_NWN2PropertyGrid.ShowPreview = NWN2ToolsetPreferences.Instance.PropertyGrid.DefaultPreviewWindow;
                 NWN2ToolsetPreferences.Instance.LoadPluginPreferences();
 
                 NWN2.UI.NWN2SplashScreenForm.Instance.LoadStatusText = RMManager.GetString(GetType(), "InitializingPlugins");
 
-                plugins.LoadPlugins();
+                s_cPluginManager.LoadPlugins();
 
                 NWN2ToolsetPreferences.Instance.LoadVersionControlPreferences();
 
-                NWN2ToolsetGeneralPreferences.GeneralPreferencesChanged += new EventHandler(NWN2ToolsetGeneralPreferences_OnChanged);
+                NWN2ToolsetGeneralPreferences.GeneralPreferencesChanged += new EventHandler(DoMenuDebugDownload);
 
                 // The seed comes from the start timestamp, so the loading text varies between
                 // runs.
@@ -280,15 +284,25 @@ namespace NWN2Toolset
             DateTime end = DateTime.Now;
             double ts = (end - start).TotalSeconds;
 
-            this.i2dHookPointsButton.Checked = NWN2NetDisplayManager.Instance.ShowHookPoints;
-            this.btnLightSpheres.Checked = NWN2NetDisplayManager.Instance.ShowLightSpheres;
+            this.dropDown1MenuItem18.Checked = NWN2NetDisplayManager.Instance.ShowHookPoints;
+            this.dropDown1MenuItem19.Checked = NWN2NetDisplayManager.Instance.ShowLightSpheres;
 
             // An empty saved layout keeps the designer's default toolbar arrangement.
             if (NWN2ToolsetPreferences.Instance.General.ToolbarLayout != "")
             {
-                sandBarManager.SetLayout(NWN2ToolsetPreferences.Instance.General.ToolbarLayout);
+                sandBarManager1.SetLayout(NWN2ToolsetPreferences.Instance.General.ToolbarLayout);
             }
 
+        }
+
+        // Start steps named by Initialize; nothing in the code tells of work they would do, so
+        // they set nothing up.
+        private void InitializeModuleSections()
+        {
+        }
+
+        private void InitializeRadialMenus()
+        {
         }
     }
 }

@@ -12,7 +12,7 @@ using OEIShared.IO.TwoDA;
 using System.Windows.Forms;
 using OEILocalization;
 using OEIShared.UI;
-using Sandbar;
+using TD.SandBar;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
 using NWN2Toolset.NWN2.UI;
@@ -22,11 +22,10 @@ using NWN2Toolset.NWN2.Data.Campaign;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.Data.Factions;
 using NWN2Toolset.NWN2.Data.Journal;
-using NWN2Toolset.NWN2.UI.Dialogs;
+using NWN2Toolset.NWN2.Dialogs;
 using NWN2Toolset.NWN2.NetDisplay;
-using NWN2Toolset.NWN2.Data.VersionControlData;
 using NWN2Toolset.Plugins;
-using NWN2Toolset.NWN2.UI.Wizards;
+using NWN2Toolset.NWN2.Wizards;
 using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 
 namespace NWN2Toolset
@@ -70,9 +69,9 @@ namespace NWN2Toolset
 
 				// New tabs always go into the first tab group; a group is created when none exist
 				// yet.
-				TabGroupLeaf kTargetLeaf = bw.FirstLeaf();
+				TabGroupLeaf kTargetLeaf = m_TabbedGroups.FirstLeaf();
 				if (kTargetLeaf == null)
-					kTargetLeaf = bw.RootSequence.AddNewLeaf();
+					kTargetLeaf = m_TabbedGroups.RootSequence.AddNewLeaf();
 				
 				TabPage kNewPage = null;	
 				if (oArea != null)
@@ -97,12 +96,12 @@ namespace NWN2Toolset
 						{
 							NWN2AreaViewer oNewAreaViewer = new NWN2AreaViewer(oArea);
 							kNewPage = new TabPage(oArea.Name, oNewAreaViewer);
-							kNewPage.ImageList = fi;
+							kNewPage.ImageList = imageListIcons;
 							kNewPage.ImageIndex = 0;
 							// The viewer keeps a back-reference to its page.
 							oNewAreaViewer.TabPage = kNewPage;
 							kTargetLeaf.TabPages.Add(kNewPage);
-							bw.RootSequence.Reposition();
+							m_TabbedGroups.RootSequence.Reposition();
 						}
 					}
 				}
@@ -113,11 +112,11 @@ namespace NWN2Toolset
 					{
 						NWN2ConversationViewer oNewConversation = new NWN2ConversationViewer(oConversation);
 						kNewPage = new TabPage(oConversation.Name, oNewConversation);
-						kNewPage.ImageList = fi;
+						kNewPage.ImageList = imageListIcons;
 						kNewPage.ImageIndex = 1;
 						oNewConversation.TabPage = kNewPage;
 						kTargetLeaf.TabPages.Add(kNewPage);
-						bw.RootSequence.Reposition();
+						m_TabbedGroups.RootSequence.Reposition();
 					}
 				}
 				if (oScript != null)
@@ -127,11 +126,11 @@ namespace NWN2Toolset
 					{
 						NWN2ScriptViewer oNewScript = new NWN2ScriptViewer(oScript);
 						kNewPage = new TabPage(oScript.Name, oNewScript);
-						kNewPage.ImageList = fi;
+						kNewPage.ImageList = imageListIcons;
 						kNewPage.ImageIndex = 2;
 						oNewScript.TabPage = kNewPage;
 						kTargetLeaf.TabPages.Add(kNewPage);
-						bw.RootSequence.Reposition();
+						m_TabbedGroups.RootSequence.Reposition();
 					}
 				}
 				if (oJournal != null)
@@ -153,7 +152,7 @@ namespace NWN2Toolset
 						kNewPage = new TabPage(sTabTitle, oNewJournalViewer);
 						oNewJournalViewer.TabPage = kNewPage;
 						kTargetLeaf.TabPages.Add(kNewPage);
-						bw.RootSequence.Reposition();
+						m_TabbedGroups.RootSequence.Reposition();
 					}
 				}
 				if (oFactionData != null)
@@ -166,7 +165,7 @@ namespace NWN2Toolset
 						kNewPage = new TabPage(RMManager.GetString(GetType(), "@toolset_tab_title_factions_campaign"), oNewFactionViewer);
 						oNewFactionViewer.TabPage = kNewPage;
 						kTargetLeaf.TabPages.Add(kNewPage);
-						bw.RootSequence.Reposition();
+						m_TabbedGroups.RootSequence.Reposition();
 					}
 				}
 
@@ -180,7 +179,7 @@ namespace NWN2Toolset
 						kNew2daViewer.File = o2DA;
 						kNew2daViewer.TabPage = kNewPage;
 						kTargetLeaf.TabPages.Add(kNewPage);
-						bw.RootSequence.Reposition();
+						m_TabbedGroups.RootSequence.Reposition();
 					}
 				}
 
@@ -282,7 +281,7 @@ namespace NWN2Toolset
 		/// </summary>
 		public INWN2Viewer GetViewerForResource(object oObject)
 		{
-			TabGroupLeaf kTargetLeaf = bw.FirstLeaf();
+			TabGroupLeaf kTargetLeaf = m_TabbedGroups.FirstLeaf();
 			while (kTargetLeaf != null)
 			{
 				foreach (TabPage kTab in kTargetLeaf.TabPages)
@@ -291,7 +290,7 @@ namespace NWN2Toolset
 					if (kViewer != null && kViewer.ViewedResource == oObject)
 						return kViewer;
 				}
-				kTargetLeaf = bw.NextLeaf(kTargetLeaf);
+				kTargetLeaf = m_TabbedGroups.NextLeaf(kTargetLeaf);
 			}
 			
 			return null;
@@ -304,7 +303,7 @@ namespace NWN2Toolset
 		/// </summary>
 		public INWN2Viewer GetViewerForResource(string sName)
 		{
-			TabGroupLeaf kTargetLeaf = bw.FirstLeaf();
+			TabGroupLeaf kTargetLeaf = m_TabbedGroups.FirstLeaf();
 			while (kTargetLeaf != null)
 			{
 				foreach (TabPage kTab in kTargetLeaf.TabPages)
@@ -323,7 +322,7 @@ namespace NWN2Toolset
 						}
 					}
 				}
-				kTargetLeaf = bw.NextLeaf(kTargetLeaf);
+				kTargetLeaf = m_TabbedGroups.NextLeaf(kTargetLeaf);
 			}
 			
 			return null;
@@ -331,7 +330,7 @@ namespace NWN2Toolset
 		
 		private TabPage GetTabPageForObject(Object oObject)
 		{
-			TabGroupLeaf kTargetLeaf = bw.FirstLeaf();
+			TabGroupLeaf kTargetLeaf = m_TabbedGroups.FirstLeaf();
 			while (kTargetLeaf != null)
 			{
 				foreach (TabPage kTab in kTargetLeaf.TabPages)
@@ -340,7 +339,7 @@ namespace NWN2Toolset
 					if (kViewer != null && kViewer.ViewedResource == oObject)
 						return kTab;
 				}
-				kTargetLeaf = bw.NextLeaf(kTargetLeaf);
+				kTargetLeaf = m_TabbedGroups.NextLeaf(kTargetLeaf);
 			}
 			
 			return null;
@@ -350,8 +349,8 @@ namespace NWN2Toolset
 		{
 			// Returns null both when no tab is active and when the active tab holds a non-viewer
 			// control.
-			if (bw.ActiveTabPage != null)
-				return bw.ActiveTabPage.Control as INWN2Viewer;
+			if (m_TabbedGroups.ActiveTabPage != null)
+				return m_TabbedGroups.ActiveTabPage.Control as INWN2Viewer;
 
 			return null;
 		}
@@ -370,7 +369,7 @@ namespace NWN2Toolset
 		
 		public List<INWN2Viewer> GetAllViewers()
 		{
-			TabGroupLeaf kTargetLeaf = bw.FirstLeaf();
+			TabGroupLeaf kTargetLeaf = m_TabbedGroups.FirstLeaf();
 			List<INWN2Viewer> kResult = new List<INWN2Viewer>();
 			while (kTargetLeaf != null)
 			{
@@ -380,7 +379,7 @@ namespace NWN2Toolset
 					if (kViewer != null)
 						kResult.Add(kViewer);
 				}
-				kTargetLeaf = bw.NextLeaf(kTargetLeaf);
+				kTargetLeaf = m_TabbedGroups.NextLeaf(kTargetLeaf);
 			}
 			
 			return kResult;
@@ -388,7 +387,7 @@ namespace NWN2Toolset
 		
 		public void WaitForPanelsToSave()
 		{
-			bl.PromptToSaveTabs();
+			m_NWN2PropertyGrid.PromptToSaveTabs();
 		}
 		
 		// Create a new side panel if it's not floating or the current side panel is in use
@@ -396,14 +395,14 @@ namespace NWN2Toolset
 		{
 			if (!bFloating)
 			{
-				// be is assumed to hold a property grid; a different control would make this null
+				// m_PropertyWindow is assumed to hold a property grid; a different control would make this null
 				// and the next line throw.
-				NWN2PropertyGrid mainPropertyGrid = be.Control as NWN2PropertyGrid;
+				NWN2PropertyGrid mainPropertyGrid = m_PropertyWindow.Control as NWN2PropertyGrid;
 				mainPropertyGrid.SelectedObjects = oObjects;
 				mainPropertyGrid.UndoObject = oUndoAssociatedObject;
-				be.FullTitle = sName;
-				if ( !be.Visible )
-					bb.ShowContent(be);
+				m_PropertyWindow.FullTitle = sName;
+				if ( !m_PropertyWindow.Visible )
+					m_DockingManager.ShowContent(m_PropertyWindow);
 			}
 			else
 			{
@@ -412,13 +411,13 @@ namespace NWN2Toolset
 				panel.UndoObject = oUndoAssociatedObject;
 				// Floating panels get both handlers, so an edit there marks the module dirty and
 				// resizes areas.
-				panel.ValueChanged += new NWN2PropertyGrid.NWN2PropertyValueChangedHandler(OnPanelPropertyValueChanged);
+				panel.ValueChanged += new NWN2PropertyGrid.NWN2PropertyValueChangedHandler(m_propertyGrid_ValueChanged);
 				panel.ValueChanged += new NWN2PropertyGrid.NWN2PropertyValueChangedHandler(OnPreviewPropertyChangedHandler);
-				Content cContent = bb.Contents.Add(panel, sName);
+				Content cContent = m_DockingManager.Contents.Add(panel, sName);
 				cContent.FloatingSize = new Size(250, 600);
 				// Closing a floating panel removes its content instead of keeping it hidden.
 				cContent.CloseOnHide = true;
-				bb.AddContentWithState(cContent, State.Floating);
+				m_DockingManager.AddContentWithState(cContent, State.Floating);
 			}
 		}
 		
@@ -479,7 +478,7 @@ namespace NWN2Toolset
 			if (kTab == null)
 				return;
 
-			TabGroupLeaf kTargetLeaf = bw.FirstLeaf();
+			TabGroupLeaf kTargetLeaf = m_TabbedGroups.FirstLeaf();
 			while (kTargetLeaf != null)
 			{
 				if (kTargetLeaf.TabPages.Contains(kTab))
@@ -489,7 +488,7 @@ namespace NWN2Toolset
 					// page is disposed after leaving its group.
 					break;
 				}
-				kTargetLeaf = bw.NextLeaf(kTargetLeaf);
+				kTargetLeaf = m_TabbedGroups.NextLeaf(kTargetLeaf);
 			}
 			kTab.Dispose();
 		}
@@ -497,7 +496,7 @@ namespace NWN2Toolset
 
 		public void RefreshAllPropertyGrids()
 		{
-			foreach (Content content in bb.Contents)
+			foreach (Content content in m_DockingManager.Contents)
 			{
 				NWN2PropertyGrid grid = content.Control as NWN2PropertyGrid;
 				
@@ -510,10 +509,10 @@ namespace NWN2Toolset
 		{
 			// Cleanup deletable property grids
 			ArrayList aContentsWithoutMain = new ArrayList();
-			foreach (Content content in bb.Contents)
+			foreach (Content content in m_DockingManager.Contents)
 			{
 				// The main docked grid is never counted or removed.
-				if (content.Equals(be))
+				if (content.Equals(m_PropertyWindow))
 					continue;
 				
 				NWN2PropertyGrid grid = content.Control as NWN2PropertyGrid;
@@ -525,15 +524,15 @@ namespace NWN2Toolset
 			// The collection is messed with when we close a Content.  Create a temp array
 			// so it doesn't break.
 			foreach (Content kContent in aContentsWithoutMain)
-				bb.Contents.Remove(kContent);
+				m_DockingManager.Contents.Remove(kContent);
 		}
 		
 		public int GetNumberOfOpenPropertyGrids()
 		{
 			int iResult = 0;
-			foreach (Content content in bb.Contents)
+			foreach (Content content in m_DockingManager.Contents)
 			{
-				if (content.Equals(be))
+				if (content.Equals(m_PropertyWindow))
 					continue;
 				
 				if (content.Control is NWN2PropertyGrid)
@@ -544,10 +543,10 @@ namespace NWN2Toolset
 		
 		private Control GetActivePopupWindow()
 		{
-			if ( bb == null )
+			if ( m_DockingManager == null )
 				return null;
 			
-			foreach (Content content in bb.Contents)
+			foreach (Content content in m_DockingManager.Contents)
 			{
 				// Only undocked panels are checked, so a focused docked panel falls through to the
 				// main form.
@@ -563,9 +562,9 @@ namespace NWN2Toolset
 		
 		protected override void Dispose(bool disposing)
 		{
-			// Releases ay only on explicit disposal, before the base form tears down its controls.
-			if(disposing && ay != null)
-				ay.Dispose();
+			// Releases components only on explicit disposal, before the base form tears down its controls.
+			if(disposing && components != null)
+				components.Dispose();
 
 			base.Dispose(disposing);
 		}

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Text;
 using System.IO;
 using System.Data;
-using OEIShared.Scripting.Compilation;
 using NWN2Toolset.NWN2.UI;
 using System.Reflection;
 using Crownwood.DotNetMagic.Docking;
@@ -23,7 +22,6 @@ namespace NWN2Toolset
     using NWN2Toolset.NWN2.Views;
 
     using QWhale.Common;
-    using QWhale.Codepaging;
     using NWN2Toolset.Data;
     using NWN2Toolset.NWN2.Data;
     using NWN2Toolset.NWN2.IO;
@@ -42,7 +40,7 @@ namespace NWN2Toolset
         /// <param name="e">event arguments</param>
         private void OnMenuCommand(object oSender, System.EventArgs e)
         {
-            DoMenuCommand();
+            EnableDisableCommands();
         }
 
         /// <summary>
@@ -94,9 +92,9 @@ namespace NWN2Toolset
                 VersionControlManager.OnModuleLoaded();
             }
 
-            this.SetModule(Module);
+            this.SetupHandlersForModule(Module);
 
-            // Handlers are attached after SetModule so they bind to the module now installed.
+            // Handlers are attached after SetupHandlersForModule so they bind to the module now installed.
             SetupHandlersForGameResourceContainer(Module);
         }
 
@@ -203,7 +201,7 @@ namespace NWN2Toolset
             {
                 // This flag is raised for the whole open and lowered in the finally block,
                 // including when the dialog is cancelled or the open throws.
-                ba = true;
+                m_bAutosaveDisabled = true;
 
                 OpenFileDialog scFileDialog = new OpenFileDialog();
                 DirectoryInfo scInfo = new DirectoryInfo(ModulesDirectory);
@@ -243,17 +241,17 @@ namespace NWN2Toolset
                     {
                         // Cleared before the new module loads, so nothing from the closed module
                         // carries over.
-                        bi.clear();
+                        m_ConversationSearchControl.clear();
                         try
                         {
                             // Updates on these controls are suspended while the worker thread
                             // loads the module and resumed in the finally block, even if the load
                             // throws.
-                            br.BeginUpdate();
-                            bs.BeginUpdate();
-                            bt.BeginUpdate();
-                            bu.BeginUpdate();
-                            bv.BeginUpdate();
+                            m_View_GameModuleExplorer.BeginUpdate();
+                            m_View_GameModuleExplorer_ConversationOnly.BeginUpdate();
+                            m_View_GameModuleExplorer_ScriptOnly.BeginUpdate();
+                            m_View_ConversationList.BeginUpdate();
+                            m_View_ScriptList.BeginUpdate();
 
                             ThreadedOpenHelper scOpenHelper = new ThreadedOpenHelper(this, scFileDialog.FileName, ModuleLocationType.File);
                             ThreadedProgressDialog scDialog = new ThreadedProgressDialog();
@@ -271,13 +269,13 @@ namespace NWN2Toolset
                         }
                         finally
                         {
-                            br.EndUpdate();
-                            bs.EndUpdate();
-                            bt.EndUpdate();
-                            bu.EndUpdate();
-                            bv.EndUpdate();
+                            m_View_GameModuleExplorer.EndUpdate();
+                            m_View_GameModuleExplorer_ConversationOnly.EndUpdate();
+                            m_View_GameModuleExplorer_ScriptOnly.EndUpdate();
+                            m_View_ConversationList.EndUpdate();
+                            m_View_ScriptList.EndUpdate();
                         }
-                        ca = cb;
+                        dtTestTime = dtNow;
                     }
                 }
             }
@@ -288,7 +286,7 @@ namespace NWN2Toolset
             }
             finally
             {
-                ba = false;
+                m_bAutosaveDisabled = false;
             }
         }
 
@@ -301,7 +299,7 @@ namespace NWN2Toolset
         {
             try
             {
-                ba = true;
+                m_bAutosaveDisabled = true;
 
                 FolderBrowserDialog scFolderDialog = new FolderBrowserDialog();
                 DirectoryInfo scInfo = new DirectoryInfo(ModulesDirectory);
@@ -348,7 +346,7 @@ namespace NWN2Toolset
                         // directory open adds to it again.
                         this.Text += Module.Name;
 
-                        ca = cb;
+                        dtTestTime = dtNow;
                     }
                 }
             }
@@ -359,7 +357,7 @@ namespace NWN2Toolset
             }
             finally
             {
-                ba = false;
+                m_bAutosaveDisabled = false;
             }
         }
 
@@ -383,11 +381,11 @@ namespace NWN2Toolset
             {
                 // Open panels are given the chance to finish saving before the module is written.
                 WaitForPanelsToSave();
-                ba = true;
+                m_bAutosaveDisabled = true;
 
                 // A module with no name or a temporary location has no file to write to, so the
                 // user is asked for one.
-                if (bm.Name == string.Empty || bm.LocationType == ModuleLocationType.Temporary)
+                if (m_Module.Name == string.Empty || m_Module.LocationType == ModuleLocationType.Temporary)
                 {
                     return SaveModuleViaDialog();
                 }
@@ -401,9 +399,9 @@ namespace NWN2Toolset
                     }
                     // When validation fails, an error naming the file is shown and false is
                     // returned.
-                    if (SaveCurrentModuleIsValid(bm.FileName))
+                    if (IsFileOverWritable(m_Module.FileName))
                     {
-                        ThreadedSaveHelper scSaveHelper = new ThreadedSaveHelper(this, bm.FileName, bm.LocationType);
+                        ThreadedSaveHelper scSaveHelper = new ThreadedSaveHelper(this, m_Module.FileName, m_Module.LocationType);
                         ThreadedProgressDialog scDialog = new ThreadedProgressDialog();
                         scDialog.Text = OEILocalization.RMManager.GetString(this.GetType(), "SavingModuleDialog");
                         scDialog.Message = OEILocalization.RMManager.GetString(this.GetType(), "SavingModuleMessage");
@@ -412,7 +410,7 @@ namespace NWN2Toolset
                     }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(), "ModuleSaveError") + bm.FileName);
+                        System.Windows.Forms.MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(), "ModuleSaveError") + m_Module.FileName);
                         return false;
                     }
                     return true;
@@ -420,7 +418,7 @@ namespace NWN2Toolset
             }
             finally
             {
-                ba = false;
+                m_bAutosaveDisabled = false;
             }
         }
 
@@ -449,16 +447,16 @@ namespace NWN2Toolset
 
             try
             {
-                ba = true;
-                // Viewers that use module data are closed first so the bake works on data no
-                // viewer holds open.
-                CloseViewersUsingModuleData(true);
+                m_bAutosaveDisabled = true;
+                // Floating property grids that show module data are closed first so the bake works on
+                // data no panel holds open.
+                PropertyGridCleanup();
 
-                if (SaveCurrentModuleIsValid(bm.FileName))
+                if (IsFileOverWritable(m_Module.FileName))
                 {
                     // bSaveModule is passed through to the helper; DoBakeAll passes false and
                     // saves once at the end instead.
-                    ThreadedBakeHelper scSaveHelper = new ThreadedBakeHelper(this, bm.FileName, bm.LocationType, bSaveModule);
+                    ThreadedBakeHelper scSaveHelper = new ThreadedBakeHelper(this, m_Module.FileName, m_Module.LocationType, bSaveModule);
                     ThreadedProgressDialog scDialog = new ThreadedProgressDialog();
                     scDialog.Text = OEILocalization.RMManager.GetString(this.GetType(), "BakingModuleDialog");
                     scDialog.Message = OEILocalization.RMManager.GetString(this.GetType(), "BakingModuleMessage");
@@ -467,7 +465,7 @@ namespace NWN2Toolset
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(), "ModuleSaveError") + bm.FileName);
+                    System.Windows.Forms.MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(), "ModuleSaveError") + m_Module.FileName);
                     return false;
                 }
 
@@ -475,7 +473,7 @@ namespace NWN2Toolset
             }
             finally
             {
-                ba = false;
+                m_bAutosaveDisabled = false;
             }
         }
 
@@ -501,7 +499,7 @@ namespace NWN2Toolset
 
             try
             {
-                ba = true;
+                m_bAutosaveDisabled = true;
 
                 // Each area is opened, baked with no prompt and no save, then its viewer is
                 // closed, so the bake acts on the active area viewer.
@@ -529,7 +527,7 @@ namespace NWN2Toolset
             }
             finally
             {
-                ba = false;
+                m_bAutosaveDisabled = false;
 
             }
         }
@@ -544,7 +542,7 @@ namespace NWN2Toolset
             {
                 // Panels finish saving first, matching the direct save path.
                 WaitForPanelsToSave();
-                ba = true;
+                m_bAutosaveDisabled = true;
 
                 SaveFileDialog scSaveDialog = new SaveFileDialog();
                 scSaveDialog.CheckPathExists = true;
@@ -556,7 +554,7 @@ namespace NWN2Toolset
                 {
                     // Here validation comes before the version control hook, the reverse of the
                     // direct save path.
-                    if (SaveCurrentModuleIsValid(scSaveDialog.FileName))
+                    if (IsFileOverWritable(scSaveDialog.FileName))
                     {
                         if (false == VersionControlManager.OnModuleSaving())
                         {
@@ -573,7 +571,7 @@ namespace NWN2Toolset
                     {
                         // This message names the module's existing file name, not the name picked
                         // in the dialog.
-                        System.Windows.Forms.MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(), "ModuleSaveError") + bm.FileName);
+                        System.Windows.Forms.MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(), "ModuleSaveError") + m_Module.FileName);
                         return false;
                     }
 
@@ -587,7 +585,7 @@ namespace NWN2Toolset
             }
             finally
             {
-                ba = false;
+                m_bAutosaveDisabled = false;
             }
         }
 
@@ -606,7 +604,7 @@ namespace NWN2Toolset
             try
             {
                 WaitForPanelsToSave();
-                ba = true;
+                m_bAutosaveDisabled = true;
 
                 NWN2SaveDirectoryDialog oSaveDirectoryDialog = new NWN2SaveDirectoryDialog();
                 
@@ -627,7 +625,7 @@ namespace NWN2Toolset
             }
             finally
             {
-                ba = false;
+                m_bAutosaveDisabled = false;
             }
         }
 
@@ -640,15 +638,15 @@ namespace NWN2Toolset
         {
             // Nothing happens unless there is both an active tab page and an active leaf to remove
             // it from.
-            if(this.bw.ActiveTabPage != null && this.bw.ActiveLeaf != null)
+            if(this.m_TabbedGroups.ActiveTabPage != null && this.m_TabbedGroups.ActiveLeaf != null)
             {
-                var page = this.bw.ActiveTabPage;
+                var page = this.m_TabbedGroups.ActiveTabPage;
 
-                // The tab is removed only if CheckViewerSaveStatus allows it, so unsaved work in
+                // The tab is removed only if CloseViewer allows it, so unsaved work in
                 // that viewer can keep the tab open.
-                if(CheckViewerSaveStatus(page, true))
+                if(CloseViewer(page, true))
                 {
-                    this.bw.ActiveLeaf.TabPages.Remove(page);
+                    this.m_TabbedGroups.ActiveLeaf.TabPages.Remove(page);
                 }                
             }
         }
@@ -681,7 +679,7 @@ namespace NWN2Toolset
                         // the import, so resources it references can be resolved while copying; it
                         // is removed again before the using block disposes it.
                         ResourceManager.Instance.AddRepository(scRepo);
-                        bm.ImportResources(scRepo);
+                        m_Module.ImportResources(scRepo);
                         ResourceManager.Instance.RemoveRepository(scRepo);
                     }
                 }

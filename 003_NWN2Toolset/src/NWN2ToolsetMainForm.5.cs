@@ -14,19 +14,18 @@ namespace NWN2Toolset
   using NWN2Toolset.NWN2.Data.Campaign;
   using NWN2Toolset.NWN2.Data;
   using NWN2Toolset.NWN2.Dialogs;
-  using NWN2Toolset.NWN2.Menus;
   using NWN2Toolset.NWN2.IO;
   using NWN2Toolset.NWN2.UI;
   using NWN2Toolset.NWN2.Views;
   using NWN2Toolset.Plugins;
-  using TORMERENShared.Actions;
-  using TORMERENShared.IO.ERF;
-  using TORMERENShared.IO.TwoDA;
-  using TORMERENShared.Utils;
-  using TORMERENShared.IO;
-  using TORMERENShared.UI;
-  using SmartPropertyGrid;
-  using TORMERENLocalization;
+  using OEIShared.Actions;
+  using OEIShared.IO.ERF;
+  using OEIShared.IO.TwoDA;
+  using OEIShared.Utils;
+  using OEIShared.IO;
+  using OEIShared.UI;
+  using VisualHint.SmartPropertyGrid;
+  using OEILocalization;
   using QWhale;
   using QWhale.Editor;
   using TD.SandBar;
@@ -49,7 +48,7 @@ namespace NWN2Toolset
 
           // Starts as Unknown and is fed back into every SaveContents call, so an answer the user
           // gives for one open viewer can carry over to the viewers of the later exportables.
-          TORMERENMessageBoxResult msgResults = TORMERENMessageBoxResult.Unknown;
+          OEIMessageBoxResult msgResults = OEIMessageBoxResult.Unknown;
           foreach (INWN2Exportable module in dialog.Exportables)
           {
             NWN2Toolset.NWN2.Views.INWN2Viewer viewer = GetViewerForResource( module );
@@ -59,7 +58,7 @@ namespace NWN2Toolset
             }
             if (module is NWN2Toolset.NWN2.Data.Blueprints.INWN2Blueprint) 
             {
-              (module as NWN2Toolset.NWN2.Data.Blueprints.INWN2Blueprint).TORMERENSerialize();
+              (module as NWN2Toolset.NWN2.Data.Blueprints.INWN2Blueprint).OEISerialize();
             }
             // Dependencies are added only if they are not already in the list, so an entry shared
             // by several exportables is exported once.
@@ -73,7 +72,7 @@ namespace NWN2Toolset
             // Stub-editable exportables that are not loaded are demanded before their dependencies
             // are read and released right after; wasLoaded keeps an exportable the user already
             // had loaded from being released by the export.
-            TORMERENShared.Utils.IStubEditable stub = module as TORMERENShared.Utils.IStubEditable;
+            OEIShared.Utils.IStubEditable stub = module as OEIShared.Utils.IStubEditable;
             bool wasLoaded = false;
             if (stub != null)
             {
@@ -106,7 +105,7 @@ namespace NWN2Toolset
           {
             try
             {
-              StringCollection filesToRemove = new StringCollection();
+              System.Collections.Specialized.StringCollection filesToRemove = new System.Collections.Specialized.StringCollection();
               foreach (IResourceEntry entry in prevResults)
               {
                 // A failure on one entry is shown and the loop goes on, so the archive is still
@@ -115,11 +114,11 @@ namespace NWN2Toolset
                 {
                   System.IO.Stream s = entry.GetStream(false);
                   string filename = Path.Combine(tempPath, entry.FullName);
-                  TORMERENShared.Utils.CommonUtils.WriteStreamToFile(s, filename);
+                  OEIShared.Utils.CommonUtils.WriteStreamToFile(s, filename);
 
                   filesToRemove.Add(filename);
 
-                  TORMERENShared.IO.ERF.ERFResource res = new TORMERENShared.IO.ERF.ERFResource();
+                  OEIShared.IO.ERF.ERFResource res = new OEIShared.IO.ERF.ERFResource();
                   res.DiskFilename = filename;
                   exportERF.Resources.Add(res);
                 }
@@ -177,12 +176,12 @@ namespace NWN2Toolset
       // warning off for later runs, and that choice is stored even when the user answers No.
       if (NWN2ToolsetPreferences.Instance.General.BakeWarning == true)
       {
-        TORMERENMessageBox dialog = new TORMERENMessageBox();
+        OEIMessageBox dialog = new OEIMessageBox();
         
         dialog.MessageText = RMManager.GetString(GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒫᓊᓔᓎᓀᓊᓛᓗᓒᓗᓐᓈᒶᓎᓜᓜᓊᓐᓎᒫᓘᓡᒚ"));
 
         dialog.MessageBoxCaption = RMManager.GetString(GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒰᓎᓗᓎᓛᓒᓌᓈᒶᓎᓜᓜᓊᓐᓎᒫᓘᓡᓈᒬᓊᓙᓝᓒᓘᓗ"));
-        dialog.Buttons = TORMERENMessageBoxButtons.YesNo;
+        dialog.Buttons = OEIMessageBoxButtons.YesNo;
         dialog.CheckBox1.Visible = true;
 
         dialog.CheckBox1.Text = RMManager.GetString(GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒫᓊᓔᓎᓀᓊᓛᓗᓒᓗᓐᓈᒬᓑᓎᓌᓔᒫᓘᓡᒚ"));
@@ -193,7 +192,7 @@ namespace NWN2Toolset
         NWN2ToolsetPreferences.Instance.General.BakeWarning = !dialog.CheckBox1.Checked;
 
         // if the user HAS get a warning, then we need to see if the user cancelled
-        if (dialog.Result == TORMERENMessageBoxResult.No)
+        if (dialog.Result == OEIMessageBoxResult.No)
           return;
       }
 
@@ -225,11 +224,11 @@ namespace NWN2Toolset
       // kept in another form; the module name and the options follow in both cases.
       if (Module.LocationType == ModuleLocationType.Directory)
       {
-        p.StartInfo.Arguments = StringEncryptor.ᐁ("ᒖᓖᓘᓍᓞᓕᓎᓍᓒᓛᒉ") + bm.Name + sWaypointWord;
+        p.StartInfo.Arguments = StringEncryptor.ᐁ("ᒖᓖᓘᓍᓞᓕᓎᓍᓒᓛᒉ") + m_Module.Name + sWaypointWord;
       }
       else
       {
-        p.StartInfo.Arguments = StringEncryptor.ᐁ("ᒖᓖᓘᓍᓞᓕᓎᒉ") + bm.Name + sWaypointWord;
+        p.StartInfo.Arguments = StringEncryptor.ᐁ("ᒖᓖᓘᓍᓞᓕᓎᒉ") + m_Module.Name + sWaypointWord;
       }
 
       // Failure to start the game is only shown to the user and does not throw out of the menu
@@ -248,7 +247,7 @@ namespace NWN2Toolset
     {
       // The result of the save is ignored here, so verification runs even when the save fails or
       // is cancelled.
-      DoMenuFileSave(false);
+      DoMenuFileSave();
 
       this.RunVerification(NWN2ModuleVerificationType.Full);
     }
@@ -277,14 +276,14 @@ namespace NWN2Toolset
       {
         // Preferences are shut down before Application.Exit so they are handled while the forms
         // are still open.
-        NWN2ToolsetPreferences.Instance.Shutdown(App.bb);
+        NWN2ToolsetPreferences.Instance.Shutdown(App.m_DockingManager);
         Application.Exit();
       }
     }
 
     private void File_Popup(object sender, MenuPopupEventArgs e)
     {
-      EnableDisableFileMenuOptions();
+      EnableDisableCommandsBasedOnViewer();
     }
 
     // Edit Menu
@@ -293,10 +292,10 @@ namespace NWN2Toolset
         // A script editor anywhere in the focus chain gets its own text undo and the shared action
         // stack is left alone; otherwise the action manager undoes and the property grids are
         // refreshed to show the restored values.
-        using (new TORMERENWaitCursor())
+        using (new OEIWaitCursor())
       {
           Control inputContext;
-          Control c = this.GetUserInputContext();
+          Control c = this.GetActivePopupWindow();
           if (c == null)
           {
               // With nothing focused there is no context to act on, so the command does nothing.
@@ -320,10 +319,10 @@ namespace NWN2Toolset
     {
         // Uses the same routing as undo: script editor first, otherwise the action manager and a
         // property grid refresh.
-        using (new TORMERENWaitCursor())
+        using (new OEIWaitCursor())
       {
           Control inputContext;
-          Control c = this.GetUserInputContext();
+          Control c = this.GetActivePopupWindow();
           if (c == null)
           {
               return;
@@ -345,14 +344,14 @@ namespace NWN2Toolset
 
     private void EditCut_Click(object sender, EventArgs e)
     {
-      using (new TORMERENWaitCursor())
+      using (new OEIWaitCursor())
       {
           Control inputContext;
           SyntaxEdit syntaxEditor;
           // Order of precedence: a script editor in the focus chain, then the default handling for
           // standard controls, then any control in the chain that implements IClipboardSupport. If
           // none applies, nothing happens.
-          Control c = this.GetUserInputContext();
+          Control c = this.GetActivePopupWindow();
           if (c == null)
           {
               return;
@@ -381,13 +380,13 @@ namespace NWN2Toolset
     {
         // This should handle a complete hashover, looking for a control that implements our IClipboardSupport interface
         // If none is found, it will just do nothing
-      using (new TORMERENWaitCursor())
+      using (new OEIWaitCursor())
       {
           Control inputContext;
           SyntaxEdit syntaxEditor;
           // Copy uses the same order as cut: script editor, default control handling, then
           // IClipboardSupport.
-          Control c = this.GetUserInputContext();
+          Control c = this.GetActivePopupWindow();
           if (c == null)
           {
               return;
@@ -414,12 +413,12 @@ namespace NWN2Toolset
 
     private void EditPaste_Click(object sender, EventArgs e)
     {
-      using (new TORMERENWaitCursor())
+      using (new OEIWaitCursor())
       {
           Control inputContext;
           SyntaxEdit syntaxEditor;
           // Paste uses the same order as cut and copy.
-          Control c = this.GetUserInputContext();
+          Control c = this.GetActivePopupWindow();
           if (c == null)
           {
               return;
@@ -446,18 +445,18 @@ namespace NWN2Toolset
 
     private void EditModuleProperties_Click(object sender, EventArgs e)
     {
-      CreateNewPropertyPanel(new Object[] {bm.ModuleInfo}, Module, false, (StringEncryptor.ᐁ("ᒶᓘᓍᓞᓕᓎᒉᒹᓛᓘᓙᓎᓛᓝᓒᓎᓜ")));
+      CreateNewPropertyPanel(new Object[] {m_Module.ModuleInfo}, Module, false, (StringEncryptor.ᐁ("ᒶᓘᓍᓞᓕᓎᒉᒹᓛᓘᓙᓎᓛᓝᓒᓎᓜ")));
     }
 
     private void Edit_Popup(object sender, MenuPopupEventArgs e)
     {
-      EnableDisableEditMenuOptions();
+      UpdateCutCopyPasteUndoRedo();
     }
 
     // View Menu
     private void ViewModuleJournal_Click(object sender, EventArgs e)
     {
-      ShowResource(bm.Journal);
+      ShowResource(m_Module.Journal);
     }
 
     private void ViewCampaignJournal_Click(object sender, EventArgs e)
@@ -467,7 +466,7 @@ namespace NWN2Toolset
 
     private void ViewFactionData_Click(object sender, EventArgs e)
     {
-      ShowResource(bm.FactionData);
+      ShowResource(m_Module.FactionData);
     }
 
     private void ViewTwoDADisplay_Click(object sender, EventArgs e)
@@ -498,88 +497,88 @@ namespace NWN2Toolset
 
     private void ViewToolBars_Click(object sender, EventArgs e)
     {
-      this.ed.Show();
+      this.MainToolbar.Show();
     }
 
     private void ViewToolBars_Popup(object sender, MenuPopupEventArgs e)
     {
       // All tool items are cleared and then at most one is checked; several related mouse modes
       // map to the same item, and a mode not listed leaves all of them unchecked.
-      this.ez.Checked = false;
-      this.fa.Checked = false;
-      this.fb.Checked = false;
-      this.fc.Checked = false;
-      this.fd.Checked = false;
-      this.fe.Checked = false;
-      this.ff.Checked = false;
-      this.fg.Checked = false;
+      this.viewSubMenu2Item1.Checked = false;
+      this.viewSubMenu2Item2.Checked = false;
+      this.viewSubMenu2Item3.Checked = false;
+      this.viewSubMenu2Item4.Checked = false;
+      this.viewSubMenu2Item5.Checked = false;
+      this.viewSubMenu2Item6.Checked = false;
+      this.viewSubMenu2Item7.Checked = false;
+      this.viewSubMenu2Item8.Checked = false;
 
       switch (NWN2Toolset.NWN2.Views.NWN2AreaViewer.MouseMode)
       {
       case MouseMode.SelectObjects:
       case MouseMode.MoveObjects:
       case MouseMode.SelectCameras:
-                this.ez.Checked = true;
+                this.viewSubMenu2Item1.Checked = true;
                 break;
       case MouseMode.PaintObjects:
       case MouseMode.PaintPolygon:
-                this.fa.Checked = true;
+                this.viewSubMenu2Item2.Checked = true;
                 break;
       case MouseMode.SelectTerrain:
       case MouseMode.MoveTerrain:
-                this.fb.Checked = true;
+                this.viewSubMenu2Item3.Checked = true;
                 break;
       case MouseMode.PaintTerrain:
-                this.fc.Checked = true;
+                this.viewSubMenu2Item4.Checked = true;
                 break;
       case MouseMode.SelectTiles:
-                this.fd.Checked = true;
+                this.viewSubMenu2Item5.Checked = true;
                 break;
       case MouseMode.SetStartLocation:
-                this.fe.Checked = true;
+                this.viewSubMenu2Item6.Checked = true;
                 break;
       case MouseMode.PaintSpawnPoint:
-                this.ff.Checked = true;
+                this.viewSubMenu2Item7.Checked = true;
                 break;
       case MouseMode.CreateTransition:
-                this.fg.Checked = true;
+                this.viewSubMenu2Item8.Checked = true;
                 break;
       }
     }
 
     private void MouseMode_Click(object sender, EventArgs e)
     {
-      if (sender == ez)
+      if (sender == viewSubMenu2Item1)
       {
         NWN2Toolset.NWN2.Views.NWN2AreaViewer.MouseMode = NWN2Toolset.NWN2.Views.MouseMode.SelectObjects;
       }
-      else if (sender == fa)
+      else if (sender == viewSubMenu2Item2)
       {
         // The paint-objects tool does not set a mouse mode directly; UpdateGhostObjectAndMouseMode
         // sets the mode together with the ghost object.
         this.UpdateGhostObjectAndMouseMode();
       }
-      else if (sender == fb)
+      else if (sender == viewSubMenu2Item3)
       {
         NWN2Toolset.NWN2.Views.NWN2AreaViewer.MouseMode = NWN2Toolset.NWN2.Views.MouseMode.SelectTerrain;
       }
-      else if (sender == fc)
+      else if (sender == viewSubMenu2Item4)
       {
         NWN2Toolset.NWN2.Views.NWN2AreaViewer.MouseMode = NWN2Toolset.NWN2.Views.MouseMode.PaintTerrain;
       }
-      else if (sender == fd)
+      else if (sender == viewSubMenu2Item5)
       {
         NWN2Toolset.NWN2.Views.NWN2AreaViewer.MouseMode = NWN2Toolset.NWN2.Views.MouseMode.SelectTiles;
       }
-      else if (sender == fe)
+      else if (sender == viewSubMenu2Item6)
       {
         NWN2Toolset.NWN2.Views.NWN2AreaViewer.MouseMode = NWN2Toolset.NWN2.Views.MouseMode.SetStartLocation;
       }
-      else if (sender == ff)
+      else if (sender == viewSubMenu2Item7)
       {
         NWN2Toolset.NWN2.Views.NWN2AreaViewer.MouseMode = NWN2Toolset.NWN2.Views.MouseMode.PaintSpawnPoint;
       }
-      else if (sender == fg)
+      else if (sender == viewSubMenu2Item8)
       {
         NWN2Toolset.NWN2.Views.NWN2AreaViewer.MouseMode = NWN2Toolset.NWN2.Views.MouseMode.CreateTransition;
       }
@@ -613,7 +612,7 @@ namespace NWN2Toolset
         }
 
         // Notify the user of some stuff
-        string sMessage = TORMERENLocalization.RMManager.GetString(GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᓖᓎᓗᓞᒹᓕᓞᓐᓒᓗᓜᒹᓛᓘᓌᓎᓜᓜᓈᒪᓌᓝᓒᓟᓊᓝᓎᓈᓜᒻᓎᓜᓞᓕᓝᓜ"))
+        string sMessage = OEILocalization.RMManager.GetString(GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᓖᓎᓗᓞᒹᓕᓞᓐᓒᓗᓜᒹᓛᓘᓌᓎᓜᓜᓈᒪᓌᓝᓒᓟᓊᓝᓎᓈᓜᒻᓎᓜᓞᓕᓝᓜ"))
                           + Environment.NewLine;
   
         for (int i = 0; i < plugins.Count; i++)
@@ -622,7 +621,7 @@ namespace NWN2Toolset
           // line.
           sMessage += plugins[i].DisplayName + StringEncryptor.ᐁ("ᒣᒉ") + pluginHits[i].ToString();
         }
-        MessageBox.Show(sMessage, TORMERENLocalization.RMManager.GetString(GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒰᓎᓗᓎᓛᓒᓌᓈᒶᓎᓜᓜᓊᓐᓎᒫᓘᓡᓈᒬᓊᓙᓝᓒᓘᓗ")), MessageBoxButtons.OK, MessageBoxIcon.Information);
+        MessageBox.Show(sMessage, OEILocalization.RMManager.GetString(GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒰᓎᓗᓎᓛᓒᓌᓈᒶᓎᓜᓜᓊᓐᓎᒫᓘᓡᓈᒬᓊᓙᓝᓒᓘᓗ")), MessageBoxButtons.OK, MessageBoxIcon.Information);
       }
     }
     #region Help Menu Event Handlers
@@ -676,8 +675,8 @@ namespace NWN2Toolset
       // The viewer state is refreshed first, then the File and Edit menu items are enabled or
       // disabled.
       EnableDisableCommandsBasedOnViewer();
-      EnableDisableFileMenuOptions();
-      EnableDisableEditMenuOptions();
+      EnableDisableCommandsBasedOnViewer();
+      UpdateCutCopyPasteUndoRedo();
     }
 
     /// <summary>
@@ -685,19 +684,19 @@ namespace NWN2Toolset
     /// </summary>
     private void EnableDisableCommandsBasedOnViewer()
     {
-      // This can run before bw exists, so it returns early and leaves de unchanged.
-      if ( bw == null )
+      // This can run before m_TabbedGroups exists, so it returns early and leaves closeMenu unchanged.
+      if ( m_TabbedGroups == null )
       {
         return;
       }
 
-      if ( bw.ActiveTabPage != null )
+      if ( m_TabbedGroups.ActiveTabPage != null )
       {
-        de.Enabled = true;
+        closeMenu.Enabled = true;
         return;
       }
 
-      de.Enabled = false;
+      closeMenu.Enabled = false;
     }
     #endregion
   }

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using Crownwood.DotNetMagic.Controls;
 using Demeanor;
 using NWN2Toolset.NWN2;
-using NWN2Toolset.NWN2.Actions.VersionControl;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Campaign;
@@ -40,7 +39,7 @@ namespace NWN2Toolset
 		[Browsable(false)]
 		public NWN2.Views.NWN2PropertyGrid DefaultPropertyGrid
 		{
-			get { return bl; }
+			get { return m_NWN2PropertyGrid; }
 		}
 
 		private bool m_bDirty = false;
@@ -63,31 +62,31 @@ namespace NWN2Toolset
 		{
 			// Every command item is disabled first, so each branch below only needs to switch on
 			// what applies. With no focused control, all five stay off.
-			System.Windows.Forms.Control cActiveControl = FindActiveControl();
+			System.Windows.Forms.Control cActiveControl = GetActivePopupWindow();
 			
-			if(dl != null)
+			if(undoToolStripMenuItem != null)
 			{
-				dl.Enabled = false;
+				undoToolStripMenuItem.Enabled = false;
 			}
 
-			if(dm != null)
+			if(redoToolStripMenuItem != null)
 			{
-				dm.Enabled = false;
+				redoToolStripMenuItem.Enabled = false;
 			}
 
-			if(dn != null)
+			if(cutToolStripMenuItem != null)
 			{
-				dn.Enabled = false;
+				cutToolStripMenuItem.Enabled = false;
 			}
 
-			if(dp != null)
+			if(copyToolStripMenuItem != null)
 			{
-				dp.Enabled = false;
+				copyToolStripMenuItem.Enabled = false;
 			}
 
-			if(dq != null)
+			if(pasteToolStripMenuItem != null)
 			{
-				dq.Enabled = false;
+				pasteToolStripMenuItem.Enabled = false;
 			}
 
 			if(cActiveControl != null)
@@ -103,13 +102,13 @@ namespace NWN2Toolset
 					{
 						SyntaxEdit sectEditor = cClipboard as SyntaxEdit;
 
-						// dl, dm, dn, dp and dq are dereferenced here without the null checks used
+						// The five edit items are dereferenced here without the null checks used
 						// above. So this branch and the one below assume all five items exist.
-						dl.Enabled = sectEditor.Source.CanUndo();
-						dm.Enabled = sectEditor.Source.CanRedo();
-						dn.Enabled = sectEditor.Selection.CanCut();
-						dp.Enabled = sectEditor.Selection.CanCopy();
-						dq.Enabled = sectEditor.Selection.CanPaste();
+						undoToolStripMenuItem.Enabled = sectEditor.Source.CanUndo();
+						redoToolStripMenuItem.Enabled = sectEditor.Source.CanRedo();
+						cutToolStripMenuItem.Enabled = sectEditor.Selection.CanCut();
+						copyToolStripMenuItem.Enabled = sectEditor.Selection.CanCopy();
+						pasteToolStripMenuItem.Enabled = sectEditor.Selection.CanPaste();
 					}
 				}
 				else
@@ -141,9 +140,9 @@ namespace NWN2Toolset
 					
 					// Outside a script editor, undo and redo follow the global action manager,
 					// whose context is switched per viewer tab.
-					dl.Enabled = ActionManager.Manager.HasUndoAction;
+					undoToolStripMenuItem.Enabled = ActionManager.Manager.HasUndoAction;
 					
-					dm.Enabled = ActionManager.Manager.HasRedoAction;
+					redoToolStripMenuItem.Enabled = ActionManager.Manager.HasRedoAction;
 
 
 					if(CommonUtils.DoesFocusChainContainTypes(cActiveControl, out cClipboard,
@@ -153,31 +152,31 @@ namespace NWN2Toolset
 
 						if(bCut)
 						{
-							dn.Enabled = cSupport.CanCut;
-							dp.Enabled = cSupport.CanCopy;
+							cutToolStripMenuItem.Enabled = cSupport.CanCut;
+							copyToolStripMenuItem.Enabled = cSupport.CanCopy;
 						}
 						else
 						{
 							// Copy is enabled from the cut answer here, so copy and cut always
 							// toggle together on this path.
-							dn.Enabled = bControlCanCut;
-							dp.Enabled = bControlCanCut;
+							cutToolStripMenuItem.Enabled = bControlCanCut;
+							copyToolStripMenuItem.Enabled = bControlCanCut;
 						}
 
 						if(bPaste)
 						{
-							dq.Enabled = cSupport.CanPaste;
+							pasteToolStripMenuItem.Enabled = cSupport.CanPaste;
 						}
 						else
 						{
-							dq.Enabled = bControlCanPaste;
+							pasteToolStripMenuItem.Enabled = bControlCanPaste;
 						}
 					}
 					else
 					{
-						dn.Enabled = bControlCanCut;
-						dp.Enabled = bControlCanCut;
-						dq.Enabled = bControlCanPaste;
+						cutToolStripMenuItem.Enabled = bControlCanCut;
+						copyToolStripMenuItem.Enabled = bControlCanCut;
+						pasteToolStripMenuItem.Enabled = bControlCanPaste;
 					}
 				}
 			}
@@ -188,15 +187,15 @@ namespace NWN2Toolset
 		/// </summary>
 		private void EnableFaceContraintTools()
 		{
-			if(fk != null)
+			if(m_FaceConstraintToolItem != null)
 			{				
 				if(NWN2CampaignManager.Instance.ActiveCampaign != null)
 				{
-					fk.Enabled = true;					
+					m_FaceConstraintToolItem.Enabled = true;					
 				}
 				else
 				{
-					fk.Enabled = false;		
+					m_FaceConstraintToolItem.Enabled = false;		
 				}
 			}			
 		}		
@@ -238,10 +237,10 @@ namespace NWN2Toolset
 			// clipboard commands, then content and the property panel. The module itself is closed
 			// last of these.
 			NWN2CampaignManager.Instance.ActiveCampaign = null;
-			bw.RootSequence.Clear();
+			m_TabbedGroups.RootSequence.Clear();
 			
 			ActionManager.Manager.Clear();
-			DisableCutCopyPasteUndoRedo();
+			UpdateCutCopyPasteUndoRedo();
 			ContentManager.Clear();
 			
 			CreateNewPropertyPanel(null, null, false, RMManager.GetString(this.GetType(), "Property_Panel_Nothing_Selected" ));		
@@ -271,7 +270,7 @@ namespace NWN2Toolset
 		/// </summary>
 		private void SaveActiveFiles(bool bAutoSave)
 		{
-			TabGroupLeaf firstLeaf = bw.FirstLeaf();
+			TabGroupLeaf firstLeaf = m_TabbedGroups.FirstLeaf();
 
 			if(firstLeaf == null)
 			{
@@ -303,7 +302,7 @@ namespace NWN2Toolset
 					}
 				}
 				
-				firstLeaf = bw.NextLeaf(firstLeaf);
+				firstLeaf = m_TabbedGroups.NextLeaf(firstLeaf);
 			}
 		} //SaveActiveFiles
 		
@@ -312,7 +311,7 @@ namespace NWN2Toolset
 		/// </summary>
 		private void BakeActiveFiles()
 		{
-			TabGroupLeaf pLeaf = bw.FirstLeaf();
+			TabGroupLeaf pLeaf = m_TabbedGroups.FirstLeaf();
 
 			if(pLeaf == null)
 			{
@@ -339,7 +338,7 @@ namespace NWN2Toolset
 					}
 				}
 				
-				pLeaf = bw.NextLeaf(pLeaf);
+				pLeaf = m_TabbedGroups.NextLeaf(pLeaf);
 			}
 		} //BakeActiveFiles
 		
@@ -436,9 +435,9 @@ namespace NWN2Toolset
 					}
 				}
 
-				// Copying cb into ca resets the autosave reference time that AutoSavetimerMayRun
+				// Copying dtNow into dtTestTime resets the autosave reference time that AutoSavetimerMayRun
 				// measures the interval from.
-				ca = cb;
+				dtTestTime = dtNow;
 				
 				Module.Name = Path.GetFileNameWithoutExtension(sFilename);
 
@@ -507,7 +506,7 @@ namespace NWN2Toolset
 						}
 					}
 
-					ca = cb;
+					dtTestTime = dtNow;
 
 					Module.Name = Path.GetFileNameWithoutExtension(sFilename);
 				}
@@ -574,10 +573,10 @@ namespace NWN2Toolset
 			if(pAreaViewer != null)
 			{
 				oSelected[0] = pAreaViewer.Area;
-				bn.Area = pAreaViewer.Area;
+				m_View_AreaContents.Area = pAreaViewer.Area;
 					
 				sPropertyPanelHeader = pAreaViewer.Area.Name + StringEncryptor.ᐁ("ᒉᒹᓛᓘᓙᓎᓛᓝᓒᓎᓜ");
-				oAssociatedObject = bn.Area;
+				oAssociatedObject = m_View_AreaContents.Area;
 
 				// When objects are already selected in the area, the property panel is left as it
 				// is rather than being replaced by the area's properties.
@@ -662,7 +661,7 @@ namespace NWN2Toolset
 		/// </summary>
 		public void CloseViewer(INWN2Viewer cViewer, bool bForceNoSave)
 		{
-			TabGroupLeaf leaf = bw.FirstLeaf();
+			TabGroupLeaf leaf = m_TabbedGroups.FirstLeaf();
 			
 			while(leaf != null)
 			{
@@ -682,7 +681,7 @@ namespace NWN2Toolset
 					}
 				}
 				
-				leaf = bw.NextLeaf(leaf);
+				leaf = m_TabbedGroups.NextLeaf(leaf);
 			}
 		} //CloseViewer
 
@@ -715,13 +714,13 @@ namespace NWN2Toolset
 					pAreaViewer.SelectedInstances.Clear();
 				}
 				
-				bl.SelectedObjects = null;
+				m_NWN2PropertyGrid.SelectedObjects = null;
 				
 				if(pViewer.Close(bAllowSaveDialog))
 				{
 					if(pAreaViewer != null)
 					{
-						bn.Area = null;
+						m_View_AreaContents.Area = null;
 					}
 					
 					VersionControlManager.OnResourceClosed(pViewer.ViewedResource);
@@ -754,27 +753,27 @@ namespace NWN2Toolset
 		private static void OnMainForm_Exit(object o, EventArgs e)
 		{
 			// Exit may also be raised on other threads. Teardown runs only on the thread whose id
-			// is stored in gc.
-			if (System.Threading.Thread.CurrentThread.ManagedThreadId == gc)
+			// is stored in m_iLoadingThread.
+			if (System.Threading.Thread.CurrentThread.ManagedThreadId == m_iLoadingThread)
 			{
 				App.Module.CloseModule();
 				
-				if(cc != null)
+				if(ScriptCompiler != null)
 				{
-					((IDisposable)cc).Dispose();
-					cc = null;
+					((IDisposable)ScriptCompiler).Dispose();
+					ScriptCompiler = null;
 				}
 				
 				// Plugins are unloaded after the display manager shuts down, the module is
 				// disposed, and plugin shutdown comes last of all.
 				NWN2NetDisplayManager.Instance.Shutdown();
-				fz.UnloadPlugins();
+				s_cPluginManager.UnloadPlugins();
 				
 				TalkTable.Instance.Dispose();
 
 				App.Module.Dispose(true);										
 				
-				fz.ShutdownPlugins();
+				s_cPluginManager.ShutdownPlugins();
 			}
 		} //OnMainForm_Exit
 
@@ -793,10 +792,10 @@ namespace NWN2Toolset
 		/// </summary>
 		private void OnAutoSaveTimer(object o, EventArgs e)	
 		{	
-			// bz keeps the previous tick time before cb records the current one.
-			bz =  cb;	
+			// dtBeat keeps the previous tick time before dtNow records the current one.
+			dtBeat =  dtNow;	
 
-			cb =  DateTime.Now;
+			dtNow =  DateTime.Now;
 
 			// An autosave is skipped if one is already running, if the interval has not passed, or
 			// if any threaded progress dialog is already open.
@@ -823,14 +822,14 @@ namespace NWN2Toolset
 		/// </summary>
 		private static bool AutoSavetimerMayRun()
 		{
-			if(App.ba)
+			if(App.m_bAutosaveDisabled)
 			{
 				return false;
 			}
 
 			// The interval is in minutes. For example, with ca at 10:00 and an interval of 15,
-			// this returns true only when cb is after 10:15.
-			if(ca.AddMinutes(NWN2ToolsetPreferences.Instance.General.AutosaveInterval).CompareTo(cb) < 0)
+			// this returns true only when dtNow is after 10:15.
+			if(dtTestTime.AddMinutes(NWN2ToolsetPreferences.Instance.General.AutosaveInterval).CompareTo(dtNow) < 0)
 			{
 				return true;
 			}
@@ -845,19 +844,19 @@ namespace NWN2Toolset
 		{
 			try
 			{
-				// ba stays true while the dialog is shown, which blocks re-entrant autosaves. The
+				// m_bAutosaveDisabled stays true while the dialog is shown, which blocks re-entrant autosaves. The
 				// finally block clears it even if the dialog throws.
-				ba = true;
+				m_bAutosaveDisabled = true;
 
 				ThreadedProgressDialog cDialog = new ThreadedProgressDialog();
 				cDialog.Text = RMManager.GetString(this.GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒪᓞᓝᓘᒼᓊᓟᓎᓈᓌᒹᓛᓘᓐᓛᓎᓜᓜᒭᓒᓊᓕᓘᓐᓈᒽᓎᓡᓝ"));
 				cDialog.Message = RMManager.GetString(this.GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒪᓞᓝᓘᒼᓊᓟᓎᓈᓌᒹᓛᓘᓐᓛᓎᓜᓜᒭᓒᓊᓕᓘᓐᓈᒶᓎᓜᓜᓊᓐᓎ"));
-				cDialog.WorkerThread = new ThreadedProgressDialog.WorkerThreadDelegate(AutosaveWorkerThread);
+				cDialog.WorkerThread = new ThreadedProgressDialog.WorkerThreadDelegate(DoAutosave);
 				cDialog.ShowDialog();
 			}
 			finally
 			{
-				ba = false;
+				m_bAutosaveDisabled = false;
 			}
 		} //AutosaveTimerThread
 
@@ -868,13 +867,13 @@ namespace NWN2Toolset
 		{
 			NWN2GlobalBlueprintManager.Instance.Module = Module;
 			
-			bo.Module = Module;
+			m_View_Blueprint.Module = Module;
 			
-			br.GameResourceContainer = Module;
-			bs.GameResourceContainer = Module;
-			bt.GameResourceContainer = Module;
+			m_View_GameModuleExplorer.GameResourceContainer = Module;
+			m_View_GameModuleExplorer_ConversationOnly.GameResourceContainer = Module;
+			m_View_GameModuleExplorer_ScriptOnly.GameResourceContainer = Module;
 			
-			bn.Area = null;
+			m_View_AreaContents.Area = null;
 			
 			// The old module's undo context is removed so its history cannot be replayed against
 			// the new module.
@@ -897,8 +896,8 @@ namespace NWN2Toolset
 
 		void OnCurrentCampaignChanged(NWN2.Data.Campaign.NWN2Campaign sender, NWN2.Data.Campaign.NWN2Campaign cNewCampaign)
 		{
-			bu.GameResourceContainer = cNewCampaign;
-			bv.GameResourceContainer = cNewCampaign;
+			m_View_ConversationList.GameResourceContainer = cNewCampaign;
+			m_View_ScriptList.GameResourceContainer = cNewCampaign;
 		}
 	}
 }

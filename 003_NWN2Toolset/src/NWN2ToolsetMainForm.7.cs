@@ -11,25 +11,20 @@ using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Campaign;
 using NWN2Toolset.NWN2.Data.Instances;
-using NWN2Toolset.NWN2.Data.TypedRosterEntries;
 using NWN2Toolset.NWN2.Dialogs;
 using NWN2Toolset.NWN2.Dialogs.Autodownloader;
-using NWN2Toolset.NWN2.Helpers;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.NetDisplay;
-using NWN2Toolset.NWN2.NetDisplay.Electron;
 using NWN2Toolset.NWN2.UI;
 using NWN2Toolset.NWN2.Views;
 using NWN2Toolset.Plugins;
 
-using OEIShared.Cameras;
 using ICSharpCode.SharpZipLib.Zip;
 
 using OEIShared.Utils;
 
 using OEIShared.Downloader;
 using OEIShared.IO;
-using OEIShared.Win32;
 
 
 using System.Reflection;
@@ -41,7 +36,6 @@ using System.Security;
 using IWin32Window=System.Windows.Forms.IWin32Window;
 using TD.SandBar;
 using ManagedElectron;
-using SampleGame.WindowSupport;
 
 using ManagedResourceInterface;
 
@@ -58,50 +52,50 @@ namespace NWN2Toolset
             // clicking one of them again still toggles it rather than reading its own forced-off
             // state.
             bool Checked = !(btnSender.Checked);
-            ᑄ.Checked = false;
-            ᑊ.Checked = false;
+            dropDown2MenuItem1.Checked = false;
+            dropDown2MenuItem2.Checked = false;
             btnSender.Checked = Checked;
 
-            // ᑊ acts as a "select none" command, not a filter: it clears itself and every type
+            // dropDown2MenuItem2 acts as a "select none" command, not a filter: it clears itself and every type
             // item, so the filter built below becomes None.
-            if (ᑊ.Checked)
+            if (dropDown2MenuItem2.Checked)
             {
-                ᑊ.Checked = false;
-                ᑄ.Checked = false;
-                fp.Checked = false;
-                fq.Checked = false;
-                fr.Checked = false;
-                fs.Checked = false;
-                ft.Checked = false;
-                fu.Checked = false;
-                fv.Checked = false;
-                fw.Checked = false;
-                fx.Checked = false;
-                fy.Checked = false;
-                ᑀ.Checked = false;
-                ᑁ.Checked = false;
-                ᑂ.Checked = false;
-                ᑃ.Checked = false;
+                dropDown2MenuItem2.Checked = false;
+                dropDown2MenuItem1.Checked = false;
+                dropDown2MenuItem3.Checked = false;
+                dropDown2MenuItem4.Checked = false;
+                dropDown2MenuItem5.Checked = false;
+                dropDown2MenuItem6.Checked = false;
+                dropDown2MenuItem7.Checked = false;
+                dropDown2MenuItem8.Checked = false;
+                dropDown2MenuItem9.Checked = false;
+                dropDown2MenuItem10.Checked = false;
+                dropDown2MenuItem11.Checked = false;
+                dropDown2MenuItem12.Checked = false;
+                dropDown2MenuItem13.Checked = false;
+                dropDown2MenuItem14.Checked = false;
+                dropDown2MenuItem15.Checked = false;
+                dropDown2MenuItem16.Checked = false;
             }
-            // ᑄ acts as a "select all" command: it clears itself and checks every type item, so
+            // dropDown2MenuItem1 acts as a "select all" command: it clears itself and checks every type item, so
             // only the type items carry lasting state.
-            if (ᑄ.Checked)
+            if (dropDown2MenuItem1.Checked)
             {
-                ᑄ.Checked = false;
-                fp.Checked = true;
-                fq.Checked = true;
-                fr.Checked = true;
-                fs.Checked = true;
-                ft.Checked = true;
-                fu.Checked = true;
-                fv.Checked = true;
-                fw.Checked = true;
-                fx.Checked = true;
-                fy.Checked = true;
-                ᑀ.Checked = true;
-                ᑁ.Checked = true;
-                ᑂ.Checked = true;
-                ᑃ.Checked = true;
+                dropDown2MenuItem1.Checked = false;
+                dropDown2MenuItem3.Checked = true;
+                dropDown2MenuItem4.Checked = true;
+                dropDown2MenuItem5.Checked = true;
+                dropDown2MenuItem6.Checked = true;
+                dropDown2MenuItem7.Checked = true;
+                dropDown2MenuItem8.Checked = true;
+                dropDown2MenuItem9.Checked = true;
+                dropDown2MenuItem10.Checked = true;
+                dropDown2MenuItem11.Checked = true;
+                dropDown2MenuItem12.Checked = true;
+                dropDown2MenuItem13.Checked = true;
+                dropDown2MenuItem14.Checked = true;
+                dropDown2MenuItem15.Checked = true;
+                dropDown2MenuItem16.Checked = true;
             }
 
             // The selection filter is rebuilt from scratch out of the fourteen type items on every
@@ -109,59 +103,59 @@ namespace NWN2Toolset
             // unchecked is dropped even if it was set before.
             NWN2InstanceFilter filter = NWN2InstanceFilter.None;
 
-            if (fp.Checked)
+            if (dropDown2MenuItem3.Checked)
             {
                 filter |= NWN2InstanceFilter.Creature;
             }
-            if (fq.Checked)
+            if (dropDown2MenuItem4.Checked)
             {
                 filter |= NWN2InstanceFilter.Door;
             }
-            if (fr.Checked)
+            if (dropDown2MenuItem5.Checked)
             {
                 filter |= NWN2InstanceFilter.Encounter;
             }
-            if (fs.Checked)
+            if (dropDown2MenuItem6.Checked)
             {
                 filter |= NWN2InstanceFilter.Item;
             }
-            if (ft.Checked)
+            if (dropDown2MenuItem7.Checked)
             {
                 filter |= NWN2InstanceFilter.Placeable;
             }
-            if (fu.Checked)
+            if (dropDown2MenuItem8.Checked)
             {
                 filter |= NWN2InstanceFilter.Sound;
             }
-            if (fv.Checked)
+            if (dropDown2MenuItem9.Checked)
             {
                 filter |= NWN2InstanceFilter.StaticCamera;
             }
-            if (fw.Checked)
+            if (dropDown2MenuItem10.Checked)
             {
                 filter |= NWN2InstanceFilter.Store;
             }
-            if (fx.Checked)
+            if (dropDown2MenuItem11.Checked)
             {
                 filter |= NWN2InstanceFilter.Trigger;
             }
-            if (fy.Checked)
+            if (dropDown2MenuItem12.Checked)
             {
                 filter |= NWN2InstanceFilter.Waypoint;
             }
-            if (ᑀ.Checked)
+            if (dropDown2MenuItem13.Checked)
             {
                 filter |= NWN2InstanceFilter.Tree;
             }
-            if (ᑁ.Checked)
+            if (dropDown2MenuItem14.Checked)
             {
                 filter |= NWN2InstanceFilter.Environment;
             }
-            if (ᑂ.Checked)
+            if (dropDown2MenuItem15.Checked)
             {
                 filter |= NWN2InstanceFilter.Light;
             }
-            if (ᑃ.Checked)
+            if (dropDown2MenuItem16.Checked)
             {
                 filter |= NWN2InstanceFilter.PlacedEffect;
             }
@@ -174,7 +168,7 @@ namespace NWN2Toolset
 
         private void menuView_Popup(object sender, System.EventArgs e)
         {
-            fn.Show();
+            graphicsPreferencesToolBar.Show();
         }
         /// <summary>
         /// Re-syncs the check marks from the display manager each time the menu opens, so a filter
@@ -184,20 +178,20 @@ namespace NWN2Toolset
         private void menuFilters_Popup(object sender, MenuPopupEventArgs e)
         {
             NWN2InstanceFilter filter = NWN2NetDisplayManager.Instance.SelectionFilter;
-            fp.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Creature));
-            fq.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Door));
-            fr.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Encounter));
-            fs.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Item));
-            ft.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Placeable));
-            fu.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Sound));
-            fv.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.StaticCamera));
-            fw.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Store));
-            fx.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Trigger));
-            fy.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Waypoint));
-            ᑀ.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Tree));
-            ᑁ.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Environment));
-            ᑂ.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Light));
-            ᑃ.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.PlacedEffect));
+            dropDown2MenuItem3.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Creature));
+            dropDown2MenuItem4.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Door));
+            dropDown2MenuItem5.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Encounter));
+            dropDown2MenuItem6.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Item));
+            dropDown2MenuItem7.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Placeable));
+            dropDown2MenuItem8.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Sound));
+            dropDown2MenuItem9.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.StaticCamera));
+            dropDown2MenuItem10.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Store));
+            dropDown2MenuItem11.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Trigger));
+            dropDown2MenuItem12.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Waypoint));
+            dropDown2MenuItem13.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Tree));
+            dropDown2MenuItem14.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Environment));
+            dropDown2MenuItem15.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.Light));
+            dropDown2MenuItem16.Checked = (NWN2InstanceFilter.None != (filter & NWN2InstanceFilter.PlacedEffect));
         }
         #endregion
 
@@ -206,14 +200,14 @@ namespace NWN2Toolset
         {
             get
             {
-                return bm;
+                return m_Module;
             }
             // Listeners get the previous module in the event arguments; the field is already
             // replaced when they run, so they can read the new module from Module.
             set
             {
-                NWN2GameModule oldModule = bm;
-                bm = value;
+                NWN2GameModule oldModule = m_Module;
+                m_Module = value;
 
                 if (ModuleChanged != null)
                     ModuleChanged(this, new ModuleChangedEventArgs(oldModule));
@@ -224,84 +218,84 @@ namespace NWN2Toolset
         {
             get
             {
-                return this.be;
+                return this.m_PropertyWindow;
             }
         }
 
         public NWN2AreaContentsView AreaContents
         {
-            get { return bn; }
+            get { return m_View_AreaContents; }
         }
 
         public NWN2BlueprintView BlueprintView
         {
-            get { return bo; }
+            get { return m_View_Blueprint; }
         }
 
         public NWN2VerifyOutputControl VerifyOutput
         {
-            get { return bh; }
+            get { return m_VerifyOutput; }
         }
 
         public NWN2ConversationSearchResultsControl ConversationSearchResults
         {
-            get { return bi; }
+            get { return m_ConversationSearchControl; }
         }
 
         public NWN2ScriptSearchResultsControl ScriptSearchResults
         {
-            get { return bj; }
+            get { return m_ScriptSearchControl; }
         }
 
         public Content VerifyContent
         {
-            get { return bk; }
+            get { return m_VerifyResultsWindow; }
         }
 
         public NWN2TerrainEditorForm TerrainEditor
         {
-            get { return bp; }
+            get { return m_View_TerrainEditor; }
         }
 
         public NWN2TileView TileView
         {
-            get { return bq; }
+            get { return m_View_Tileset; }
         }
         #endregion
 
         #region Static Properties
         public static NWN2ToolsetMainForm App
         {
-            get { return az; }
-            set { az = value; }
+            get { return s_cApp; }
+            set { s_cApp = value; }
         }
 
         public static System.Windows.Forms.Timer TickTimer
         {
-            get { return bx; }
+            get { return cAutoSaveTimer; }
         }
 
         /// <summary>
-        /// Elapsed time between the two stored timestamps, taken as cb minus bz.
+        /// Elapsed time between the two stored timestamps, taken as dtNow minus dtBeat.
         /// </summary>
         public static TimeSpan TimeDelta
         {
-            get { return cb.Subtract(bz); }
+            get { return dtNow.Subtract(dtBeat); }
         }
 
         public static IScriptCompiler Compiler
         {
-            get { return cc; }
+            get { return ScriptCompiler; }
         }
 
         public static NWN2PluginHost PluginHost
         {
-            get { return fz; }
+            get { return s_cPluginManager; }
         }
 
         public static INWN2VersionControlManager VersionControlManager
         {
-            get { return ga; }
+            get { return s_cVersionControlManager; }
         }
 
         public static string TemplatesDirectory
@@ -335,8 +329,8 @@ namespace NWN2Toolset
 
         public bool AutosaveTemporarilyDisabled
         {
-            get { return ba; }
-            set { ba = value; }
+            get { return m_bAutosaveDisabled; }
+            set { m_bAutosaveDisabled = value; }
         }
 
         #region Script compilation
@@ -353,8 +347,8 @@ namespace NWN2Toolset
         {
             // The module is marked dirty up front, before any script is saved or compiled.
             Module.Dirty = true;
-            bb.ShowContent(bk);
-            bh.ClearVerifyOutput();
+            m_DockingManager.ShowContent(m_VerifyResultsWindow);
+            m_VerifyOutput.ClearVerifyOutput();
             try
             {
                 List<INWN2Viewer> viewers = new List<INWN2Viewer>();
@@ -420,8 +414,8 @@ namespace NWN2Toolset
             {
                 List<INWN2Viewer> viewers = new List<INWN2Viewer>();
                 Module.Dirty = true;
-                bb.ShowContent(bk);
-                bh.ClearVerifyOutput();
+                m_DockingManager.ShowContent(m_VerifyResultsWindow);
+                m_VerifyOutput.ClearVerifyOutput();
                 viewers = GetAllViewers();
 
                 OEIShared.UI.OEIMessageBoxResult doAllSaveResponse = OEIShared.UI.OEIMessageBoxResult.Unknown;
@@ -457,12 +451,12 @@ namespace NWN2Toolset
         #region Searching
         public void ShowConversationSearchResults()
         {
-            bb.ShowContent(bf);
+            m_DockingManager.ShowContent(m_ConversationSearchResultsWindow);
         }
 
         public void ShowScriptSearchResults()
         {
-            bb.ShowContent(bg);
+            m_DockingManager.ShowContent(m_SearchResultsReplaceWindow);
         }
         #endregion
 
@@ -473,40 +467,40 @@ namespace NWN2Toolset
             // item and setting the matching flag; this sets InstanceFilter, not the selection
             // filter.
             NWN2InstanceFilter filter = NWN2InstanceFilter.None;
-            ee.Checked = true;
+            dropDown1MenuItem3.Checked = true;
             filter |= NWN2InstanceFilter.Creature;
-            ef.Checked = true;
+            dropDown1MenuItem4.Checked = true;
             filter |= NWN2InstanceFilter.Door;
-            eg.Checked = true;
+            dropDown1MenuItem5.Checked = true;
             filter |= NWN2InstanceFilter.Encounter;
-            eh.Checked = true;
+            dropDown1MenuItem6.Checked = true;
             filter |= NWN2InstanceFilter.Item;
-            ei.Checked = true;
+            dropDown1MenuItem7.Checked = true;
             filter |= NWN2InstanceFilter.Placeable;
-            ej.Checked = true;
+            dropDown1MenuItem8.Checked = true;
             filter |= NWN2InstanceFilter.Sound;
-            ek.Checked = true;
+            dropDown1MenuItem9.Checked = true;
             filter |= NWN2InstanceFilter.StaticCamera;
-            el.Checked = true;
+            dropDown1MenuItem10.Checked = true;
             filter |= NWN2InstanceFilter.Store;
-            em.Checked = true;
+            dropDown1MenuItem11.Checked = true;
             filter |= NWN2InstanceFilter.Trigger;
-            en.Checked = true;
+            dropDown1MenuItem12.Checked = true;
             filter |= NWN2InstanceFilter.Waypoint;
-            ew.Checked = true;
+            dropDown1MenuItem13.Checked = true;
             filter |= NWN2InstanceFilter.Tree;
-            ex.Checked = true;
+            dropDown1MenuItem14.Checked = true;
             filter |= NWN2InstanceFilter.Environment;
-            ey.Checked = true;
+            dropDown1MenuItem15.Checked = true;
             filter |= NWN2InstanceFilter.Light;
-            fl.Checked = true;
+            dropDown1MenuItem16.Checked = true;
             filter |= NWN2InstanceFilter.PlacedEffect;
-            ᑆ.Checked = true;
+            dropDown1MenuItem17.Checked = true;
             filter |= NWN2InstanceFilter.PlacedEffectHelper; 
 
             NWN2NetDisplayManager.Instance.InstanceFilter = filter;
             // Light spheres are turned on here along with the types.
-            ᑍ.Checked = true;
+            dropDown1MenuItem19.Checked = true;
             NWN2NetDisplayManager.Instance.ShowLightSpheres = true;
         }
         private void OnMenuViewFiltersHideAll(object sender, System.EventArgs e)
@@ -516,7 +510,7 @@ namespace NWN2Toolset
             NWN2InstanceFilter filter = NWN2InstanceFilter.None;
 
             NWN2NetDisplayManager.Instance.InstanceFilter = filter;
-            ᑍ.Checked = false;
+            dropDown1MenuItem19.Checked = false;
             NWN2NetDisplayManager.Instance.ShowLightSpheres = false;
         }
         #endregion
@@ -527,31 +521,31 @@ namespace NWN2Toolset
 
         private void OnMenuViewDragSelectPopup(object sender, System.EventArgs e)
         {
-            gb.Checked = NWN2ToolsetPreferences.Instance.General.DragSelectEnabled;
+            viewSubMenu1Item1.Checked = NWN2ToolsetPreferences.Instance.General.DragSelectEnabled;
         }
         private void OnMenuViewToggleShowHardpoints(object sender, System.EventArgs e)
         {
-            this.ᑌ.Checked = !this.ᑌ.Checked;
-            NWN2NetDisplayManager.Instance.ShowHookPoints = ᑌ.Checked;
+            this.dropDown1MenuItem18.Checked = !this.dropDown1MenuItem18.Checked;
+            NWN2NetDisplayManager.Instance.ShowHookPoints = dropDown1MenuItem18.Checked;
         }
         private void OnMenuViewToggleShowLightSpheres(object sender, System.EventArgs e)
         {
-            this.ᑍ.Checked = !this.ᑍ.Checked;
-            // Light spheres are drawn only while both this item and the light type item ey are
+            this.dropDown1MenuItem19.Checked = !this.dropDown1MenuItem19.Checked;
+            // Light spheres are drawn only while both this item and the light type item dropDown1MenuItem15 are
             // checked.
-            NWN2NetDisplayManager.Instance.ShowLightSpheres = this.ᑍ.Checked && ey.Checked;
+            NWN2NetDisplayManager.Instance.ShowLightSpheres = this.dropDown1MenuItem19.Checked && dropDown1MenuItem15.Checked;
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Runs ProcessMessage on every command key before the base form handles it.
-            ProcessMessage();
+            // Runs EnableDisableCommands on every command key before the base form handles it.
+            EnableDisableCommands();
             // Call the base class
             return base.ProcessCmdKey(ref msg, keyData);
         }
         private void DoMenuDebugStartWindowAlert(object sender, System.EventArgs e)
         {
-            gd.Open();
+            m_ResourceFinderDialog.Open();
         }
         /// <summary>
         /// Rebuilds the content manager only when it exists and the client staging path in
@@ -559,10 +553,10 @@ namespace NWN2Toolset
         /// </summary>
         private void DoMenuDebugDownload(object sender, System.EventArgs e)
         {
-            if (ge == null)return;
-            if (ge.ClientStagingPath.Equals(NWN2ToolsetPreferences.Instance.General.ClientContentStagingPath, StringComparison.CurrentCultureIgnoreCase)) return;
+            if (m_Downloader == null)return;
+            if (m_Downloader.ClientStagingPath.Equals(NWN2ToolsetPreferences.Instance.General.ClientContentStagingPath, StringComparison.CurrentCultureIgnoreCase)) return;
 
-            ge = null;
+            m_Downloader = null;
             InitDownloader();
         }
         /// <summary>
@@ -572,24 +566,24 @@ namespace NWN2Toolset
         private void InitDownloader() {
             try 
             {
-                 if (ge == null) {
-                    ge = new OEIShared.Downloader.ContentManager(NWN2ToolsetPreferences.Instance.General.ClientContentStagingPath, NWN2ToolsetPreferences.Instance.General.ServerContentStagingPath);
+                 if (m_Downloader == null) {
+                    m_Downloader = new OEIShared.Downloader.ContentManager(NWN2ToolsetPreferences.Instance.General.ClientContentStagingPath, NWN2ToolsetPreferences.Instance.General.ServerContentStagingPath);
                  }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(string.Format(OEILocalization.RMManager.GetString(GetType(), "UnableToInitializeDownloader"), ex.Message), OEILocalization.RMManager.GetString(GetType(), "ServerContentGenerator"), MessageBoxButtons.OK);
-                ge = null;
+                m_Downloader = null;
                 //disable buttons
-                ᑒ.Enabled = false;
-                ᑏ.Enabled = false;
-                ᑐ.Enabled = false;
+                fileSubMenu1Item1.Enabled = false;
+                fileSubMenu1Item2.Enabled = false;
+                fileSubMenu1Item3.Enabled = false;
             }
         }
 
         public ContentManager ContentManager
         {
-            get { return ge; }
+            get { return m_Downloader; }
         }
 
         private void DoMenuServerModuleDownload(object sender, System.EventArgs e)
@@ -597,7 +591,7 @@ namespace NWN2Toolset
             // Autosave is held off while the modal dialog is open and turned back on once it
             // closes.
             AutosaveTemporarilyDisabled = true;
-            NWN2DownloadServerSetupDialog dlg = new NWN2DownloadServerSetupDialog(ge);
+            NWN2DownloadServerSetupDialog dlg = new NWN2DownloadServerSetupDialog(m_Downloader);
             dlg.ShowDialog(this);
             AutosaveTemporarilyDisabled = false;
         }
@@ -613,7 +607,7 @@ namespace NWN2Toolset
                 ContentManager.SaveCampaignList(NWN2CampaignManager.Instance.ActiveCampaign.Repository, true);
             }
             ContentManager.SaveModuleList(Module.Repository, true);
-            NWN2StageServerContentDialog dlg = new NWN2StageServerContentDialog(ge, Module);
+            NWN2StageServerContentDialog dlg = new NWN2StageServerContentDialog(m_Downloader, Module);
             dlg.ShowDialog(this);
             AutosaveTemporarilyDisabled = false;
         }

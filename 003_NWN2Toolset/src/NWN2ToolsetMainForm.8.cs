@@ -14,9 +14,7 @@ using OEIShared.IO;
 using OEIShared.IO.ERF;
 using OEIShared.IO.GFF;
 using OEIShared.IO.TwoDA;
-using OEIShared.IO.Ini;
 using OEIShared.NetDisplay;
-using OEIShared.Syntax;
 
 using OEILocalization;
 
@@ -27,18 +25,15 @@ using NWN2Toolset.NWN2;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.UI;
 using NWN2Toolset.NWN2.Views;
-using NWN2Toolset.NWN2.Data.SVN;
 using NWN2Toolset.NWN2.NetDisplay;
-using NWN2Toolset.NWN2.ScriptDebugger;
 using NWN2Toolset.Plugins;
 
-using NWN2Toolset.NWN2.Data.Conversation;
+using NWN2Toolset.NWN2.Data.ConversationData;
 
 using Microsoft.DirectX;
 
 namespace NWN2Toolset
 {
-	public delegate void ModuleChangedEventHandler ( object cSender, ModuleChangedEventArgs cEventArgs );
 	/// <summary>
 	/// Holds two hooks through which exception handlers are registered or removed; each call is a
 	/// no-op while its hook is null.
@@ -74,6 +69,22 @@ namespace NWN2Toolset
 		private static NWN2PluginHost s_cPluginManager = new NWN2PluginHost();
 
 		private static NWN2VersionControlManager s_cVersionControlManager = new NWN2VersionControlManager();
+
+		// The module's information file, read and written in the module's folder.
+		public static readonly string ModuleInfoFilenameLeaf = "module.ifo";
+
+		// File extensions of the module resource types, by resource type.
+		public static readonly System.Collections.Generic.Dictionary<ushort, string> MODExtList = new System.Collections.Generic.Dictionary<ushort, string>
+		{
+			{ BWResourceTypes.GetResourceType( "are" ), "are" },
+			{ BWResourceTypes.GetResourceType( "dlg" ), "dlg" },
+			{ BWResourceTypes.GetResourceType( "nss" ), "nss" }
+		};
+
+		public static string LoadMessage( string sKey )
+		{
+			return RMManager.GetString( typeof( NWN2ToolsetMainForm ), sKey );
+		}
 
 		private delegate void ChangeNameDelegate ( string sTitle );
 

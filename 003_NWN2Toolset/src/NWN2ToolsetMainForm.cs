@@ -15,7 +15,6 @@ using OEIShared.IO;
 using OEIShared.IO.GFF;
 using OEIShared.UI;
 using OEIShared.Utils;
-using OEIShared.Graphics;
 using ManagedNWScript;
 
 using NWN2Toolset.Plugins;
@@ -210,6 +209,19 @@ namespace NWN2Toolset
         private TD.SandBar.MenuButtonItem ExportStaticCameraItem;
         private NWN2OpenResourceDialog m_ResourceFinderDialog;
         private ContentManager m_Downloader;
+        private Crownwood.DotNetMagic.Docking.WindowContent m_LeftWindowContent;
+        private Crownwood.DotNetMagic.Docking.WindowContent m_RightWindowContent;
+        private TD.SandBar.ButtonItem m_FaceConstraintToolItem;
+        /// <summary>
+        /// True while a save, open or dialog runs, so the autosave timer does not start another save.
+        /// </summary>
+        private bool m_bAutosaveDisabled;
+        /// <summary>
+        /// Tick times: the current and the previous tick, and the time of the last save.
+        /// </summary>
+        private static DateTime dtNow;
+        private static DateTime dtBeat;
+        private static DateTime dtTestTime;
         #endregion
 
         #region NWN2ToolsetMainForm Constructor
@@ -262,13 +274,13 @@ namespace NWN2Toolset
             NWN2SplashScreenForm.Instance.SafeClose();
 	        
 	        // Attached after Initialize and Show, so an exit during startup does not reach
-	        // OnApplicationExit. These are static Application events; calling StartupWindow twice
+	        // OnMainForm_Exit. These are static Application events; calling StartupWindow twice
 	        // would attach each handler twice and run it twice.
-	        Application.ApplicationExit += new EventHandler(OnApplicationExit);
-	        // Idle handling starts only once the form is shown, so OnApplicationIdle never runs
+	        Application.ApplicationExit += new EventHandler(OnMainForm_Exit);
+	        // Idle handling starts only once the form is shown, so OnDisplayUpdate never runs
 	        // against a half-initialized form. Application.Idle fires each time the message queue
 	        // empties, so the handler runs often and should return quickly.
-	        Application.Idle += new EventHandler(OnApplicationIdle);
+	        Application.Idle += new EventHandler(OnDisplayUpdate);
         }
 
         #endregion

@@ -19,7 +19,6 @@ using NWN2Toolset.NWN2.NetDisplay;
 using NWN2Toolset.NWN2.UI;
 using NWN2Toolset.NWN2.Views;
 using NWN2Toolset.Plugins;
-using NWN2Toolset.Properties;
 using OEILocalization;
 using OEIShared.IO;
 using OEIShared.UI;
@@ -36,21 +35,21 @@ namespace NWN2Toolset
 		{
 			// Captured before saving so the finally block can switch the module back to its
 			// original name, even if the save throws.
-			string strOriginalModuleName = bm.FileName;
+			string strOriginalModuleName = m_Module.FileName;
 			try
 			{
 				string filePath = null;
 				// An unnamed module still needs a fixed base name, so its autosaves all share one
 				// set of rotating slots.
-				if (bm.Name == string.Empty)
+				if (m_Module.Name == string.Empty)
 				{
-					filePath = Path.Combine(bm.Repository.DirectoryName, "savecache");
+					filePath = Path.Combine(m_Module.Repository.DirectoryName, "savecache");
 					filePath = Path.Combine(filePath, "unnamed_autosaved_module");
 				}
 				else
 				{
-					filePath = Path.Combine(bm.Repository.DirectoryName, "savecache");
-					filePath = Path.Combine(filePath, bm.Name) + "_autosaved_module";
+					filePath = Path.Combine(m_Module.Repository.DirectoryName, "savecache");
+					filePath = Path.Combine(filePath, m_Module.Name) + "_autosaved_module";
 				}
 
 				// -1 means no free slot was found. If AutosaveCopies is zero or less, the loop
@@ -131,7 +130,7 @@ namespace NWN2Toolset
 					MessageBox.Show(RMManager.GetString(GetType(), "IDS_MODULE_RENAME_ERROR") + e.ToString(), 
 						RMManager.GetString(GetType(), "IDS_TITLE_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
-				ca = cb;
+				dtTestTime = dtNow;
 			}
 		}
 
@@ -150,7 +149,7 @@ namespace NWN2Toolset
 					RMManager.GetString(GetType(), "IDS_TITLE_WARN"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
 				if (oResult == DialogResult.Yes)
 				{
-					NWN2ToolsetMainForm_Save(sender, e);
+					OnMenuFileSave(sender, e);
 				}
 				else if (oResult == DialogResult.Cancel)
 				{
@@ -170,14 +169,14 @@ namespace NWN2Toolset
 			}
 
 			//This will prevent errors from happening if winforms tries to show the property grid on form closing (which isn't supposed to happen)
-			bl.SelectedObjects = null;
+			m_NWN2PropertyGrid.SelectedObjects = null;
 
 			//Need to save off the current layout before we get distracted by campaigns.
-			NWN2ToolsetPreferences.Instance.General.ToolbarLayout = ci.GetLayout(true);
+			NWN2ToolsetPreferences.Instance.General.ToolbarLayout = sandBarManager1.GetLayout(true);
 
 			// Preferences are shut down last, after the toolbar layout has been written into them,
 			// so the layout is included.
-			NWN2ToolsetPreferences.Instance.Shutdown(App.bb);
+			NWN2ToolsetPreferences.Instance.Shutdown(App.m_DockingManager);
 		}
 		#endregion
 
@@ -254,9 +253,6 @@ namespace NWN2Toolset
 		#endregion
 
 		#region part 21: Verification
-		#region delegates
-		delegate void RunVerificationDelegate(NWN2ModuleVerificationType type);
-		#endregion
 
 		public void RunVerification(NWN2ModuleVerificationType cType)
 		{
@@ -267,20 +263,20 @@ namespace NWN2Toolset
 
 		private void RunVerificationImpl(NWN2ModuleVerificationType type)
 		{
-			bb.ShowContent(bk);
+			m_DockingManager.ShowContent(m_VerifyResultsWindow);
 			// Earlier output is cleared so that each run shows only its own results.
-			bh.ClearVerifyOutput();
+			m_VerifyOutput.ClearVerifyOutput();
 
 			using (OEIWaitCursor waitCursor = new OEIWaitCursor())
 			{
 				// Only plugins that implement INWN2VerifyPlugin take part. They all write into the
 				// same output, in plugin list order.
-				foreach (INWN2Plugin plugin in fz.Plugins)
+				foreach (INWN2Plugin plugin in s_cPluginManager.Plugins)
 				{
 					INWN2VerifyPlugin verifyPlugin = plugin as INWN2VerifyPlugin;
 					if (verifyPlugin != null)
 					{
-						verifyPlugin.Verify(App, Module, type, bh);
+						verifyPlugin.Verify(App, Module, type, m_VerifyOutput);
 					}
 				}
 			}
@@ -292,11 +288,11 @@ namespace NWN2Toolset
 		{
 			get
 			{
-				return eb.SurfaceMeshVisible;
+				return graphicsPreferencesToolBar.SurfaceMeshVisible;
 			}
 			set
 			{
-				eb.SurfaceMeshVisible = value;
+				graphicsPreferencesToolBar.SurfaceMeshVisible = value;
 			}
 		}
 		#endregion
@@ -314,31 +310,31 @@ namespace NWN2Toolset
 			// item that changed.
 			NWN2InstanceFilter eFilter = NWN2InstanceFilter.None; ;
 
-			if (ee.Checked) eFilter |= NWN2InstanceFilter.Creature;
-			if (ef.Checked) eFilter |= NWN2InstanceFilter.Door;
-			if (eg.Checked) eFilter |= NWN2InstanceFilter.Encounter;
-			if (eh.Checked) eFilter |= NWN2InstanceFilter.Item;
-			if (ei.Checked) eFilter |= NWN2InstanceFilter.Placeable;
-			if (ej.Checked) eFilter |= NWN2InstanceFilter.Sound;
-			if (ek.Checked) eFilter |= NWN2InstanceFilter.StaticCamera;
-			if (el.Checked) eFilter |= NWN2InstanceFilter.Store;
-			if (em.Checked) eFilter |= NWN2InstanceFilter.Trigger;
-			if (en.Checked) eFilter |= NWN2InstanceFilter.Waypoint;
-			if (ew.Checked) eFilter |= NWN2InstanceFilter.Tree;
-			if (ex.Checked) eFilter |= NWN2InstanceFilter.Environment;
-			if (ey.Checked) eFilter |= NWN2InstanceFilter.Light;
-			if (fl.Checked) eFilter |= NWN2InstanceFilter.PlacedEffect;
-			if (ᑆ.Checked) eFilter |= NWN2InstanceFilter.PlacedEffectHelper;
+			if (dropDown1MenuItem3.Checked) eFilter |= NWN2InstanceFilter.Creature;
+			if (dropDown1MenuItem4.Checked) eFilter |= NWN2InstanceFilter.Door;
+			if (dropDown1MenuItem5.Checked) eFilter |= NWN2InstanceFilter.Encounter;
+			if (dropDown1MenuItem6.Checked) eFilter |= NWN2InstanceFilter.Item;
+			if (dropDown1MenuItem7.Checked) eFilter |= NWN2InstanceFilter.Placeable;
+			if (dropDown1MenuItem8.Checked) eFilter |= NWN2InstanceFilter.Sound;
+			if (dropDown1MenuItem9.Checked) eFilter |= NWN2InstanceFilter.StaticCamera;
+			if (dropDown1MenuItem10.Checked) eFilter |= NWN2InstanceFilter.Store;
+			if (dropDown1MenuItem11.Checked) eFilter |= NWN2InstanceFilter.Trigger;
+			if (dropDown1MenuItem12.Checked) eFilter |= NWN2InstanceFilter.Waypoint;
+			if (dropDown1MenuItem13.Checked) eFilter |= NWN2InstanceFilter.Tree;
+			if (dropDown1MenuItem14.Checked) eFilter |= NWN2InstanceFilter.Environment;
+			if (dropDown1MenuItem15.Checked) eFilter |= NWN2InstanceFilter.Light;
+			if (dropDown1MenuItem16.Checked) eFilter |= NWN2InstanceFilter.PlacedEffect;
+			if (dropDown1MenuItem17.Checked) eFilter |= NWN2InstanceFilter.PlacedEffectHelper;
 
 			// When lights are hidden, the light spheres are switched off too. Turning lights back
 			// on does not bring the spheres back.
-			if (!ey.Checked)
+			if (!dropDown1MenuItem15.Checked)
 			{
 				NWN2NetDisplayManager.Instance.ShowLightSpheres = false;
 			}
 
 			// spawn points
-			NWN2NetDisplayManager.Instance.SetSpawnPointVisibility(eg.Checked);
+			NWN2NetDisplayManager.Instance.SetSpawnPointVisibility(dropDown1MenuItem5.Checked);
 
 			NWN2NetDisplayManager.Instance.InstanceFilter = eFilter;
 		}
@@ -349,58 +345,58 @@ namespace NWN2Toolset
 			// so they match the current filter.
 			NWN2InstanceFilter eFilter = NWN2ToolsetPreferences.Instance.Graphics.InstanceFilter;
 
-			ee.Checked = ((eFilter & NWN2InstanceFilter.Creature          ) > 0);
-			ef.Checked = ((eFilter & NWN2InstanceFilter.Door              ) > 0);
-			eg.Checked = ((eFilter & NWN2InstanceFilter.Encounter         ) > 0);
-			eh.Checked = ((eFilter & NWN2InstanceFilter.Item              ) > 0);
-			ei.Checked = ((eFilter & NWN2InstanceFilter.Placeable         ) > 0);
-			ej.Checked = ((eFilter & NWN2InstanceFilter.Sound             ) > 0);
-			ek.Checked = ((eFilter & NWN2InstanceFilter.StaticCamera      ) > 0);
-			el.Checked = ((eFilter & NWN2InstanceFilter.Store             ) > 0);
-			em.Checked = ((eFilter & NWN2InstanceFilter.Trigger           ) > 0);
-			en.Checked = ((eFilter & NWN2InstanceFilter.Waypoint          ) > 0);
-			ew.Checked = ((eFilter & NWN2InstanceFilter.Tree              ) > 0);
-			ex.Checked = ((eFilter & NWN2InstanceFilter.Environment       ) > 0);
-			ey.Checked = ((eFilter & NWN2InstanceFilter.Light             ) > 0);
-			fl.Checked = ((eFilter & NWN2InstanceFilter.PlacedEffect      ) > 0);
-			ᑆ.Checked  = ((eFilter & NWN2InstanceFilter.PlacedEffectHelper) > 0);
+			dropDown1MenuItem3.Checked = ((eFilter & NWN2InstanceFilter.Creature          ) > 0);
+			dropDown1MenuItem4.Checked = ((eFilter & NWN2InstanceFilter.Door              ) > 0);
+			dropDown1MenuItem5.Checked = ((eFilter & NWN2InstanceFilter.Encounter         ) > 0);
+			dropDown1MenuItem6.Checked = ((eFilter & NWN2InstanceFilter.Item              ) > 0);
+			dropDown1MenuItem7.Checked = ((eFilter & NWN2InstanceFilter.Placeable         ) > 0);
+			dropDown1MenuItem8.Checked = ((eFilter & NWN2InstanceFilter.Sound             ) > 0);
+			dropDown1MenuItem9.Checked = ((eFilter & NWN2InstanceFilter.StaticCamera      ) > 0);
+			dropDown1MenuItem10.Checked = ((eFilter & NWN2InstanceFilter.Store             ) > 0);
+			dropDown1MenuItem11.Checked = ((eFilter & NWN2InstanceFilter.Trigger           ) > 0);
+			dropDown1MenuItem12.Checked = ((eFilter & NWN2InstanceFilter.Waypoint          ) > 0);
+			dropDown1MenuItem13.Checked = ((eFilter & NWN2InstanceFilter.Tree              ) > 0);
+			dropDown1MenuItem14.Checked = ((eFilter & NWN2InstanceFilter.Environment       ) > 0);
+			dropDown1MenuItem15.Checked = ((eFilter & NWN2InstanceFilter.Light             ) > 0);
+			dropDown1MenuItem16.Checked = ((eFilter & NWN2InstanceFilter.PlacedEffect      ) > 0);
+			dropDown1MenuItem17.Checked  = ((eFilter & NWN2InstanceFilter.PlacedEffectHelper) > 0);
 		}
 		#endregion
 
 		#region part 22.5: Mouse Mode Stuff
 		private void m_toolBarMouseMode_ButtonClick(object obj, EventArgs args)
 		{
-			if (obj == eo)
+			if (obj == selectToolbarItem)
 			{
 				NWN2AreaViewer.MouseMode = MouseMode.SelectObjects;
 			}
-			else if (obj == ep)
+			else if (obj == terrainPaintToolbarItem)
 			{
 				// The paint-object button does not set a single mode. The mode depends on the
 				// focused blueprint type, and the ghost preview is refreshed at the same time.
 				UpdateGhostObjectAndMouseMode();
 			}
-			else if (obj == eu)
+			else if (obj == triggerBrowserToolbarItem)
 			{
 				NWN2AreaViewer.MouseMode = MouseMode.PaintSpawnPoint;
 			}
-			else if (obj == eq)
+			else if (obj == placeableBrowserToolbarItem)
 			{
 				NWN2AreaViewer.MouseMode = MouseMode.SelectTerrain;
 			}
-			else if (obj == er)
+			else if (obj == creatureBrowserToolbarItem)
 			{
 				NWN2AreaViewer.MouseMode = MouseMode.PaintTerrain;
 			}
-			else if (obj == et)
+			else if (obj == soundBrowserToolbarItem)
 			{
 				NWN2AreaViewer.MouseMode = MouseMode.SetStartLocation;
 			}
-			else if (obj == es)
+			else if (obj == tileBrowserToolbarItem)
 			{
 				NWN2AreaViewer.MouseMode = MouseMode.SelectTiles;
 			}
-			else if (obj == ev)
+			else if (obj == storeBrowserToolbarItem)
 			{
 				NWN2AreaViewer.MouseMode = MouseMode.CreateTransition;
 			}
@@ -410,19 +406,19 @@ namespace NWN2Toolset
 		{
 			// One menu entry covers several related modes, so its check mark shows for any of
 			// them.
-			eo.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SelectObjects ||
+			selectToolbarItem.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SelectObjects ||
 				             NWN2AreaViewer.MouseMode == MouseMode.MoveObjects ||
 				             NWN2AreaViewer.MouseMode == MouseMode.SelectCameras);
 
-			ep.Checked = (NWN2AreaViewer.MouseMode == MouseMode.PaintObjects ||
+			terrainPaintToolbarItem.Checked = (NWN2AreaViewer.MouseMode == MouseMode.PaintObjects ||
                              NWN2AreaViewer.MouseMode == MouseMode.PaintPolygon);
 
-            eu.Checked = (NWN2AreaViewer.MouseMode == MouseMode.PaintSpawnPoint);
-			eq.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SelectTerrain);
-			er.Checked = (NWN2AreaViewer.MouseMode == MouseMode.PaintTerrain);
-			et.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SetStartLocation);
-			es.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SelectTiles);
-			ev.Checked = (NWN2AreaViewer.MouseMode == MouseMode.CreateTransition);
+            triggerBrowserToolbarItem.Checked = (NWN2AreaViewer.MouseMode == MouseMode.PaintSpawnPoint);
+			placeableBrowserToolbarItem.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SelectTerrain);
+			creatureBrowserToolbarItem.Checked = (NWN2AreaViewer.MouseMode == MouseMode.PaintTerrain);
+			soundBrowserToolbarItem.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SetStartLocation);
+			tileBrowserToolbarItem.Checked = (NWN2AreaViewer.MouseMode == MouseMode.SelectTiles);
+			storeBrowserToolbarItem.Checked = (NWN2AreaViewer.MouseMode == MouseMode.CreateTransition);
 		}
 		#endregion
 
@@ -431,13 +427,13 @@ namespace NWN2Toolset
 		{
 			get
 			{
-				return fm.Checked;
+				return doorBrowserToolbarItem.Checked;
 			}
 		}
 
 		private void m_mouseSnap_Click(object sender, EventArgs e)
 		{
-			fm.Checked = !fm.Checked;
+			doorBrowserToolbarItem.Checked = !doorBrowserToolbarItem.Checked;
 		}
 		#endregion
 
@@ -486,7 +482,7 @@ namespace NWN2Toolset
 		//Used so property grid tick stops when toolset not active
 		public static void StopTickTimer()
 		{
-			bx.Stop();
+			cAutoSaveTimer.Stop();
 		}
 		#endregion
 
@@ -509,7 +505,7 @@ namespace NWN2Toolset
 		#region PropertyGrid Stuff
 		private void NWN2ToolsetMainForm_PreviewWindowStateChanged(object obj, EventArgs args)
 		{
-			NWN2ToolsetPreferences.Instance.PropertyGrid.DefaultPreviewWindow = bl.ShowPreview;
+			NWN2ToolsetPreferences.Instance.PropertyGrid.DefaultPreviewWindow = m_NWN2PropertyGrid.ShowPreview;
 		}
 		#endregion
 
@@ -548,8 +544,8 @@ namespace NWN2Toolset
 
 		public string ToolbarLayout
 		{
-			set { ci.SetLayout(value); }
-			get { return ci.GetLayout(true); }
+			set { sandBarManager1.SetLayout(value); }
+			get { return sandBarManager1.GetLayout(true); }
 		}
 
 		public void UpdateGhostObjectAndMouseMode()
@@ -557,7 +553,7 @@ namespace NWN2Toolset
             NWN2AreaViewer ava = GetActiveViewer() as NWN2AreaViewer;
 			if (ava != null)
 			{
-				NWN2ObjectType eType = bo.GetFocusedListObjectType();
+				NWN2ObjectType eType = m_View_Blueprint.GetFocusedListObjectType();
 
                 // Set default mode to paint objects
                 NWN2AreaViewer.MouseMode = MouseMode.PaintObjects;
@@ -568,7 +564,7 @@ namespace NWN2Toolset
 					NWN2AreaViewer.MouseMode = MouseMode.PaintPolygon;
 				}
 
-				NWN2BlueprintCollection bpc = bo.GetFocusedListSelectedBlueprints();
+				NWN2BlueprintCollection bpc = m_View_Blueprint.GetFocusedListSelectedBlueprints();
                 
                 // With exactly one non-prefab blueprint, a real instance is created so the ghost
                 // shows what will be placed. Otherwise the first selected item is used as the

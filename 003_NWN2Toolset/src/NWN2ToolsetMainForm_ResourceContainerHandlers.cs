@@ -10,7 +10,6 @@ using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Views;
-using NWN2Toolset.NWN2.Helpers;
 using NWN2Toolset.NWN2.UI;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Docking;
@@ -164,73 +163,73 @@ namespace NWN2Toolset
 		private void InitializeDockingManager()
 		{
 			// Create the manager object and source
-			bb = new DockingManager(this, VisualStyle.IDE);
+			m_DockingManager = new DockingManager(this, VisualStyle.IDE);
 			// Stubs are shown for all auto-hidden contents.
-			bb.StubsShowAll = true;
+			m_DockingManager.StubsShowAll = true;
 
 			// Inform manager about the user work-space and which control will be its outer control
-			bb.InnerControl = bw;
+			m_DockingManager.InnerControl = m_TabbedGroups;
 			// The docking manager lays out windows between the inner and outer controls.
-			bb.OuterControl = cd;
+			m_DockingManager.OuterControl = Status;
 
-			bb.ContextMenu += new DockingManager.ContextMenuHandler(m_oDockingManager_ContextMenu);
+			m_DockingManager.ContextMenu += new DockingManager.ContextMenuHandler(m_oDockingManager_ContextMenu);
 
-			bn = new NWN2AreaContentsView();
-			bo = new NWN2BlueprintView();
-			bh = new NWN2VerifyOutputControl();
-			bp = new NWN2TerrainEditorForm();
-			bq = new NWN2TileView();
-			bi = new NWN2ConversationSearchResultsControl();
-			bj = new NWN2ScriptSearchResultsControl();
-			br = new NWN2ModuleAreaList();
+			m_View_AreaContents = new NWN2AreaContentsView();
+			m_View_Blueprint = new NWN2BlueprintView();
+			m_VerifyOutput = new NWN2VerifyOutputControl();
+			m_View_TerrainEditor = new NWN2TerrainEditorForm();
+			m_View_Tileset = new NWN2TileView();
+			m_ConversationSearchControl = new NWN2ConversationSearchResultsControl();
+			m_ScriptSearchControl = new NWN2ScriptSearchResultsControl();
+			m_View_GameModuleExplorer = new NWN2ModuleAreaList();
 
-			Content ModuleAreaListContent = bb.Contents.Add(br, RMManager.GetString( GetType(), "ModuleAreaList") );
+			Content ModuleAreaListContent = m_DockingManager.Contents.Add(m_View_GameModuleExplorer, RMManager.GetString( GetType(), "ModuleAreaList") );
 			ModuleAreaListContent.FloatingSize = new Size(150, 200);
 
-			ModuleAreaListContent.ImageList = fi;
+			ModuleAreaListContent.ImageList = imageListIcons;
 			ModuleAreaListContent.ImageIndex = 0;
 
-			bs = new NWN2ModuleConversationList();
-			bu = new NWN2ModuleConversationList();
-			Content ModuleConversationListContent = bb.Contents.Add(
-														bs, RMManager.GetString( GetType(), "CampaignConversationList") );
-			Content CampaignConversationListContent = bb.Contents.Add( 
-														bu, RMManager.GetString( GetType(), "ModuleConversationList") );
+			m_View_GameModuleExplorer_ConversationOnly = new NWN2ModuleConversationList();
+			m_View_ConversationList = new NWN2ModuleConversationList();
+			Content ModuleConversationListContent = m_DockingManager.Contents.Add(
+														m_View_GameModuleExplorer_ConversationOnly, RMManager.GetString( GetType(), "CampaignConversationList") );
+			Content CampaignConversationListContent = m_DockingManager.Contents.Add( 
+														m_View_ConversationList, RMManager.GetString( GetType(), "ModuleConversationList") );
 
 			// Set size for content when floating
 			ModuleConversationListContent.FloatingSize = new Size(150, 200);
-			ModuleConversationListContent.ImageList = fi;
+			ModuleConversationListContent.ImageList = imageListIcons;
 			ModuleConversationListContent.ImageIndex = 1;
 			CampaignConversationListContent.FloatingSize = new Size(150, 200);
-			CampaignConversationListContent.ImageList = fi;
+			CampaignConversationListContent.ImageList = imageListIcons;
 			CampaignConversationListContent.ImageIndex = 1;
 
-			bt = new NWN2ModuleScriptList();
-			bv = new NWN2ModuleScriptList();
-			Content ModuleScriptListContent = bb.Contents.Add(bt, RMManager.GetString( GetType(), "CampaignScriptList") );
-			Content CampaignScriptListContent = bb.Contents.Add( bv, RMManager.GetString( GetType(), "ModuleScriptList") );
+			m_View_GameModuleExplorer_ScriptOnly = new NWN2ModuleScriptList();
+			m_View_ScriptList = new NWN2ModuleScriptList();
+			Content ModuleScriptListContent = m_DockingManager.Contents.Add(m_View_GameModuleExplorer_ScriptOnly, RMManager.GetString( GetType(), "CampaignScriptList") );
+			Content CampaignScriptListContent = m_DockingManager.Contents.Add( m_View_ScriptList, RMManager.GetString( GetType(), "ModuleScriptList") );
 
 			// Set size for content when floating
 			ModuleScriptListContent.FloatingSize = new Size(150, 200);
-			ModuleScriptListContent.ImageList = fi;
+			ModuleScriptListContent.ImageList = imageListIcons;
 			ModuleScriptListContent.ImageIndex = 2;
 			CampaignScriptListContent.FloatingSize = new Size(150, 200);
-			CampaignScriptListContent.ImageList = fi;
+			CampaignScriptListContent.ImageList = imageListIcons;
 			CampaignScriptListContent.ImageIndex = 2;
 
-			Content AreaContent = bb.Contents.Add( bn, RMManager.GetString( GetType(), "AreaContents") );
-			Content BlueprintContent = bb.Contents.Add( bo, RMManager.GetString( GetType(), "Blueprints") );
-			Content TileContent = bb.Contents.Add( bq, RMManager.GetString( GetType(), "Tiles") );
-			bk = bb.Contents.Add( bh, RMManager.GetString( GetType(), "Verifier") );
-			bf = bb.Contents.Add( bi, RMManager.GetString( GetType(), "ResultsDialog") );
-			bg = bb.Contents.Add( bj, RMManager.GetString( GetType(), "ResultsDialog") );
+			Content AreaContent = m_DockingManager.Contents.Add( m_View_AreaContents, RMManager.GetString( GetType(), "AreaContents") );
+			Content BlueprintContent = m_DockingManager.Contents.Add( m_View_Blueprint, RMManager.GetString( GetType(), "Blueprints") );
+			Content TileContent = m_DockingManager.Contents.Add( m_View_Tileset, RMManager.GetString( GetType(), "Tiles") );
+			m_VerifyResultsWindow = m_DockingManager.Contents.Add( m_VerifyOutput, RMManager.GetString( GetType(), "Verifier") );
+			m_ConversationSearchResultsWindow = m_DockingManager.Contents.Add( m_ConversationSearchControl, RMManager.GetString( GetType(), "ResultsDialog") );
+			m_SearchResultsReplaceWindow = m_DockingManager.Contents.Add( m_ScriptSearchControl, RMManager.GetString( GetType(), "ResultsDialog") );
 
-			bl = new NWN2PropertyGrid();
-			bl.PreviewStateChanged += new EventHandler(ᐯ);
-			bl.ValueChanged += new NWN2PropertyGrid.NWN2PropertyValueChangedHandler(ᐂ);
-			be = bb.Contents.Add( bl, RMManager.GetString( GetType(), "Properties") );
-			be.FloatingSize = new Size(200, 300);
-			Content TerrainEditorContent = bb.Contents.Add( bp, RMManager.GetString( GetType(), "TerrainEditor") );
+			m_NWN2PropertyGrid = new NWN2PropertyGrid();
+			m_NWN2PropertyGrid.PreviewStateChanged += new EventHandler(NWN2ToolsetMainForm_PreviewWindowStateChanged);
+			m_NWN2PropertyGrid.ValueChanged += new NWN2PropertyGrid.NWN2PropertyValueChangedHandler(m_propertyGrid_ValueChanged);
+			m_PropertyWindow = m_DockingManager.Contents.Add( m_NWN2PropertyGrid, RMManager.GetString( GetType(), "Properties") );
+			m_PropertyWindow.FloatingSize = new Size(200, 300);
+			Content TerrainEditorContent = m_DockingManager.Contents.Add( m_View_TerrainEditor, RMManager.GetString( GetType(), "TerrainEditor") );
 			TerrainEditorContent.FloatingSize = new Size(150, 250);
 
 			// Set default close behavior.
@@ -240,43 +239,43 @@ namespace NWN2Toolset
 			AreaContent.CloseButton = false;
 			BlueprintContent.CloseButton = false;
 			TileContent.CloseButton = false;
-			be.CloseButton = false;
+			m_PropertyWindow.CloseButton = false;
 			TerrainEditorContent.CloseButton = false;
 
-			bc = bb.AddContentWithState(ModuleAreaListContent, State.DockLeft);
+			m_LeftWindowContent = m_DockingManager.AddContentWithState(ModuleAreaListContent, State.DockLeft);
 			// ParentZone exists only after the content is docked, so the width is set after
 			// AddContentWithState.
-			bc.ParentZone.Width = 250;
+			m_LeftWindowContent.ParentZone.Width = 250;
 
-			bd = bb.AddContentWithState(BlueprintContent, State.DockRight);
-			bd.ParentZone.Width = 250;
+			m_RightWindowContent = m_DockingManager.AddContentWithState(BlueprintContent, State.DockRight);
+			m_RightWindowContent.ParentZone.Width = 250;
 
-			bk.FloatingSize = new Size(600, 150);
+			m_VerifyResultsWindow.FloatingSize = new Size(600, 150);
 
 			// Index 1 places Area Contents after the area list's window in the left zone. Index 0
 			// below puts Properties before the Blueprints window in the right zone.
-			bb.AddContentToZone(AreaContent, bc.ParentZone, 1);
+			m_DockingManager.AddContentToZone(AreaContent, m_LeftWindowContent.ParentZone, 1);
 			// These lists join the area list's window as tabs, not as separate windows.
-			bb.AddContentToWindowContent(ModuleConversationListContent, bc);
-			bb.AddContentToWindowContent(ModuleScriptListContent, bc);
-			bb.AddContentToWindowContent(CampaignConversationListContent, bc);
-			bb.AddContentToWindowContent(CampaignScriptListContent, bc);
-			bb.AddContentToZone(be, bd.ParentZone, 0);
-			bb.AddContentToWindowContent(TileContent, bd);
-			bb.AddContentToWindowContent(TerrainEditorContent, bd);
+			m_DockingManager.AddContentToWindowContent(ModuleConversationListContent, m_LeftWindowContent);
+			m_DockingManager.AddContentToWindowContent(ModuleScriptListContent, m_LeftWindowContent);
+			m_DockingManager.AddContentToWindowContent(CampaignConversationListContent, m_LeftWindowContent);
+			m_DockingManager.AddContentToWindowContent(CampaignScriptListContent, m_LeftWindowContent);
+			m_DockingManager.AddContentToZone(m_PropertyWindow, m_RightWindowContent.ParentZone, 0);
+			m_DockingManager.AddContentToWindowContent(TileContent, m_RightWindowContent);
+			m_DockingManager.AddContentToWindowContent(TerrainEditorContent, m_RightWindowContent);
 
-			bb.AddContentWithState(bk, State.DockBottom);
-			bb.AddContentWithState(bf, State.DockBottom);
-			bb.AddContentWithState(bg, State.DockBottom);
+			m_DockingManager.AddContentWithState(m_VerifyResultsWindow, State.DockBottom);
+			m_DockingManager.AddContentWithState(m_ConversationSearchResultsWindow, State.DockBottom);
+			m_DockingManager.AddContentWithState(m_SearchResultsReplaceWindow, State.DockBottom);
 
 			// Hiding all contents and then showing them again brings the whole layout up. After
 			// that the verifier and both search-result panels are hidden, so they start closed but
 			// keep their docked position at the bottom.
-			bb.HideAllContents();
-			bb.ShowAllContents();
-			bb.HideContent(bk);
-			bb.HideContent(bf);
-			bb.HideContent(bg);
+			m_DockingManager.HideAllContents();
+			m_DockingManager.ShowAllContents();
+			m_DockingManager.HideContent(m_VerifyResultsWindow);
+			m_DockingManager.HideContent(m_ConversationSearchResultsWindow);
+			m_DockingManager.HideContent(m_SearchResultsReplaceWindow);
 
 
 			
@@ -302,11 +301,11 @@ namespace NWN2Toolset
 		/// </summary>
 		void m_oDockingManager_ResolutionChanged()
 		{
-			// The contents are copied first, so the loop does not enumerate bb.Contents directly
+			// The contents are copied first, so the loop does not enumerate m_DockingManager.Contents directly
 			// while floating forms are moved.
 			List<Content> cContents = new List<Content>();
 
-			foreach (Content oContent in bb.Contents)
+			foreach (Content oContent in m_DockingManager.Contents)
 			{
 				cContents.Add(oContent);
 			}
@@ -401,15 +400,15 @@ namespace NWN2Toolset
 			// The same handler serves all three dictionaries. Every subscription here must be
 			// matched in ClearHandlersForGameResourceContainer, or the container keeps a reference
 			// to this form.
-			cContainer.Areas.Removed += new OEIDictionaryWithEvents.ChangeHandler(ᐁ);
-			cContainer.Conversations.Removed += new OEIDictionaryWithEvents.ChangeHandler(ᐁ);
-			cContainer.Scripts.Removed += new OEIDictionaryWithEvents.ChangeHandler(ᐁ);
+			cContainer.Areas.Removed += new OEIDictionaryWithEvents.ChangeHandler(OnCollectionItemRemoved);
+			cContainer.Conversations.Removed += new OEIDictionaryWithEvents.ChangeHandler(OnCollectionItemRemoved);
+			cContainer.Scripts.Removed += new OEIDictionaryWithEvents.ChangeHandler(OnCollectionItemRemoved);
 		}
 
 		internal void SetupHandlersForModule(NWN2.Data.NWN2GameModule vModule)
 		{
 			// This handler is removed only through ClearHandlersForModule.
-			vModule.CampaignIDChanged += new EventHandler(ᐮ);
+			vModule.CampaignIDChanged += new EventHandler(NWN2ToolsetMainForm_OptionsFormFinished);
 		}
 
 		/// <summary>
@@ -421,9 +420,9 @@ namespace NWN2Toolset
 		{
 			// Removal works with a new delegate instance because delegates with the same target
 			// and method compare equal.
-			cContainer.Areas.Removed -= new OEIDictionaryWithEvents.ChangeHandler(ᐁ);
-			cContainer.Conversations.Removed -= new OEIDictionaryWithEvents.ChangeHandler(ᐁ);
-			cContainer.Scripts.Removed -= new OEIDictionaryWithEvents.ChangeHandler(ᐁ);
+			cContainer.Areas.Removed -= new OEIDictionaryWithEvents.ChangeHandler(OnCollectionItemRemoved);
+			cContainer.Conversations.Removed -= new OEIDictionaryWithEvents.ChangeHandler(OnCollectionItemRemoved);
+			cContainer.Scripts.Removed -= new OEIDictionaryWithEvents.ChangeHandler(OnCollectionItemRemoved);
 
 			// Module-specific handlers are removed only when the container is a module.
 			if (cContainer is NWN2.Data.NWN2GameModule)
@@ -434,7 +433,7 @@ namespace NWN2Toolset
 
 		private void ClearHandlersForModule(NWN2.Data.NWN2GameModule vModule)
 		{
-			vModule.CampaignIDChanged -= new EventHandler(ᐮ);
+			vModule.CampaignIDChanged -= new EventHandler(NWN2ToolsetMainForm_OptionsFormFinished);
 		}
 
 		/// <summary>

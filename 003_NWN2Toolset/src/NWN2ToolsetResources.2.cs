@@ -10,10 +10,10 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string ToolsetVersionBuild()
                 {
-                    // A fresh ResourceManager() call is made on every access, and nothing is
+                    // The shared ResourceManager is asked on every access, and nothing is
                     // cached in this class. Callers that need the text repeatedly should hold on
                     // to the returned string.
-                    return ResourceManager().GetString("ToolsetVersionBuild", cng);
+                    return ResourceManager.GetString("ToolsetVersionBuild", resourceCulture);
                 }
 
                 /// <summary>
@@ -23,17 +23,17 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string ResourceErrorCartPartNotFound()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_CART_PART_NOT_FOUND", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_CART_PART_NOT_FOUND", resourceCulture);
                 }
 
                 internal static string ResourceErrorInvalidCartPropClassStandingPose()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_CLASS_STANDING_POSE", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_CLASS_STANDING_POSE", resourceCulture);
                 }
 
                 internal static string ResourceErrorInvalidCartPropShapeHeight()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT", resourceCulture);
                 }
 
                 /// <summary>
@@ -42,12 +42,12 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string ResourceErrorInvalidCartPropShapeHeightWingPropPair()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIR", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIR", resourceCulture);
                 }
 
                 internal static string ResourceErrorInvalidCartPropShapeHeightWingPropPairs()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIRS", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIRS", resourceCulture);
                 }
 
                 /// <summary>
@@ -56,37 +56,37 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string ResourceErrorInvalidCartPropShapeHeightWingPropPairsTip()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIRS_TIP", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIRS_TIP", resourceCulture);
                 }
 
                 internal static string ResourceErrorInvalidCartPropShapeHeightWingPropPairDifferentClasses()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIR_DIFFERENT_CLASSES", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIR_DIFFERENT_CLASSES", resourceCulture);
                 }
 
                 internal static string ResourceErrorInvalidCartPropShapeHeightWingPropPairDifferentStances()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIR_DIFFERENT_STANCES", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_HEIGHT_WING_PROP_PAIR_DIFFERENT_STANCES", resourceCulture);
                 }
 
                 internal static string ResourceErrorInvalidCartPropShapeInfo()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_INFO", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_INFO", resourceCulture);
                 }
 
                 internal static string ResourceErrorInvalidCartPropShapeInfoFirstAndLastPropValidity()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_INFO_FIRST_AND_LAST_PROP_VALIDITY", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_INFO_FIRST_AND_LAST_PROP_VALIDITY", resourceCulture);
                 }
 
                 internal static string ResourceErrorInvalidCartPropShapeInfoFirstAndLastPropValidityTip()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_INFO_FIRST_AND_LAST_PROP_VALIDITY_TIP", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_INFO_FIRST_AND_LAST_PROP_VALIDITY_TIP", resourceCulture);
                 }
 
                 internal static string ResourceErrorInvalidCartPropShapeValidity()
                 {
-                    return ResourceManager().GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_VALIDITY", cng);
+                    return ResourceManager.GetString("RESOURCE_ERROR_INVALID_CART_PROP_SHAPE_VALIDITY", resourceCulture);
                 }
 
                 /// <summary>
@@ -95,7 +95,7 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgNwn2ItemPropDbNotFoundDesc1()
                 {
-                    return ResourceManager().GetString("MSG_NWN2ITEMPROPDB_NOT_FOUND_DESC_1", cng);
+                    return ResourceManager.GetString("MSG_NWN2ITEMPROPDB_NOT_FOUND_DESC_1", resourceCulture);
                 }
 
                 /// <summary>
@@ -104,12 +104,12 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgNwn2ItemPropDbNotFoundDesc2()
                 {
-                    return ResourceManager().GetString("MSG_NWN2ITEMPROPDB_NOT_FOUND_DESC_2", cng);
+                    return ResourceManager.GetString("MSG_NWN2ITEMPROPDB_NOT_FOUND_DESC_2", resourceCulture);
                 }
 
                 internal static string ErrorTutorialFileNotFound()
                 {
-                    return ResourceManager().GetString("ERROR_TUTORIALFILENOTFOUND", cng);
+                    return ResourceManager.GetString("ERROR_TUTORIALFILENOTFOUND", resourceCulture);
                 }
 
                 /// <summary>
@@ -119,37 +119,37 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgCampaignVariableError1()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEERROR1", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEERROR1", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableError2()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEERROR2", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEERROR2", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableError3()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEERROR3", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEERROR3", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableError4()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEERROR4", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEERROR4", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableError5()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEERROR5", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEERROR5", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableError6()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEERROR6", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEERROR6", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableError7()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEERROR7", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEERROR7", resourceCulture);
                 }
 
                 /// <summary>
@@ -158,37 +158,37 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgCampaignVariableFileCreationEmptyModuleGuid()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEFILECREATIONEMPTYMODULEGUID", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEFILECREATIONEMPTYMODULEGUID", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableFileCreationNumExistingCampaigns()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEFILECREATIONNUMEXISTINGCAMPAIGNS", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEFILECREATIONNUMEXISTINGCAMPAIGNS", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableFileCreationNwnCampaignPathsDirectoryNotFound()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEFILECREATIONNWNCAMPAIGNPATHSDIRECTORYNOTFOUND", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEFILECREATIONNWNCAMPAIGNPATHSDIRECTORYNOTFOUND", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableFileRetrievalEmptyModuleGuid()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEFILERETRIEVALEMPTYMODULEGUID", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEFILERETRIEVALEMPTYMODULEGUID", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableFileRetrievalHitKnownEmptyModuleGuid()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEFILERETRIEVALHITKNOWNEMPTYMODULEGUID", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEFILERETRIEVALHITKNOWNEMPTYMODULEGUID", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableFileRetrievalHitKnownInvalidModuleGuid()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEFILERETRIEVALHITKNOWNINVALIDMODULEGUID", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEFILERETRIEVALHITKNOWNINVALIDMODULEGUID", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableFileRetrievalModuleGuidNotFound()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEFILERETRIEVALMODULEGUIDNOTFOUND", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEFILERETRIEVALMODULEGUIDNOTFOUND", resourceCulture);
                 }
 
                 /// <summary>
@@ -197,12 +197,12 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgCampaignVariableExtension()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEEXTENSION", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEEXTENSION", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableFileCreationEmptyCampaignName()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEFILECREATIONEMPTYCAMPAIGNNAME", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEFILECREATIONEMPTYCAMPAIGNNAME", resourceCulture);
                 }
 
                 /// <summary>
@@ -210,12 +210,12 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgCampaignVariableErrorTitle()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLEERRORTITLE", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLEERRORTITLE", resourceCulture);
                 }
 
                 internal static string MsgCampaignVariableResetSucceeded()
                 {
-                    return ResourceManager().GetString("MSG_CAMPAIGNVARIABLERESETSUCCEEDED", cng);
+                    return ResourceManager.GetString("MSG_CAMPAIGNVARIABLERESETSUCCEEDED", resourceCulture);
                 }
 
                 /// <summary>
@@ -223,27 +223,27 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgFatalModuleAreaList()
                 {
-                    return ResourceManager().GetString("MSG_FATALMODULEAREALIST", cng);
+                    return ResourceManager.GetString("MSG_FATALMODULEAREALIST", resourceCulture);
                 }
 
                 internal static string MsgFatalModuleAreaListTitle()
                 {
-                    return ResourceManager().GetString("MSG_FATALMODULEAREALISTTITLE", cng);
+                    return ResourceManager.GetString("MSG_FATALMODULEAREALISTTITLE", resourceCulture);
                 }
 
                 internal static string ErrorActionEditorInvalidCaller()
                 {
-                    return ResourceManager().GetString("ERROR_ACTIONEDITORINVALIDCALLER", cng);
+                    return ResourceManager.GetString("ERROR_ACTIONEDITORINVALIDCALLER", resourceCulture);
                 }
 
                 internal static string ErrorActionEditorRequiresValidCallerAndDefaultStrings()
                 {
-                    return ResourceManager().GetString("ERROR_ACTIONEDITORREQUIRESVALIDCALLERANDDEFAULTSTRINGS", cng);
+                    return ResourceManager.GetString("ERROR_ACTIONEDITORREQUIRESVALIDCALLERANDDEFAULTSTRINGS", resourceCulture);
                 }
 
                 internal static string ErrorStrRefIdsToStringsFailed()
                 {
-                    return ResourceManager().GetString("ERROR_STRREFIDSTOSTRINGSFAILED", cng);
+                    return ResourceManager.GetString("ERROR_STRREFIDSTOSTRINGSFAILED", resourceCulture);
                 }
 
                 /// <summary>
@@ -253,37 +253,37 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgConversationEditorLanguageIdUseWithoutC1()
                 {
-                    return ResourceManager().GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITHOUT_C1", cng);
+                    return ResourceManager.GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITHOUT_C1", resourceCulture);
                 }
 
                 internal static string MsgConversationEditorLanguageIdUseWithoutC2()
                 {
-                    return ResourceManager().GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITHOUT_C2", cng);
+                    return ResourceManager.GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITHOUT_C2", resourceCulture);
                 }
 
                 internal static string MsgConversationEditorLanguageIdUseWithCustom()
                 {
-                    return ResourceManager().GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_CUSTOM", cng);
+                    return ResourceManager.GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_CUSTOM", resourceCulture);
                 }
 
                 internal static string MsgConversationEditorLanguageIdUseWithC1()
                 {
-                    return ResourceManager().GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_C1", cng);
+                    return ResourceManager.GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_C1", resourceCulture);
                 }
 
                 internal static string MsgConversationEditorLanguageIdUseWithC2()
                 {
-                    return ResourceManager().GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_C2", cng);
+                    return ResourceManager.GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_C2", resourceCulture);
                 }
 
                 internal static string MsgConversationEditorLanguageIdUseWithC3()
                 {
-                    return ResourceManager().GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_C3", cng);
+                    return ResourceManager.GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_C3", resourceCulture);
                 }
 
                 internal static string MsgConversationEditorLanguageIdUseWithC4()
                 {
-                    return ResourceManager().GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_C4", cng);
+                    return ResourceManager.GetString("MSG_CONVERSATIONEDITOR_LANGUAGE_ID_USE_WITH_C4", resourceCulture);
                 }
 
                 /// <summary>
@@ -292,7 +292,7 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgConversationEditorVoiceFolderTerminatingSlash()
                 {
-                    return ResourceManager().GetString("MSG_CONVERSATIONEDITOR_VOICE_FOLDER_TERMINATING_SLASH", cng);
+                    return ResourceManager.GetString("MSG_CONVERSATIONEDITOR_VOICE_FOLDER_TERMINATING_SLASH", resourceCulture);
                 }
 
                 /// <summary>
@@ -301,27 +301,27 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string MsgCannotQueryAccurogRuntime()
                 {
-                    return ResourceManager().GetString("MSG_CANNOTQUERYACCUROGRUNTIME", cng);
+                    return ResourceManager.GetString("MSG_CANNOTQUERYACCUROGRUNTIME", resourceCulture);
                 }
 
                 internal static string MsgCannotQueryAccurogVersion()
                 {
-                    return ResourceManager().GetString("MSG_CANNOTQUERYACCUROGVERSION", cng);
+                    return ResourceManager.GetString("MSG_CANNOTQUERYACCUROGVERSION", resourceCulture);
                 }
 
                 internal static string MsgUseAccurogInternetConnectionSettings()
                 {
-                    return ResourceManager().GetString("MSG_USEACCUROGINTERNETCONNECTIONSETTINGS", cng);
+                    return ResourceManager.GetString("MSG_USEACCUROGINTERNETCONNECTIONSETTINGS", resourceCulture);
                 }
 
                 internal static string MsgUseAccurogRuntime()
                 {
-                    return ResourceManager().GetString("MSG_USEACCUROGRUNTIME", cng);
+                    return ResourceManager.GetString("MSG_USEACCUROGRUNTIME", resourceCulture);
                 }
 
                 internal static string MsgUseAccurogVersionLatestV()
                 {
-                    return ResourceManager().GetString("MSG_USEACCUROGVERSIONLATESTV", cng);
+                    return ResourceManager.GetString("MSG_USEACCUROGVERSIONLATESTV", resourceCulture);
                 }
 
                 /// <summary>
@@ -330,7 +330,22 @@ namespace NWN2Toolset
                 /// </summary>
                 internal static string ErrorRadiatorInvalidCaller()
                 {
-                    return ResourceManager().GetString("ERROR_RADIATORINVALIDCALLER", cng);
+                    return ResourceManager.GetString("ERROR_RADIATORINVALIDCALLER", resourceCulture);
+                }
+
+                internal static string AppearanceWizardSubTitle()
+                {
+                    return ResourceManager.GetString("AppearanceWizardSubTitle", resourceCulture);
+                }
+
+                internal static System.Drawing.Image ZoomInImage()
+                {
+                    return (System.Drawing.Image)ResourceManager.GetObject("ZoomInImage", resourceCulture);
+                }
+
+                internal static System.Drawing.Image ZoomOutImage()
+                {
+                    return (System.Drawing.Image)ResourceManager.GetObject("ZoomOutImage", resourceCulture);
                 }
     }
 }

@@ -14,13 +14,13 @@ namespace NWN2Toolset
 		{
 			// The text is fetched again on every call rather than cached here. A culture change
 			// before the call is therefore reflected in the returned text.
-			return ᐁ().GetString("AllFiles", cng);
+			return ResourceManager.GetString("AllFiles", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DesignerApplicationName()
 		{
-			return ᐁ().GetString("DesignerApplicationName", cng);
+			return ResourceManager.GetString("DesignerApplicationName", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -28,19 +28,19 @@ namespace NWN2Toolset
 		{
 			// The method name and the key differ in casing and underscores. The key string, not
 			// the method name, is what must exist in the table.
-			return ᐁ().GetString("NEW_FILE_NAME", cng);
+			return ResourceManager.GetString("NEW_FILE_NAME", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string TlkBinFilter()
 		{
-			return ᐁ().GetString("TLK_BIN_FILTER", cng);
+			return ResourceManager.GetString("TLK_BIN_FILTER", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string TlkTextFilter()
 		{
-			return ᐁ().GetString("TLK_TEXT_FILTER", cng);
+			return ResourceManager.GetString("TLK_TEXT_FILTER", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -48,7 +48,7 @@ namespace NWN2Toolset
 		{
 			// This differs from the previous key only by its suffix. The two filters must stay
 			// separate entries because callers choose between them by method.
-			return ᐁ().GetString("TLK_TEXT_FILTER_NO_WILDCARD", cng);
+			return ResourceManager.GetString("TLK_TEXT_FILTER_NO_WILDCARD", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -56,55 +56,55 @@ namespace NWN2Toolset
 		{
 			// The key is looked up exactly as written here, including its spelling, so renaming it
 			// on either side alone makes the lookup miss.
-			return ᐁ().GetString("TEXT_FILES_WIDLCARD", cng);
+			return ResourceManager.GetString("TEXT_FILES_WIDLCARD", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string ShowCutsceneNodeFailureText()
 		{
-			return ᐁ().GetString("ShowCutsceneNodeFailureText", cng);
+			return ResourceManager.GetString("ShowCutsceneNodeFailureText", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string ErfEditor()
 		{
-			return ᐁ().GetString("ErfEditor", cng);
+			return ResourceManager.GetString("ErfEditor", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string ErfFilter()
 		{
-			return ᐁ().GetString("ErfFilter", cng);
+			return ResourceManager.GetString("ErfFilter", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string ErfTooltip()
 		{
-			return ᐁ().GetString("ERF_TOOLTIP", cng);
+			return ResourceManager.GetString("ERF_TOOLTIP", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string ErfCaptionSingleExt()
 		{
-			return ᐁ().GetString("ERF_CAPTION_SINGLE_EXT", cng);
+			return ResourceManager.GetString("ERF_CAPTION_SINGLE_EXT", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string ErfManager()
 		{
-			return ᐁ().GetString("ErfManager", cng);
+			return ResourceManager.GetString("ErfManager", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string LocStringStrRefInvalid()
 		{
-			return ᐁ().GetString("LOCSTRING_STRREF_INVALID", cng);
+			return ResourceManager.GetString("LOCSTRING_STRREF_INVALID", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileNotFound()
 		{
-			return ᐁ().GetString("FILE_NOT_FOUND", cng);
+			return ResourceManager.GetString("FILE_NOT_FOUND", resourceCulture);
 		}
 
 		/// <summary>
@@ -114,109 +114,109 @@ namespace NWN2Toolset
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureTitle()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_TITLE", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_TITLE", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureDescription()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_DESCRIPTION", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_DESCRIPTION", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureSharingTitle()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_SHARING_TITLE", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_SHARING_TITLE", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureSharingDescription()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_SHARING_DESCRIPTION", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_SHARING_DESCRIPTION", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureLackPrivilegesTitle()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_LACK_PRIVILEGES_TITLE", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_LACK_PRIVILEGES_TITLE", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureLackPrivilegesDescription()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_LACK_PRIVILEGES_DESCRIPTION", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_LACK_PRIVILEGES_DESCRIPTION", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteBadReadOnlyFlagTitle()
 		{
-			return ᐁ().GetString("FILE_WRITE_BAD_READ_ONLY_FLAG_TITLE", cng);
+			return ResourceManager.GetString("FILE_WRITE_BAD_READ_ONLY_FLAG_TITLE", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteBadReadOnlyFlagDescription()
 		{
-			return ᐁ().GetString("FILE_WRITE_BAD_READ_ONLY_FLAG_DESCRIPTION", cng);
+			return ResourceManager.GetString("FILE_WRITE_BAD_READ_ONLY_FLAG_DESCRIPTION", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureDirectoryNotFoundTitle()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_DIRECTORY_NOT_FOUND_TITLE", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_DIRECTORY_NOT_FOUND_TITLE", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureDirectoryNotFoundDescription()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_DIRECTORY_NOT_FOUND_DESCRIPTION", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_DIRECTORY_NOT_FOUND_DESCRIPTION", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureVolumeNotFoundTitle()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_VOLUME_NOT_FOUND_TITLE", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_VOLUME_NOT_FOUND_TITLE", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureVolumeNotFoundDescription()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_VOLUME_NOT_FOUND_DESCRIPTION", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_VOLUME_NOT_FOUND_DESCRIPTION", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureInUseTitle()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_IN_USE_TITLE", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_IN_USE_TITLE", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureInUseDescription()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_IN_USE_DESCRIPTION", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_IN_USE_DESCRIPTION", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailurePathTooLongTitle()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_PATH_TOO_LONG_TITLE", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_PATH_TOO_LONG_TITLE", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailurePathTooLongDescription()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_PATH_TOO_LONG_DESCRIPTION", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_PATH_TOO_LONG_DESCRIPTION", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureFileExistsTitle()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_FILE_EXISTS_TITLE", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_FILE_EXISTS_TITLE", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureFileExistsDescription()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_FILE_EXISTS_DESCRIPTION", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_FILE_EXISTS_DESCRIPTION", resourceCulture);
 		}
 
 		/// <summary>
@@ -226,7 +226,7 @@ namespace NWN2Toolset
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string FileWriteFailureOther()
 		{
-			return ᐁ().GetString("FILE_WRITE_FAILURE_OTHER", cng);
+			return ResourceManager.GetString("FILE_WRITE_FAILURE_OTHER", resourceCulture);
 		}
 
 		/// <summary>
@@ -235,25 +235,25 @@ namespace NWN2Toolset
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string JuvenileReferenceOwnerWarning()
 		{
-			return ᐁ().GetString("JuvenileReferenceOwnerWarning", cng);
+			return ResourceManager.GetString("JuvenileReferenceOwnerWarning", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string CommentTableDownloadNewTlk()
 		{
-			return ᐁ().GetString("CommentTableDownloadNewTlk", cng);
+			return ResourceManager.GetString("CommentTableDownloadNewTlk", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string CommentTableOverridingLatestExpansion()
 		{
-			return ᐁ().GetString("CommentTableOverridingLatestExpansion", cng);
+			return ResourceManager.GetString("CommentTableOverridingLatestExpansion", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DemeanorButNoFile()
 		{
-			return ᐁ().GetString("DemeanorButNoFile", cng);
+			return ResourceManager.GetString("DemeanorButNoFile", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -261,13 +261,13 @@ namespace NWN2Toolset
 		{
 			// This key is lower case, unlike the keys around it. Lookups compare the key as given,
 			// so keep the case unchanged when editing the resource table.
-			return ᐁ().GetString("dlg_fname", cng);
+			return ResourceManager.GetString("dlg_fname", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgErrorWasFileInUse()
 		{
-			return ᐁ().GetString("DlgErrorWasFileInUse", cng);
+			return ResourceManager.GetString("DlgErrorWasFileInUse", resourceCulture);
 		}
 
 		/// <summary>
@@ -277,19 +277,19 @@ namespace NWN2Toolset
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgErrorWasFileInUse2()
 		{
-			return ᐁ().GetString("DlgErrorWasFileInUse2", cng);
+			return ResourceManager.GetString("DlgErrorWasFileInUse2", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgDeleteStringGlobal()
 		{
-			return ᐁ().GetString("DlgDeleteStringGlobal", cng);
+			return ResourceManager.GetString("DlgDeleteStringGlobal", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgDeleteStringLocal()
 		{
-			return ᐁ().GetString("DlgDeleteStringLocal", cng);
+			return ResourceManager.GetString("DlgDeleteStringLocal", resourceCulture);
 		}
 
 		/// <summary>
@@ -299,13 +299,13 @@ namespace NWN2Toolset
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgDeleteStringLocalUsedByNlist()
 		{
-			return ᐁ().GetString("DlgDeleteStringLocalUsedByNlist", cng);
+			return ResourceManager.GetString("DlgDeleteStringLocalUsedByNlist", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgWarnThemeIsStillNav()
 		{
-			return ᐁ().GetString("DlgWarnThemeIsStillNav", cng);
+			return ResourceManager.GetString("DlgWarnThemeIsStillNav", resourceCulture);
 		}
 
 		/// <summary>
@@ -315,43 +315,43 @@ namespace NWN2Toolset
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgConfirmRemapStringGlobalToGlobal()
 		{
-			return ᐁ().GetString("DlgConfirmRemapStringGlobalToGlobal", cng);
+			return ResourceManager.GetString("DlgConfirmRemapStringGlobalToGlobal", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgConfirmRemapStringGlobalToLocal()
 		{
-			return ᐁ().GetString("DlgConfirmRemapStringGlobalToLocal", cng);
+			return ResourceManager.GetString("DlgConfirmRemapStringGlobalToLocal", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgConfirmRemapStringLocalToGlobal()
 		{
-			return ᐁ().GetString("DlgConfirmRemapStringLocalToGlobal", cng);
+			return ResourceManager.GetString("DlgConfirmRemapStringLocalToGlobal", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgConfirmRemapStringLocalToLocal()
 		{
-			return ᐁ().GetString("DlgConfirmRemapStringLocalToLocal", cng);
+			return ResourceManager.GetString("DlgConfirmRemapStringLocalToLocal", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgConfirmRemapStringLocalToInvalid()
 		{
-			return ᐁ().GetString("DlgConfirmRemapStringLocalToInvalid", cng);
+			return ResourceManager.GetString("DlgConfirmRemapStringLocalToInvalid", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DlgConfirmRemapCreates()
 		{
-			return ᐁ().GetString("DlgConfirmRemapCreates", cng);
+			return ResourceManager.GetString("DlgConfirmRemapCreates", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string DemeanorEnterTypeDescription()
 		{
-			return ᐁ().GetString("DemeanorEnterTypeDescription", cng);
+			return ResourceManager.GetString("DemeanorEnterTypeDescription", resourceCulture);
 		}
 
 		/// <summary>
@@ -361,13 +361,13 @@ namespace NWN2Toolset
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string ReferenceArrayWarningSingleEntry()
 		{
-			return ᐁ().GetString("REFERENCE_ARRAY_WARNING_SINGLE_ENTRY", cng);
+			return ResourceManager.GetString("REFERENCE_ARRAY_WARNING_SINGLE_ENTRY", resourceCulture);
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		internal static string ReferenceArrayWarningMultipleEntriesGeneric()
 		{
-			return ᐁ().GetString("REFERENCE_ARRAY_WARNING_MULTIPLE_ENTRIES_GENERIC", cng);
+			return ResourceManager.GetString("REFERENCE_ARRAY_WARNING_MULTIPLE_ENTRIES_GENERIC", resourceCulture);
 		}
 	}
 }

@@ -6,7 +6,6 @@ namespace NWN2Toolset {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0"), global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     internal partial class NWN2ToolsetResources {
         
         /// <summary>
@@ -16,7 +15,7 @@ namespace NWN2Toolset {
             // The key is unprotected on every call and the result is not kept, so each call pays
             // for decryption as well as the lookup. Callers that show this text repeatedly, such
             // as in paint or list-fill loops, can hold on to the returned string.
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒲᒷᓀᒷᒛᒼᓒᓝᓞᓊᓝᓎᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒹᓘᓜᓒᓝᓒᓘᓗ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒲᒷᓀᒷᒛᒼᓒᓝᓞᓊᓝᓎᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒹᓘᓜᓒᓝᓒᓘᓗ"), resourceCulture);
         }
         
         /// <summary>
@@ -25,7 +24,7 @@ namespace NWN2Toolset {
         internal static string StringResource20_02() {
             // The protected text must be kept character for character. Any change alters the key
             // Decrypt produces, and the lookup then no longer finds this member's entry.
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒲᒷᓀᒷᒛᒼᓒᓝᓞᓊᓝᓎᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒹᓘᓜᓒᓝᓒᓘᓗᒵᓘᓌᓔ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒲᒷᓀᒷᒛᒼᓒᓝᓞᓊᓝᓎᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒹᓘᓜᓒᓝᓒᓘᓗᒵᓘᓌᓔ"), resourceCulture);
         }
         
         /// <summary>
@@ -35,16 +34,16 @@ namespace NWN2Toolset {
             // GetString returns null rather than throwing when the resource set has no entry for
             // the decrypted key. Callers that format, measure or concatenate the result need to
             // allow for null.
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒲᒷᓀᒷᒛᒼᓒᓝᓞᓊᓝᓎᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒹᓘᓜᓒᓝᓒᓘᓗᒷᓘᒼᓗᓊᓙ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒲᒷᓀᒷᒛᒼᓒᓝᓞᓊᓝᓎᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒹᓘᓜᓒᓝᓒᓘᓗᒷᓘᒼᓗᓊᓙ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_04() {
-            // cng is passed as GetString's culture argument. When that argument is null,
+            // resourceCulture is passed as GetString's culture argument. When that argument is null,
             // ResourceManager uses the calling thread's current UI culture.
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒲᒷᓀᒷᒛᒼᓒᓝᓞᓊᓝᓎᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒼᓝᓊᓌᓔᓊᓋᓕᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒲᒷᓀᒷᒛᒼᓒᓝᓞᓊᓝᓎᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒼᓝᓊᓌᓔᓊᓋᓕᓎ"), resourceCulture);
         }
         
         /// <summary>
@@ -54,7 +53,7 @@ namespace NWN2Toolset {
             // If the requested culture lacks this entry, ResourceManager falls back through the
             // parent cultures to the neutral resources. A partly translated resource table
             // therefore still yields text, in the neutral language.
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒬᓛᓎᓊᓝᓞᓛᓎᒲᓗᓜᓝᓊᓗᓌᓎᓈᒲᓗᓟᓎᓗᓝᓘᓛᓢ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒬᓛᓎᓊᓝᓞᓛᓎᒲᓗᓜᓝᓊᓗᓌᓎᓈᒲᓗᓟᓎᓗᓝᓘᓛᓢ"), resourceCulture);
         }
         
         /// <summary>
@@ -63,7 +62,7 @@ namespace NWN2Toolset {
         internal static string StringResource20_06() {
             // Decrypt has to run before GetString. ResourceManager matches keys case-sensitively
             // by default, so only the exact unprotected key finds the entry.
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒮᓗᓌᓘᓞᓗᓝᓎᓛᒲᓗᓜᓝᓊᓗᓌᓎᓈᒼᓙᓊᓠᓗᒹᓘᓒᓗᓝᓜᒿᓒᓜᓒᓋᓕᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒮᓗᓌᓘᓞᓗᓝᓎᓛᒲᓗᓜᓝᓊᓗᓌᓎᓈᒼᓙᓊᓠᓗᒹᓘᓒᓗᓝᓜᒿᓒᓜᓒᓋᓕᓎ"), resourceCulture);
         }
         
         /// <summary>
@@ -73,7 +72,7 @@ namespace NWN2Toolset {
             // If no resource set at all can be located, including the neutral one, GetString
             // throws MissingManifestResourceException instead of returning null. That failure
             // would surface here on first use, not at startup.
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒹᓕᓊᓌᓎᓊᓋᓕᓎᒲᓗᓜᓝᓊᓗᓌᓎᓈᒲᓗᓟᓎᓗᓝᓘᓛᓢ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒹᓕᓊᓌᓎᓊᓋᓕᓎᒲᓗᓜᓝᓊᓗᓌᓎᓈᒲᓗᓟᓎᓗᓝᓘᓛᓢ"), resourceCulture);
         }
         
         /// <summary>
@@ -83,315 +82,315 @@ namespace NWN2Toolset {
             // Within one ResourceManager instance, the first lookup for a culture loads that
             // culture's resource set, and later lookups reuse it. Only the key decryption is
             // repeated.
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒼᓘᓞᓗᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒶᓊᓗᓞᓊᓕᓕᓢᒹᓕᓊᓌᓎᓍ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒼᓘᓞᓗᓍᒲᓗᓜᓝᓊᓗᓌᓎᓈᒶᓊᓗᓞᓊᓕᓕᓢᒹᓕᓊᓌᓎᓍ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_09() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒼᓝᓘᓛᓎᒲᓗᓜᓝᓊᓗᓌᓎᓈᒪᓛᓖᓘᓛᒲᓝᓎᓖᓜ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒲᓗᓜᓝᓊᓗᓌᓎᓜᓈᒷᓀᒷᒛᒼᓝᓘᓛᓎᒲᓗᓜᓝᓊᓗᓌᓎᓈᒪᓛᓖᓘᓛᒲᓝᓎᓖᓜ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_10() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᒬᓘᓖᓖᓎᓗᓝ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᒬᓘᓖᓖᓎᓗᓝ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_11() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᒷᓊᓖᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᒷᓊᓖᓎ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_12() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᒹᓛᓒᓘᓛᓒᓝᓢ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᒹᓛᓒᓘᓛᓒᓝᓢ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_13() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᒽᓊᓐ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᒽᓊᓐ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_14() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᓁᒹ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒬᓊᓝᓎᓐᓘᓛᓢᓈᓁᒹ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_15() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒮᓗᓝᓛᓢᓈᒮᓗᓍᓙᓘᓒᓗᓝ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒮᓗᓝᓛᓢᓈᒮᓗᓍᓙᓘᓒᓗᓝ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_16() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒮᓗᓝᓛᓢᓈᒲᒭ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒮᓗᓝᓛᓢᓈᒲᒭ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_17() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒮᓗᓝᓛᓢᓈᒽᓎᓡᓝ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒮᓗᓝᓛᓢᓈᒽᓎᓡᓝ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_18() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒱᓒᓐᓑ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒱᓒᓐᓑ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_19() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒱᓒᓐᓑᓎᓜᓝ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒱᓒᓐᓑᓎᓜᓝ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_20() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒵᓘᓠ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒵᓘᓠ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_21() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒵᓘᓠᓎᓜᓝ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒵᓘᓠᓎᓜᓝ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_22() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒶᓎᓍᓒᓞᓖ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒳᓘᓞᓛᓗᓊᓕᓈᒷᓀᒷᒛᒳᓘᓞᓛᓗᓊᓕᒹᓛᓒᓘᓛᓒᓝᓢᓈᒶᓎᓍᓒᓞᓖ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_23() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒪᒵᒵ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒪᒵᒵ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_24() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒪᒷᓂ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒪᒷᓂ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_25() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒭᒲᒻ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒭᒲᒻ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_26() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒭᒲᒻᒮᒬᒽᒲᒸᒷᒪᒵᓈᒸᒷᓈᒼᒮᒵᒯ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒭᒲᒻᒮᒬᒽᒲᒸᒷᒪᒵᓈᒸᒷᓈᒼᒮᒵᒯ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_27() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒷᒸᒷᒮ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒷᒸᒷᒮ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_28() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒹᒸᒲᒷᒽ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒬᒪᒼᒽᓈᒬᒪᒼᒽᓈᒹᒸᒲᒷᒽ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_29() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒪᒵᒵ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒪᒵᒵ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_30() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒪᒷᓂ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒪᒷᓂ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_31() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒭᒲᒻ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒭᒲᒻ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_32() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒷᒸᒷᒮ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒷᒸᒷᒮ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_33() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒹᒸᒲᒷᒽ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᓈᒼᒱᒪᒭᒸᓀᓈᒻᒮᒬᒮᒲᒿᒮᓈᒻᒮᒬᒮᒲᒿᒮᓈᒹᒸᒲᒷᒽ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_34() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒬᓘᓗᓍᓒᓝᓒᓘᓗᓊᓕᒯᓞᓗᓌᓝᓘᓛᓈᒬᓘᓗᓍᓒᓝᓒᓘᓗ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒬᓘᓗᓍᓒᓝᓒᓘᓗᓊᓕᒯᓞᓗᓌᓝᓘᓛᓈᒬᓘᓗᓍᓒᓝᓒᓘᓗ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_35() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒬᓘᓗᓍᓒᓝᓒᓘᓗᓊᓕᒯᓞᓗᓌᓝᓘᓛᓈᒷᓘᓝ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒬᓘᓗᓍᓒᓝᓒᓘᓗᓊᓕᒯᓞᓗᓌᓝᓘᓛᓈᒷᓘᓝ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_36() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒬᓘᓗᓍᓒᓝᓒᓘᓗᓊᓕᒽᓢᓙᓎᓈᒪᓗᓍ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒬᓘᓗᓍᓒᓝᓒᓘᓗᓊᓕᒽᓢᓙᓎᓈᒪᓗᓍ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_37() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒬᓘᓗᓍᓒᓝᓒᓘᓗᓊᓕᒽᓢᓙᓎᓈᒸᓛ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒬᓘᓗᓍᓒᓝᓒᓘᓗᓊᓕᒽᓢᓙᓎᓈᒸᓛ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_38() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓖᓋᓒᓎᓗᓝᒼᓘᓞᓗᓍᒭᓊᓢᓝᓒᓖᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓖᓋᓒᓎᓗᓝᒼᓘᓞᓗᓍᒭᓊᓢᓝᓒᓖᓎ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_39() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓖᓋᓒᓎᓗᓝᒼᓘᓞᓗᓍᒭᓊᓢᓝᓒᓖᓎᒿᓘᓕᓞᓖᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓖᓋᓒᓎᓗᓝᒼᓘᓞᓗᓍᒭᓊᓢᓝᓒᓖᓎᒿᓘᓕᓞᓖᓎ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_40() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓖᓋᓒᓎᓗᓝᒼᓘᓞᓗᓍᒷᓒᓐᓑᓝᓝᓒᓖᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓖᓋᓒᓎᓗᓝᒼᓘᓞᓗᓍᒷᓒᓐᓑᓝᓝᓒᓖᓎ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_41() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓖᓋᓒᓎᓗᓝᒼᓘᓞᓗᓍᒷᓒᓐᓑᓝᓝᓒᓖᓎᒿᓘᓕᓞᓖᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓖᓋᓒᓎᓗᓝᒼᓘᓞᓗᓍᒷᓒᓐᓑᓝᓝᓒᓖᓎᒿᓘᓕᓞᓖᓎ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_42() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓛᓎᓊᒻᓎᓜᓘᓞᓛᓌᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒪᓛᓎᓊᒻᓎᓜᓘᓞᓛᓌᓎ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_43() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓑᓊᓗᓌᓎᒵᓒᓐᓑᓝᓗᓒᓗᓐ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓑᓊᓗᓌᓎᒵᓒᓐᓑᓝᓗᓒᓗᓐ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_44() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓑᓊᓗᓌᓎᒻᓊᓒᓗ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓑᓊᓗᓌᓎᒻᓊᓒᓗ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_45() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓑᓊᓗᓌᓎᒼᓗᓘᓠ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓑᓊᓗᓌᓎᒼᓗᓘᓠ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_46() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓘᓖᓖᓎᓗᓝᒻᓎᓜᓘᓞᓛᓌᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓘᓖᓖᓎᓗᓝᒻᓎᓜᓘᓞᓛᓌᓎ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_47() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓘᓖᓖᓎᓗᓝᓜ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓘᓖᓖᓎᓗᓝᓜ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_48() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓛᓎᓊᓝᓞᓛᓎᒬᓊᓌᓑᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒬᓛᓎᓊᓝᓞᓛᓎᒬᓊᓌᓑᓎ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_49() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒭᓊᓢᒷᓒᓐᓑᓝᒬᓢᓌᓕᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒭᓊᓢᒷᓒᓐᓑᓝᒬᓢᓌᓕᓎ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_50() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒭᓊᓢᒷᓒᓐᓑᓝᒼᓝᓊᓐᓎᓜ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒭᓊᓢᒷᓒᓐᓑᓝᒼᓝᓊᓐᓎᓜ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_51() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒭᓒᓛᓎᓌᓝᓒᓘᓗᓊᓕᒵᓒᓐᓑᓝᒬᓊᓜᓝᓜᒼᓑᓊᓍᓘᓠᓜ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒭᓒᓛᓎᓌᓝᓒᓘᓗᓊᓕᒵᓒᓐᓑᓝᒬᓊᓜᓝᓜᒼᓑᓊᓍᓘᓠᓜ"), resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string StringResource20_52() {
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒭᓒᓜᓙᓕᓊᓢᒷᓊᓖᓎ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒭᓒᓜᓙᓕᓊᓢᒷᓊᓖᓎ"), resourceCulture);
         }
         
         /// <summary>
@@ -401,7 +400,7 @@ namespace NWN2Toolset {
             // Each member does its own independent lookup and relies on no other member or on call
             // order. Removing or renumbering one leaves the others unaffected, as long as its
             // callers are updated.
-            return GetResourceManager().GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᓊᓕᒪᓞᓍᓒᓘᒮᓏᓏᓎᓌᓝᓜ"), cng);
+            return ResourceManager.GetString(Demeanor.StringEncryptor.Decrypt("ᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒷᓀᒷᒛᓈᒭᓊᓝᓊᓈᒷᓀᒷᒛᒰᓊᓖᓎᒪᓛᓎᓊᓈᒮᓗᓟᓒᓛᓘᓗᓖᓎᓗᓝᓊᓕᒪᓞᓍᓒᓘᒮᓏᓏᓎᓌᓝᓜ"), resourceCulture);
         }
     }
 }

@@ -2,8 +2,8 @@ namespace NWN2Toolset {
     internal partial class NWN2ToolsetResources {
         
         /// <summary>
-        /// Every read runs a fresh lookup with cng as the culture; nothing is cached here, so a
-        /// change of culture shows up on the next read. When cng is null, ResourceManager uses the
+        /// Every read runs a fresh lookup with resourceCulture as the culture; nothing is cached here, so a
+        /// change of culture shows up on the next read. When resourceCulture is null, ResourceManager uses the
         /// thread's current UI culture. If no resource set is found for that culture, its parents
         /// or the neutral resources, GetString throws MissingManifestResourceException instead of
         /// returning null.
@@ -13,37 +13,37 @@ namespace NWN2Toolset {
                 // The key literal, not the property name, selects the entry, so it must match the
                 // resource table exactly. A key with no entry makes GetString return null rather
                 // than fail at compile time, and that null reaches whoever reads the property.
-                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString0", cng);
+                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString0", resourceCulture);
             }
         }
         
         internal static string MaterialPreviewControl_PreviewResourceString1 {
             get {
-                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString1", cng);
+                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString1", resourceCulture);
             }
         }
         
         internal static string MaterialPreviewControl_PreviewResourceString2 {
             get {
-                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString2", cng);
+                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString2", resourceCulture);
             }
         }
         
         internal static string MaterialPreviewControl_PreviewResourceString3 {
             get {
-                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString3", cng);
+                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString3", resourceCulture);
             }
         }
         
         internal static string MaterialPreviewControl_PreviewResourceString4 {
             get {
-                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString4", cng);
+                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString4", resourceCulture);
             }
         }
         
         internal static string MaterialPreviewControl_PreviewResourceString5 {
             get {
-                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString5", cng);
+                return ResourceManager.GetString("MaterialPreviewControl_PreviewResourceString5", resourceCulture);
             }
         }
 
@@ -54,25 +54,25 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string OptionFileType_SearchTarget_Factions {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchTarget_Factions", cng);
+                return ResourceManager.GetString("OptionFileType_SearchTarget_Factions", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchTarget_Feats {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchTarget_Feats", cng);
+                return ResourceManager.GetString("OptionFileType_SearchTarget_Feats", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchTarget_Spells {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchTarget_Spells", cng);
+                return ResourceManager.GetString("OptionFileType_SearchTarget_Spells", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchTarget_TerrainTypes {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchTarget_TerrainTypes", cng);
+                return ResourceManager.GetString("OptionFileType_SearchTarget_TerrainTypes", resourceCulture);
             }
         }
 
@@ -82,55 +82,55 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string OptionFileType_SearchTarget_Armour {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchTarget_Armour", cng);
+                return ResourceManager.GetString("OptionFileType_SearchTarget_Armour", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchWarning_Areas {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchWarning_Areas", cng);
+                return ResourceManager.GetString("OptionFileType_SearchWarning_Areas", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchWarning_Doors {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchWarning_Doors", cng);
+                return ResourceManager.GetString("OptionFileType_SearchWarning_Doors", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchTarget_Creatures {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchTarget_Creatures", cng);
+                return ResourceManager.GetString("OptionFileType_SearchTarget_Creatures", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchWarning_Creatures {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchWarning_Creatures", cng);
+                return ResourceManager.GetString("OptionFileType_SearchWarning_Creatures", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchWarning_Encounters {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchWarning_Encounters", cng);
+                return ResourceManager.GetString("OptionFileType_SearchWarning_Encounters", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchWarning_Items {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchWarning_Items", cng);
+                return ResourceManager.GetString("OptionFileType_SearchWarning_Items", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchTarget_Placeables {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchTarget_Placeables", cng);
+                return ResourceManager.GetString("OptionFileType_SearchTarget_Placeables", resourceCulture);
             }
         }
 
         internal static string OptionFileType_SearchWarning_Placeables {
             get {
-                return ResourceManager.GetString("OptionFileType_SearchWarning_Placeables", cng);
+                return ResourceManager.GetString("OptionFileType_SearchWarning_Placeables", resourceCulture);
             }
         }
 
@@ -141,97 +141,97 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string OptionNewArea_ClearNewAreaPage {
             get {
-                return ResourceManager.GetString("OptionNewArea_ClearNewAreaPage", cng);
+                return ResourceManager.GetString("OptionNewArea_ClearNewAreaPage", resourceCulture);
             }
         }
 
         internal static string OptionNewArea_CopyEvents {
             get {
-                return ResourceManager.GetString("OptionNewArea_CopyEvents", cng);
+                return ResourceManager.GetString("OptionNewArea_CopyEvents", resourceCulture);
             }
         }
 
         internal static string OptionNewArea_CopyObjectsAsStrings {
             get {
-                return ResourceManager.GetString("OptionNewArea_CopyObjectsAsStrings", cng);
+                return ResourceManager.GetString("OptionNewArea_CopyObjectsAsStrings", resourceCulture);
             }
         }
 
         internal static string OptionNewArea_CopyTileAndLightingAndSkies {
             get {
-                return ResourceManager.GetString("OptionNewArea_CopyTileAndLightingAndSkies", cng);
+                return ResourceManager.GetString("OptionNewArea_CopyTileAndLightingAndSkies", resourceCulture);
             }
         }
 
         internal static string OptionNewArea_CreateFromTemplate {
             get {
-                return ResourceManager.GetString("OptionNewArea_CreateFromTemplate", cng);
+                return ResourceManager.GetString("OptionNewArea_CreateFromTemplate", resourceCulture);
             }
         }
 
         internal static string OptionNewArea_NewAreaFromSelection {
             get {
-                return ResourceManager.GetString("OptionNewArea_NewAreaFromSelection", cng);
+                return ResourceManager.GetString("OptionNewArea_NewAreaFromSelection", resourceCulture);
             }
         }
 
         internal static string OptionNewArea_TagsMatch {
             get {
-                return ResourceManager.GetString("OptionNewArea_TagsMatch", cng);
+                return ResourceManager.GetString("OptionNewArea_TagsMatch", resourceCulture);
             }
         }
 
         internal static string OptionNewInterior_ClearNewAreaChaseLinks {
             get {
-                return ResourceManager.GetString("OptionNewInterior_ClearNewAreaChaseLinks", cng);
+                return ResourceManager.GetString("OptionNewInterior_ClearNewAreaChaseLinks", resourceCulture);
             }
         }
 
         internal static string OptionNewInterior_CopyEvents {
             get {
-                return ResourceManager.GetString("OptionNewInterior_CopyEvents", cng);
+                return ResourceManager.GetString("OptionNewInterior_CopyEvents", resourceCulture);
             }
         }
 
         internal static string OptionNewInterior_CopyObjectsAsStrings {
             get {
-                return ResourceManager.GetString("OptionNewInterior_CopyObjectsAsStrings", cng);
+                return ResourceManager.GetString("OptionNewInterior_CopyObjectsAsStrings", resourceCulture);
             }
         }
 
         internal static string OptionNewInterior_CopyTileAndLightingAndSkies {
             get {
-                return ResourceManager.GetString("OptionNewInterior_CopyTileAndLightingAndSkies", cng);
+                return ResourceManager.GetString("OptionNewInterior_CopyTileAndLightingAndSkies", resourceCulture);
             }
         }
 
         internal static string OptionNewInterior_GenerateNewExteriorTags {
             get {
-                return ResourceManager.GetString("OptionNewInterior_GenerateNewExteriorTags", cng);
+                return ResourceManager.GetString("OptionNewInterior_GenerateNewExteriorTags", resourceCulture);
             }
         }
 
         internal static string OptionNewInterior_GestaltProps {
             get {
-                return ResourceManager.GetString("OptionNewInterior_GestaltProps", cng);
+                return ResourceManager.GetString("OptionNewInterior_GestaltProps", resourceCulture);
             }
         }
 
         internal static string OptionNewInterior_MarkNewAreasAsLinked {
             get {
-                return ResourceManager.GetString("OptionNewInterior_MarkNewAreasAsLinked", cng);
+                return ResourceManager.GetString("OptionNewInterior_MarkNewAreasAsLinked", resourceCulture);
             }
         }
 
         internal static string OptionNewInterior_MergeCrossAreaLinks {
             get {
-                return ResourceManager.GetString("OptionNewInterior_MergeCrossAreaLinks", cng);
+                return ResourceManager.GetString("OptionNewInterior_MergeCrossAreaLinks", resourceCulture);
             }
         }
 
         internal static string OptionNewInterior_NewInteriorFromTargetedArea {
             get {
-                return ResourceManager.GetString("OptionNewInterior_NewInteriorFromTargetedArea", cng);
+                return ResourceManager.GetString("OptionNewInterior_NewInteriorFromTargetedArea", resourceCulture);
             }
         }
 
@@ -241,49 +241,49 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string PlaySessionCfg_DisplayText_Flag0 {
             get {
-                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag0", cng);
+                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag0", resourceCulture);
             }
         }
 
         internal static string PlaySessionCfg_DisplayText_Flag1 {
             get {
-                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag1", cng);
+                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag1", resourceCulture);
             }
         }
 
         internal static string PlaySessionCfg_DisplayText_Flag4 {
             get {
-                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag4", cng);
+                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag4", resourceCulture);
             }
         }
 
         internal static string PlaySessionCfg_DisplayText_Flag5 {
             get {
-                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag5", cng);
+                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag5", resourceCulture);
             }
         }
 
         internal static string PlaySessionCfg_DisplayText_Flag6 {
             get {
-                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag6", cng);
+                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag6", resourceCulture);
             }
         }
 
         internal static string PlaySessionCfg_DisplayText_Flag7 {
             get {
-                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag7", cng);
+                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag7", resourceCulture);
             }
         }
 
         internal static string PlaySessionCfg_DisplayText_Flag9 {
             get {
-                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag9", cng);
+                return ResourceManager.GetString("PlaySessionCfg_DisplayText_Flag9", resourceCulture);
             }
         }
 
         internal static string ScriptParamsSelect_Label_Text {
             get {
-                return ResourceManager.GetString("ScriptParamsSelect_Label_Text", cng);
+                return ResourceManager.GetString("ScriptParamsSelect_Label_Text", resourceCulture);
             }
         }
 
@@ -293,67 +293,67 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string SearchDirectorySearchResult_ColumnName0 {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName0", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName0", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_ColumnName1 {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName1", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName1", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_ColumnName2 {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName2", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName2", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_ColumnName3 {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName3", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName3", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_ColumnName8 {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName8", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName8", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_ColumnName9 {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName9", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName9", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_ColumnName10 {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName10", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName10", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_ColumnName11 {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName11", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName11", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_ColumnName12 {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName12", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_ColumnName12", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_FieldNotFound {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_FieldNotFound", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_FieldNotFound", resourceCulture);
             }
         }
 
         internal static string SearchDirectorySearchResult_StatusProgress {
             get {
-                return ResourceManager.GetString("SearchDirectorySearchResult_StatusProgress", cng);
+                return ResourceManager.GetString("SearchDirectorySearchResult_StatusProgress", resourceCulture);
             }
         }
 
@@ -363,13 +363,19 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string SpeakString_ContructionWorker_DoWork_Warning {
             get {
-                return ResourceManager.GetString("SpeakString_ContructionWorker_DoWork_Warning", cng);
+                return ResourceManager.GetString("SpeakString_ContructionWorker_DoWork_Warning", resourceCulture);
             }
         }
 
         internal static string ToolsetPerspective_SettingsModuleLabelText {
             get {
-                return ResourceManager.GetString("ToolsetPerspective_SettingsModuleLabelText", cng);
+                return ResourceManager.GetString("ToolsetPerspective_SettingsModuleLabelText", resourceCulture);
+            }
+        }
+        
+        internal static string VerifyOutput_Warning {
+            get {
+                return ResourceManager.GetString("VerifyOutput_Warning", resourceCulture);
             }
         }
     }

@@ -13,7 +13,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_20 {
             get {
-                return ResourceManager.GetString("AreaEditor_20", cng);
+                return ResourceManager.GetString("AreaEditor_20", resourceCulture);
             }
         }
         /// <summary>
@@ -21,7 +21,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_21 {
             get {
-                return ResourceManager.GetString("AreaEditor_21", cng);
+                return ResourceManager.GetString("AreaEditor_21", resourceCulture);
             }
         }
         /// <summary>
@@ -29,7 +29,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_22 {
             get {
-                return ResourceManager.GetString("AreaEditor_22", cng);
+                return ResourceManager.GetString("AreaEditor_22", resourceCulture);
             }
         }
         /// <summary>
@@ -37,7 +37,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_23 {
             get {
-                return ResourceManager.GetString("AreaEditor_23", cng);
+                return ResourceManager.GetString("AreaEditor_23", resourceCulture);
             }
         }
         /// <summary>
@@ -45,7 +45,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_24 {
             get {
-                return ResourceManager.GetString("AreaEditor_24", cng);
+                return ResourceManager.GetString("AreaEditor_24", resourceCulture);
             }
         }
         /// <summary>
@@ -53,7 +53,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_25 {
             get {
-                return ResourceManager.GetString("AreaEditor_25", cng);
+                return ResourceManager.GetString("AreaEditor_25", resourceCulture);
             }
         }
         /// <summary>
@@ -61,7 +61,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_26 {
             get {
-                return ResourceManager.GetString("AreaEditor_26", cng);
+                return ResourceManager.GetString("AreaEditor_26", resourceCulture);
             }
         }
         /// <summary>
@@ -69,7 +69,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_27 {
             get {
-                return ResourceManager.GetString("AreaEditor_27", cng);
+                return ResourceManager.GetString("AreaEditor_27", resourceCulture);
             }
         }
         /// <summary>
@@ -77,7 +77,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_28 {
             get {
-                return ResourceManager.GetString("AreaEditor_28", cng);
+                return ResourceManager.GetString("AreaEditor_28", resourceCulture);
             }
         }
         /// <summary>
@@ -85,7 +85,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_29 {
             get {
-                return ResourceManager.GetString("AreaEditor_29", cng);
+                return ResourceManager.GetString("AreaEditor_29", resourceCulture);
             }
         }
         /// <summary>
@@ -93,7 +93,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_30 {
             get {
-                return ResourceManager.GetString("AreaEditor_30", cng);
+                return ResourceManager.GetString("AreaEditor_30", resourceCulture);
             }
         }
         /// <summary>
@@ -101,7 +101,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_31 {
             get {
-                return ResourceManager.GetString("AreaEditor_31", cng);
+                return ResourceManager.GetString("AreaEditor_31", resourceCulture);
             }
         }
         /// <summary>
@@ -109,7 +109,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_32 {
             get {
-                return ResourceManager.GetString("AreaEditor_32", cng);
+                return ResourceManager.GetString("AreaEditor_32", resourceCulture);
             }
         }
         /// <summary>
@@ -117,7 +117,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_33 {
             get {
-                return ResourceManager.GetString("AreaEditor_33", cng);
+                return ResourceManager.GetString("AreaEditor_33", resourceCulture);
             }
         }
         /// <summary>
@@ -125,7 +125,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_34 {
             get {
-                return ResourceManager.GetString("AreaEditor_34", cng);
+                return ResourceManager.GetString("AreaEditor_34", resourceCulture);
             }
         }
         /// <summary>
@@ -133,7 +133,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_35 {
             get {
-                return ResourceManager.GetString("AreaEditor_35", cng);
+                return ResourceManager.GetString("AreaEditor_35", resourceCulture);
             }
         }
         /// <summary>
@@ -141,7 +141,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_36 {
             get {
-                return ResourceManager.GetString("AreaEditor_36", cng);
+                return ResourceManager.GetString("AreaEditor_36", resourceCulture);
             }
         }
         /// <summary>
@@ -149,7 +149,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_37 {
             get {
-                return ResourceManager.GetString("AreaEditor_37", cng);
+                return ResourceManager.GetString("AreaEditor_37", resourceCulture);
             }
         }
         /// <summary>
@@ -157,7 +157,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_38 {
             get {
-                return ResourceManager.GetString("AreaEditor_38", cng);
+                return ResourceManager.GetString("AreaEditor_38", resourceCulture);
             }
         }
         /// <summary>
@@ -165,7 +165,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_39 {
             get {
-                return ResourceManager.GetString("AreaEditor_39", cng);
+                return ResourceManager.GetString("AreaEditor_39", resourceCulture);
             }
         }
         /// <summary>
@@ -173,7 +173,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_40 {
             get {
-                return ResourceManager.GetString("AreaEditor_40", cng);
+                return ResourceManager.GetString("AreaEditor_40", resourceCulture);
             }
         }
         /// <summary>
@@ -181,7 +181,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_41 {
             get {
-                return ResourceManager.GetString("AreaEditor_41", cng);
+                return ResourceManager.GetString("AreaEditor_41", resourceCulture);
             }
         }
         /// <summary>
@@ -189,7 +189,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_42 {
             get {
-                return ResourceManager.GetString("AreaEditor_42", cng);
+                return ResourceManager.GetString("AreaEditor_42", resourceCulture);
             }
         }
         /// <summary>
@@ -197,7 +197,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_43 {
             get {
-                return ResourceManager.GetString("AreaEditor_43", cng);
+                return ResourceManager.GetString("AreaEditor_43", resourceCulture);
             }
         }
         /// <summary>
@@ -205,7 +205,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_44 {
             get {
-                return ResourceManager.GetString("AreaEditor_44", cng);
+                return ResourceManager.GetString("AreaEditor_44", resourceCulture);
             }
         }
         /// <summary>
@@ -213,7 +213,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_45 {
             get {
-                return ResourceManager.GetString("AreaEditor_45", cng);
+                return ResourceManager.GetString("AreaEditor_45", resourceCulture);
             }
         }
         /// <summary>
@@ -221,7 +221,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_46 {
             get {
-                return ResourceManager.GetString("AreaEditor_46", cng);
+                return ResourceManager.GetString("AreaEditor_46", resourceCulture);
             }
         }
         /// <summary>
@@ -229,7 +229,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_47 {
             get {
-                return ResourceManager.GetString("AreaEditor_47", cng);
+                return ResourceManager.GetString("AreaEditor_47", resourceCulture);
             }
         }
         /// <summary>
@@ -237,7 +237,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_48 {
             get {
-                return ResourceManager.GetString("AreaEditor_48", cng);
+                return ResourceManager.GetString("AreaEditor_48", resourceCulture);
             }
         }
         /// <summary>
@@ -245,7 +245,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_49 {
             get {
-                return ResourceManager.GetString("AreaEditor_49", cng);
+                return ResourceManager.GetString("AreaEditor_49", resourceCulture);
             }
         }
         /// <summary>
@@ -253,7 +253,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_50 {
             get {
-                return ResourceManager.GetString("AreaEditor_50", cng);
+                return ResourceManager.GetString("AreaEditor_50", resourceCulture);
             }
         }
         /// <summary>
@@ -261,7 +261,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_51 {
             get {
-                return ResourceManager.GetString("AreaEditor_51", cng);
+                return ResourceManager.GetString("AreaEditor_51", resourceCulture);
             }
         }
         /// <summary>
@@ -269,7 +269,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_52 {
             get {
-                return ResourceManager.GetString("AreaEditor_52", cng);
+                return ResourceManager.GetString("AreaEditor_52", resourceCulture);
             }
         }
         /// <summary>
@@ -277,7 +277,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_53 {
             get {
-                return ResourceManager.GetString("AreaEditor_53", cng);
+                return ResourceManager.GetString("AreaEditor_53", resourceCulture);
             }
         }
         /// <summary>
@@ -285,7 +285,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_54 {
             get {
-                return ResourceManager.GetString("AreaEditor_54", cng);
+                return ResourceManager.GetString("AreaEditor_54", resourceCulture);
             }
         }
         /// <summary>
@@ -293,7 +293,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_55 {
             get {
-                return ResourceManager.GetString("AreaEditor_55", cng);
+                return ResourceManager.GetString("AreaEditor_55", resourceCulture);
             }
         }
         /// <summary>
@@ -301,7 +301,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_56 {
             get {
-                return ResourceManager.GetString("AreaEditor_56", cng);
+                return ResourceManager.GetString("AreaEditor_56", resourceCulture);
             }
         }
         /// <summary>
@@ -309,7 +309,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_57 {
             get {
-                return ResourceManager.GetString("AreaEditor_57", cng);
+                return ResourceManager.GetString("AreaEditor_57", resourceCulture);
             }
         }
         /// <summary>
@@ -317,7 +317,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_58 {
             get {
-                return ResourceManager.GetString("AreaEditor_58", cng);
+                return ResourceManager.GetString("AreaEditor_58", resourceCulture);
             }
         }
         /// <summary>
@@ -325,7 +325,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_59 {
             get {
-                return ResourceManager.GetString("AreaEditor_59", cng);
+                return ResourceManager.GetString("AreaEditor_59", resourceCulture);
             }
         }
         /// <summary>
@@ -333,7 +333,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_60 {
             get {
-                return ResourceManager.GetString("AreaEditor_60", cng);
+                return ResourceManager.GetString("AreaEditor_60", resourceCulture);
             }
         }
         /// <summary>
@@ -341,7 +341,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_61 {
             get {
-                return ResourceManager.GetString("AreaEditor_61", cng);
+                return ResourceManager.GetString("AreaEditor_61", resourceCulture);
             }
         }
         /// <summary>
@@ -349,7 +349,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_62 {
             get {
-                return ResourceManager.GetString("AreaEditor_62", cng);
+                return ResourceManager.GetString("AreaEditor_62", resourceCulture);
             }
         }
         /// <summary>
@@ -357,7 +357,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_63 {
             get {
-                return ResourceManager.GetString("AreaEditor_63", cng);
+                return ResourceManager.GetString("AreaEditor_63", resourceCulture);
             }
         }
         /// <summary>
@@ -365,7 +365,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_64 {
             get {
-                return ResourceManager.GetString("AreaEditor_64", cng);
+                return ResourceManager.GetString("AreaEditor_64", resourceCulture);
             }
         }
         /// <summary>
@@ -373,7 +373,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_65 {
             get {
-                return ResourceManager.GetString("AreaEditor_65", cng);
+                return ResourceManager.GetString("AreaEditor_65", resourceCulture);
             }
         }
         /// <summary>
@@ -381,7 +381,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_66 {
             get {
-                return ResourceManager.GetString("AreaEditor_66", cng);
+                return ResourceManager.GetString("AreaEditor_66", resourceCulture);
             }
         }
         /// <summary>
@@ -389,7 +389,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_67 {
             get {
-                return ResourceManager.GetString("AreaEditor_67", cng);
+                return ResourceManager.GetString("AreaEditor_67", resourceCulture);
             }
         }
         /// <summary>
@@ -397,7 +397,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_68 {
             get {
-                return ResourceManager.GetString("AreaEditor_68", cng);
+                return ResourceManager.GetString("AreaEditor_68", resourceCulture);
             }
         }
         /// <summary>
@@ -405,7 +405,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_69 {
             get {
-                return ResourceManager.GetString("AreaEditor_69", cng);
+                return ResourceManager.GetString("AreaEditor_69", resourceCulture);
             }
         }
         /// <summary>
@@ -413,7 +413,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_70 {
             get {
-                return ResourceManager.GetString("AreaEditor_70", cng);
+                return ResourceManager.GetString("AreaEditor_70", resourceCulture);
             }
         }
         /// <summary>
@@ -421,7 +421,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_71 {
             get {
-                return ResourceManager.GetString("AreaEditor_71", cng);
+                return ResourceManager.GetString("AreaEditor_71", resourceCulture);
             }
         }
         /// <summary>
@@ -429,7 +429,7 @@ namespace NWN2Toolset {
         /// </summary>
         internal static string AreaEditor_72 {
             get {
-                return ResourceManager.GetString("AreaEditor_72", cng);
+                return ResourceManager.GetString("AreaEditor_72", resourceCulture);
             }
         }
     }

@@ -91,7 +91,7 @@ namespace NWN2Toolset
 				// Tells version control that loading is in progress each time the module expands
 				// during the open.
 				cNewModule.ModuleExpanded += new EventHandler( OnModuleExpanded );
-				m_cForm.OnModuleChanging( cNewModule );
+				m_cForm.SetupHandlersForModule( cNewModule );
 				m_cForm.Module = cNewModule;
 
 				GC.Collect();

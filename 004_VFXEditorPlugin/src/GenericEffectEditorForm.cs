@@ -6,7 +6,6 @@ using System.Resources;
 
 using OEIShared.NetDisplay;
 using OEIShared.IO;
-using OEIShared.IO.NWNEE;
 using OEIShared.Utils;
 using OEIShared.UI;
 
@@ -278,6 +277,20 @@ namespace VFXEditorPlugin
         private void GenericEffectEditorForm_Closing(object sender, CancelEventArgs e)
         {
             electronPanel1.CloseWindow();
+        }
+
+        private void electronPanel1_Load(object sender, EventArgs e)
+        {
+            // The effect is shown in the viewport's scene and its properties in the grid.
+            electronPanel1.NDWindow.Scene.Objects.Add(m_cGenericEffect);
+            propertyGridGenericEffect.SelectedObjects = new object[] { m_cGenericEffect };
+        }
+
+        private void buttonReset_Activate(object sender, EventArgs e)
+        {
+            // Restarts the preview by putting the effect into the scene again.
+            electronPanel1.NDWindow.Scene.Objects.Remove(m_cGenericEffect);
+            electronPanel1.NDWindow.Scene.Objects.Add(m_cGenericEffect);
         }
 
         private void buttonReloadTextures_Activate(object sender, EventArgs e)

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using OEIShared.UI;
 using OEIShared.IO;
-using OEIShared.IO.InternalContent;
 using OEIShared.NetDisplay;
-using OEIShared.IO.InternalFiles;
 using OEIShared.Utils;
 
 using NWN2Toolset.NWN2.Views;
@@ -424,6 +422,22 @@ namespace VFXEditorPlugin
 			electronPanel1.CloseWindow();
 		}
 
+		private void electronPanel1_Load(object sender, System.EventArgs e)
+		{
+			// The panel has its scene now: the dummy creature is placed, the trail is shown in the
+			// scene and its properties in the grid.
+			CreateDummyCreature();
+			electronPanel1.NDWindow.Scene.Objects.Add(m_cTrail);
+			propertyGridTrail.SelectedObjects = new object[] { m_cTrail };
+		}
+
+		private void buttonReset_Activate(object sender, System.EventArgs e)
+		{
+			// Restarts the preview by putting the trail into the scene again.
+			electronPanel1.NDWindow.Scene.Objects.Remove(m_cTrail);
+			electronPanel1.NDWindow.Scene.Objects.Add(m_cTrail);
+		}
+
 		private void buttonReloadTextures_Activate(object sender, System.EventArgs e)
 		{
 			// Reloads textures for every object in the scene, not only the trail.
@@ -463,7 +477,7 @@ namespace VFXEditorPlugin
 			m_cDummyCreatureNDO = NWN2NetDisplayManager.Instance.CreateNDOForInstance( newCreature, electronPanel1.NDWindow.Scene, 0 );
 
 
-			NWN2NetDisplayManager.Instance.HandleAppearanceChange( newCreature, NWN2Toolset.NWN2.Data.Templates.AppearanceChangeType.Part );
+			NWN2NetDisplayManager.Instance.HandleAppearanceChange( newCreature, NWN2Toolset.NWN2.Data.Templates.AppearanceChangeType.Items );
 
 			// The item's display object is found by using the item instance as its tag, so
 			// m_cDummyItem has to be the same object that was equipped above.

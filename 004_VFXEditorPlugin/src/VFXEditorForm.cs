@@ -524,6 +524,9 @@ namespace VFXEditorPlugin
                     throw new Exception("Unknown resource type");
                 }
 
+                // The editors are forms: they are shown inside the tab page as child controls.
+                ((System.Windows.Forms.Form)cControl).TopLevel = false;
+                cControl.Visible = true;
                 Crownwood.DotNetMagic.Controls.TabPage cPage = new Crownwood.DotNetMagic.Controls.TabPage(sTitle, cControl);
                 // The new page goes into the active leaf and is selected. That makes it the active
                 // viewer, so ResetMenuEnabledStates and any later GetActiveViewer calls see it.

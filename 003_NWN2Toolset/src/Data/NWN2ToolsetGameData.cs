@@ -74,6 +74,14 @@ namespace NWN2Toolset.Data
 		[ReadOnly(true)]
 		IGameArea Area{get;set;}
 	}
+
+	public interface IGameObject : IGameThing
+	{
+	}
+
+	public interface IGameAreaRegion : IGameThing
+	{
+	}
 	#endregion
 	#region Enums
 

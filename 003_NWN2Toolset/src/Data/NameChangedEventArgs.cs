@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using Microsoft.DirectX;
 
-using OEIShared.Test;
 using OEIShared.IO;
 using OEIShared.Utils;
-using OEIShared.Collections;
 
 namespace NWN2Toolset.Data
 {

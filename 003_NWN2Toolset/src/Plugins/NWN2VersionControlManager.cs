@@ -1,17 +1,14 @@
 using System;
 using System.Windows.Forms;
 
-using NWN2Toolset.NWN2.Data.Module;
 using NWN2Toolset.NWN2.Data.Campaign;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.TypedCollections;
-using NWN2Toolset.Plugins.UI;
 
 using OEIShared.UI;
 using OEIShared.IO;
 using OEIShared.IO.GFF;
 
-using OEIShared.Strings;
 using OEIShared.Utils;
 using OEILocalization;
 

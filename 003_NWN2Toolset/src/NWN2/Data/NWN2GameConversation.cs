@@ -8,12 +8,11 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using OEIShared.UI;
-using OEIShared.UI.PropertyGridControls;
 using OEIShared.Utils;
 using OEIShared.IO;
 using OEIShared.IO.GFF;
 using OEIShared.IO.TwoDA;
-using Layout.XPExplorerBar;
+using XPExplorerBar;
 using OEILocalization;
 
 using NWN2Toolset.NWN2.Data.ConversationData;
@@ -21,7 +20,6 @@ using NWN2Toolset.NWN2.Data.EditStubs;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.UI;
-using NWN2Toolset.NWN2.UI.ToolWindows.ModuleToolWindows;
 
 namespace NWN2Toolset.NWN2.Data
 {
@@ -625,7 +623,7 @@ namespace NWN2Toolset.NWN2.Data
 		public NWN2ConversationConnector InsertChild(NWN2ConversationConnector cParent, NWN2ConversationConnector cChild, int iIndex)
 		{
 			recursiveIDFixup(cChild);
-			cChild.FixupIndex(true);
+			cChild.FixUpMQNParents(true);
 
 			cChild.Parent = cParent;
 

@@ -5,7 +5,6 @@ using NWN2Toolset.Data;
 using OEIShared.IO;
 using OEIShared.IO.TwoDA;
 using OEIShared.Utils;
-using OEIShared.NWScript;
 using OEILocalization;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.Data.Templates;
@@ -46,7 +45,7 @@ namespace NWN2Toolset.NWN2.Data
 
 			// Module info is written into the new folder at once, so the temp module is complete
 			// on disk before the content manager indexes it.
-			m_cModuleInfo.OEISerialize( Path.Combine( m_cModFile.DirectoryName, NWN2ToolsetMainForm.SwordFishDirName ) );
+			m_cModuleInfo.OEISerialize( Path.Combine( m_cModFile.DirectoryName, NWN2ToolsetMainForm.ModuleInfoFilenameLeaf ) );
 
 			NWN2ToolsetMainForm.App.ContentManager.InitializeModule( m_cModData.Repository );
 		}
@@ -246,7 +245,7 @@ namespace NWN2Toolset.NWN2.Data
 			NWN2ToolsetMainForm.App.ContentManager.SaveModuleList( this.Repository, true );
 			SaveBlueprints();
 
-			m_cModuleInfo.OEISerialize( Path.Combine( m_cModFile.DirectoryName, NWN2ToolsetMainForm.SwordFishDirName ) );
+			m_cModuleInfo.OEISerialize( Path.Combine( m_cModFile.DirectoryName, NWN2ToolsetMainForm.ModuleInfoFilenameLeaf ) );
 
 			m_cJournal.OEISerialize();
 			// Only one faction file, going forward.
@@ -975,7 +974,7 @@ namespace NWN2Toolset.NWN2.Data
 					LoadBlueprint( cCopyEntry );
 					++iNumSounds;
 				}
-				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("UTT") )
+				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("UTR") )
 				{
 					LoadBlueprint( cCopyEntry );
 					++iNumTrigger;
@@ -990,27 +989,27 @@ namespace NWN2Toolset.NWN2.Data
 					LoadBlueprint( cCopyEntry );
 					++iNumStore;
 				}
-				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("GIC") )
+				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("UTT") )
 				{
 					LoadBlueprint( cCopyEntry );
 					++iNumCameras;
 				}
-				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("UTR") )
+				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("UTT-TREE") )
 				{
 					LoadBlueprint( cCopyEntry );
 					++iNumTree;
 				}
-				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("GIT") )
+				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("ENV") )
 				{
 					LoadBlueprint( cCopyEntry );
 					++iNumEnvObject;
 				}
-				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("UTL") )
+				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("ULF") )
 				{
 					LoadBlueprint( cCopyEntry );
 					++iNumLights;
 				}
-				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("UTU") )
+				else if( cCopyEntry.ResourceType == BWResourceTypes.GetResourceType("PFX") )
 				{
 					LoadBlueprint( cCopyEntry );
 					++iNumPlacedEffects;

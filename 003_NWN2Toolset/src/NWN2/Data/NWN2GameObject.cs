@@ -10,6 +10,10 @@ namespace NWN2Toolset.NWN2.Data
 	/// </summary>
 	public class NWN2GameObject : NWN2GameThing, IGameObject, IOEISerializable
 	{
+		// Labels an item instance saves its placement under.
+		public static readonly string s_FIELD_Pos = "Position";
+		public static readonly string s_FIELD_Dir = "Direction";
+
 		public NWN2GameObject()
 			: base()
 		{

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using QWhale.Editor;
-using QWhale.Classes;
 using QWhale.Syntax;
 using QWhale.Common;
 using NWN2Toolset.NWN2.Data;

@@ -121,7 +121,7 @@ namespace NWN2Toolset.NWN2.Dialogs
         {
             // Searches every location except hak packs; the Sorted list box orders the entries,
             // not the search.
-            OEIGenericCollectionWithEvents<IResourceEntry> frmEntries
+            OEIShared.Utils.OEIGenericCollectionWithEvents<IResourceEntry> frmEntries
                 = ResourceManager.Instance.FindEntriesByType( OEIShared.Utils.BWResourceTypes.GetResourceType("2da"), (ResourceSearchRestriction)(ResourceSearchRestriction.All & ~ResourceSearchRestriction.Hak));
             
             foreach(IResourceEntry entry in frmEntries) 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data.TypedCollections;
 using NWN2Toolset.NWN2.Data.Templates;
-using OEIShared.IO.Bitmap;
-using OEIShared.Graphics;
 using System.IO;
 using OEIShared.IO.GFF;
 using OEIShared.IO;

@@ -104,7 +104,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		{
 			// StartRenderingAreaToWindow has already opened the window before this check, so an
 			// unavailable area still ends up with an open but empty window.
-			if (IsAreaUnavailable(cArea))
+			if (SceneIsDoubled(cArea))
 			{
 				return;
 			}
@@ -338,7 +338,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		#endregion
 
 		#region Event Handling
-		private void OnTileChanged(object cSender, System.EventArgs e)
+		private void HandleAreaAppearanceChange(object cSender, System.EventArgs e)
 		{
 			// The sender is used both as the scene tag and as the area. If either lookup fails,
 			// the handler does nothing.
@@ -407,7 +407,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			//the AreaProperties mechanism loads the 2DA data after the instance is created).
 			NetDisplayManager.Instance.SceneSoundParameters(cScene);	
 		}
-		private void OnObjectChanged(object cSender, OEIShared.OEIMath.PositionChangedEventArgs e)
+		private void HandlePositionChange(object cSender, OEIShared.OEIMath.PositionChangedEventArgs e)
 		{
 			// Translate Data Object into NDO type
 			INWN2SituatedInstance cInstance = cSender as INWN2SituatedInstance;
@@ -423,7 +423,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				cObject.Position = e.NewPosition;
 			}
 		}
-		private void OnObjectChanged(object cSender, OEIShared.OEIMath.OrientationChangedEventArgs e)
+		private void HandleOrientationChange(object cSender, OEIShared.OEIMath.OrientationChangedEventArgs e)
 		{
 			// Translate Data Object into NDO type
 			INWN2SituatedInstance cInstance = cSender as INWN2SituatedInstance;
@@ -443,7 +443,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			// ChangeType.PositionXYZ is passed even though this is a rotation.
 			RotateObjects(cObjects, ChangeType.PositionXYZ, cInstance.Orientation);
 		}
-		private void OnObjectChanged(INWN2SituatedInstance cInstance, bool lockAll, bool lockx, bool locky)
+		private void HandleLockProperties(INWN2SituatedInstance cInstance, bool lockAll, bool lockx, bool locky)
 		{
 			if(cInstance == null) return;
 			
@@ -499,11 +499,11 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				}
 				else if ((cInstance is NWN2DoorInstance) && (cModel != null))
 				{
-					UpdateAppearanceForDoor(cInstance as NWN2DoorInstance, cModel);
+					UpdateObject(cInstance as NWN2DoorInstance, cModel);
 				}
 				else if ((cInstance is NWN2CreatureInstance) && (cModel != null))
 				{
-					UpdateAppearanceForCreature(cInstance as NWN2CreatureInstance, cModel);
+					Update(cInstance as NWN2CreatureInstance, cModel);
 				}
 				else if ((cInstance is NWN2TreeInstance) && (cModel != null))
 				{
@@ -511,7 +511,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				}
 				else if ((cInstance is NWN2StaticCameraInstance) && (cModel != null))
 				{
-					UpdateAppearanceForStaticCamera(cInstance as NWN2StaticCameraInstance, cModel);
+					Update(cInstance as NWN2StaticCameraInstance, cModel);
 				}
 				else if ((cInstance is NWN2ItemInstance) && (cModel != null))
 				{
@@ -519,7 +519,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				}
 				else if ((cInstance is NWN2EnvironmentInstance) && (cModel != null))
 				{
-					UpdateAppearanceForEnvironment(cInstance as NWN2EnvironmentInstance, cModel);
+					UpdateObject(cInstance as NWN2EnvironmentInstance, cModel);
 				}
 				else if (cInstance is NWN2SoundInstance)
 				{
@@ -532,12 +532,12 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				}
 				else if (cInstance is NWN2EncounterInstance)
 				{
-					UpdateAppearanceForEncounter(cInstance as NWN2EncounterInstance, cObject);
+					InternalUpdateObject(cInstance as NWN2EncounterInstance, cObject);
 				}
 				else if (cInstance is NWN2WaypointInstance)
 				{
 					NWN2WaypointInstance wp = cInstance as NWN2WaypointInstance;
-					UpdateAppearanceForWaypoint(cInstance as NWN2WaypointInstance, cObject);
+					Update(cInstance as NWN2WaypointInstance, cObject);
 					// Other waypoints in the chain are updated only when suppression is off. This
 					// prevents each waypoint in a chain from refreshing the whole chain again
 					// during an area load.
@@ -553,7 +553,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 								NetDisplayObjectCollection list = Objects.GetObjectsByTag(linkedWP);
 								foreach (NetDisplayObject obj in list)
 								{
-									UpdateAppearanceForWaypoint(linkedWP, obj);
+									Update(linkedWP, obj);
 								}
 							}
 						}
@@ -562,15 +562,15 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				else if (cInstance is NWN2PlacedEffectInstance)
 				{
 					NetDisplaySEF cSEF = cObject as NetDisplaySEF;
-					UpdateAppearanceForPlacedEffect(cInstance as NWN2PlacedEffectInstance, cSEF);
+					UpdateEffects(cInstance as NWN2PlacedEffectInstance, cSEF);
 				}
                 else if (cInstance is NWN2LightInstance)
                 {
-                    UpdateAppearanceForLight(cInstance as NWN2LightInstance, cObject);
+                    Update(cInstance as NWN2LightInstance, cObject);
                 }
 				else if (cInstance is NWN2StoreInstance) {
 					// Unlike the other model branches, this one also runs when cModel is null.
-					UpdateAppearanceforStore(cInstance as NWN2StoreInstance, cModel);
+					Update(cInstance as NWN2StoreInstance, cModel);
 				}
 			}
 
@@ -648,7 +648,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		private void UpdateAppearanceForPlaceable(NWN2PlaceableInstance cInstance, NetDisplayModel cModel)
 		{
 			TwoDAFile cAppearanceTable = TwoDAManager.Instance.Get(StringEncryptor.ᐁ("ᓙᓕᓊᓌᓎᓊᓋᓕᓎᓜ"));
-			UpdateAppearanceFromTwoDA(cInstance, cModel, cAppearanceTable);
+			InternalUpdateObject(cInstance, cModel, cAppearanceTable);
 			// Only static placeables that are not walkable cut the walkmesh.
 			cModel.AffectsWalkmesh = cInstance.Static && !cInstance.IsWalkable;
 			UpdateShadows(cModel, (int)cInstance.CastsShadow, (int)cInstance.ReceivesShadows);

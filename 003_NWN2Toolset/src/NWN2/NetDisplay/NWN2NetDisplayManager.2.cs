@@ -10,7 +10,6 @@ using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Instances; 
 using NWN2Toolset.NWN2.Data.Templates; 
-using OEIShared.IO.BWDB;
 using OEIShared.IO.TwoDA; 
 using OEIShared.IO.MDB; 
 using OEIShared.IO; 
@@ -116,7 +115,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
             // The cast assumes every instance that reaches here is also a template. An instance
             // that isn't throws InvalidCastException.
-            UpdateEffects( (INWN2Template)instance, model );
+            AutoAnimateTemplateLastKey( (INWN2Template)instance, model );
 
             // add any hookpoints this instance has
             if( instance is NWN2PlaceableInstance )
@@ -184,14 +183,14 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
                 // When a model already has an entry, the rings made on this pass still exist in
                 // the scene and object lists but are not added to the stored collection.
-                if (!cdy.ContainsKey(model.ID) && objectcollection.Count > 0)
-                    cdy.Add(model.ID, objectcollection);
+                if (!m_Areas.ContainsKey(model.ID) && objectcollection.Count > 0)
+                    m_Areas.Add(model.ID, objectcollection);
             }
         }
 
         /// <summary>
         /// Draws an encounter as its polygon plus one yellow marker for each visible spawn point.
-        /// The markers are stored in cdz under the polygon's ID.
+        /// The markers are stored in m_InstancesMap under the polygon's ID.
         /// </summary>
         private void InternalUpdateObject(NWN2EncounterInstance encounterInstance, NetDisplayObject netDisplayObject)
         {
@@ -202,15 +201,15 @@ namespace NWN2Toolset.NWN2.NetDisplay
             PolygonUpdate((NetDisplayPolygon)netDisplayObject, encounterInstance.Geometry);
             
             NetDisplayObjectCollection netDisplayObjectCollection;
-            if (!cdz.ContainsKey(netDisplayObject.ID))
+            if (!m_InstancesMap.ContainsKey(netDisplayObject.ID))
             {
                 netDisplayObjectCollection = new NetDisplayObjectCollection();
-                cdz.Add(netDisplayObject.ID, netDisplayObjectCollection);
+                m_InstancesMap.Add(netDisplayObject.ID, netDisplayObjectCollection);
             }
 
             // The lookup always succeeds, because the block above adds an empty collection the
             // first time a given ID is seen.
-            netDisplayObjectCollection = cdz[netDisplayObject.ID];
+            netDisplayObjectCollection = m_InstancesMap[netDisplayObject.ID];
 
             // Markers are kept when the count matches, so a spawn point that moved but kept the
             // same count leaves its old marker in place.
@@ -238,12 +237,12 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 
         /// <summary>
-        /// Shows or hides every encounter spawn-point marker stored in cdz. Hook-point rings are
-        /// kept in cdy and are not affected.
+        /// Shows or hides every encounter spawn-point marker stored in m_InstancesMap. Hook-point rings are
+        /// kept in m_Areas and are not affected.
         /// </summary>
         public void SetSpawnPointVisibility(bool bVisible)
         {
-            foreach( NetDisplayObjectCollection objectCollection in cdz.Values )
+            foreach( NetDisplayObjectCollection objectCollection in m_InstancesMap.Values )
             {
                 foreach( NetDisplayObject netDisplayObject in objectCollection )
                 {
@@ -704,7 +703,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
         {
             if( base_inst != null && ndObj != null )
             {
-                UpdateEffects(base_inst.Active ? base_inst.Effect : null, ndObj, (NetDisplayObject)null );
+                Update(base_inst.Active ? base_inst.Effect : null, ndObj, (NetDisplayObject)null );
             }
             if( ndObj != null && ndObj.SEF != null )
             {

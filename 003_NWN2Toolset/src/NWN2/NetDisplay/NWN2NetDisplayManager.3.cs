@@ -160,7 +160,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				nNDLP.ShadowIntensity = cLight.ShadowIntensity;
 				// The light's visibility follows the instance filter, while the sphere follows the
 				// ShowLightSpheres toggle instead.
-				nNDLP.Visible = IsObjectInFilteredInstances( cLight );
+				nNDLP.Visible = ShouldBeDisplayedUnderCurrentInstanceFilter( cLight );
 
 				NetDisplayManager.Instance.LightParameters( nNDLP.Scene, nNDLP );
 			}
@@ -505,6 +505,23 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				cNewModels[ 2 ] = new NetDisplayModelSlot( prefix, modelResRef3, NWN2_GameModelEnums.NWN2_AnimatableSlot.BASE_ITEM, NWN2_GameModelEnums.ModelPacketType.FILE_NAME_ONLY,
 					ManagedElectron.NWN2_Attach.core_Bone_Static );
 			}
+		}
+
+		/// <summary>
+		/// The base update of a creature model: its tail and skeletal wing slots are rebuilt, and
+		/// with bUpdateWings its wing effect too.
+		/// </summary>
+		private void Update( NWN2CreatureInstance creature, NetDisplayModel cNDM, bool bUpdateWings )
+		{
+			NetDisplaySkeletonSlot[] aSkeletons = new NetDisplaySkeletonSlot[ (int)NWN2_GameModelEnums.NWN2_AnimatableSlot.ANIMATABLESLOT_MAX_SLOTS ];
+			NetDisplayModelSlot[] aModels = new NetDisplayModelSlot[ (int)NWN2_GameModelEnums.NWN2_BodyPieceSlot.BODYPIECE_MAX_PIECES ];
+			OEITintSet[] aTints = new OEITintSet[ aModels.Length ];
+			OEIUVScrollSet[] aUVScrolls = new OEIUVScrollSet[ aModels.Length ];
+			AppearanceTailFromAppearanceRow( creature, aSkeletons, aModels, aTints, aUVScrolls );
+			UpdateSkeletalWingsAppearance( creature, aSkeletons, aModels, aTints, aUVScrolls );
+			cNDM.Update( aModels, aSkeletons );
+			if ( bUpdateWings )
+				UpdateWingsAppearance( creature, cNDM );
 		}
 
 		private void Update( NWN2CreatureInstance creature, NetDisplayModel cNDM )

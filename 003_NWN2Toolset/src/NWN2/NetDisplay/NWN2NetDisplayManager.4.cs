@@ -274,11 +274,11 @@ namespace NWN2Toolset.NWN2.NetDisplay
         {
             if (cNDM == null) return;
 
-            // The wing collection is taken out of cea before its objects are removed, so the
+            // The wing collection is taken out of m_TemplatesMap before its objects are removed, so the
             // position handler cannot move objects that are being torn down.
-            if (!cea.ContainsKey(cNDM.ID)) return;
-            NetDisplayObjectCollection WingReferences = cea[cNDM.ID];
-            cea.Remove(cNDM.ID);
+            if (!m_TemplatesMap.ContainsKey(cNDM.ID)) return;
+            NetDisplayObjectCollection WingReferences = m_TemplatesMap[cNDM.ID];
+            m_TemplatesMap.Remove(cNDM.ID);
 
             foreach (NetDisplayObject ndo in WingReferences)
             {
@@ -314,17 +314,17 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
             cNDM.PositionChanged += new PositionChangedHandler(OffsetWingsForMyCreature);
 
-            // cea maps a creature display ID to its wing objects, created on first use so later
+            // m_TemplatesMap maps a creature display ID to its wing objects, created on first use so later
             // removal can find every wing tied to that creature.
             NetDisplayObjectCollection ndoc;
-            if (cea.ContainsKey(cNDM.ID))
+            if (m_TemplatesMap.ContainsKey(cNDM.ID))
             {
-                ndoc = cea[cNDM.ID];
+                ndoc = m_TemplatesMap[cNDM.ID];
             }
             else
             {
                 ndoc = new NetDisplayObjectCollection();
-                cea.Add(cNDM.ID, ndoc);
+                m_TemplatesMap.Add(cNDM.ID, ndoc);
             }
             ndoc.Add(wings);
 
@@ -343,8 +343,8 @@ namespace NWN2Toolset.NWN2.NetDisplay
                 return;
             }
 
-            if (!cea.ContainsKey(cNDM.ID)) return;
-            NetDisplayObjectCollection WingReferences = cea[cNDM.ID];
+            if (!m_TemplatesMap.ContainsKey(cNDM.ID)) return;
+            NetDisplayObjectCollection WingReferences = m_TemplatesMap[cNDM.ID];
 
             foreach (NetDisplayObject ndo in WingReferences)
             {
@@ -522,7 +522,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
                     || (chestAccessory.AccessoryType == NWN2_CreatureAccessory.Accessory_Foot_Armor_L)
                     || (chestAccessory.AccessoryType == NWN2_CreatureAccessory.Accessory_Foot_Armor_R);
 
-                    NWN2InventoryItem feetArmor = cInstance.EquippedItems[InventorySlot.Boot].Item;
+                    NWN2InventoryItem feetArmor = cInstance.EquippedItems[InventorySlot.Boots].Item;
 
                     // Shin and foot accessories are skipped whenever the creature has boots or a
                     // valid boot item is equipped, so they never overlap the boot model. All other

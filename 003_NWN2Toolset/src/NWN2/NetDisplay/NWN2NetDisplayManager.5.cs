@@ -11,6 +11,7 @@ using NWN2Game;
 using OEIShared.IO.TwoDA;
 using OEIShared.NetDisplay;
 using OEIShared.Utils;
+using OEIShared.OEIMath;
 
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Instances;
@@ -74,7 +75,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		// Auto Animate Helpers
 		//****************************************************************************************
 
-		private void AutoAnimateTemplate(INWN2Template cInstance)
+		private void HandleAnimationChange(INWN2Template cInstance)
 		{
 			// Every display object tagged with this template is re-posed, so a door or placeable
 			// with several display objects keeps them all in step.
@@ -107,7 +108,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 					
 					if(cInstance is INWN2Instance)
 					{
-						cNDO.Visible = getVisibleHelper(cInstance as INWN2Instance);
+						cNDO.Visible = ShouldBeDisplayedUnderCurrentInstanceFilter(cInstance as INWN2Instance);
 					}
 				
 					break;
@@ -117,7 +118,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 					
 					if(cInstance is INWN2Instance)
 					{
-						cNDO.Visible = getVisibleHelper(cInstance as INWN2Instance);
+						cNDO.Visible = ShouldBeDisplayedUnderCurrentInstanceFilter(cInstance as INWN2Instance);
 					}
 					
 					break;
@@ -127,7 +128,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 					if(cInstance is INWN2Instance)
 					{
-						cNDO.Visible = getVisibleHelper(cInstance as INWN2Instance);
+						cNDO.Visible = ShouldBeDisplayedUnderCurrentInstanceFilter(cInstance as INWN2Instance);
 					}
 
 					break;
@@ -156,7 +157,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 					if(cInstance is INWN2Instance)
 					{
-						cNDO.Visible = getVisibleHelper(cInstance as INWN2Instance);
+						cNDO.Visible = ShouldBeDisplayedUnderCurrentInstanceFilter(cInstance as INWN2Instance);
 					}
 
 					break;
@@ -166,7 +167,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 					if(cInstance is INWN2Instance)
 					{
-						cNDO.Visible = getVisibleHelper(cInstance as INWN2Instance);
+						cNDO.Visible = ShouldBeDisplayedUnderCurrentInstanceFilter(cInstance as INWN2Instance);
 					}
 
 					break;
@@ -307,12 +308,12 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		/// Each display object listed for a removed template is taken out of its own scene and out
 		/// of the manager-wide Objects. Each of those collections is locked on its own SyncRoot.
 		/// </summary>
-		private void SceneAreaObjects_Removing(OEICollectionWithEvents cCollection)
+		private void OnContainerCleared(OEICollectionWithEvents cCollection)
 		{
 			foreach (INWN2Template cTemplate in cCollection)
 			{
-				// The indexer throws if a template has no entry in cdx.
-				List<NetDisplayObject> aNetDisplayObjects = cdx[cTemplate];
+				// The indexer throws if a template has no entry in m_Dependencies.
+				List<NetDisplayObject> aNetDisplayObjects = m_Dependencies[cTemplate];
 
 				foreach (NetDisplayObject cNetDisplayObject in aNetDisplayObjects)
 				{
@@ -330,10 +331,10 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		}
 
 		/// <summary>
-		/// On a removal event the display object is built again with user index 0, and the
+		/// When an instance is inserted its display object is built with user index 0, and the
 		/// recursion then rebuilds the other indices. The area is read from the collection's Tag.
 		/// </summary>
-		private void SceneAreaObjects_Removed(OEICollectionWithEvents cSender, int iIndex, object cValue)
+		private void OnObjectChanged(OEICollectionWithEvents cSender, int iIndex, object cValue)
 		{
 			NWN2GameArea cArea = cSender.Tag as NWN2GameArea;
 			CreateNDOForInstance(cValue as INWN2Instance, cArea, 0);
@@ -458,20 +459,20 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				Objects.Add(cNDO);
 			}
 
-			// cdx maps one instance to every display object made for it, so the list grows with
+			// m_Dependencies maps one instance to every display object made for it, so the list grows with
 			// each user index. Removal walks this list to take each object out of its scene and
 			// out of Objects.
-			if(!cdx.ContainsKey(cInstance))
+			if(!m_Dependencies.ContainsKey(cInstance))
 			{
 				List<NetDisplayObject> aExistingObjects = new List<NetDisplayObject>();
 
 				aExistingObjects.Add(cNDO);
 
-				cdx.Add(cInstance, aExistingObjects);
+				m_Dependencies.Add(cInstance, aExistingObjects);
 			}
 			else
 			{
-				List<NetDisplayObject> aExistingObjects = cdx[cInstance];
+				List<NetDisplayObject> aExistingObjects = m_Dependencies[cInstance];
 
 				aExistingObjects.Add(cNDO);
 			}
@@ -485,7 +486,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 			// Lights, sounds and waypoints get several display objects through recursion on
 			// iUserIndex: a light gets 0 and 1, a waypoint gets 0 and 1, and a sound gets 0, 1 and
-			// 2. Each recursive call registers its own object in cdx under the same instance.
+			// 2. Each recursive call registers its own object in m_Dependencies under the same instance.
 			if (iUserIndex == 0)
 			{
 				if (cInstance is NWN2LightInstance || cInstance is NWN2SoundInstance || cInstance is NWN2WaypointInstance)
@@ -503,7 +504,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 			// Visibility is set after the child objects exist, and then the pose step below may
 			// override it. An invisible door or placeable ends up hidden whatever the filter says.
-			cNDO.Visible = getVisibleHelper(cInstance);
+			cNDO.Visible = ShouldBeDisplayedUnderCurrentInstanceFilter(cInstance);
 
 			//
 			// If this is a door or placeable, auto-animate it.
@@ -561,24 +562,24 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				}
 				// This lock is on the scene's SyncRoot, yet it guards the manager-wide Objects.
 				// When cScene is null the object is put in neither collection, but it is still
-				// recorded in cdx.
+				// recorded in m_Dependencies.
 				lock (cScene.Objects.SyncRoot)
 				{
 					Objects.Add(cNDO);
 				}
 			}
 
-			if(!cdx.ContainsKey(cSpawn))
+			if(!m_Dependencies.ContainsKey(cSpawn))
 			{
 				List<NetDisplayObject> aExistingObjects = new List<NetDisplayObject>();
 
 				aExistingObjects.Add(cNDO);
 
-				cdx.Add(cSpawn, aExistingObjects);
+				m_Dependencies.Add(cSpawn, aExistingObjects);
 			}
 			else
 			{
-				List<NetDisplayObject> aExistingObjects = cdx[cSpawn];
+				List<NetDisplayObject> aExistingObjects = m_Dependencies[cSpawn];
 
 				aExistingObjects.Add(cNDO);
 			}

@@ -29,7 +29,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			set
 			{
 				// Loop through all our objects
-				foreach (NetDisplayObjectCollection cHookPoints in cdy.Values)
+				foreach (NetDisplayObjectCollection cHookPoints in m_Areas.Values)
 				{
 					foreach (NetDisplayObject cNDO in cHookPoints)
 					{
@@ -160,16 +160,16 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			// Hook points are stored per tile mesh ID only once; if the mesh already has an entry,
 			// the new points are still added to the scene but not recorded here, so RemoveObject
 			// will not clear them with the tile.
-			if (!cdy.ContainsKey(cMesh.ID) && cHookPoints.Count > 0)
+			if (!m_Areas.ContainsKey(cMesh.ID) && cHookPoints.Count > 0)
 			{
-				cdy.Add(cMesh.ID, cHookPoints);
+				m_Areas.Add(cMesh.ID, cHookPoints);
 			}
 		}
 
 		private void
 
 
-		DocumentCollection_DocumentClosing(OEIShared.Utils.OEICollectionWithEvents oSender, int index, object item)
+		OnTileChanged(OEIShared.Utils.OEICollectionWithEvents oSender, int index, object item)
 		{
 			NWN2GameArea cArea = oSender.Tag as NWN2GameArea;
 			// Builds a tile display object with no walkmesh, not marked dirty, for user index 0.
@@ -200,15 +200,15 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 			// One data tile can have a display object in each view, so every one is kept in the
 			// list under the tile.
-			if (!cdx.ContainsKey(cInstance))
+			if (!m_Dependencies.ContainsKey(cInstance))
 			{
 				List<NetDisplayObject> cList = new List<NetDisplayObject>();
 				cList.Add(cTile);
-				cdx.Add(cInstance, cList);
+				m_Dependencies.Add(cInstance, cList);
 			}
 			else
 			{
-				List<NetDisplayObject> cList = cdx[cInstance];
+				List<NetDisplayObject> cList = m_Dependencies[cInstance];
 				cList.Add(cTile);
 			}
 
@@ -217,7 +217,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			return cTile;
 		}
 
-		void cInstance_PositionChanged(object sender, OEIShared.OEIMath.PositionChangedEventArgs e)
+		void HandleAreaPositionChange(object sender, OEIShared.OEIMath.PositionChangedEventArgs e)
 		{
 			NWN2GameAreaTileData cInstance = sender as NWN2GameAreaTileData;
 
@@ -276,16 +276,16 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			// hooked to it, so nothing attached is left behind and still selectable.
 			int iRet = base.RemoveObject(cObject);
 
-			if (cdy.ContainsKey(cObject.ID))
+			if (m_Areas.ContainsKey(cObject.ID))
 			{
-				RemoveObjects(cdy[cObject.ID]);
-				cdy.Remove(cObject.ID);
+				RemoveObjects(m_Areas[cObject.ID]);
+				m_Areas.Remove(cObject.ID);
 			}
 
-			// A creature with a tracked entry gets one more position update on removal, before its
-			// tag links are cleared below.
-			if (cea.ContainsKey(cObject.ID))
-				CreaturePositionChanged(cObject.Tag as NWN2CreatureInstance, cObject as NetDisplayModel);
+			// A creature with tracked wings has them removed first, before its tag links are
+			// cleared below.
+			if (m_TemplatesMap.ContainsKey(cObject.ID))
+				RemoveWingsAppearance(cObject.Tag as NWN2CreatureInstance, cObject as NetDisplayModel);
 
 			RemoveAttachedObjects(cObject);
 
@@ -317,9 +317,9 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 			if (cObject.Tag != null)
 			{
-				if (cdx.ContainsKey(cObject.Tag))
+				if (m_Dependencies.ContainsKey(cObject.Tag))
 				{
-					List<NetDisplayObject> ndoList = cdx[cObject.Tag];
+					List<NetDisplayObject> ndoList = m_Dependencies[cObject.Tag];
 					ndoList.Remove(cObject);
 				}
 			}
@@ -339,12 +339,12 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		}
 
 		
-		void Blueprint_TemplateResRefChanged(OEIShared.Utils.OEICollectionWithEvents oSender, int index, object item)
+		void OnObjectRemoved(OEIShared.Utils.OEICollectionWithEvents oSender, int index, object item)
 		{
 			// The index is advanced only when an entry is skipped; Objects.Remove is expected to
 			// shrink this same list through the RemoveObject override, otherwise the loop never
 			// ends. The key must already be present or the lookup throws.
-			List<NetDisplayObject> ndoList = cdx[item];
+			List<NetDisplayObject> ndoList = m_Dependencies[item];
 			int i = 0;
 			while (ndoList.Count > i)
 			{
@@ -371,7 +371,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 			// The tag entry is dropped even when entries with no scene were skipped and left in
 			// the list.
-			cdx.Remove(item);
+			m_Dependencies.Remove(item);
 		}
 		#endregion
 
@@ -606,14 +606,14 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		#region SetFilter
 		void SetFilter(NWN2InstanceFilter iFilter)
 		{
-			cdw = iFilter;
+			m_InstanceFilter = iFilter;
 		}
 		#endregion
 
 		bool ShouldBeDraggableUnderLock(NWN2Toolset.NWN2.Data.Instances.INWN2Instance cInstance)
 		{
 			// With every type unlocked the type table is skipped.
-			if (cdw == NWN2InstanceFilter.All)
+			if (m_InstanceFilter == NWN2InstanceFilter.All)
 				return true;
 
 			//Add new kinds of objects here
@@ -654,7 +654,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			{
 				// A type can be dragged only if its bit is set in the lock filter held by
 				// SetFilter.
-				if ((cdw & vFilters[i]) != 0 && vInstanceTypes[i].IsInstanceOfType(cInstance))
+				if ((m_InstanceFilter & vFilters[i]) != 0 && vInstanceTypes[i].IsInstanceOfType(cInstance))
 					return true;
 			}
 			return false;
@@ -675,7 +675,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 			// Begin and End bracket the send and the wait so no other synchronous request can take
 			// this sequence's reply.
-			WaitForMessageSynchronous(NetDisplayMessageType.NetDisplayMessageTypeUpdateTerrainParameters, out cResponse, iSeq);
+			WaitForMessageSynchronous(NetDisplayMessageType.UpdateTerrainParameters, out cResponse, iSeq);
 			EndSynchronizedOperation();
 		}
 
@@ -687,7 +687,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 			int iSeq = TestIsValidWalkmeshLocation(cNDO);
 
-			WaitForMessageSynchronous(NetDisplayMessageType.NetDisplayMessageTestPoint, out cResponse, iSeq);
+			WaitForMessageSynchronous(NetDisplayMessageType.TestPoint, out cResponse, iSeq);
 			EndSynchronizedOperation();
 
 			System.IO.BinaryReader cReader = new System.IO.BinaryReader(new System.IO.MemoryStream(cResponse));
@@ -709,7 +709,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			// other.
 			int iSeq = TerrainParameters(cScene, cTileSize.Width, cTileSize.Height, 10, false, Convert.ToBase64String(Guid.NewGuid().ToByteArray()));
 
-			WaitForMessageSynchronous(NetDisplayMessageType.NetDisplayMessageTypeUpdateTerrainParameters, out cResponse, iSeq);
+			WaitForMessageSynchronous(NetDisplayMessageType.UpdateTerrainParameters, out cResponse, iSeq);
 			EndSynchronizedOperation();
 		}
 

@@ -4,35 +4,20 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
     using Microsoft.DirectX;
     using NWN2Toolset.NWN2.Data;
-    using NWN2Toolset.NWN2.Data.Area;
     using NWN2Toolset.NWN2.Data.Blueprints;
     using NWN2Toolset.NWN2.Data.Instances;
-    using NWN2Toolset.NWN2.Data.Models;
     using NWN2Toolset.NWN2.Data.TypedCollections;
     using NWN2Toolset.NWN2.IO;
-    using NWN2Toolset.NWN2.Models;
     using NWN2Toolset.NWN2.Views;
-    using NWN2Toolset.Worlds;
     using OEIShared.IO;
     using OEIShared.NetDisplay;
     using OEIShared.UI;
-    using OEIShared.UI.Controls;
-    using OEIShared.UI.Models;
-    using OEIShared.UI.Properties;
     using OEIShared.Utils;
     using OEILocalization;
     using System;
     using System.Reflection;
     using System.Windows.Forms;
     using Demeanor;
-    using NWN2Toolset.NWN2.Data.ModuleProperties;
-    using NWN2Toolset.NWN2.Data.ItemProperties;
-    using NWN2Toolset.NWN2.Data.OverrideFiles.Appearance;
-    using NWN2Toolset.NWN2.Data.OverrideFiles.NWN2Ini;
-    using NWN2Toolset.NWN2.Data.Settings;
-    using NWN2Toolset.NWN2.Data.TwoDA;
-    using NWN2Toolset.NWN2.WindowsForms.Treeviews;
-    using OEIShared.Utils.SerializableDataSet;
 
     #endregion
 
@@ -62,11 +47,11 @@ namespace NWN2Toolset.NWN2.NetDisplay
         {
             get
             {
-                return cdw;
+                return m_InstanceFilter;
             }
             set
             {
-                SetSelectionFilter( value );
+                SetFilter( value );
             }
         }
         #endregion
@@ -148,17 +133,17 @@ namespace NWN2Toolset.NWN2.NetDisplay
         #endregion
         /// <summary>
         /// Requests a redraw each update, but not while a threaded progress dialog is running, and
-        /// not before the renderer thread has set cdv.
+        /// not before the renderer thread has set renderer.
         /// </summary>
         public override void Update()
         {
             base.Update();
 
-            if (cdv != null)
+            if (renderer != null)
             {
                 if (ThreadedProgressDialog.RunningInstance == null)
                 {
-                    cdv.SetRenderFlag();
+                    renderer.SetRenderFlag();
                 }
             }
 

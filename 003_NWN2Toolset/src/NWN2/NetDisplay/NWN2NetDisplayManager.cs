@@ -1,16 +1,14 @@
 using System;
 using System.Collections.Generic;
 using OEIShared.NetDisplay;
-using NetMessageStructs;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Instances;
 using OEIShared.Utils;
 using OEIShared.OEIMath;
 using NWN2Toolset.NWN2.Data.Templates;
 using ManagedElectron;
-using Vector3 = OEIShared.OEIMath.Vector3;
+using Vector3 = Microsoft.DirectX.Vector3;
 using System.Threading;
-using NWN2Toolset.NetDisplay;
 using IRenderer;
 
 namespace NWN2Toolset.NWN2.NetDisplay
@@ -37,6 +35,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		private Dictionary<int, NetDisplayObjectCollection> m_TemplatesMap = new Dictionary<int, NetDisplayObjectCollection>();
 
 		internal IRenderer.INetDisplayRenderer renderer;
+		internal Thread RenderingThread;
 
 		#endregion
 
@@ -278,9 +277,9 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			ResetIDs();
 
 			RendererStartupHelper startupHelper = new RendererStartupHelper { Manager = this, PortHostToRenderer = PortHostToRenderer, PortRendererToHost = PortRendererToHost };
-			startupHelper.StartRenderer();
+			startupHelper.StartThread();
 
-			// Must come after StartRenderer: the response can only be sent once the renderer
+			// Must come after StartThread: the response can only be sent once the renderer
 			// process is running and listening on the two ports set above.
 			WaitAndSendConnectionResponse();
 

@@ -2,11 +2,8 @@ using System;
 using OEIShared.IO;
 using OEIShared.RenderEngine;
 using OEIShared.UI;
-using OEIShared.UI.RenderPane;
 using QWhale.Editor;
 using OEIShared.Utils;
-using OEIShared.IO.Manifest;
-using NWN2Toolset.NWN2.Data.Manifests;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset;
 

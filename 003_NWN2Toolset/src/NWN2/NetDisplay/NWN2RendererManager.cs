@@ -14,35 +14,19 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
     using OEIShared.NetDisplay;
     using NWN2Toolset.NWN2.Data;
-    using NWN2Toolset.NWN2.Data.Models;
     using NWN2Toolset.NWN2.Data.Blueprints;
-    using NWN2Toolset.NWN2.Data.Area;
     using NWN2Toolset.NWN2.Data.Templates;
-    using NWN2Toolset.NWN2.Data.OverrideFiles.NWN2Ini;
     using NWN2Toolset.NWN2;
-    using NWN2Toolset.NWN2.Data.PlotManager;
-    using NWN2Toolset.NWN2.Data.TwoDA;
-    using NWN2Toolset.NWN2.Data.Triggers;
     using NWN2Toolset.NWN2.Views;
-    using NWN2Toolset.NWN2.Data.Decal;
-    using NWN2Toolset.NWN2.Data.Settings;
-    using NWN2Toolset.NWN2.Data.TerrainDecal;
-    using NWN2Toolset.NWN2.Models;
 
     using OEIShared.IO;
     using OEIShared.Utils;
     using OEIShared.UI;
-    using OEIShared.UI.Models;
-    using OEIShared.UI.Controls;
-    using OEIShared.UI.Properties;
 
     using NWN2Toolset.NWN2.Data.Factions;
 
-    using NWN2Toolset.NWN2.Data.Encounters;
-    using NWN2Toolset.NWN2.Data.GFFDataElements;
 
     using Microsoft.DirectX;
-    using NWN2Toolset.NWN2.Data.ResourceFiles;
     using NWN2Toolset.NWN2.IO;
 
     using IRenderer;
@@ -151,7 +135,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
                 foreach (Type t in rendererTypes)
                 {
                     // Picks the first exported concrete type that implements INetDisplayRenderer.
-                    // When none is found, nothing runs, cdv stays null, and no message is shown.
+                    // When none is found, nothing runs, renderer stays null, and no message is shown.
                     if (t.GetInterface(typeof(IRenderer.INetDisplayRenderer).Name) != null && t.IsInterface == false)
                     {
                         rendererType = t;
@@ -195,9 +179,9 @@ namespace NWN2Toolset.NWN2.NetDisplay
                     // now create and run the renderer
 
                     IRenderer.INetDisplayRenderer renderer = Activator.CreateInstance(rendererType) as IRenderer.INetDisplayRenderer;
-                    // cdv is published before Run blocks, which lets Update begin flagging redraws
+                    // renderer is published before Run blocks, which lets Update begin flagging redraws
                     // while the renderer is running.
-                    Manager.cdv = renderer;
+                    Manager.renderer = renderer;
                     // The two ports are joined with a separator into a single argument,
                     // host-to-renderer first, followed by renderer-to-host.
                     renderer.Run(ptrInstance, IntPtr.Zero, PortHostToRenderer.ToString() + StringEncryptor.ᐁ("ᒉ") + PortRendererToHost.ToString(), -1);

@@ -20,7 +20,7 @@ public class CNWArmorRuleStatsArray : IDisposable {
   /// Passes the native pointer to P/Invoke calls; a null wrapper becomes a zero handle rather than
   /// throwing.
   /// </summary>
-  internal static HandleRef ᐁ(CNWArmorRuleStatsArray obj) {
+  internal static HandleRef getCPtr(CNWArmorRuleStatsArray obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 

@@ -16,7 +16,7 @@ public class CNWBaseItem : IDisposable {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
-  internal static HandleRef ᐁ(CNWBaseItem obj) {
+  internal static HandleRef getCPtr(CNWBaseItem obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 
@@ -55,7 +55,7 @@ public class CNWBaseItem : IDisposable {
   /// </summary>
   public static SWIGTYPE_p_p_signed_char m_sCharFeatStrs {
     set {
-      NWN2RulesLibPINVOKE.CNWBaseItem_m_sCharFeatStrs_set(SWIGTYPE_p_p_signed_char.ᐁ(value)); 
+      NWN2RulesLibPINVOKE.CNWBaseItem_m_sCharFeatStrs_set(SWIGTYPE_p_p_signed_char.getCPtr(value)); 
     } 
     get {
       IntPtr cPtr = NWN2RulesLibPINVOKE.CNWBaseItem_m_sCharFeatStrs_get();
@@ -100,7 +100,7 @@ public class CNWBaseItem : IDisposable {
   /// rethrown here as a managed exception after the call.
   /// </summary>
   public int CanEquipToSlot(SWIGTYPE_p_InventorySlot nSlot) {
-    int ret = NWN2RulesLibPINVOKE.CNWBaseItem_CanEquipToSlot(swigCPtr, SWIGTYPE_p_InventorySlot.ᐁ(nSlot));
+    int ret = NWN2RulesLibPINVOKE.CNWBaseItem_CanEquipToSlot(swigCPtr, SWIGTYPE_p_InventorySlot.getCPtr(nSlot));
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

@@ -16,7 +16,7 @@ public class CNWBaseItemArray : IDisposable {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
-  internal static HandleRef ᐁ(CNWBaseItemArray obj) {
+  internal static HandleRef getCPtr(CNWBaseItemArray obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 

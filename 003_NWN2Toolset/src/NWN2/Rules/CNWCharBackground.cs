@@ -16,7 +16,7 @@ public class CNWCharBackground : IDisposable {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
-  internal static HandleRef ᐁ(CNWCharBackground obj) {
+  internal static HandleRef getCPtr(CNWCharBackground obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 
@@ -194,7 +194,7 @@ public class CNWCharBackground : IDisposable {
   /// A pending native exception, for example from a null resref, is rethrown here after the call.
   /// </summary>
   public void SetIcon(CResRef nIcon) {
-    NWN2RulesLibPINVOKE.CNWCharBackground_SetIcon(swigCPtr, CResRef.ᐁ(nIcon));
+    NWN2RulesLibPINVOKE.CNWCharBackground_SetIcon(swigCPtr, CResRef.getCPtr(nIcon));
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();
   }
 

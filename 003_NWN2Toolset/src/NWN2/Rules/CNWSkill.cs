@@ -23,7 +23,7 @@ public class CNWSkill : IDisposable {
   /// A null wrapper becomes a zero handle, so native calls receive a null pointer instead of a
   /// managed NullReferenceException being raised here.
   /// </summary>
-  internal static HandleRef ᐁ(CNWSkill obj) {
+  internal static HandleRef getCPtr(CNWSkill obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 
@@ -95,7 +95,7 @@ public class CNWSkill : IDisposable {
   }
 
   public void SetIconName(CExoString sIconName) {
-    NWN2RulesLibPINVOKE.CNWSkill_SetIconName(swigCPtr, CExoString.ᐁ(sIconName));
+    NWN2RulesLibPINVOKE.CNWSkill_SetIconName(swigCPtr, CExoString.getCPtr(sIconName));
     // Native exceptions raised during the call are queued and rethrown here; this check must stay
     // right after the call or the error is reported by a later, unrelated call.
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();

@@ -14,7 +14,7 @@ public class CNWSkillMounted : IDisposable {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
-  internal static HandleRef ᐁ(CNWSkillMounted obj) {
+  internal static HandleRef getCPtr(CNWSkillMounted obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 
@@ -78,7 +78,7 @@ public class CNWSkillMounted : IDisposable {
   }
 
   public void SetCritterRef(CExoString sCritterRef) {
-    NWN2RulesLibPINVOKE.CNWSkillMounted_SetCritterRef(swigCPtr, CExoString.ᐁ(sCritterRef));
+    NWN2RulesLibPINVOKE.CNWSkillMounted_SetCritterRef(swigCPtr, CExoString.getCPtr(sCritterRef));
     // A queued native exception is rethrown here; keep this check directly after the call.
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();
   }

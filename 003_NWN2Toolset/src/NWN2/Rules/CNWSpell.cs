@@ -14,7 +14,7 @@ public class CNWSpell : IDisposable {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
-  internal static HandleRef ᐁ(CNWSpell obj) {
+  internal static HandleRef getCPtr(CNWSpell obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 
@@ -516,7 +516,7 @@ public class CNWSpell : IDisposable {
   /// A null sRangeStr becomes a zero handle; a queued native exception is rethrown after the call.
   /// </summary>
   public static byte GetSpellRangeTypeFromString(CExoString sRangeStr) {
-    byte ret = NWN2RulesLibPINVOKE.CNWSpell_GetSpellRangeTypeFromString(CExoString.ᐁ(sRangeStr));
+    byte ret = NWN2RulesLibPINVOKE.CNWSpell_GetSpellRangeTypeFromString(CExoString.getCPtr(sRangeStr));
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

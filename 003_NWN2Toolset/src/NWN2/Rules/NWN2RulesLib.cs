@@ -1148,6 +1148,55 @@ public partial class NWN2RulesLib {
     } 
   }
   
+  public const int TRUE = 1;
+  public const int FALSE = 0;
+  public const int CNWSPELL_NUM_LEVELS = 10;
+  public const int SPELL_NUMBER_OF_LEVELS = 10;
+  public const int DMGREDUCTION_FLAG_USES_OR_LOGIC = 0x1;
+  public const string TWODA_APPEARANCE_RACIALTYPE = "RACIALTYPE";
+
+  public static int CNUMMULTICLASS {
+    get {
+      int ret = NWN2RulesLibPINVOKE.CNUMMULTICLASS_get();
+      return ret;
+    } 
+  }
+  
+  public static int NWCREATURE_SIZE_MEDIUM {
+    get {
+      int ret = NWN2RulesLibPINVOKE.NWCREATURE_SIZE_MEDIUM_get();
+      return ret;
+    } 
+  }
+  
+  public static string TWODA_SPELLKNOWN_LABEL {
+    get {
+      string ret = NWN2RulesLibPINVOKE.TWODA_SPELLKNOWN_LABEL_get();
+      return ret;
+    } 
+  }
+  
+  public static int CNWITEM_PROPERTY_AC_BONUS {
+    get {
+      int ret = NWN2RulesLibPINVOKE.CNWITEM_PROPERTY_AC_BONUS_get();
+      return ret;
+    } 
+  }
+  
+  public static int CNWITEM_PROPERTY_DECREASE_AC {
+    get {
+      int ret = NWN2RulesLibPINVOKE.CNWITEM_PROPERTY_DECREASE_AC_get();
+      return ret;
+    } 
+  }
+  
+  public static int CRULES_ARMOR_CLASS_BASE {
+    get {
+      int ret = NWN2RulesLibPINVOKE.CRULES_ARMOR_CLASS_BASE_get();
+      return ret;
+    } 
+  }
+  
 }
 
 }

@@ -143,7 +143,7 @@ public class NWN2_CreatureStatsCore_ClassInfo : IDisposable {
   }
 
   public void SetStats(NWN2_CreatureStatsCore pStats) {
-    NWN2RulesLibPINVOKE.NWN2_CreatureStatsCore_ClassInfo_SetStats(swigCPtr, NWN2_CreatureStatsCore.ᐁ(pStats));
+    NWN2RulesLibPINVOKE.NWN2_CreatureStatsCore_ClassInfo_SetStats(swigCPtr, NWN2_CreatureStatsCore.getCPtr(pStats));
   }
 
   /// <summary>
@@ -214,7 +214,7 @@ public class NWN2_CreatureStatsCore_ClassInfo : IDisposable {
   /// exception.
   /// </summary>
   public  void BuildMatchingKnownSpellList(byte nTargetSpellLevel, uint nMetaMagic, SWIGTYPE_p_NWN2_DynamicArrayTunsigned_short_t cSpellList) {
-    NWN2RulesLibPINVOKE.NWN2_CreatureStatsCore_ClassInfo_BuildMatchingKnownSpellList(swigCPtr, nTargetSpellLevel, nMetaMagic, SWIGTYPE_p_NWN2_DynamicArrayTunsigned_short_t.ᐁ(cSpellList));
+    NWN2RulesLibPINVOKE.NWN2_CreatureStatsCore_ClassInfo_BuildMatchingKnownSpellList(swigCPtr, nTargetSpellLevel, nMetaMagic, SWIGTYPE_p_NWN2_DynamicArrayTunsigned_short_t.getCPtr(cSpellList));
     // Checking the pending exception right after the call keeps a native failure from being lost
     // or surfacing at a later call.
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();
@@ -247,7 +247,7 @@ public class NWN2_CreatureStatsCore_ClassInfo : IDisposable {
   }
 
   public  void GetDomainSpellList(byte nSpellLevel, SWIGTYPE_p_NWN2_DynamicArrayTunsigned_short_t cSpellList) {
-    NWN2RulesLibPINVOKE.NWN2_CreatureStatsCore_ClassInfo_GetDomainSpellList(swigCPtr, nSpellLevel, SWIGTYPE_p_NWN2_DynamicArrayTunsigned_short_t.ᐁ(cSpellList));
+    NWN2RulesLibPINVOKE.NWN2_CreatureStatsCore_ClassInfo_GetDomainSpellList(swigCPtr, nSpellLevel, SWIGTYPE_p_NWN2_DynamicArrayTunsigned_short_t.getCPtr(cSpellList));
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();
   }
 

@@ -45,7 +45,7 @@ public class NWN2_GroupedSpellSublist : IDisposable {
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();
   }
 
-  public NWN2_GroupedSpellSublist(CExoString sGroup) : this(NWN2RulesLibPINVOKE.new_NWN2_GroupedSpellSublist__SWIG_2(CExoString.ᐁ(sGroup)), true) {
+  public NWN2_GroupedSpellSublist(CExoString sGroup) : this(NWN2RulesLibPINVOKE.new_NWN2_GroupedSpellSublist__SWIG_2(CExoString.getCPtr(sGroup)), true) {
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();
   }
 
@@ -59,7 +59,7 @@ public class NWN2_GroupedSpellSublist : IDisposable {
   }
 
   public void Group(CExoString sGroup) {
-    NWN2RulesLibPINVOKE.NWN2_GroupedSpellSublist_Group__SWIG_1(swigCPtr, CExoString.ᐁ(sGroup));
+    NWN2RulesLibPINVOKE.NWN2_GroupedSpellSublist_Group__SWIG_1(swigCPtr, CExoString.getCPtr(sGroup));
     if (NWN2RulesLibPINVOKE.SWIGPendingException.Pending) throw NWN2RulesLibPINVOKE.SWIGPendingException.Retrieve();
   }
 

@@ -7,7 +7,6 @@ using System.Windows.Forms.Design;
 using OEIShared.IO;
 using OEIShared.Utils;
 using OEIShared.NetDisplay;
-using NWN2Toolset.NWN2.Data.Tilesets;
 
 namespace NWN2Toolset.NWN2.UI
 {

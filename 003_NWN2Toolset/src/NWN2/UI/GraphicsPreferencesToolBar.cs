@@ -15,7 +15,7 @@ namespace NWN2Toolset.NWN2.UI
 	/// NWN2ToolsetPreferences.Instance.Graphics, and every change is announced through
 	/// NWN2ToolsetGraphicsPreferences.GraphicsPreferencesChanged.
 	/// </summary>
-	public class GraphicsPreferencesToolBar : ToolBar
+	public class GraphicsPreferencesToolBar : TD.SandBar.ToolBar
 	{
         public GraphicsPreferencesToolBar()
 		{

@@ -228,7 +228,7 @@ namespace NWN2Toolset.NWN2.UI
                 m_LabelBitsPerSec.Text = "";
                 m_LabelLength.Text = "";
                 // Preview happens only for a real entry whose resref exists as a "bmu" resource.
-                if ((value != null) && !(value is MissingResourceEntry) && ResourceManager.Instance.Exists(ResourceEntry.SafeResRef(value), BWResourceTypes.GetResourceType("bmu")))
+                if ((value != null) && !(value is MissingResourceEntry) && OEIShared.IO.ResourceManager.Instance.Exists(ResourceEntry.SafeResRef(value), BWResourceTypes.GetResourceType("bmu")))
                 {
                     // Forces the entry's type to "bmu" before streaming, so the data comes from
                     // that resource.

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using GlacialComponents.Controls;
 using GlacialComponents.Controls.GlacialTreeList;
-using GlacialComponents.Controls.GlacialTreeList.Persistence;
 
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
@@ -17,7 +16,6 @@ using OEIShared.Utils;
 using NWN2Toolset;
 using NWN2Toolset.NWN2.Views;
 using NWN2Toolset.NWN2.Data.Templates;
-using NWN2Toolset.NWN2.Data.AreaObjects;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;

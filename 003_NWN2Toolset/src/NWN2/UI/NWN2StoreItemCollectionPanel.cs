@@ -17,7 +17,6 @@ using NWN2Toolset.NWN2.Data.TypedCollections;
 using GlacialComponents;
 using GlacialComponents.Controls;
 using GlacialComponents.Controls.GlacialTreeList;
-using GlacialComponents.Controls.GlacialTreeList.Strings;
 
 namespace NWN2Toolset.NWN2.UI
 {
@@ -37,6 +36,18 @@ namespace NWN2Toolset.NWN2.UI
 		private System.Windows.Forms.TextBox m_tbFilter;
 		private System.Windows.Forms.Label m_lblFilter;
 		private bool m_boNodeEventsDisabled = false;
+		// Column and control names; the column names address the tree's sub-items.
+		private const string STR_NAME_COLUMN = "name";
+		private const string STR_COUNTABLE_COLUMN = "countable";
+		private const string STR_DROPPABLE_COLUMN = "droppable";
+		private const string STR_PICKPOCKETABLE_COLUMN = "pickpocketable";
+		private const string STR_NAME_GTL = "m_gtlTree";
+		private const string STR_GTL_COLUMN1 = "gtlColumn1";
+		private const string STR_GTL_COLUMN2 = "gtlColumn2";
+		private const string STR_GTL_COLUMN3 = "gtlColumn3";
+		private const string STR_GTL_COLUMN4 = "gtlColumn4";
+		private const string STR_FILTER_TB = "m_tbFilter";
+		private const string STR_FILTER_LABEL = "m_lblFilter";
 		#endregion Fields
 
 		#region c'tor

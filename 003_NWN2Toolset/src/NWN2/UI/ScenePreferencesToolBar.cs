@@ -14,7 +14,7 @@ namespace NWN2Toolset.NWN2.UI
     /// Toolbar that toggles a scene's ground plane and sky and edits the ground plane and backdrop
     /// colours. It mirrors the scene's state and stays disabled until a scene is assigned.
     /// </summary>
-    public class ScenePreferencesToolBar : ToolBar
+    public class ScenePreferencesToolBar : TD.SandBar.ToolBar
     {
         private ButtonItem m_GroundPlane;
         private ButtonItem m_GroundPlaneColor;

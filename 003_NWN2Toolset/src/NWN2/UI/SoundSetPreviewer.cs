@@ -9,10 +9,9 @@ using OEIShared.IO.TwoDA;
 using OEIShared.Utils;
 using OEIShared.UI.Input;
 
-using IO = System.IO;
-
 namespace NWN2Toolset.NWN2.UI
 {
+    using IO = System.IO;
     /// <summary>
     /// A single Play button that plays the first present sound in the sound set at the previewed
     /// 2DA row.

@@ -8,14 +8,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using OEIDockingCore;
 using OEIShared.UI;
 using OEIShared.Utils;
 using OEIShared.IO;
 using OEIShared.IO.TwoDA;
 using OEIShared.RenderEngine;
-using OEIShared.NWScript;
-using OEIShared.UI.Controls;
 using OEIShared.Actions;
 using OEIShared.NetDisplay;
 
@@ -28,9 +25,6 @@ using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.Views;
-using NWN2Toolset.NWN2.Rendering;
-using NWN2Toolset.NWN2.DragDropHandlers;
-using NWN2Toolset.NWN2.NetDisplay.Displays;
 using NWN2Toolset.NWN2.NetDisplay;
 
 namespace NWN2Toolset.NWN2.Views
@@ -115,6 +109,11 @@ namespace NWN2Toolset.NWN2.Views
         public NWN2AreaContentsView()
         {
             InitializeComponent();
+            // Docked as panel content, so it must be a visible child window without a frame,
+            // not a top-level one.
+            TopLevel = false;
+            FormBorderStyle = FormBorderStyle.None;
+            Visible = true;
 
             mPaletteList.Add(trlItemObject);
             mPaletteList.Add(trlCreatureObject);

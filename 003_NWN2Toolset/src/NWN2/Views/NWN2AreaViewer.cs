@@ -2125,7 +2125,7 @@ namespace NWN2Toolset.NWN2.Views
                     NWN2WaypointInstance cNewWaypoint = new NWN2WaypointInstance();
                     cNewWaypoint.Tag = strTag;
                     // Placed one unit along the creature's local +Y, and facing the same way.
-                    cNewWaypoint.Position = cCreature.Position + Vector3.TransformCoordinate(new Vector3(0, 1, 0), RHMatrix.RotationQuaternion(cCreature.Orientation).ToDXMatrix());
+                    cNewWaypoint.Position = cCreature.Position + Vector3.TransformCoordinate(new Vector3(0, 1, 0), RHMatrix.ToDXMatrix(RHMatrix.RotationQuaternion(cCreature.Orientation)));
                     cNewWaypoint.Orientation = cCreature.Orientation;
                     // The display object exists only once the waypoint is in the area. If none is
                     // found, the waypoint is simply left out of the new selection.

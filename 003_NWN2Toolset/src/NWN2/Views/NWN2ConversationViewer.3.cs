@@ -22,14 +22,11 @@ using NWN2Toolset.Data;
 
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.ConversationData;
-using NWN2Toolset.NWN2.Data.Script;
 using NWN2Toolset.NWN2.UI;
 
-using NWN2Toolset.Plugins.VersionControl;
 
 using GlacialComponents.Controls;
 using GlacialComponents.Controls.GlacialTreeList;
-using GlacialComponents.Controls.GlacialTreeList.Design;
 
 namespace NWN2Toolset.NWN2.Views
 {
@@ -79,38 +76,38 @@ namespace NWN2Toolset.NWN2.Views
 
 		void SaveConversationPreferences()
 		{
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Text"] = awd.Columns["Text"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Type"] = awd.Columns["Type"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Character"] = awd.Columns["Character"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Portrait"] = awd.Columns["Portrait"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Animation"] = awd.Columns["Animation"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Animation Length"] = awd.Columns["Animation Length"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Sound"] = awd.Columns["Sound"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Sound Length"] = awd.Columns["Sound Length"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Delay"] = awd.Columns["Delay"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Conditional Script"] = awd.Columns["Conditional Script"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Success Action"] = awd.Columns["Success Action"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Failure Action"] = awd.Columns["Failure Action"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Scripted Conversation Actions"] = awd.Columns["Scripted Conversation Actions"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["ID"] = awd.Columns["ID"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Meta Data"] = awd.Columns["Meta Data"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Metadata + Conversation Actions"] = awd.Columns["Metadata + Conversation Actions"].Visible;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Text"] = awd.Columns["Text"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Type"] = awd.Columns["Type"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Character"] = awd.Columns["Character"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Portrait"] = awd.Columns["Portrait"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Animation"] = awd.Columns["Animation"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Animation Length"] = awd.Columns["Animation Length"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Sound"] = awd.Columns["Sound"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Sound Length"] = awd.Columns["Sound Length"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Delay"] = awd.Columns["Delay"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Conditional Script"] = awd.Columns["Conditional Script"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Success Action"] = awd.Columns["Success Action"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Failure Action"] = awd.Columns["Failure Action"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Scripted Conversation Actions"] = awd.Columns["Scripted Conversation Actions"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["ID"] = awd.Columns["ID"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Meta Data"] = awd.Columns["Meta Data"].Width;
-			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Metadata + Conversation Actions"] = awd.Columns["Metadata + Conversation Actions"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Text"] = root_GlacialTreeList.Columns["Text"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Type"] = root_GlacialTreeList.Columns["Type"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Character"] = root_GlacialTreeList.Columns["Character"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Portrait"] = root_GlacialTreeList.Columns["Portrait"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Animation"] = root_GlacialTreeList.Columns["Animation"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Animation Length"] = root_GlacialTreeList.Columns["Animation Length"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Sound"] = root_GlacialTreeList.Columns["Sound"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Sound Length"] = root_GlacialTreeList.Columns["Sound Length"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Delay"] = root_GlacialTreeList.Columns["Delay"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Conditional Script"] = root_GlacialTreeList.Columns["Conditional Script"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Success Action"] = root_GlacialTreeList.Columns["Success Action"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Failure Action"] = root_GlacialTreeList.Columns["Failure Action"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Scripted Conversation Actions"] = root_GlacialTreeList.Columns["Scripted Conversation Actions"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["ID"] = root_GlacialTreeList.Columns["ID"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Meta Data"] = root_GlacialTreeList.Columns["Meta Data"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnVisible["Metadata + Conversation Actions"] = root_GlacialTreeList.Columns["Metadata + Conversation Actions"].Visible;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Text"] = root_GlacialTreeList.Columns["Text"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Type"] = root_GlacialTreeList.Columns["Type"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Character"] = root_GlacialTreeList.Columns["Character"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Portrait"] = root_GlacialTreeList.Columns["Portrait"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Animation"] = root_GlacialTreeList.Columns["Animation"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Animation Length"] = root_GlacialTreeList.Columns["Animation Length"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Sound"] = root_GlacialTreeList.Columns["Sound"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Sound Length"] = root_GlacialTreeList.Columns["Sound Length"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Delay"] = root_GlacialTreeList.Columns["Delay"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Conditional Script"] = root_GlacialTreeList.Columns["Conditional Script"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Success Action"] = root_GlacialTreeList.Columns["Success Action"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Failure Action"] = root_GlacialTreeList.Columns["Failure Action"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Scripted Conversation Actions"] = root_GlacialTreeList.Columns["Scripted Conversation Actions"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["ID"] = root_GlacialTreeList.Columns["ID"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Meta Data"] = root_GlacialTreeList.Columns["Meta Data"].Width;
+			NWN2ToolsetPreferences.Instance.Conversation.ColumnWidth["Metadata + Conversation Actions"] = root_GlacialTreeList.Columns["Metadata + Conversation Actions"].Width;
 		}
 
 		public bool Close(bool bAttemptToSave)
@@ -139,12 +136,12 @@ namespace NWN2Toolset.NWN2.Views
 				}
 
 				//We are closing, kill the word count thread
-				if (ayk != null)
+				if (m_cTreeThread != null)
 				{
 					// The word count thread is stopped before the event handlers are removed, so
 					// no count is queued for a closing viewer.
-					ayk.Abort();
-					ayk = null;
+					m_cTreeThread.Abort();
+					m_cTreeThread = null;
 				}
 
 				// Handlers are hooked up only outside the designer, so they are removed only there
@@ -153,10 +150,10 @@ namespace NWN2Toolset.NWN2.Views
 				{
 					NWN2ToolsetConversationPreferences.ConversationViewerPreferencesChanged -= OnConversationViewerPreferencesChanged;
 
-					awb.NameChanged -= OnConversationNameChanged;
+					m_cConversation.NameChanged -= OnConversationNameChanged;
 
-					awb.ConnectorAdded -= OnConversationConnectorAdded;
-					awb.ConnectorRemoved -= OnConversationConnectorRemoved;
+					m_cConversation.ConnectorAdded -= ConversationInstallConnector;
+					m_cConversation.ConnectorRemoved -= ConversationDeleteConnector;
 
 				}
 			}
@@ -180,7 +177,7 @@ namespace NWN2Toolset.NWN2.Views
 				Control c = null;
 				// The tree allows cut and copy only when a real connector, not just the
 				// placeholder root, is selected.
-				if (awd.Focused)
+				if (root_GlacialTreeList.Focused)
 				{
 					return IsRealNodeSelected;
 				}
@@ -207,7 +204,7 @@ namespace NWN2Toolset.NWN2.Views
 			get
 			{
 				Control c = null;
-				if (awd.Focused)
+				if (root_GlacialTreeList.Focused)
 				{
 					// Paste is offered for the tree only when the clipboard holds the connector
 					// collection format; other clipboard contents are ignored.
@@ -240,10 +237,10 @@ namespace NWN2Toolset.NWN2.Views
 			ArrayList treeNodeForCut = new ArrayList();
 
 			NWN2ConversationConnector cConnector;
-			foreach(GTLTreeNode node in awd.SelectedNodes)
+			foreach(GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
 			{
 				// The root node is a placeholder with no connector and is never copied.
-				if(node != awn)
+				if(node != RootTreeNode)
 				{
 					cConnector = node.Tag as NWN2ConversationConnector;
 					
@@ -263,7 +260,7 @@ namespace NWN2Toolset.NWN2.Views
 
 		public void Cut()
 		{
-			lock (baa)
+			lock (m_cLock)
 			{
 				using (OEIWaitCursor waitcursor = new OEIWaitCursor())
 				{
@@ -272,13 +269,13 @@ namespace NWN2Toolset.NWN2.Views
 					// The undo state is created before the change and records the modified state
 					// after it, so undo restores the conversation as it was before the cut;
 					// nothing is recorded when neither the tree nor a script collection has focus.
-					if (awd.ContainsFocus)
+					if (root_GlacialTreeList.ContainsFocus)
 					{
 						DeleteTreeSelection();
 
 						cAction.RecordModifiedState();
-						cAction.OnRedo += OnActionRedo;
-						cAction.OnUndo += OnActionUndo;
+						cAction.OnRedo += OnActionRedone;
+						cAction.OnUndo += OnActionAcitivity;
 						ActionManager.Manager.AddAction(cAction);
 					}
 					else
@@ -289,8 +286,8 @@ namespace NWN2Toolset.NWN2.Views
 							DeleteCollectionControlSelection();
 
 							cAction.RecordModifiedState();
-							cAction.OnRedo += OnActionRedo;
-							cAction.OnUndo += OnActionUndo;
+							cAction.OnRedo += OnActionRedone;
+							cAction.OnUndo += OnActionAcitivity;
 							ActionManager.Manager.AddAction(cAction);
 						}
 					}
@@ -301,7 +298,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             // Copy runs before any removal so the cut branches reach the clipboard while still
             // attached to the tree.
-            if (!CanDeleteTreeSelection())
+            if (!IsRealNodeSelected)
             {
                 return; // no selection
             }
@@ -311,25 +308,25 @@ namespace NWN2Toolset.NWN2.Views
 
             try
             {
-                awd.BeginUpdate();
+                root_GlacialTreeList.BeginUpdate();
 
                 // Delete the selection
                 NWN2ConversationConnector oGTLUITreeNode;
                 // Each selected node is removed through the conversation rather than the tree
                 // control; the root node has no connector tag and is skipped by the null check.
-                foreach (GTLTreeNode node in awd.SelectedNodes)
+                foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
                 {
                     oGTLUITreeNode = node.Tag as NWN2ConversationConnector;
                     if (oGTLUITreeNode != null)
                     {
-                        awb.RemoveNode(oGTLUITreeNode);
+                        m_cConversation.RemoveNode(oGTLUITreeNode);
                     }
                 }
             }
             finally
             {
-                awd.EndUpdate();
-                awd.Invalidate();
+                root_GlacialTreeList.EndUpdate();
+                root_GlacialTreeList.Invalidate();
             }
         }
         void DeleteCollectionControlSelection()
@@ -346,7 +343,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			using (OEIWaitCursor waitcursor = new OEIWaitCursor())
 			{
-				if (awd.ContainsFocus)
+				if (root_GlacialTreeList.ContainsFocus)
 				{
 					CopyTreeSelection();
 				}
@@ -385,19 +382,19 @@ namespace NWN2Toolset.NWN2.Views
 
 		public void Paste()
 		{
-			lock (baa)
+			lock (m_cLock)
 			{
 				using (OEIWaitCursor waitcursor = new OEIWaitCursor())
 				{
 					NWN2ConversationRecordStateAction cAction = new NWN2ConversationRecordStateAction(Conversation);
 
-					if (awd.ContainsFocus)
+					if (root_GlacialTreeList.ContainsFocus)
 					{
 						PasteToTree();
 
 						cAction.RecordModifiedState();
-						cAction.OnRedo += OnActionRedo;
-						cAction.OnUndo += OnActionUndo;
+						cAction.OnRedo += OnActionRedone;
+						cAction.OnUndo += OnActionAcitivity;
 						ActionManager.Manager.AddAction(cAction);
 					}
 					else
@@ -408,8 +405,8 @@ namespace NWN2Toolset.NWN2.Views
 							PasteToCollectionControl();
 
 							cAction.RecordModifiedState();
-							cAction.OnRedo += OnActionRedo;
-							cAction.OnUndo += OnActionUndo;
+							cAction.OnRedo += OnActionRedone;
+							cAction.OnUndo += OnActionAcitivity;
 							ActionManager.Manager.AddAction(cAction);
 						}
 					}
@@ -431,18 +428,18 @@ namespace NWN2Toolset.NWN2.Views
             NWN2ConversationConnectorCollection cConnectorCollection = iData.GetData(NWN2ConversationConnectorCollection.ClipboardFormat.Name) as NWN2ConversationConnectorCollection;
 
             GTLTreeNode targetNode = null;
-            if (awd.SelectedNodes.Count > 0)
+            if (root_GlacialTreeList.SelectedNodes.Count > 0)
             {
                 // Only the first selected node is the paste target; other selected nodes are
                 // ignored.
-                targetNode = awd.SelectedNodes[0] as GTLTreeNode;
+                targetNode = root_GlacialTreeList.SelectedNodes[0] as GTLTreeNode;
 
             }
 
 
             try
             {
-                awd.BeginUpdate();
+                root_GlacialTreeList.BeginUpdate();
 
                 ArrayList alConvIDsToPreserve = new ArrayList();
 				// Links are fixed up against the whole pasted set before any insertion, so a link
@@ -461,7 +458,7 @@ namespace NWN2Toolset.NWN2.Views
                 // With no selection or the root selected, the branches become starting entries;
                 // reply connectors are skipped there, so a clipboard holding only replies pastes
                 // nothing at the root.
-                if (targetNode == awn || targetNode == null)
+                if (targetNode == RootTreeNode || targetNode == null)
                 {
 					// Insert the existing connector links first so that it is easier to check
 					// for all conversation IDs and make sure none of them conflict with each other...
@@ -528,8 +525,8 @@ namespace NWN2Toolset.NWN2.Views
             }
             finally
             {
-                awd.EndUpdate();
-                awd.Invalidate();
+                root_GlacialTreeList.EndUpdate();
+                root_GlacialTreeList.Invalidate();
             }
         }
         void PasteToCollectionControl()
@@ -564,28 +561,28 @@ namespace NWN2Toolset.NWN2.Views
 		/// </summary>
 		void DoWordCounting()
 		{
-			// Runs for the life of the viewer: one count per signal of bab, then blocks until
+			// Runs for the life of the viewer: one count per signal of m_cTreeEvent, then blocks until
 			// RequestWordCount sets it again.
 			while (true)
 			{
 				try
 				{			
 					//Reset the word count reset event so we dont need to
-					bab.Reset();
+					m_cTreeEvent.Reset();
 					
 					int iWordCount;
 					// The lock is shared with Cut and Paste, so the count never runs while the
 					// tree is being changed; Invoke marshals the status bar update to the UI
 					// thread and blocks until it is done.
-					lock (baa)
+					lock (m_cLock)
 					{
 						iWordCount = Conversation.GetWordCount();
 							
-						ayg.Invoke(new WordCounterTextUpdateDelegate(UpdateWordCount), new object[] { iWordCount });
+						statusBar.Invoke(new WordCounterTextUpdateDelegate(UpdateWordCount), new object[] { iWordCount });
 					}
 
 					//Wait for something to say reset
-					bab.WaitOne();
+					m_cTreeEvent.WaitOne();
 				}
 				catch (ThreadAbortException)
 				{
@@ -602,11 +599,11 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			try
 			{
-				// awn is the root placeholder; while it is null the tree has not been built and
+				// RootTreeNode is the root placeholder; while it is null the tree has not been built and
 				// the label is left as it is.
-				if (awn != null)
+				if (RootTreeNode != null)
 				{
-					ayh.Text = OEILocalization.RMManager.GetString(this.GetType(),"Words") + iWordCount;
+					statusBarPanel.Text = OEILocalization.RMManager.GetString(this.GetType(),"Words") + iWordCount;
 				}
 			}
 			catch (Exception)
@@ -618,10 +615,10 @@ namespace NWN2Toolset.NWN2.Views
 		void RequestWordCount()
 		{
 			//Make sure the thread actually exists
-			if (ayk != null)
+			if (m_cTreeThread != null)
 			{
 				//Request a signal that will invoke a word count
-				bab.Set();
+				m_cTreeEvent.Set();
 			}
 		}
 		
@@ -633,7 +630,7 @@ namespace NWN2Toolset.NWN2.Views
 		void OnConversationViewerPreferencesChanged(object sender, EventArgs e)
 		{
 			NWN2ToolsetConversationPreferences preference = sender as NWN2ToolsetConversationPreferences;
-			awd.Font = preference.Font;
+			root_GlacialTreeList.Font = preference.Font;
 			RefreshResults();
 		}
 
@@ -649,35 +646,35 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			try
 			{
-				awd.BeginUpdate();
+				root_GlacialTreeList.BeginUpdate();
 
 				// The whole tree is rebuilt from the conversation, so all tree node references
 				// held elsewhere become stale.
-				awd.Nodes.Clear();
+				root_GlacialTreeList.Nodes.Clear();
 
-				int ID_MasterIndex = awd.Columns.GetColumnIndex("ID_qp");
+				int ID_MasterIndex = root_GlacialTreeList.Columns.GetColumnIndex("ID_qp");
 
-				awn = new GTLTreeNode();
+				RootTreeNode = new GTLTreeNode();
 
-				CommonUtils.CreateSubItemsForTreeItem(awn, awd);
+				CommonUtils.CreateSubItemsForTreeItem(RootTreeNode, root_GlacialTreeList);
 
 				// The root placeholder carries only a localized label in the ID column; its Tag
 				// stays null, which the clipboard code relies on.
-				awn.SubItems[ID_MasterIndex].Text = OEILocalization.RMManager.GetString(this.GetType(), "RootAssigned");
-				awd.Nodes.Add(awn);
+				RootTreeNode.SubItems[ID_MasterIndex].Text = OEILocalization.RMManager.GetString(this.GetType(), "RootAssigned");
+				root_GlacialTreeList.Nodes.Add(RootTreeNode);
 
-				if (awb != null)
+				if (m_cConversation != null)
 				{
 					foreach (NWN2ConversationConnector cConn in Conversation.StartingList)
 					{
-						RecursiveCreateTreeNodesFromConnector(cConn, awn);
+						RecursiveCreateTreeNodesFromConnector(cConn, RootTreeNode);
 					}
 				}
 			}
 			finally
 			{
-				awd.EndUpdate();
-				awd.Invalidate();
+				root_GlacialTreeList.EndUpdate();
+				root_GlacialTreeList.Invalidate();
 			}
 		}
 
@@ -697,7 +694,7 @@ namespace NWN2Toolset.NWN2.Views
 			GTLTreeNode cNewTreeNode = new GTLTreeNode();
 			
 			// properly create subitems
-			CommonUtils.CreateSubItemsForTreeItem(cNewTreeNode, awd);
+			CommonUtils.CreateSubItemsForTreeItem(cNewTreeNode, root_GlacialTreeList);
 
 			// The connector keeps a back reference to its tree node, so each connector maps to
 			// exactly one node, the last one created for it.

@@ -30,7 +30,7 @@ namespace NWN2Toolset.NWN2.Views
         	// lookups fail.
         	GTLTreeNode item = cConnector.TreeNode;
 
-            int dialogueColumn = this.awd.Columns.GetColumnIndex("Dialogue");
+            int dialogueColumn = this.root_GlacialTreeList.Columns.GetColumnIndex("Dialogue");
 
             item.SubItems[dialogueColumn].Text = TextFromInside(cConnector.Line.Text.GetSafeString(BWLanguages.CurrentLanguage).Value);
 
@@ -79,11 +79,11 @@ namespace NWN2Toolset.NWN2.Views
                 ||  (cConnector.Link && cConnector.AutomaticallyCreated)
                 )
             {
-                item.SubItems[dialogueColumn].Font = new Font(awd.Font, FontStyle.Underline);
+                item.SubItems[dialogueColumn].Font = new Font(root_GlacialTreeList.Font, FontStyle.Underline);
             }
             else
             {
-                item.SubItems[dialogueColumn].Font = awd.Font;
+                item.SubItems[dialogueColumn].Font = root_GlacialTreeList.Font;
             }
 
             // Links are always gray, whatever their type. Non-links are blue for replies and red
@@ -104,19 +104,19 @@ namespace NWN2Toolset.NWN2.Views
                 item.ForeColor = System.Drawing.Color.Gray;
             }
 
-            int colHasAnim = this.awd.Columns.GetColumnIndex("HasAnim");
-            int colSound = this.awd.Columns.GetColumnIndex("Sound");
-            int colActions = this.awd.Columns.GetColumnIndex("Actions");
-            int colConditions = this.awd.Columns.GetColumnIndex("Conditions");
-            int colCameraInfo = this.awd.Columns.GetColumnIndex("CameraInfo");
-            int colDelay = this.awd.Columns.GetColumnIndex("Delay");
-            int colHasComment = this.awd.Columns.GetColumnIndex("Comment");
-            int colHasQuest = this.awd.Columns.GetColumnIndex("HasQuest");
-            int colShowOnce = this.awd.Columns.GetColumnIndex("ShowOnce");
-            int colSpeaker = this.awd.Columns.GetColumnIndex("Speaker");
-            int colListener = this.awd.Columns.GetColumnIndex("Listener");
-            int colNeedsVO = this.awd.Columns.GetColumnIndex("NeedsVO");
-            int colVONeedsToBeRecorded = this.awd.Columns.GetColumnIndex("VONeedsToBeRecorded");
+            int colHasAnim = this.root_GlacialTreeList.Columns.GetColumnIndex("HasAnim");
+            int colSound = this.root_GlacialTreeList.Columns.GetColumnIndex("Sound");
+            int colActions = this.root_GlacialTreeList.Columns.GetColumnIndex("Actions");
+            int colConditions = this.root_GlacialTreeList.Columns.GetColumnIndex("Conditions");
+            int colCameraInfo = this.root_GlacialTreeList.Columns.GetColumnIndex("CameraInfo");
+            int colDelay = this.root_GlacialTreeList.Columns.GetColumnIndex("Delay");
+            int colHasComment = this.root_GlacialTreeList.Columns.GetColumnIndex("Comment");
+            int colHasQuest = this.root_GlacialTreeList.Columns.GetColumnIndex("HasQuest");
+            int colShowOnce = this.root_GlacialTreeList.Columns.GetColumnIndex("ShowOnce");
+            int colSpeaker = this.root_GlacialTreeList.Columns.GetColumnIndex("Speaker");
+            int colListener = this.root_GlacialTreeList.Columns.GetColumnIndex("Listener");
+            int colNeedsVO = this.root_GlacialTreeList.Columns.GetColumnIndex("NeedsVO");
+            int colVONeedsToBeRecorded = this.root_GlacialTreeList.Columns.GetColumnIndex("VONeedsToBeRecorded");
             
             string hasAnim = OEILocalization.RMManager.GetString(this.GetType(), "String_HasAnim");
             bool showHasAnim = false;
@@ -143,21 +143,21 @@ namespace NWN2Toolset.NWN2.Views
             item.SubItems[colSpeaker].Text = cConnector.Speaker;
             item.SubItems[colListener].Text = cConnector.Listener;
             // Unhook AfterCheck while the two check boxes are set, so setting them here does not
-            // re-enter RefreshTreeItems and refresh the whole tree for every row. The handler is
+            // re-enter ChecksTreeListCheckStateChange and toggle the flags back. The handler is
             // hooked back right after, so it stays attached exactly once.
-            this.awd.AfterCheck -= this.RefreshTreeItems;
+            this.root_GlacialTreeList.AfterCheck -= this.ChecksTreeListCheckStateChange;
             item.SubItems[colNeedsVO].Checked = cConnector.NeedsVO;
             item.SubItems[colVONeedsToBeRecorded].Checked = cConnector.VONeedsToBeRecorded;
-            this.awd.AfterCheck += this.RefreshTreeItems;
+            this.root_GlacialTreeList.AfterCheck += this.ChecksTreeListCheckStateChange;
         }
 
         /// <summary>
-        /// This walks the tree depth-first and refreshes every row under item. The node awn is
-        /// skipped but its children are still visited, because awn is not backed by a connector.
+        /// This walks the tree depth-first and refreshes every row under item. The node RootTreeNode is
+        /// skipped but its children are still visited, because RootTreeNode is not backed by a connector.
         /// </summary>
         private void RefreshTreeItems(GTLTreeNode item)
         {
-            if (item != this.awn)
+            if (item != this.RootTreeNode)
             {
                 this.RefreshTreeItemForConnector(item.Tag as NWN2ConversationConnector);
             }
@@ -170,14 +170,14 @@ namespace NWN2Toolset.NWN2.Views
 
         /// <summary>
         /// Newlines are stripped so the row stays on one line. Dialogue comments are processed only
-        /// when ayf is false; when it is true the text is shown as it is apart from the newline
+        /// when m_bShowComments is false; when it is true the text is shown as it is apart from the newline
         /// removal.
         /// </summary>
         private string TextFromInside(string baseString)
         {
             string temp = baseString.Replace(System.Environment.NewLine, "");
 
-            if (ayf)
+            if (m_bShowComments)
             {
                 return temp;
             }
@@ -240,15 +240,15 @@ namespace NWN2Toolset.NWN2.Views
             }
             // Refresh the whole tree, not only the new row, because the parent's end-of-dialog
             // marker and any links to it change too.
-            RefreshTreeItems(this.awn);
+            RefreshTreeItems(this.RootTreeNode);
 
             item.EnsureVisible();
-            awd.ClearSelection();
+            root_GlacialTreeList.ClearSelection();
             item.Selected = true;
-            awd.FocusedNode = item;
-            awd.Focus();
+            root_GlacialTreeList.FocusedNode = item;
+            root_GlacialTreeList.Focus();
             this.UpdateSelectedTreeItems();
-            this.SanityChecking();
+            this.RequestWordCount();
             return childConnector;
         }
 
@@ -299,30 +299,30 @@ namespace NWN2Toolset.NWN2.Views
             // The new link row is refreshed first so it has its text before the full tree refresh
             // and before it is scrolled into view.
             RefreshTreeItemForConnector(childConnector);
-            RefreshTreeItems(this.awn);
+            RefreshTreeItems(this.RootTreeNode);
             item.EnsureVisible();
-            awd.FocusedNode = item;
-            awd.ClearSelection();
+            root_GlacialTreeList.FocusedNode = item;
+            root_GlacialTreeList.ClearSelection();
             item.Selected = true;
-            awd.Focus();
+            root_GlacialTreeList.Focus();
             this.UpdateSelectedTreeItems();
         }
 
         /// <summary>
         /// Automatically created connectors are never removed here. If the removed line is the one
-        /// held in ayc, that reference is cleared so it does not point at a deleted line.
+        /// held in InitialPropertyGridConversationLine, that reference is cleared so it does not point at a deleted line.
         /// </summary>
         private void RemoveNode(NWN2ConversationConnector node)
         {
             if (node.AutomaticallyCreated)
                 return;
 
-            if (node.Line == this.ayc)
+            if (node.Line == this.InitialPropertyGridConversationLine)
             {
-                ayc = null;
+                InitialPropertyGridConversationLine = null;
             }
 
-            awb.RemoveNode(node);
+            m_cConversation.RemoveNode(node);
         }
 
         /// <summary>
@@ -332,25 +332,36 @@ namespace NWN2Toolset.NWN2.Views
         private void SetTreeWidth()
         {
             //only one column is visible, make the dialogue column as wide as possible
-            if (this.awd.Columns.VisibleColumns.Count != 1)
+            if (this.root_GlacialTreeList.Columns.VisibleColumns.Count != 1)
                 return;
-            int dialogueColumn = this.awd.Columns.GetColumnIndex("Dialogue");
+            int dialogueColumn = this.root_GlacialTreeList.Columns.GetColumnIndex("Dialogue");
             // The width is the larger of the current width and the widest LastMaxWidth found
             // anywhere in the tree. For example, current 300 with the widest cell at 420 gives
             // 420.
-            int width = Math.Max(this.awd.Columns[dialogueColumn].Width, CalculateDesiredWidth(this.awd.Nodes, dialogueColumn));
+            int width = Math.Max(this.root_GlacialTreeList.Columns[dialogueColumn].Width, CalculateDesiredWidth(this.root_GlacialTreeList.Nodes, dialogueColumn));
 
-            this.awd.BeginUpdate();
+            this.root_GlacialTreeList.BeginUpdate();
             try
             {
-                this.awd.Columns[dialogueColumn].Width = width;
+                this.root_GlacialTreeList.Columns[dialogueColumn].Width = width;
             }
             finally
             {
-                this.awd.EndUpdate();
-                this.awd.Invalidate();
+                this.root_GlacialTreeList.EndUpdate();
+                this.root_GlacialTreeList.Invalidate();
             }
             this.JumpToLine();
+        }
+
+        /// <summary>
+        /// Brings the focused line back into view.
+        /// </summary>
+        private void JumpToLine()
+        {
+            if (this.root_GlacialTreeList.FocusedNode != null)
+            {
+                this.root_GlacialTreeList.FocusedNode.EnsureVisible();
+            }
         }
 
         /// <summary>
@@ -373,22 +384,22 @@ namespace NWN2Toolset.NWN2.Views
         private void awd_SelectionChanged(object sender, GTSelectionChangedEventArgs e)
         {
             this.UpdateSelectedTreeItems();
-            this.awd.Focus();
+            this.root_GlacialTreeList.Focus();
         }
 
         private void UpdateSelectedTreeItems()
         {
-            // With nothing selected, or only awn selected, every editor is cleared and disabled,
+            // With nothing selected, or only RootTreeNode selected, every editor is cleared and disabled,
             // since there is no connector to edit.
-            if (awd.SelectedNodes.Count == 0 || (awd.SelectedNodes.Count == 1 && (GTLTreeNode)awd.SelectedNodes[0] == this.awn))
+            if (root_GlacialTreeList.SelectedNodes.Count == 0 || (root_GlacialTreeList.SelectedNodes.Count == 1 && (GTLTreeNode)root_GlacialTreeList.SelectedNodes[0] == this.RootTreeNode))
             {
-                awm.Enabled = false;
-                awm.LocalizedText = null;
-                awf.SelectedObjects = null;
-                aza.Functors = null;
-                ayz.Functors = null;
-                aza.Enabled = false;
-                ayz.Enabled = false;
+                exoLocStringEditControl.Enabled = false;
+                exoLocStringEditControl.LocalizedText = null;
+                propertyGrid.SelectedObjects = null;
+                actionsControl.Functors = null;
+                conditionsControl.Functors = null;
+                actionsControl.Enabled = false;
+                conditionsControl.Enabled = false;
                 return;
             }
 
@@ -396,10 +407,10 @@ namespace NWN2Toolset.NWN2.Views
 
             // The selection is copied to an array first, then only nodes with a non-null Tag are
             // collected, so the property grid never receives null objects.
-            object[] selectedNodeArray = new object[awd.SelectedNodes.Count];
-            for (int i = 0; i < awd.SelectedNodes.Count; ++i)
+            object[] selectedNodeArray = new object[root_GlacialTreeList.SelectedNodes.Count];
+            for (int i = 0; i < root_GlacialTreeList.SelectedNodes.Count; ++i)
             {
-                selectedNodeArray[i] = awd.SelectedNodes[i];
+                selectedNodeArray[i] = root_GlacialTreeList.SelectedNodes[i];
             }
 
             for (int i = 0; i < selectedNodeArray.Length; ++i)
@@ -421,43 +432,43 @@ namespace NWN2Toolset.NWN2.Views
                 }
             }
 
-            awf.SelectedObjects = selectedTags;
+            propertyGrid.SelectedObjects = selectedTags;
 
-            awm.Enabled = true;
+            exoLocStringEditControl.Enabled = true;
             
             // no point in assigning the text of the actions control since its not enabled when multiple things are selected...
             NWN2ConversationConnector selConnector = selectedTags[0] as NWN2ConversationConnector;
 
             if (selConnector != null && selConnector.Link == false)
             {
-                awm.LocalizedText = (selectedTags[0] as NWN2ConversationConnector).Text;
+                exoLocStringEditControl.LocalizedText = (selectedTags[0] as NWN2ConversationConnector).Text;
             }
 
             // Action and condition editing needs exactly one selected connector, and is disabled
             // for links.
-            if (awd.SelectedNodes.Count > 1 || selConnector == null)
+            if (root_GlacialTreeList.SelectedNodes.Count > 1 || selConnector == null)
             {
-                aza.Functors = null;
-                ayz.Functors = null;
-                aza.Enabled = false;
-                ayz.Enabled = false;
+                actionsControl.Functors = null;
+                conditionsControl.Functors = null;
+                actionsControl.Enabled = false;
+                conditionsControl.Enabled = false;
             }
             else
             {
-                aza.Functors = selConnector.Actions;
-                ayz.Functors = selConnector.Conditions;
-                aza.Enabled = !selConnector.Link;
-                ayz.Enabled = !selConnector.Link;
+                actionsControl.Functors = selConnector.Actions;
+                conditionsControl.Functors = selConnector.Conditions;
+                actionsControl.Enabled = !selConnector.Link;
+                conditionsControl.Enabled = !selConnector.Link;
             }
 
             if (selConnector == null)
             {
-                azk.Enabled = false;
+                link_script_entry_picker.Enabled = false;
             }
-            else if (awd.SelectedNodes.Count > 1)
+            else if (root_GlacialTreeList.SelectedNodes.Count > 1)
             {
                 int linkCount = 0;
-                foreach (GTLTreeNode selectedNode in awd.SelectedNodes)
+                foreach (GTLTreeNode selectedNode in root_GlacialTreeList.SelectedNodes)
                 {
                     NWN2ConversationConnector connector = selectedNode.Tag as NWN2ConversationConnector;
                     if (connector != null && connector.Link)
@@ -466,31 +477,31 @@ namespace NWN2Toolset.NWN2.Views
                     }
                 }
                 
-                // With several nodes selected, azk is disabled only when every one of them is a
+                // With several nodes selected, link_script_entry_picker is disabled only when every one of them is a
                 // link.
-                if (linkCount == awd.SelectedNodes.Count)
+                if (linkCount == root_GlacialTreeList.SelectedNodes.Count)
                 {
-                    azk.Enabled = false;
+                    link_script_entry_picker.Enabled = false;
                 }
                 else
                 {
-                    azk.Enabled = true;
+                    link_script_entry_picker.Enabled = true;
                 }
 
-                FillInScriptControls(selConnector.Line);
+                InitAnimList(selConnector.Line);
             }
             else
             {
-                azk.Enabled = !selConnector.Link;
-                FillInScriptControls( selConnector.Line);
+                link_script_entry_picker.Enabled = !selConnector.Link;
+                InitAnimList( selConnector.Line);
             }
-            // awa is raised while the three lists are cleared, so their selection handlers can
+            // m_bLoading is raised while the three lists are cleared, so their selection handlers can
             // tell this clearing apart from a user change. It must be reset afterwards.
-            awa = true;
-            azs.SelectedIndices.Clear();
-            azw.SelectedItems.Clear();
-            azu.SelectedItems.Clear();
-            awa = false;
+            m_bLoading = true;
+            AnimTagList.SelectedIndices.Clear();
+            m_cLinkListView.SelectedItems.Clear();
+            m_cBranchTree.SelectedItems.Clear();
+            m_bLoading = false;
 
 
         } 
@@ -525,7 +536,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             NWN2ConversationConnectorCollection connectors = new NWN2ConversationConnectorCollection();
 
-            foreach (GTLTreeNode item in this.awd.SelectedNodes)
+            foreach (GTLTreeNode item in this.root_GlacialTreeList.SelectedNodes)
             {
                 NWN2ConversationConnector connector = item.Tag as NWN2ConversationConnector;
                 if (connector != null)
@@ -534,10 +545,10 @@ namespace NWN2Toolset.NWN2.Views
                 }
             }
             
-            foreach (GTLTreeNode item in this.awd.SelectedNodes)
+            foreach (GTLTreeNode item in this.root_GlacialTreeList.SelectedNodes)
             {
                 NWN2ConversationConnector selConnector = item.Tag as NWN2ConversationConnector;
-                if (selConnector != null && selConnector.Link == false && awb.IsNodeLinkedFromAnywhere(selConnector, connectors))
+                if (selConnector != null && selConnector.Link == false && m_cConversation.IsNodeLinkedFromAnywhere(selConnector, connectors))
                 {
                     DialogResult result = MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(), "String_Conversation_ConfirmDeleteLinkedMessage"),
                             OEILocalization.RMManager.GetString(this.GetType(), "String_Conversation_ConfirmCaption"),
@@ -561,17 +572,17 @@ namespace NWN2Toolset.NWN2.Views
 
         private void tsie_ExpandAll_Click(object sender, System.EventArgs e)
         {
-            awd.ExpandAll();
+            root_GlacialTreeList.ExpandAll();
         }
 
         private void tsie_CollapseAll_Click(object sender, System.EventArgs e)
         {
-            awd.CollapseAll();
+            root_GlacialTreeList.CollapseAll();
         }
 
         private void tsie_ExpandSelectedItem_Click(object sender, System.EventArgs e)
         {
-            foreach (GTLTreeNode item in awd.SelectedNodes)
+            foreach (GTLTreeNode item in root_GlacialTreeList.SelectedNodes)
             {
                 item.ExpandAll();
             }
@@ -579,7 +590,7 @@ namespace NWN2Toolset.NWN2.Views
 
         private void tsie_CollapseSelectedItem_Click(object sender, System.EventArgs e)
         {
-            foreach (GTLTreeNode item in awd.SelectedNodes)
+            foreach (GTLTreeNode item in root_GlacialTreeList.SelectedNodes)
             {
                 item.CollapseAll();
             }
@@ -589,11 +600,11 @@ namespace NWN2Toolset.NWN2.Views
         {
             // One undo action covers every line added in this click. Its state is recorded after
             // all insertions, so one undo reverts them all.
-            lock (this.baa)
+            lock (this.m_cLock)
             {
                 NWN2ConversationRecordStateAction action = new NWN2ConversationRecordStateAction(this.Conversation);
             
-                foreach (GTLTreeNode selItem in this.awd.SelectedNodes)
+                foreach (GTLTreeNode selItem in this.root_GlacialTreeList.SelectedNodes)
                 {
                     NWN2ConversationConnector childConnector = AddNewLine(selItem.Tag as NWN2ConversationConnector);
 
@@ -606,15 +617,15 @@ namespace NWN2Toolset.NWN2.Views
                 }
 
                 action.RecordModifiedState();
-                action.OnRedo += new EventHandler(OnRedoAction);
-                action.OnUndo += new EventHandler(OnUndoAction);
+                action.OnRedo += new EventHandler(OnActionRedone);
+                action.OnUndo += new EventHandler(OnActionAcitivity);
                 OEIShared.Actions.ActionManager.Manager.AddAction(action);
             }
         }
 
         private void tsie_RemoveLine_Click(object sender, System.EventArgs e)
         {
-            if (awd.SelectedNodes.Count > 0)
+            if (root_GlacialTreeList.SelectedNodes.Count > 0)
             {
                 if (!GetDeleteConfirmation() || !CheckDeletionForLinked())
                 {
@@ -622,13 +633,13 @@ namespace NWN2Toolset.NWN2.Views
                 }
             }
             
-            lock (this.baa)
+            lock (this.m_cLock)
             {                
                 NWN2ConversationRecordStateAction action = new NWN2ConversationRecordStateAction(this.Conversation);
 
                 //  keep track of items to delete
                 List<GTLTreeNode> itemsToDelete = new List<GTLTreeNode>();
-                foreach (GTLTreeNode item in awd.SelectedNodes)
+                foreach (GTLTreeNode item in root_GlacialTreeList.SelectedNodes)
                 {
                     itemsToDelete.Add(item);
                 }
@@ -658,8 +669,8 @@ namespace NWN2Toolset.NWN2.Views
                 }
 
                 action.RecordModifiedState();
-                action.OnRedo += new EventHandler(OnRedoAction);
-                action.OnUndo += new EventHandler(OnUndoAction);
+                action.OnRedo += new EventHandler(OnActionRedone);
+                action.OnUndo += new EventHandler(OnActionAcitivity);
                 OEIShared.Actions.ActionManager.Manager.AddAction(action);
             }
 
@@ -669,11 +680,11 @@ namespace NWN2Toolset.NWN2.Views
         {
             try
             {
-                this.awd.BeginUpdate();
-                lock (this.baa)
+                this.root_GlacialTreeList.BeginUpdate();
+                lock (this.m_cLock)
                 {                
                     NWN2ConversationRecordStateAction action = new NWN2ConversationRecordStateAction(this.Conversation);
-                    foreach (GTLTreeNode selItem in this.awd.SelectedNodes)
+                    foreach (GTLTreeNode selItem in this.root_GlacialTreeList.SelectedNodes)
                     {
                         NWN2ConversationConnector conn = selItem.Tag as NWN2ConversationConnector;
 
@@ -695,15 +706,15 @@ namespace NWN2Toolset.NWN2.Views
                     }
 
                     action.RecordModifiedState();
-                    action.OnRedo += new EventHandler(OnRedoAction);
-                    action.OnUndo += new EventHandler(OnUndoAction);
+                    action.OnRedo += new EventHandler(OnActionRedone);
+                    action.OnUndo += new EventHandler(OnActionAcitivity);
                     OEIShared.Actions.ActionManager.Manager.AddAction(action);
                 }
             }
             finally
             {
-                this.awd.EndUpdate();
-                this.awd.Invalidate();
+                this.root_GlacialTreeList.EndUpdate();
+                this.root_GlacialTreeList.Invalidate();
             }
            
         }
@@ -712,12 +723,12 @@ namespace NWN2Toolset.NWN2.Views
         {
             try
             {
-                this.awd.BeginUpdate();
-                lock (this.baa)
+                this.root_GlacialTreeList.BeginUpdate();
+                lock (this.m_cLock)
                 {
                     
                     NWN2ConversationRecordStateAction action = new NWN2ConversationRecordStateAction(this.Conversation);
-                    foreach (GTLTreeNode selItem in this.awd.SelectedNodes)
+                    foreach (GTLTreeNode selItem in this.root_GlacialTreeList.SelectedNodes)
                     {
                         NWN2ConversationConnector conn = selItem.Tag as NWN2ConversationConnector;
 
@@ -737,15 +748,15 @@ namespace NWN2Toolset.NWN2.Views
                         }
                     }
                     action.RecordModifiedState();
-                    action.OnRedo += new EventHandler(OnRedoAction);
-                    action.OnUndo += new EventHandler(OnUndoAction);
+                    action.OnRedo += new EventHandler(OnActionRedone);
+                    action.OnUndo += new EventHandler(OnActionAcitivity);
                     OEIShared.Actions.ActionManager.Manager.AddAction(action);
                 }
             }
             finally
             {
-                this.awd.EndUpdate();
-                this.awd.Invalidate();
+                this.root_GlacialTreeList.EndUpdate();
+                this.root_GlacialTreeList.Invalidate();
             }
             
         }
@@ -769,7 +780,7 @@ namespace NWN2Toolset.NWN2.Views
 
         private void awm_Changed(object sender, System.EventArgs e)
         {
-            foreach (object obj in awf.SelectedObjects)
+            foreach (object obj in propertyGrid.SelectedObjects)
             {
                 NWN2ConversationConnector conn = obj as NWN2ConversationConnector;
 
@@ -788,7 +799,7 @@ namespace NWN2Toolset.NWN2.Views
                 }
               
             }
-            this.SanityChecking();
+            this.RequestWordCount();
         }
 
     }

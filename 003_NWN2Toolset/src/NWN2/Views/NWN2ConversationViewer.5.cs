@@ -15,19 +15,12 @@ using GlacialComponents.Controls.GlacialTreeList;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.ConversationData;
 using NWN2Toolset.NWN2.Data.TypedCollections;
-using NWN2Toolset.NWN2.Data.Factories;
 using NWN2Toolset.NWN2.Data.Blueprints;
-using NWN2Toolset.NWN2.Data.ScriptFunctions;
 
 using NWN2Toolset;
 using NWN2Toolset.NWN2.Views;
-using NWN2Toolset.NWN2.Controls;
-using NWN2Toolset.NWN2.Controls.TreeNodeGridControl;
 using NWN2Toolset.NWN2.Dialogs;
-using NWN2Toolset.NWN2.Rendering;
-using NWN2Toolset.NWN2.IO.Granny;
 
-using OEIShared.Utils.SortedTreeCollection;
 
 using NWN2Toolset.Actions;
 using OEILocalization;
@@ -40,43 +33,43 @@ namespace NWN2Toolset.NWN2.Views
     {
         private void treeListContextMenu_Popup(object sender, EventArgs e)
         {
-            awl.Enabled = false;
-            ayw.Enabled = false;
+            menuItem7.Enabled = false;
+            menuItem8.Enabled = false;
 
-            // The paste-replies item is enabled only while a copied line is held.
-            axy.Enabled = (ayc != null);
-            axz.Enabled = (awd.SelectedNodes.Count > 0);
-            axx.Enabled = IsRealNodeSelected;
+            // The paste-link item is enabled only while a copied line is held.
+            menuItem6.Enabled = (InitialPropertyGridConversationLine != null);
+            menuItem11.Enabled = (root_GlacialTreeList.SelectedNodes.Count > 0);
+            menuItem12.Enabled = IsRealNodeSelected;
 
             // The go-to items apply only when exactly one node is selected. A link turns on the
             // go-to-link item; otherwise a non-empty MainQuestionNodeLink turns on the go-to-reply
             // item. They never both turn on.
-            if (awd.SelectedNodes.Count == 1)
+            if (root_GlacialTreeList.SelectedNodes.Count == 1)
             {
-                GTLTreeNode n = awd.SelectedNodes[0] as GTLTreeNode;
+                GTLTreeNode n = root_GlacialTreeList.SelectedNodes[0] as GTLTreeNode;
                 NWN2ConversationConnector c = n.Tag as NWN2ConversationConnector;
 
                 if (c != null)
                 {
                     if (c.Link)
                     {
-                        awl.Enabled = true;
+                        menuItem7.Enabled = true;
                     }
                     else if (c.Line.MainQuestionNodeLink != Guid.Empty)
                     {
-                        ayw.Enabled = true;
+                        menuItem8.Enabled = true;
                     }
                 }
             }
 
-            ayn.Enabled = IsRealNodeSelected && CanCut;
-            ayo.Enabled = IsRealNodeSelected && CanCopy;
-            ayp.Enabled = CanPaste;
+            menuItem1.Enabled = IsRealNodeSelected && CanCut;
+            menuItem2.Enabled = IsRealNodeSelected && CanCopy;
+            menuItem3.Enabled = CanPaste;
 
             // Setting lines to play in turn needs at least two selected nodes, which matches the
             // check in its handler.
-            azb.Enabled = (awd.SelectedNodes.Count > 1);
-            azh.Enabled = (awd.SelectedNodes.Count > 0);
+            menuItem15.Enabled = (root_GlacialTreeList.SelectedNodes.Count > 1);
+            menuItem16.Enabled = (root_GlacialTreeList.SelectedNodes.Count > 0);
         }
 
         /// <summary>
@@ -86,65 +79,65 @@ namespace NWN2Toolset.NWN2.Views
         /// </summary>
         private void cmuColumns_MenuPopup(object sender, MenuPopupEventArgs e)
         {
-            axm.Checked = awd.Columns[StringEncryptor.ᐁ("ᒪᓗᓒᓖᓊᓝᓒᓘᓗ")].Visible;
-            axn.Checked = awd.Columns[StringEncryptor.ᐁ("ᒼᓘᓞᓗᓍ")].Visible;
-            axv.Checked = awd.Columns[StringEncryptor.ᐁ("ᒪᓌᓝᓒᓘᓗᓜ")].Visible;
-            axo.Checked = awd.Columns[StringEncryptor.ᐁ("ᒬᓘᓗᓍᓒᓝᓒᓘᓗᓜ")].Visible;
-            axp.Checked = awd.Columns[StringEncryptor.ᐁ("ᒬᓊᓖᓎᓛᓊᒲᓗᓏᓘ")].Visible;
-            axq.Checked = awd.Columns[StringEncryptor.ᐁ("ᒭᓎᓕᓊᓢ")].Visible;
-            axr.Checked = awd.Columns[StringEncryptor.ᐁ("ᒬᓘᓖᓖᓎᓗᓝᓎᓍ")].Visible;
-            axs.Checked = awd.Columns[StringEncryptor.ᐁ("ᒺᓞᓎᓜᓝ")].Visible;
-            axt.Checked = awd.Columns[StringEncryptor.ᐁ("ᒼᓑᓘᓠᒸᓗᓌᓎ")].Visible;
-            axu.Checked = awd.Columns[StringEncryptor.ᐁ("ᒼᓙᓎᓊᓔᓎᓛ")].Visible;
-            ayu.Checked = awd.Columns[StringEncryptor.ᐁ("ᒵᓒᓜᓝᓎᓗᓎᓛ")].Visible;
-            aze.Checked = awd.Columns[StringEncryptor.ᐁ("ᒷᓎᓎᓍᓜᒿᒸ")].Visible;
-            azf.Checked = awd.Columns[StringEncryptor.ᐁ("ᒿᒸᒷᓎᓎᓍᓜᒽᓘᒫᓎᒻᓎᓌᓘᓛᓍᓎᓍ")].Visible;
+            columnButtonItem1.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒪᓗᓒᓖᓊᓝᓒᓘᓗ")].Visible;
+            columnButtonItem2.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒼᓘᓞᓗᓍ")].Visible;
+            columnButtonItem3.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒪᓌᓝᓒᓘᓗᓜ")].Visible;
+            columnButtonItem4.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒬᓘᓗᓍᓒᓝᓒᓘᓗᓜ")].Visible;
+            columnButtonItem5.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒬᓊᓖᓎᓛᓊᒲᓗᓏᓘ")].Visible;
+            columnButtonItem6.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒭᓎᓕᓊᓢ")].Visible;
+            columnButtonItem7.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒬᓘᓖᓖᓎᓗᓝᓎᓍ")].Visible;
+            columnButtonItem8.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒺᓞᓎᓜᓝ")].Visible;
+            columnButtonItem9.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒼᓑᓘᓠᒸᓗᓌᓎ")].Visible;
+            columnButtonItem10.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒼᓙᓎᓊᓔᓎᓛ")].Visible;
+            columnButtonItem11.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒵᓒᓜᓝᓎᓗᓎᓛ")].Visible;
+            columnButtonItem12.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒷᓎᓎᓍᓜᒿᒸ")].Visible;
+            columnButtonItem13.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒿᒸᒷᓎᓎᓍᓜᒽᓘᒫᓎᒻᓎᓌᓘᓛᓍᓎᓍ")].Visible;
         }
 
         private void contextMenuColumns_Popup(object sender, EventArgs e)
         {
-            awr.Checked = awd.Columns[StringEncryptor.ᐁ("ᒪᓗᓒᓖᓊᓝᓒᓘᓗ")].Visible;
-            aws.Checked = awd.Columns[StringEncryptor.ᐁ("ᒼᓘᓞᓗᓍ")].Visible;
-            awt.Checked = awd.Columns[StringEncryptor.ᐁ("ᒪᓌᓝᓒᓘᓗᓜ")].Visible;
-            awu.Checked = awd.Columns[StringEncryptor.ᐁ("ᒬᓘᓗᓍᓒᓝᓒᓘᓗᓜ")].Visible;
-            aww.Checked = awd.Columns[StringEncryptor.ᐁ("ᒬᓊᓖᓎᓛᓊᒲᓗᓏᓘ")].Visible;
-            awx.Checked = awd.Columns[StringEncryptor.ᐁ("ᒭᓎᓕᓊᓢ")].Visible;
-            awy.Checked = awd.Columns[StringEncryptor.ᐁ("ᒬᓘᓖᓖᓎᓗᓝᓎᓍ")].Visible;
-            awz.Checked = awd.Columns[StringEncryptor.ᐁ("ᒺᓞᓎᓜᓝ")].Visible;
-            axa.Checked = awd.Columns[StringEncryptor.ᐁ("ᒼᓑᓘᓠᒸᓗᓌᓎ")].Visible;
-            axb.Checked = awd.Columns[StringEncryptor.ᐁ("ᒼᓙᓎᓊᓔᓎᓛ")].Visible;
-            ayy.Checked = awd.Columns[StringEncryptor.ᐁ("ᒵᓒᓜᓝᓎᓗᓎᓛ")].Visible;
-            azc.Checked = awd.Columns[StringEncryptor.ᐁ("ᒷᓎᓎᓍᓜᒿᒸ")].Visible;
-            azd.Checked = awd.Columns[StringEncryptor.ᐁ("ᒿᒸᒷᓎᓎᓍᓜᒽᓘᒫᓎᒻᓎᓌᓘᓛᓍᓎᓍ")].Visible;
+            columnMenuItem1.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒪᓗᓒᓖᓊᓝᓒᓘᓗ")].Visible;
+            columnMenuItem2.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒼᓘᓞᓗᓍ")].Visible;
+            columnMenuItem3.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒪᓌᓝᓒᓘᓗᓜ")].Visible;
+            columnMenuItem4.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒬᓘᓗᓍᓒᓝᓒᓘᓗᓜ")].Visible;
+            columnMenuItem5.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒬᓊᓖᓎᓛᓊᒲᓗᓏᓘ")].Visible;
+            columnMenuItem6.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒭᓎᓕᓊᓢ")].Visible;
+            columnMenuItem7.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒬᓘᓖᓖᓎᓗᓝᓎᓍ")].Visible;
+            columnMenuItem8.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒺᓞᓎᓜᓝ")].Visible;
+            columnMenuItem9.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒼᓑᓘᓠᒸᓗᓌᓎ")].Visible;
+            columnMenuItem10.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒼᓙᓎᓊᓔᓎᓛ")].Visible;
+            columnMenuItem11.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒵᓒᓜᓝᓎᓗᓎᓛ")].Visible;
+            columnMenuItem12.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒷᓎᓎᓍᓜᒿᒸ")].Visible;
+            columnMenuItem13.Checked = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒿᒸᒷᓎᓎᓍᓜᒽᓘᒫᓎᒻᓎᓌᓘᓛᓍᓎᓍ")].Visible;
         }
 
         private void menuItemGoToLinkNode_Click(object sender, EventArgs e)
         {
-            if (awd.SelectedNodes.Count == 1)
+            if (root_GlacialTreeList.SelectedNodes.Count == 1)
             {
-                GTLTreeNode n = awd.SelectedNodes[0] as GTLTreeNode;
+                GTLTreeNode n = root_GlacialTreeList.SelectedNodes[0] as GTLTreeNode;
                 SelectLinkNode(n.Tag as NWN2ConversationConnector);
             }
         }
 
         private void menuItemCopyTreeToClipboard_Click(object sender, EventArgs e)
         {
-            if (awd.SelectedNodes.Count > 0)
+            if (root_GlacialTreeList.SelectedNodes.Count > 0)
             {
                 // Only the first selected node is used. When it has no connector, the stored copy
-                // is cleared, which also disables the paste-replies item.
-                ayc = null;
-                GTLTreeNode firstNode = awd.SelectedNodes[0] as GTLTreeNode;
+                // is cleared, which also disables the paste-link item.
+                InitialPropertyGridConversationLine = null;
+                GTLTreeNode firstNode = root_GlacialTreeList.SelectedNodes[0] as GTLTreeNode;
                 NWN2ConversationConnector firstConnector = firstNode.Tag as NWN2ConversationConnector;
 
                 if (firstConnector != null)
                 {
                     NWN2ConversationLine line = firstConnector.Line;
-                    ayc = line;
+                    InitialPropertyGridConversationLine = line;
                 }
                 else
                 {
-                    ayc = null;
+                    InitialPropertyGridConversationLine = null;
                 }
             }
         }
@@ -152,26 +145,26 @@ namespace NWN2Toolset.NWN2.Views
         private void menuItemPasteLineChildren_Click(object sender, EventArgs e)
         {
             NWN2ConversationRecordStateAction action;
-            // The snapshot is taken under the lock before the replies are copied, which lets undo
+            // The snapshot is taken under the lock before the links are added, which lets undo
             // put back the state from before the paste. An undo step is added even when no line
             // was copied.
-            lock (baa)
+            lock (m_cLock)
             {
                 action = new NWN2ConversationRecordStateAction(Conversation);
-                if (ayc != null)
+                if (InitialPropertyGridConversationLine != null)
                 {
-                    foreach (GTLTreeNode node in awd.SelectedNodes)
+                    foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
                     {
-                        // Each selected node receives the copied line's replies, and no check is
+                        // Each selected node receives a link to the copied line, and no check is
                         // made here that the node carries a connector.
                         var connector = (node.Tag as NWN2ConversationConnector);
-                        CopyNodeChildren(connector, ayc);
+                        AddOldLine(connector, InitialPropertyGridConversationLine);
                     }
                 }
 
                 action.RecordModifiedState();
-                action.OnRedo += new EventHandler(RecordAction_OnRedo);
-                action.OnUndo += new EventHandler(RecordAction_OnUndo);
+                action.OnRedo += new EventHandler(OnActionRedone);
+                action.OnUndo += new EventHandler(OnActionAcitivity);
                 ActionManager.Manager.AddAction(action);
             }
         }
@@ -193,12 +186,12 @@ namespace NWN2Toolset.NWN2.Views
 
         private void menuItemGoToReplyNode_Click(object sender, EventArgs e)
         {
-            if (awd.SelectedNodes.Count == 0)
+            if (root_GlacialTreeList.SelectedNodes.Count == 0)
             {
                 return;
             }
 
-            GTLTreeNode treeItem = awd.SelectedNodes[0] as GTLTreeNode;
+            GTLTreeNode treeItem = root_GlacialTreeList.SelectedNodes[0] as GTLTreeNode;
 
             NWN2ConversationConnector connector = treeItem.Tag as NWN2ConversationConnector;
             // A link is not followed here, and a line without a connector has nothing to jump
@@ -221,29 +214,29 @@ namespace NWN2Toolset.NWN2.Views
 
             // The old selection is cleared first so that only the target ends up selected and
             // focused.
-            awd.ClearSelection();
+            root_GlacialTreeList.ClearSelection();
             gotoLine.OwningConnector.TreeNode.Selected = true;
-            awd.FocusedNode = gotoLine.OwningConnector.TreeNode;
+            root_GlacialTreeList.FocusedNode = gotoLine.OwningConnector.TreeNode;
             gotoLine.OwningConnector.TreeNode.EnsureVisible();
         }
 
         private void menuItemCycleSelectedNodes_Click(object sender, EventArgs e)
         {
-            if (awd.SelectedNodes.Count < 2)
+            if (root_GlacialTreeList.SelectedNodes.Count < 2)
             {
                 return;
             }
 
             // The first selected node must carry a connector, otherwise the command does nothing.
             // Fewer than two selected nodes also leaves nothing to cycle.
-            NWN2ConversationConnector firstconnector = (awd.SelectedNodes[0] as GTLTreeNode).Tag as NWN2ConversationConnector;
+            NWN2ConversationConnector firstconnector = (root_GlacialTreeList.SelectedNodes[0] as GTLTreeNode).Tag as NWN2ConversationConnector;
             if (firstconnector == null)
             {
                 return;
             }
 
             NWN2ConversationRecordStateAction recordConversationStateAction;
-            lock (baa)
+            lock (m_cLock)
             {
                 recordConversationStateAction = new NWN2ConversationRecordStateAction(Conversation);
 
@@ -251,7 +244,7 @@ namespace NWN2Toolset.NWN2.Views
                 // whose script matches and which has exactly three parameters, the first of them a
                 // string starting with the cycle prefix, counts as one. Other conditions and
                 // actions are kept.
-                foreach (GTLTreeNode n in awd.SelectedNodes)
+                foreach (GTLTreeNode n in root_GlacialTreeList.SelectedNodes)
                 {
                     NWN2ConversationConnector l = n.Tag as NWN2ConversationConnector;
                     if (l != null)
@@ -315,9 +308,9 @@ namespace NWN2Toolset.NWN2.Views
                 // carry a running index, so the lines play in turn. With three usable lines, line
                 // 0 is gated on index 0 and its action sets 1, line 1 is gated on 1 and sets 2,
                 // and line 2 is gated on 2 and sets 3 until the last action is rewritten.
-                for (int i = 0; i < awd.SelectedNodes.Count; i++)
+                for (int i = 0; i < root_GlacialTreeList.SelectedNodes.Count; i++)
                 {
-                    NWN2ConversationConnector l = (awd.SelectedNodes[i] as GTLTreeNode).Tag as NWN2ConversationConnector;
+                    NWN2ConversationConnector l = (root_GlacialTreeList.SelectedNodes[i] as GTLTreeNode).Tag as NWN2ConversationConnector;
 
                     if (l != null)
                     {
@@ -383,7 +376,7 @@ namespace NWN2Toolset.NWN2.Views
                     }
                 }
 
-                foreach (GTLTreeNode n in awd.SelectedNodes)
+                foreach (GTLTreeNode n in root_GlacialTreeList.SelectedNodes)
                 {
                     NWN2ConversationConnector l = n.Tag as NWN2ConversationConnector;
 
@@ -397,8 +390,8 @@ namespace NWN2Toolset.NWN2.Views
                 // the modified state is recorded only after all edits. Undo therefore restores the
                 // whole cycle change as one step.
                 recordConversationStateAction.RecordModifiedState();
-                recordConversationStateAction.OnRedo += new EventHandler(RecordAction_OnRedo);
-                recordConversationStateAction.OnUndo += new EventHandler(RecordAction_OnUndo);
+                recordConversationStateAction.OnRedo += new EventHandler(OnActionRedone);
+                recordConversationStateAction.OnUndo += new EventHandler(OnActionAcitivity);
                 ActionManager.Manager.AddAction(recordConversationStateAction);
             }
 
@@ -412,7 +405,7 @@ namespace NWN2Toolset.NWN2.Views
             bool allNeedsVO = true;
             bool allVONeedsToBeRecorded = true;
 
-            foreach (GTLTreeNode node in awd.SelectedNodes)
+            foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
             {
                 // Each flag stops being tested once it is false. The loop ends early when both are
                 // false. With nothing selected, both items show as checked.
@@ -432,8 +425,8 @@ namespace NWN2Toolset.NWN2.Views
                 }
             }
 
-            azi.Checked = allNeedsVO;
-            azj.Checked = allVONeedsToBeRecorded;
+            subMenuItem1.Checked = allNeedsVO;
+            subMenuItem2.Checked = allVONeedsToBeRecorded;
         }
 
         /// <summary>
@@ -469,22 +462,22 @@ namespace NWN2Toolset.NWN2.Views
         private void menuItemVoiceOverNeeded_Click(object sender, EventArgs e)
         {
             NWN2ConversationRecordStateAction recordConversationStateAction;
-            lock (baa)
+            lock (m_cLock)
             {
                 recordConversationStateAction = new NWN2ConversationRecordStateAction(Conversation);
 
-                foreach (GTLTreeNode node in awd.SelectedNodes)
+                foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
                 {
                     // The new value is the opposite of the check mark the popup showed, so a fully
                     // marked selection is cleared and any other selection is marked.
-                    SetNeedsVO(node, !azi.Checked, true);
+                    SetNeedsVO(node, !subMenuItem1.Checked, true);
                 }
 
                 RefreshResults();
 
                 recordConversationStateAction.RecordModifiedState();
-                recordConversationStateAction.OnRedo += new EventHandler(RecordAction_OnRedo);
-                recordConversationStateAction.OnUndo += new EventHandler(RecordAction_OnUndo);
+                recordConversationStateAction.OnRedo += new EventHandler(OnActionRedone);
+                recordConversationStateAction.OnUndo += new EventHandler(OnActionAcitivity);
                 ActionManager.Manager.AddAction(recordConversationStateAction);
             }
         }
@@ -492,20 +485,20 @@ namespace NWN2Toolset.NWN2.Views
         private void menuItemVoiceOverToBeRecorded_Click(object sender, EventArgs e)
         {
             NWN2ConversationRecordStateAction recordConversationStateAction;
-            lock (baa)
+            lock (m_cLock)
             {
                 recordConversationStateAction = new NWN2ConversationRecordStateAction(Conversation);
 
-                foreach (GTLTreeNode node in awd.SelectedNodes)
+                foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
                 {
-                    SetNeedsVO(node, !azj.Checked, false);
+                    SetNeedsVO(node, !subMenuItem2.Checked, false);
                 }
 
                 RefreshResults();
 
                 recordConversationStateAction.RecordModifiedState();
-                recordConversationStateAction.OnRedo += new EventHandler(RecordAction_OnRedo);
-                recordConversationStateAction.OnUndo += new EventHandler(RecordAction_OnUndo);
+                recordConversationStateAction.OnRedo += new EventHandler(OnActionRedone);
+                recordConversationStateAction.OnUndo += new EventHandler(OnActionAcitivity);
                 ActionManager.Manager.AddAction(recordConversationStateAction);
             }
         }
@@ -558,13 +551,13 @@ namespace NWN2Toolset.NWN2.Views
 
             if (e.KeyCode == Keys.Delete)
             {
-                menuItemDeleteNode_Click(sender, e);
+                tsie_RemoveLine_Click(sender, e);
                 e.Handled = true;
             }
             else if (e.KeyCode == Keys.Return)
             {
                 bool changedNode = false;
-                foreach (GTLTreeNode node in awd.SelectedNodes)
+                foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
                 {
                     // Return follows the first selected link and stops there. If none of the
                     // selected nodes is a link, focus moves to the editing control instead.
@@ -582,7 +575,7 @@ namespace NWN2Toolset.NWN2.Views
 
                 if (changedNode == false)
                 {
-                    awm.Focus();
+                    exoLocStringEditControl.Focus();
                 }
 
                 e.Handled = true;
@@ -596,36 +589,36 @@ namespace NWN2Toolset.NWN2.Views
                 return;
             }
 
-            // Insert or Ctrl+A copies each selected connector, and this is wrapped as an undoable
+            // Insert or Ctrl+A adds a new line under each selected connector, and this is wrapped as an undoable
             // action.
             if ((e.KeyCode == Keys.Insert) || (e.KeyCode == Keys.A && e.Control))
             {
                 NWN2ConversationRecordStateAction recordConversationStateAction;
-                lock (baa)
+                lock (m_cLock)
                 {
                     recordConversationStateAction = new NWN2ConversationRecordStateAction(Conversation);
-                    foreach (GTLTreeNode node in awd.SelectedNodes)
+                    foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
                     {
                         NWN2ConversationConnector l = node.Tag as NWN2ConversationConnector;
-                        CopyToClipboard(l);
+                        AddNewLine(l);
                     }
                     recordConversationStateAction.RecordModifiedState();
-                    recordConversationStateAction.OnRedo += new EventHandler(RecordAction_OnRedo);
-                    recordConversationStateAction.OnUndo += new EventHandler(RecordAction_OnUndo);
+                    recordConversationStateAction.OnRedo += new EventHandler(OnActionRedone);
+                    recordConversationStateAction.OnUndo += new EventHandler(OnActionAcitivity);
                     ActionManager.Manager.AddAction(recordConversationStateAction);
                     e.Handled = true;
                 }
             }
             else if (e.KeyCode == Keys.F && Control.ModifierKeys == Keys.Control)
             {
-                menuItemFind_Click(sender, e);
+                SearchToolMenuItemClick(sender, e);
                 e.Handled = true;
             }
         }
 
         private void menuItemRefresh_Click(object sender, EventArgs e)
         {
-            RefreshTreeNode(awn);
+            RefreshTreeItems(RootTreeNode);
         }
 
         /// <summary>
@@ -636,10 +629,10 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (connector != null && connector.Link == true)
             {
-                awd.ClearSelection();
+                root_GlacialTreeList.ClearSelection();
                 if (connector.Line.OwningConnector != null)
                 {
-                    awd.FocusedNode = connector.Line.OwningConnector.TreeNode;
+                    root_GlacialTreeList.FocusedNode = connector.Line.OwningConnector.TreeNode;
 
                     connector.Line.OwningConnector.TreeNode.Selected = true;
                     connector.Line.OwningConnector.TreeNode.EnsureVisible();
@@ -649,15 +642,15 @@ namespace NWN2Toolset.NWN2.Views
 
         private void treeListConversation_SelectedNodesChanged(object sender, EventArgs e)
         {
-            if (awd.SelectedNodes.Count == 0)
+            if (root_GlacialTreeList.SelectedNodes.Count == 0)
             {
                 return;
             }
 
-            GTLTreeNode node = awd.SelectedNodes[0] as GTLTreeNode;
+            GTLTreeNode node = root_GlacialTreeList.SelectedNodes[0] as GTLTreeNode;
 
             // The root node is ignored here.
-            if (node == awn)
+            if (node == RootTreeNode)
             {
                 return;
             }
@@ -676,20 +669,20 @@ namespace NWN2Toolset.NWN2.Views
             }
             else
             {
-                awm.Focus();
+                exoLocStringEditControl.Focus();
             }
         }
 
         private void menuItemViewOptions_Click(object sender, EventArgs e)
         {
-            axl.Show();
+            columnsDropDown.Show();
         }
 
         private void menuItemEdit_Click(object sender, EventArgs e)
         {
-            lock (baa)
+            lock (m_cLock)
             {
-                foreach (GTLTreeNode node in awd.SelectedNodes)
+                foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
                 {
                     NWN2ConversationConnector conToUpdate = node.Tag as NWN2ConversationConnector;
 
@@ -724,57 +717,57 @@ namespace NWN2Toolset.NWN2.Views
         {
             GTLColumn c = null;
 
-            if ((sender == axm) || (sender == awr))
+            if ((sender == columnButtonItem1) || (sender == columnMenuItem1))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒪᓗᓒᓖᓊᓝᓒᓘᓗ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒪᓗᓒᓖᓊᓝᓒᓘᓗ")];
             }
-            else if ((sender == axn) || (sender == aws))
+            else if ((sender == columnButtonItem2) || (sender == columnMenuItem2))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒼᓘᓞᓗᓍ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒼᓘᓞᓗᓍ")];
             }
-            else if ((sender == axv) || (sender == awt))
+            else if ((sender == columnButtonItem3) || (sender == columnMenuItem3))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒪᓌᓝᓒᓘᓗᓜ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒪᓌᓝᓒᓘᓗᓜ")];
             }
-            else if ((sender == axo) || (sender == awu))
+            else if ((sender == columnButtonItem4) || (sender == columnMenuItem4))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒬᓘᓗᓍᓒᓝᓒᓘᓗᓜ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒬᓘᓗᓍᓒᓝᓒᓘᓗᓜ")];
             }
-            else if ((sender == axp) || (sender == aww))
+            else if ((sender == columnButtonItem5) || (sender == columnMenuItem5))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒬᓊᓖᓎᓛᓊᒲᓗᓏᓘ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒬᓊᓖᓎᓛᓊᒲᓗᓏᓘ")];
             }
-            else if ((sender == axq) || (sender == awx))
+            else if ((sender == columnButtonItem6) || (sender == columnMenuItem6))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒭᓎᓕᓊᓢ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒭᓎᓕᓊᓢ")];
             }
-            else if ((sender == axr) || (sender == awy))
+            else if ((sender == columnButtonItem7) || (sender == columnMenuItem7))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒬᓘᓖᓖᓎᓗᓝᓎᓍ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒬᓘᓖᓖᓎᓗᓝᓎᓍ")];
             }
-            else if ((sender == axs) || (sender == awz))
+            else if ((sender == columnButtonItem8) || (sender == columnMenuItem8))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒺᓞᓎᓜᓝ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒺᓞᓎᓜᓝ")];
             }
-            else if ((sender == axt) || (sender == axa))
+            else if ((sender == columnButtonItem9) || (sender == columnMenuItem9))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒼᓑᓘᓠᒸᓗᓌᓎ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒼᓑᓘᓠᒸᓗᓌᓎ")];
             }
-            else if ((sender == axu) || (sender == axb))
+            else if ((sender == columnButtonItem10) || (sender == columnMenuItem10))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒼᓙᓎᓊᓔᓎᓛ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒼᓙᓎᓊᓔᓎᓛ")];
             }
-            else if ((sender == ayu) || (sender == ayy))
+            else if ((sender == columnButtonItem11) || (sender == columnMenuItem11))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒵᓒᓜᓝᓎᓗᓎᓛ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒵᓒᓜᓝᓎᓗᓎᓛ")];
             }
-            else if ((sender == aze) || (sender == azc))
+            else if ((sender == columnButtonItem12) || (sender == columnMenuItem12))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒷᓎᓎᓍᓜᒿᒸ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒷᓎᓎᓍᓜᒿᒸ")];
             }
-            else if ((sender == azf) || (sender == azd))
+            else if ((sender == columnButtonItem13) || (sender == columnMenuItem13))
             {
-                c = awd.Columns[StringEncryptor.ᐁ("ᒿᒸᒷᓎᓎᓍᓜᒽᓘᒫᓎᒻᓎᓌᓘᓛᓍᓎᓍ")];
+                c = root_GlacialTreeList.Columns[StringEncryptor.ᐁ("ᒿᒸᒷᓎᓎᓍᓜᒽᓘᒫᓎᒻᓎᓌᓘᓛᓍᓎᓍ")];
             }
 
             // The tree is rebuilt from the root so that the visible cells match the new set of
@@ -782,10 +775,10 @@ namespace NWN2Toolset.NWN2.Views
             if (c != null)
             {
                 c.Visible = !c.Visible;
-                RefreshTreeNode(awn);
+                RefreshTreeItems(RootTreeNode);
             }
 
-            UpdateDebugColumnVisibility();
+            SetTreeWidth();
         }
         #endregion
     }

@@ -11,22 +11,17 @@ using NWN2Toolset.Actions;
 using NWN2Toolset.Plugins;
 using NWN2Toolset.NWN2;
 using NWN2Toolset.NWN2.IO;
-using NWN2Toolset.NWN2.IO.IxvaNia;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Data.ConversationData;
 using NWN2Toolset.NWN2.Dialogs;
 using NWN2Toolset.NWN2.Views;
-using NWN2Toolset.NWN2.Widgets;
-using NWN2Toolset.Common;
 
 using OEIShared.Actions;
 using OEIShared.UI;
-using OEIShared.UI.Options;
 using OEIShared.Utils;
 using OEIShared.IO;
-using OEIShared.IO.KeyTable;
 
 using OEILocalization;
 
@@ -51,7 +46,7 @@ namespace NWN2Toolset.NWN2.Views
 			set
 			{
 				m_bShowComments = value;
-				UpdateTreeItemComments( RootTreeNode );
+				RefreshTreeItems( RootTreeNode );
 			}
 			get
 			{
@@ -82,25 +77,25 @@ namespace NWN2Toolset.NWN2.Views
 				return;
 			}
 
-			if (PlayingSound != conn.Sound)
+			if (m_cSoundResource != conn.Sound)
 			{
-				StopPlayingSound();
-				InitSound(conn.Sound);
-				PlayingSound = conn.Sound;
+				StopSound();
+				StreamNodeTo(conn.Sound);
+				m_cSoundResource = conn.Sound;
 			}
 
-			if (currentAudio != null)
+			if (m_cAudio != null)
 			{
-				if (currentAudio.Playing == true)
+				if (m_cAudio.Playing == true)
 				{
-					currentAudio.Stop();
+					m_cAudio.Stop();
 				}
 			}
 			else
 			{
 				try
 				{
-					currentAudio = new Audio(tempPlayingSoundFileName, false);
+					m_cAudio = new Audio(tempPlayingSoundFileName, false);
 				}
 				catch (Exception ex)
 				{
@@ -110,9 +105,9 @@ namespace NWN2Toolset.NWN2.Views
 			}
 			
 
-			if (currentAudio != null)
+			if (m_cAudio != null)
 			{
-				currentAudio.Play();
+				m_cAudio.Play();
 			}
 		}
 
@@ -120,14 +115,14 @@ namespace NWN2Toolset.NWN2.Views
 		private void ToggleCommentsClick(object sender, EventArgs e)
 		{
 			ShowComments = !ShowComments;
-			ToggleCommentsToolMenuItem.Checked = ShowComments;
+			buttonItem11.Checked = ShowComments;
 		}
 
 		private void SearchToolMenuItemClick(object sender, EventArgs e)
 		{
 			// create and show
-			SearchDialog = new NWN2ConversationSearchDialog( ParentForm );
-			SearchDialog.Show();
+			m_cSearchDialog = new NWN2ConversationSearchDialog( ParentForm );
+			m_cSearchDialog.Show();
 		}
 
 		//The CheckStateChange event handler for the GlacialTreeList control
@@ -149,12 +144,12 @@ namespace NWN2Toolset.NWN2.Views
 					return;
 				}
 
-				lock(ConversationLock)
+				lock(m_cLock)
 				{
 					NWN2ConversationRecordStateAction act = new NWN2ConversationRecordStateAction(Conversation);
 
-					int recordColumn = ChecksTreeList.Columns.GetColumnIndex( StringEncryptor.ᐁ("ᒷᓎᓎᓍᓜᒿᒸ") );
-					int recordVOColumn = ChecksTreeList.Columns.GetColumnIndex( StringEncryptor.ᐁ("ᒿᒸᒷᓎᓎᓍᓜᒽᓘᒫᓎᒻᓎᓌᓘᓛᓍᓎᓍ") );
+					int recordColumn = root_GlacialTreeList.Columns.GetColumnIndex( StringEncryptor.ᐁ("ᒷᓎᓎᓍᓜᒿᒸ") );
+					int recordVOColumn = root_GlacialTreeList.Columns.GetColumnIndex( StringEncryptor.ᐁ("ᒿᒸᒷᓎᓎᓍᓜᒽᓘᒫᓎᒻᓎᓌᓘᓛᓍᓎᓍ") );
 
 					if (e.Column == recordColumn)
 					{
@@ -202,12 +197,12 @@ namespace NWN2Toolset.NWN2.Views
 		
 			// save out our nodes now
 			NWN2ConversationConnectorCollection col = null; 
-			DraggingTreeNodes = CopyOutTreeNodes(out col, out DraggingConnectors, false);
+			DraggingTreeNodes = CreateClipboardObject(out col, out DraggingConnectors, false);
 			DragDropHasAddedNodeAlready = false;
 
-			ChecksTreeList.HotNodeTracking = true;
-			DragDropEffects effectPerformed = ChecksTreeList.DoDragDrop(col, DragDropEffects.Copy | DragDropEffects.Move );
-			ChecksTreeList.HotNodeTracking = false;
+			root_GlacialTreeList.HotNodeTracking = true;
+			DragDropEffects effectPerformed = root_GlacialTreeList.DoDragDrop(col, DragDropEffects.Copy | DragDropEffects.Move );
+			root_GlacialTreeList.HotNodeTracking = false;
 
 			if (effectPerformed == DragDropEffects.Move)
 			{
@@ -217,7 +212,7 @@ namespace NWN2Toolset.NWN2.Views
 					// we are the drag source, and we didn't drop back onto ourselves - therefore, we have to delete the nodes that we were dragging!
 					foreach (object connObj in DraggingConnectors)
 					{
-						DeleteConnector(connObj as NWN2ConversationConnector);
+						RemoveNode(connObj as NWN2ConversationConnector);
 					}
 				}
 
@@ -234,8 +229,8 @@ namespace NWN2Toolset.NWN2.Views
 		private void ChecksTreeListDragDrop(object sender, DragEventArgs e)
 		{
 			Point pt = new Point( e.X, e.Y );
-			pt = ChecksTreeList.PointToClient( pt );
-			GTLTreeNode dropDestination = ChecksTreeList.GetNodeAt( pt.X, pt.Y );
+			pt = root_GlacialTreeList.PointToClient( pt );
+			GTLTreeNode dropDestination = root_GlacialTreeList.GetNodeAt( pt.X, pt.Y );
 			if (dropDestination == null)
 			{
 				return;
@@ -267,9 +262,9 @@ namespace NWN2Toolset.NWN2.Views
 			try
 			{
 				// update our state
-				this.ChecksTreeList.BeginUpdate();
+				this.root_GlacialTreeList.BeginUpdate();
 
-				lock(ConversationLock)
+				lock(m_cLock)
 				{
 					NWN2ConversationRecordStateAction act = new NWN2ConversationRecordStateAction(Conversation);
 					if (collection.Count > 0 &&
@@ -303,7 +298,7 @@ namespace NWN2Toolset.NWN2.Views
 
 							Conversation.ReparentNode( conn, dropDestination.Tag != null ? (dropDestination.Tag as NWN2ConversationConnector).Line : null );
 							CreateTreeNodeForConnector(conn, dropDestination.Tag != null ? (dropDestination.Tag as NWN2ConversationConnector).TreeNode : RootTreeNode, true);
-							UpdateConnectorColors(conn.TreeNode);
+							RefreshTreeItems(conn.TreeNode);
 						
 						}
 
@@ -361,8 +356,8 @@ namespace NWN2Toolset.NWN2.Views
 			finally
 			{
 				// process the changes now
-				this.ChecksTreeList.EndUpdate();
-				this.ChecksTreeList.Invalidate();
+				this.root_GlacialTreeList.EndUpdate();
+				this.root_GlacialTreeList.Invalidate();
 			}
 		}
 
@@ -382,8 +377,8 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			e.Effect = DragDropEffects.None;
 
-			Point pt = ChecksTreeList.PointToClient( new Point( e.X, e.Y ) );
-			GTLCoords coords = ChecksTreeList.InterpretCoords( pt.X, pt.Y );
+			Point pt = root_GlacialTreeList.PointToClient( new Point( e.X, e.Y ) );
+			GTLCoords coords = root_GlacialTreeList.InterpretCoords( pt.X, pt.Y );
 			if (coords.Node == null)
 			{
 				return;
@@ -499,7 +494,7 @@ namespace NWN2Toolset.NWN2.Views
 				}
 
 				CreateTreeNodeForConnector(conn, conn.Parent == null ? this.RootTreeNode : conn.Parent.TreeNode, false, index);
-				UpdateConnectorColors( conn.Parent == null ? conn.TreeNode : conn.Parent.TreeNode);
+				RefreshTreeItems( conn.Parent == null ? conn.TreeNode : conn.Parent.TreeNode);
 			}
 		}
 
@@ -510,7 +505,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			try
 			{
-				this.ChecksTreeList.BeginUpdate();
+				this.root_GlacialTreeList.BeginUpdate();
 
 				// hack - remove all nodes in the same selection as us
 				ArrayList selectedNodes = new ArrayList();
@@ -540,11 +535,11 @@ namespace NWN2Toolset.NWN2.Views
 					}
 				}
 
-				UpdateConnectorColorsForAll();
+				RefreshTreeItems( RootTreeNode );
 
 				// select the first node found
 				SelectNode( RootTreeNode );
-				FocusInputOnTree();
+				root_GlacialTreeList.Focus();
 			}
 			catch (Exception ex)
 			{
@@ -552,9 +547,20 @@ namespace NWN2Toolset.NWN2.Views
 			}
 			finally
 			{
-				this.ChecksTreeList.EndUpdate();
-				this.ChecksTreeList.Invalidate();
+				this.root_GlacialTreeList.EndUpdate();
+				this.root_GlacialTreeList.Invalidate();
 			}
+		}
+
+		/// <summary>
+		/// Makes node the only selected and the focused node, scrolled into view
+		/// </summary>
+		private void SelectNode( GTLTreeNode node )
+		{
+			root_GlacialTreeList.ClearSelection();
+			node.Selected = true;
+			root_GlacialTreeList.FocusedNode = node;
+			node.EnsureVisible();
 		}
 
 		/// <summary>
@@ -568,11 +574,11 @@ namespace NWN2Toolset.NWN2.Views
 			}
 
 			// must be lock at this level because serialization may interfere with us!
-			lock(ConversationLock)
+			lock(m_cLock)
 			{
 				// record our state
 				NWN2ConversationRecordStateAction act = new NWN2ConversationRecordStateAction(Conversation);
-				foreach (GTLTreeNode node in ChecksTreeList.SelectedNodes)
+				foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
 				{
 					NWN2ConversationConnector conn = node.Tag as NWN2ConversationConnector;
 					if (conn != null &&
@@ -604,17 +610,17 @@ namespace NWN2Toolset.NWN2.Views
 		private void ClearMQNodeAnchorClick(object sender, EventArgs e)
 		{
 			// must be lock at this level because serialization may interfere with us!
-			lock(ConversationLock)
+			lock(m_cLock)
 			{
 				NWN2ConversationRecordStateAction act = new NWN2ConversationRecordStateAction(Conversation);
-				foreach (GTLTreeNode node in ChecksTreeList.SelectedNodes)
+				foreach (GTLTreeNode node in root_GlacialTreeList.SelectedNodes)
 				{
 					NWN2ConversationConnector conn = node.Tag as NWN2ConversationConnector;
 					if (conn != null &&
 						conn.Link == false)
 					{
 						Conversation.SetMainQuestionNodeForLine( conn.Line, null );
-						RefreshTreeItemComments( conn.TreeNode );
+						RefreshTreeItems( conn.TreeNode );
 					}
 				}
 				act.RecordModifiedState();
@@ -665,7 +671,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			get
 			{
-				return (ChecksTreeList.SelectedNodes.Count > 0 && ChecksTreeList.SelectedNodes.Contains( RootTreeNode ) == false );
+				return (root_GlacialTreeList.SelectedNodes.Count > 0 && root_GlacialTreeList.SelectedNodes.Contains( RootTreeNode ) == false );
 			}
 		}
 
@@ -676,7 +682,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			get
 			{
-				return (ChecksTreeList.SelectedNodes.Count == 1 && ChecksTreeList.SelectedNodes[0] != RootTreeNode);
+				return (root_GlacialTreeList.SelectedNodes.Count == 1 && root_GlacialTreeList.SelectedNodes[0] != RootTreeNode);
 			}
 		}
 
@@ -687,7 +693,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			get
 			{
-				return ChecksTreeList.SelectedNodes;
+				return root_GlacialTreeList.SelectedNodes;
 			}
 		}
 
@@ -724,7 +730,7 @@ namespace NWN2Toolset.NWN2.Views
 				return;
 			}
 
-			lock(ConversationLock)
+			lock(m_cLock)
 			{
 				NWN2ConversationRecordStateAction act = new NWN2ConversationRecordStateAction(Conversation);
 
@@ -788,7 +794,7 @@ namespace NWN2Toolset.NWN2.Views
 
 			if (result == DialogResult.Yes)
 			{
-				lock(ConversationLock)
+				lock(m_cLock)
 				{
 					NWN2ConversationRecordStateAction act = new NWN2ConversationRecordStateAction(Conversation);
 

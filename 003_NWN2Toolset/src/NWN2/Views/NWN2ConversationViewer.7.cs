@@ -17,7 +17,6 @@ using OEILocalization;
 
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.ConversationData;
-using NWN2Toolset.NWN2.Icons;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.Actions;
 using OEIShared.UI;
@@ -32,49 +31,49 @@ namespace NWN2Toolset.NWN2.Views
 	{
 		#region Events
 		/// <summary>
-		/// Each list change is recorded as one undoable action unless awa is set, which marks
+		/// Each list change is recorded as one undoable action unless m_bLoading is set, which marks
 		/// changes made by code rather than the user.
 		/// </summary>
 		private void OnListSelectionChanged(object src, EventArgs e)
 		{
-			if (!awa)
+			if (!m_bLoading)
 			{
 				NWN2ConversationRecordStateAction action = new NWN2ConversationRecordStateAction(Conversation);
-				// ApplyToLine and the state snapshot happen together under baa, so the recorded
+				// ApplyToLine and the state snapshot happen together under m_cLock, so the recorded
 				// state matches what was just written to the lines.
-				lock (baa)
+				lock (m_cLock)
 				{
 					ApplyToLine();
 					action.RecordModifiedState();
-					action.OnRedo += new EventHandler(this.OnRedo);
-					action.OnUndo += new EventHandler(this.OnUndo);
+					action.OnRedo += new EventHandler(this.OnActionRedone);
+					action.OnUndo += new EventHandler(this.OnActionAcitivity);
 					ActionManager.Manager.AddAction(action);
 				}
 			}
-			// avz is enabled only while at least one azw item is selected.
-			if(azw.SelectedItems == null || azw.SelectedItems.Count <= 0) avz.Enabled = false;
-			else avz.Enabled = true;
+			// button2 is enabled only while at least one m_cLinkListView item is selected.
+			if(m_cLinkListView.SelectedItems == null || m_cLinkListView.SelectedItems.Count <= 0) button2.Enabled = false;
+			else button2.Enabled = true;
 		}
 		/// <summary>
-		/// Same as OnListSelectionChanged, but for azu, and it toggles avy.
+		/// Same as OnListSelectionChanged, but for m_cBranchTree, and it toggles button1.
 		/// </summary>
 		private void OnFaceSelectionChanged( object src, EventArgs e )
 		{
 			
-			if (!awa)
+			if (!m_bLoading)
 			{
 				NWN2ConversationRecordStateAction action = new NWN2ConversationRecordStateAction(Conversation);
-				lock (baa)
+				lock (m_cLock)
 				{
 					ApplyToLine();
 					action.RecordModifiedState();
-					action.OnRedo += new EventHandler(this.OnRedo);
-					action.OnUndo += new EventHandler(this.OnUndo);
+					action.OnRedo += new EventHandler(this.OnActionRedone);
+					action.OnUndo += new EventHandler(this.OnActionAcitivity);
 					ActionManager.Manager.AddAction(action);
 				}
 			}
-			if(azu.SelectedItems == null || azu.SelectedItems.Count <= 0) avy.Enabled = false;
-			else avy.Enabled = true;
+			if(m_cBranchTree.SelectedItems == null || m_cBranchTree.SelectedItems.Count <= 0) button1.Enabled = false;
+			else button1.Enabled = true;
 		}
 		/// <summary>
 		/// This only deselects items. Each deselection raises OnListSelectionChanged, which records
@@ -82,22 +81,22 @@ namespace NWN2Toolset.NWN2.Views
 		/// </summary>
 		private void OnWipeBody( object src, EventArgs e )
 		{
-			for(int i=0; i<azw.Items.Count; ++i)
+			for(int i=0; i<m_cLinkListView.Items.Count; ++i)
 			{
-				ListViewItem cItem = azw.Items[i] as ListViewItem;
+				ListViewItem cItem = m_cLinkListView.Items[i] as ListViewItem;
 				if( cItem.Selected ) cItem.Selected = false;
 			}
 		}
 		private void OnWipeFace( object src, EventArgs e )
 		{
-			for(int i=0; i<azu.Items.Count; ++i)
+			for(int i=0; i<m_cBranchTree.Items.Count; ++i)
 			{
-				ListViewItem cItem = azu.Items[i] as ListViewItem;
+				ListViewItem cItem = m_cBranchTree.Items[i] as ListViewItem;
 				if( cItem.Selected ) cItem.Selected = false;
 			}
 		}
 		/// <summary>
-		/// This syncs azw and azu to the animations of the selected lines and azs tags. If they do
+		/// This syncs m_cLinkListView and m_cBranchTree to the animations of the selected lines and AnimTagList tags. If they do
 		/// not all agree, both lists are cleared instead.
 		/// </summary>
 		private void OnSelectionChanged( object src, EventArgs e )
@@ -113,7 +112,7 @@ namespace NWN2Toolset.NWN2.Views
 
 			NWN2ConversationLine.AnimData cData;
 
-			IEnumerator itor = awd.SelectedNodes.GetEnumerator();
+			IEnumerator itor = root_GlacialTreeList.SelectedNodes.GetEnumerator();
 			while(itor.MoveNext())
 			{
 				cNode = itor.Current as GTLTreeNode;
@@ -127,7 +126,7 @@ namespace NWN2Toolset.NWN2.Views
 					{
 						// Example: two tags with body anims 5 and 5 keep iBodyAnim at 5. A third
 						// tag with 7, or one with no data (-1), stops the scan.
-						foreach( ListViewItem iWank in azs.SelectedItems )
+						foreach( ListViewItem iWank in AnimTagList.SelectedItems )
 						{
 							if( cLine.HasAnimDataForTag( iWank.Name ) )
 							{
@@ -174,48 +173,48 @@ namespace NWN2Toolset.NWN2.Views
 					}
 				}
 			} 
-			// awa is raised so that clearing the lists does not write back into the lines or add
+			// m_bLoading is raised so that clearing the lists does not write back into the lines or add
 			// undo actions.
 			if( !bOkayToProceed )
 			{
-				awa = true;
-				azw.SelectedItems.Clear();
-				azu.SelectedItems.Clear();
-				awa = false;
+				m_bLoading = true;
+				m_cLinkListView.SelectedItems.Clear();
+				m_cBranchTree.SelectedItems.Clear();
+				m_bLoading = false;
 				return;
 			}
-			awa = true;
+			m_bLoading = true;
 			// If the loop never ran, iBodyAnim stays -2. No Tag equals -2, so nothing gets
 			// selected.
 			if( iBodyAnim == -1 )
-				azw.SelectedItems.Clear();
+				m_cLinkListView.SelectedItems.Clear();
 			else
 			{
-				foreach( ListViewItem cItem in azw.Items )
+				foreach( ListViewItem cItem in m_cLinkListView.Items )
 				{
 					// Tags hold the boxed int set in InitAnimTypes, so this unboxing cast relies
 					// on every item coming from there.
 					if( (int)cItem.Tag == iBodyAnim )
 					{
 						cItem.Selected = true;
-						azw.TopItem = cItem;
+						m_cLinkListView.TopItem = cItem;
 					}
 				}
 			}
 			if( iFaceAnim == -1 )
-				azu.SelectedItems.Clear();
+				m_cBranchTree.SelectedItems.Clear();
 			else
 			{
-				foreach( ListViewItem cItem in azu.Items )
+				foreach( ListViewItem cItem in m_cBranchTree.Items )
 				{
 					if( (int)cItem.Tag == iFaceAnim )
 					{
 						cItem.Selected = true;
-						azu.TopItem = cItem;
+						m_cBranchTree.TopItem = cItem;
 					}
 				}
 			}
-			awa = false;
+			m_bLoading = false;
 		}
 		private void OnIgnoredEvent( object src, EventArgs e )
 		{
@@ -224,7 +223,7 @@ namespace NWN2Toolset.NWN2.Views
 		
 		#region Private Methods
 		/// <summary>
-		/// This rebuilds azs from the conversation's tag list, then adds the fixed BodyType and
+		/// This rebuilds AnimTagList from the conversation's tag list, then adds the fixed BodyType and
 		/// FacialType entries. Tags with anim data on cLine get a " *" suffix.
 		/// </summary>
 		private void InitAnimList( NWN2ConversationLine cLine )
@@ -233,11 +232,11 @@ namespace NWN2Toolset.NWN2.Views
 			string sFace = RMManager.GetString( this.GetType(), "StrModFace" );
 			
 
-			// Clearing azs under awa keeps the selection changes it raises from being applied to
+			// Clearing AnimTagList under m_bLoading keeps the selection changes it raises from being applied to
 			// lines.
-			awa = true;
-			azs.Items.Clear();
-			awa = false;
+			m_bLoading = true;
+			AnimTagList.Items.Clear();
+			m_bLoading = false;
 
 			if( cLine == null )
 			{
@@ -247,18 +246,18 @@ namespace NWN2Toolset.NWN2.Views
 					ListViewItem cItem = new ListViewItem(Conversation.AnimTagList[i]);
 					cItem.Name = Conversation.AnimTagList[i];
 					cItem.Tag = Conversation.AnimTagList[i];
-					azs.Items.Add( cItem );
+					AnimTagList.Items.Add( cItem );
 				}
 				ListViewItem cLineItem = new ListViewItem(sBody);
 				// Name is the key passed to the line's anim calls, while Tag holds the display
 				// text without the " *" suffix.
 				cLineItem.Name = "BodyType";
 				cLineItem.Tag = sBody;
-				azs.Items.Add( cLineItem );
+				AnimTagList.Items.Add( cLineItem );
 				cLineItem = new ListViewItem(sFace);
 				cLineItem.Name = "FacialType";
 				cLineItem.Tag = sFace;
-				azs.Items.Add( cLineItem );
+				AnimTagList.Items.Add( cLineItem );
 			} 
 			else
 			{
@@ -270,14 +269,14 @@ namespace NWN2Toolset.NWN2.Views
 						ListViewItem cItem = new ListViewItem(Conversation.AnimTagList[i] + " *");
 						cItem.Name = Conversation.AnimTagList[i];
 						cItem.Tag = Conversation.AnimTagList[i];
-						azs.Items.Add( cItem );
+						AnimTagList.Items.Add( cItem );
 					}
 					else
 					{
 						ListViewItem cItem = new ListViewItem(Conversation.AnimTagList[i]);
 						cItem.Name = Conversation.AnimTagList[i];
 						cItem.Tag = Conversation.AnimTagList[i];
-						azs.Items.Add( cItem );
+						AnimTagList.Items.Add( cItem );
 					}
 				}
 				//Body & Face
@@ -290,7 +289,7 @@ namespace NWN2Toolset.NWN2.Views
 				cLineitem.Name = "BodyType";
 				// Tag stays unsuffixed so that ApplyToLine can rebuild Text with or without " *".
 				cLineitem.Tag = sBody;
-				azs.Items.Add(cLineitem);
+				AnimTagList.Items.Add(cLineitem);
 				string face;
 				if(cLine.HasAnimDataForTag("FacialType"))
 					face = sFace + " *";
@@ -299,13 +298,13 @@ namespace NWN2Toolset.NWN2.Views
 				cLineitem = new ListViewItem(face);
 				cLineitem.Name = "FacialType";
 				cLineitem.Tag = sFace;
-				azs.Items.Add(cLineitem);
+				AnimTagList.Items.Add(cLineitem);
 			}
 		}
 
 		/// <summary>
 		/// Each anim type value goes to one list by its numeric value. Values from 237 up to but
-		/// not including 281 go to azu, and all others go to azw.
+		/// not including 281 go to m_cBranchTree, and all others go to m_cLinkListView.
 		/// </summary>
 		private void InitAnimTypes()
 		{
@@ -316,29 +315,29 @@ namespace NWN2Toolset.NWN2.Views
 				ListViewItem list = new ListViewItem(animtype);
 				list.Tag = iValue;
 				if(iValue >= 237 && iValue < 281 )
-					azu.Items.Add(list);
+					m_cBranchTree.Items.Add(list);
 				else
-					azw.Items.Add(list);
+					m_cLinkListView.Items.Add(list);
 			}
 		}
 
 
 		/// <summary>
-		/// This writes the first selected item of azw and of azu to every selected azs tag on each
+		/// This writes the first selected item of m_cLinkListView and of m_cBranchTree to every selected AnimTagList tag on each
 		/// selected non-link line. Empty selections give -1.
 		/// </summary>
 		private void ApplyToLine()
 		{
 			int body = -1;
 			int face = -1;
-			if(azw.SelectedItems.Count > 0)
+			if(m_cLinkListView.SelectedItems.Count > 0)
 			{
-				ListViewItem list = azw.SelectedItems [0];
+				ListViewItem list = m_cLinkListView.SelectedItems [0];
 				body = (int)list.Tag;
 			}
-			if(azu.SelectedItems.Count > 0)
+			if(m_cBranchTree.SelectedItems.Count > 0)
 			{
-				ListViewItem list = azu.SelectedItems [0];
+				ListViewItem list = m_cBranchTree.SelectedItems [0];
 				face = (int)list.Tag;
 			}
 
@@ -346,7 +345,7 @@ namespace NWN2Toolset.NWN2.Views
 			
 			NWN2ConversationConnector cConnector;
 			NWN2ConversationLine cLine;
-			IEnumerator itor = awd.SelectedNodes.GetEnumerator();
+			IEnumerator itor = root_GlacialTreeList.SelectedNodes.GetEnumerator();
 			while(itor.MoveNext())
 			{
 				cNode = itor.Current as GTLTreeNode;
@@ -356,7 +355,7 @@ namespace NWN2Toolset.NWN2.Views
 					cLine = cConnector.Line;
 					if(cLine != null)
 					{
-						foreach( ListViewItem cItem in azs.SelectedItems )
+						foreach( ListViewItem cItem in AnimTagList.SelectedItems )
 						{
 							// If neither list has a selection, the tag's data is cleared rather
 							// than set to -1/-1. The " *" marker is removed to match.
@@ -381,7 +380,7 @@ namespace NWN2Toolset.NWN2.Views
 
 		private void UpdateAnimTypesSelection()
 		{
-			// Only the first selected node is used. A node with no Tag or no Sound leaves bac
+			// Only the first selected node is used. A node with no Tag or no Sound leaves tempPlayingSoundFileName
 			// unchanged.
 			if( SelectedTreeNodes.Count == 0 ) return;
 			GTLTreeNode cNode = SelectedTreeNodes[0] as GTLTreeNode;
@@ -394,16 +393,16 @@ namespace NWN2Toolset.NWN2.Views
 		}
 
 		/// <summary>
-		/// This copies the sound resource into a new temp file whose path is stored in bac.
+		/// This copies the sound resource into a new temp file whose path is stored in tempPlayingSoundFileName.
 		/// StopSound deletes that file later.
 		/// </summary>
 		private void StreamNodeTo(IResourceEntry cSoundEntry)
 		{
 			// GetTempFileName creates the file. The write stream below then truncates it with
 			// FileMode.Create.
-			bac = Path.GetTempFileName();
+			tempPlayingSoundFileName = Path.GetTempFileName();
 			Stream stream = cSoundEntry.GetStream(false);
-			using(FileStream tempStream = CommonUtils.CreateWriteStreamOverwriteReadOnly( this.bac, FileMode.Create, FileAccess.Write, FileShare.None ) )
+			using(FileStream tempStream = CommonUtils.CreateWriteStreamOverwriteReadOnly( this.tempPlayingSoundFileName, FileMode.Create, FileAccess.Write, FileShare.None ) )
 			{
 				byte[] binaryData = new byte[16384];
 				bool bDone = false;
@@ -430,26 +429,26 @@ namespace NWN2Toolset.NWN2.Views
 		/// </summary>
 		private void StopSound()
 		{
-			if(baf != null)
+			if(m_cAudio != null)
 			{
-				if(baf.Playing == true)
-					baf.Stop();
-				baf.Dispose();
-				baf = null;
+				if(m_cAudio.Playing == true)
+					m_cAudio.Stop();
+				m_cAudio.Dispose();
+				m_cAudio = null;
 			}
-			if(bac != String.Empty)
+			if(tempPlayingSoundFileName != String.Empty)
 			{
-				// Delete errors are swallowed, so a file still in use is just left behind. bac is
+				// Delete errors are swallowed, so a file still in use is just left behind. tempPlayingSoundFileName is
 				// reset either way.
 				try
 				{
-                    File.Delete(bac);
+                    File.Delete(tempPlayingSoundFileName);
 				}
 				catch (System.Exception)
 				{
 					// ignore any exceptions
 				}
-				bac = string.Empty;
+				tempPlayingSoundFileName = string.Empty;
 			}
 		}
 
@@ -470,7 +469,6 @@ namespace NWN2Toolset.NWN2.Views
 		}
 		#endregion
 		#endregion
-		private MP3Header m_cMP3Header;
 
 		private delegate void WordCounterTextUpdateDelegate(int iWords);
 	}

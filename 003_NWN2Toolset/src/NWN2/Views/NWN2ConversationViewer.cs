@@ -22,11 +22,8 @@ namespace NWN2Toolset.NWN2.Views
 	using NWN2Toolset.NWN2.Data;
 	using OEIShared.Utils;
 
-	using OEIShared.WinFormsUtils;
-
 	using OEILocalization;
 
-	using ExoLocDataAvailableEventHandler = NWN2Toolset.NWN2.Data.ExoLocDataAvailableEventHandler;
 	using NameChangedEventHandler = NWN2Toolset.Data.NameChangedEventHandler;
 
 	using OEIShared.UI;
@@ -58,7 +55,7 @@ namespace NWN2Toolset.NWN2.Views
 		private System.Windows.Forms.MenuItem menuItem1;
 		private OEIExoLocStringEditControl exoLocStringEditControl;
 		public Crownwood.DotNetMagic.Controls.TabPage TabPage;
-		private GTLTreeNode m_cTreeNode;
+		private GTLTreeNode RootTreeNode;
 		private System.Windows.Forms.MenuItem menuItem2;
 		private System.Windows.Forms.MenuItem menuItem3;
 		private System.Windows.Forms.MenuItem menuItem4;
@@ -82,76 +79,76 @@ namespace NWN2Toolset.NWN2.Views
 		private TD.SandBar.ButtonItem buttonItem6;
 		private TD.SandBar.ButtonItem buttonItem7;
 		private TD.SandBar.ButtonItem buttonItem8;
-		private TD.SandBar.DropDownMenuItem dropDownMenuItem;
-		private TD.SandBar.MenuButtonItem menuButtonItem1;
-		private TD.SandBar.MenuButtonItem menuButtonItem2;
-		private TD.SandBar.MenuButtonItem menuButtonItem3;
-		private TD.SandBar.MenuButtonItem menuButtonItem4;
-		private TD.SandBar.MenuButtonItem menuButtonItem5;
-		private TD.SandBar.MenuButtonItem menuButtonItem6;
-		private TD.SandBar.MenuButtonItem menuButtonItem7;
-		private TD.SandBar.MenuButtonItem menuButtonItem8;
-		private TD.SandBar.MenuButtonItem menuButtonItem9;
-		private TD.SandBar.MenuButtonItem menuButtonItem10;
+		private TD.SandBar.DropDownMenuItem columnsDropDown;
+		private TD.SandBar.MenuButtonItem columnButtonItem1;
+		private TD.SandBar.MenuButtonItem columnButtonItem2;
+		private TD.SandBar.MenuButtonItem columnButtonItem3;
+		private TD.SandBar.MenuButtonItem columnButtonItem4;
+		private TD.SandBar.MenuButtonItem columnButtonItem5;
+		private TD.SandBar.MenuButtonItem columnButtonItem6;
+		private TD.SandBar.MenuButtonItem columnButtonItem7;
+		private TD.SandBar.MenuButtonItem columnButtonItem8;
+		private TD.SandBar.MenuButtonItem columnButtonItem9;
+		private TD.SandBar.MenuButtonItem columnButtonItem10;
 		private System.Windows.Forms.MenuItem menuItem16;
-		private System.Windows.Forms.MenuItem menuItem17;
-		private System.Windows.Forms.MenuItem menuItem18;
-		private System.Windows.Forms.MenuItem menuItem19;
+		private System.Windows.Forms.MenuItem columnMenuItem1;
+		private System.Windows.Forms.MenuItem columnMenuItem2;
+		private System.Windows.Forms.MenuItem columnMenuItem3;
 		private TD.SandBar.ButtonItem buttonItem9;
 		private TD.SandBar.ButtonItem buttonItem10;
-		private NWN2ConversationLine m_cLine;
+		private NWN2ConversationLine InitialPropertyGridConversationLine;
 		private TD.SandBar.ButtonItem buttonItem11;
 		private TD.SandBar.ButtonItem buttonItem12;
-		private bool readyDataGrid = true;
+		private bool m_bShowComments = true;
 		private System.Windows.Forms.StatusBar statusBar;
 		private System.Windows.Forms.StatusBarPanel statusBarPanel;
-		private ArrayList m_cItems;
+		private ArrayList DraggingTreeNodes;
 		private System.Windows.Forms.Panel panel3;
 		private Thread m_cTreeThread;
-		private bool m_bFlag1;
-		private NWN2ConversationConnectorCollection m_cConnectors;
-		private System.Windows.Forms.MenuItem menuItem20;
-		private System.Windows.Forms.MenuItem menuItem21;
-		private System.Windows.Forms.MenuItem menuItem22;
-		private System.Windows.Forms.MenuItem menuItem23;
+		private bool DragDropHasAddedNodeAlready;
+		private NWN2ConversationConnectorCollection DraggingConnectors;
+		private System.Windows.Forms.MenuItem columnMenuItem4;
+		private System.Windows.Forms.MenuItem columnMenuItem5;
+		private System.Windows.Forms.MenuItem columnMenuItem6;
+		private System.Windows.Forms.MenuItem columnMenuItem7;
 		private Crownwood.DotNetMagic.Controls.TabPage tabPage2;
 		private Crownwood.DotNetMagic.Controls.TabPage tabPage3;
 		private TD.SandBar.ButtonItem buttonItem13;
-		private TD.SandBar.MenuButtonItem menuButtonItem11;
+		private TD.SandBar.MenuButtonItem columnButtonItem11;
 		private TD.SandBar.ButtonItem buttonItem14;
-		private System.Windows.Forms.MenuItem menuItem24;
+		private System.Windows.Forms.MenuItem columnMenuItem8;
 		private TD.SandBar.ButtonItem buttonItem15;
-		private System.Windows.Forms.MenuItem menuItem25;
+		private System.Windows.Forms.MenuItem columnMenuItem9;
 		private NWN2ScriptFunctorCollectionControl conditionsControl;
 		private NWN2ScriptFunctorCollectionControl actionsControl;
-		private System.Windows.Forms.MenuItem menuItem26;
-		private System.Windows.Forms.MenuItem menuItem27;
-		private System.Windows.Forms.MenuItem menuItem28;
-		private TD.SandBar.MenuButtonItem menuButtonItem12;
-		private TD.SandBar.MenuButtonItem menuButtonItem13;
+		private System.Windows.Forms.MenuItem columnMenuItem10;
+		private System.Windows.Forms.MenuItem columnMenuItem11;
+		private System.Windows.Forms.MenuItem columnMenuItem12;
+		private TD.SandBar.MenuButtonItem columnButtonItem12;
+		private TD.SandBar.MenuButtonItem columnButtonItem13;
 		private bool m_bShowVerticalScroll;
-		private System.Windows.Forms.MenuItem menuItem29;
-		private System.Windows.Forms.MenuItem menuItem30;
-		private System.Windows.Forms.MenuItem menuItem31;
+		private System.Windows.Forms.MenuItem columnMenuItem13;
+		private System.Windows.Forms.MenuItem subMenuItem1;
+		private System.Windows.Forms.MenuItem subMenuItem2;
 		private Crownwood.DotNetMagic.Controls.TabPage link_script_entry_picker;
 		private System.Windows.Forms.Button button3;
-		private System.Windows.Forms.TextBox textBox;
+		private System.Windows.Forms.TextBox AnimTagName;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Button button4;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.Label label4;
-		private System.Windows.Forms.ListView m_cRootListView;
+		private System.Windows.Forms.ListView AnimTagList;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ListView m_cBranchTree;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.ListView m_cLinkListView;
 		private System.Windows.Forms.ColumnHeader columnHeader3;
-		private bool m_bFlag2;
+		private bool VOCheckboxUpdating;
 		private NWN2ConversationSearchDialog m_cSearchDialog;
 		private object m_cLock = new object();
 		private ManualResetEvent m_cTreeEvent = new ManualResetEvent(false);
-		private string m_sText = string.Empty;
+		private string tempPlayingSoundFileName = string.Empty;
 		private MP3Header m_cMP3Header = new MP3Header();
 		private WAVHeader m_cWAVHeader = new WAVHeader();
 		private Audio m_cAudio;
@@ -186,9 +183,9 @@ namespace NWN2Toolset.NWN2.Views
 			{
 				// These subscriptions follow InitializeComponent because their handlers touch
 				// controls that must already exist.
-				m_cConversation.NameChanged += new NameChangedEventHandler(OnConversationPropertyChanged);
-				m_cConversation.ConnectorAdded += new ConversationConnectorEventHandler(m_cConversation_ConnectorAdded);
-				m_cConversation.ConnectorRemoved += new ConversationConnectorEventHandler(m_cConversation_ConnectorRemoved);
+				m_cConversation.NameChanged += new NameChangedEventHandler(OnConversationNameChanged);
+				m_cConversation.ConnectorAdded += new ConversationConnectorEventHandler(ConversationInstallConnector);
+				m_cConversation.ConnectorRemoved += new ConversationConnectorEventHandler(ConversationDeleteConnector);
 
 				m_bLoading = false;
 			}
@@ -260,18 +257,18 @@ namespace NWN2Toolset.NWN2.Views
 				// The refresh thread is started here rather than in the constructor, so it first
 				// runs after the preferences, font and expanded tree are already applied.
 				// IsBackground keeps an open editor from holding the process alive on exit.
-				m_cTreeThread = new Thread(new ThreadStart(RunTreeThread));
+				m_cTreeThread = new Thread(new ThreadStart(DoWordCounting));
 				m_cTreeThread.IsBackground = true;
 				m_cTreeThread.Start();
 
 				// A null line builds the branch tree with no line selected.
-				Conversation_GenerateStringBranchTree((NWN2ConversationLine)null);
-				LoadScriptInfoForSelectedNode();
+				InitAnimList((NWN2ConversationLine)null);
+				InitAnimTypes();
 
 				// The link picker stays disabled until something is picked.
 				link_script_entry_picker.Enabled = false;
 				m_bLoading = true;
-				m_cRootListView.SelectedIndices.Clear();
+				AnimTagList.SelectedIndices.Clear();
 				// Suppress selection-change handling while clearing the three list views, so the
 				// clears are not treated as user picks; the flag is restored to false afterwards.
 				m_cLinkListView.SelectedItems.Clear();
@@ -301,6 +298,20 @@ namespace NWN2Toolset.NWN2.Views
 		#endregion
 
 		#region Dispose
+
+		/// <summary>
+		/// Detaches what the constructor and the load attached.
+		/// </summary>
+		private void UnSubscribeHandlers()
+		{
+			NWN2ToolsetConversationPreferences.ConversationViewerPreferencesChanged -= new EventHandler(OnConversationViewerPreferencesChanged);
+			if( m_cConversation != null )
+			{
+				m_cConversation.NameChanged -= new NameChangedEventHandler(OnConversationNameChanged);
+				m_cConversation.ConnectorAdded -= new ConversationConnectorEventHandler(ConversationInstallConnector);
+				m_cConversation.ConnectorRemoved -= new ConversationConnectorEventHandler(ConversationDeleteConnector);
+			}
+		}
 
 		protected override void Dispose( bool disposing )
 		{

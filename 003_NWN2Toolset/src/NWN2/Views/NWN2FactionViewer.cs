@@ -7,7 +7,6 @@ using System.IO;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 
-using DockableWindow = Crownwood.DotNetMagic.Docking.DockableWindow;
 
 using OEIShared.UI;
 using OEIShared.Utils;

@@ -501,7 +501,7 @@ namespace NWN2Toolset.NWN2.Views
 						Journal.Categories.Remove(t.Tag as NWN2JournalCategory);
 					
 					if (t.Tag is NWN2JournalEntry)
-						(t.Tag as NWN2JournalEntry).Category.Entries.Remove(t.Tag as NWN2JournalEntry);
+						(t.Tag as NWN2JournalEntry).ParentCategory.Entries.Remove(t.Tag as NWN2JournalEntry);
 
 					// Remove from the UI
 					t.Remove();
@@ -575,7 +575,7 @@ namespace NWN2Toolset.NWN2.Views
 				GTLTreeNode tn = (treeView.SelectedNodes[0] as GTLTreeNode);
 				cat = tn.Tag as NWN2JournalCategory;
 				if (cat == null)
-					cat = (tn.Tag as NWN2JournalEntry).Category;
+					cat = (tn.Tag as NWN2JournalEntry).ParentCategory;
 
 				if (cat != null)
 					insIndex = Journal.Categories.IndexOf(cat) + 1;
@@ -593,7 +593,7 @@ namespace NWN2Toolset.NWN2.Views
 
 				// Set the category for each entry so they can see their parent
 				foreach (NWN2JournalEntry ent in cat.Entries)
-					ent.SetCategory(cat);
+					ent.ParentCategory = cat;
 
 				// Add the pasted category with all of its entries
 				if (insIndex == -1)
@@ -627,8 +627,8 @@ namespace NWN2Toolset.NWN2.Views
 					NWN2JournalEntry ent = ti.Tag as NWN2JournalEntry;
 					foreach (NWN2JournalEntry newEnt in entries)
 					{
-						ent.Category.Entries.Add(newEnt);
-						AddEntryUI(newEnt, ent.Category);
+						ent.ParentCategory.Entries.Add(newEnt);
+						AddEntryUI(newEnt, ent.ParentCategory);
 					}
 				}
 			}
@@ -987,7 +987,7 @@ namespace NWN2Toolset.NWN2.Views
 
 			// Put the entry in the category
 			// Do this so we can track the ID and sort.
-			newEnt.SetCategory(cat);
+			newEnt.ParentCategory = cat;
 
 			// Add to the tree view
 			if (index == -1)
@@ -1025,8 +1025,8 @@ namespace NWN2Toolset.NWN2.Views
 					NWN2JournalEntry ent = o as NWN2JournalEntry;
 
 					// If this entry is its own, then it won't have a category
-					if (ent.Category != null)
-						ent.Category.Entries.Remove(ent);
+					if (ent.ParentCategory != null)
+						ent.ParentCategory.Entries.Remove(ent);
 
 					ent.TreeNode.Remove();
 				}
@@ -1200,7 +1200,7 @@ namespace NWN2Toolset.NWN2.Views
 					PopulateNodeForEntry( o as NWN2JournalEntry );
 					// The parent category is refreshed too, because its Endpoint column depends on
 					// its entries.
-					PopulateNodeForCategory( (o as NWN2JournalEntry).Category );
+					PopulateNodeForCategory( (o as NWN2JournalEntry).ParentCategory );
 				}
 			}
 		}
@@ -1329,7 +1329,7 @@ namespace NWN2Toolset.NWN2.Views
 						// Insert the pasted list after the selected item
 						int rootInsIndex = 0;
 						if (t.Tag is NWN2JournalEntry)
-							rootInsIndex = Journal.Categories.IndexOf((t.Tag as NWN2JournalEntry).Category) + 1;
+							rootInsIndex = Journal.Categories.IndexOf((t.Tag as NWN2JournalEntry).ParentCategory) + 1;
 						else
 							rootInsIndex = Journal.Categories.IndexOf(t.Tag as NWN2JournalCategory) + 1;
 
@@ -1356,7 +1356,7 @@ namespace NWN2Toolset.NWN2.Views
 
 							// Set the category for each entry so they can see their parent
 							foreach (NWN2JournalEntry ent in cat.Entries)
-								ent.SetCategory(cat);
+								ent.ParentCategory = cat;
 
 							// Add the pasted category with all of its entries
 							AddCategoryUI(cat , insIndex);
@@ -1385,7 +1385,7 @@ namespace NWN2Toolset.NWN2.Views
 						if (t.Tag is NWN2JournalEntry)
 						{
 							NWN2JournalEntry selEnt = t.Tag as NWN2JournalEntry;
-							parentCat = selEnt.Category;
+							parentCat = selEnt.ParentCategory;
 							// Dropping on an entry inserts after it; dropping on a category leaves
 							// index at 0, so the entries go first in that category.
 							index = parentCat.Entries.IndexOf(selEnt) + 1;
@@ -1590,7 +1590,7 @@ namespace NWN2Toolset.NWN2.Views
 						// the box having just flipped once.
 						ent.Endpoint = !ent.Endpoint;
 						PopulateNodeForEntry(ent);
-						PopulateNodeForCategory(ent.Category);
+						PopulateNodeForCategory(ent.ParentCategory);
 						// Reassigning the same selection makes the grid redisplay the changed
 						// Endpoint value.
 						blueprintPropertyGrid.SelectedObjects = blueprintPropertyGrid.SelectedObjects;

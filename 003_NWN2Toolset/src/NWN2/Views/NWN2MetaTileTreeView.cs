@@ -6,7 +6,6 @@ using DWORD=System.UInt32;
 using System.Collections.Generic;
 using OEIShared.UI;
 using GlacialComponents.Controls.GlacialTreeList;
-using GlacialComponents.Controls.Painters.GlacialTreeList;
 using OEIShared.IO.TwoDA;
 using OEIShared.Utils;
 

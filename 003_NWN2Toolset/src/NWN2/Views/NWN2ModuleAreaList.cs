@@ -454,7 +454,7 @@ namespace NWN2Toolset.NWN2.Views
 				{
 					cChangeItem.Name = e.Label;
 					// Property grids show the area name, so they are refreshed after a rename.
-					NWN2Toolset.NWN2.Views.NWN2ToolsetMainForm.App.RefreshAllPropertyGrids();
+					NWN2Toolset.NWN2ToolsetMainForm.App.RefreshAllPropertyGrids();
 				}
 				else
 				{
@@ -479,7 +479,7 @@ namespace NWN2Toolset.NWN2.Views
 				cShow.Add(cItem.Tag);
 			}
 
-			NWN2Toolset.NWN2.Views.NWN2ToolsetMainForm.App.ShowResources(cShow);
+			NWN2Toolset.NWN2ToolsetMainForm.App.ShowResources(cShow);
 		}
 
 		private void m_cContextMenu_Popup(object sender, EventArgs e)
@@ -554,7 +554,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			NWN2NewAreaWizard cWizard = new NWN2NewAreaWizard(this.GameResourceContainer.GetTemporaryName(ModuleResourceType.Area));
 			cWizard.cWizardCompleteHandler +=new NWN2NewAreaWizard.AreaWizardCompletionHandler(this.OnNewAreaWizardComplete);
-			cWizard.ShowDialog(NWN2Toolset.NWN2.Views.NWN2ToolsetMainForm.App);
+			cWizard.ShowDialog(NWN2Toolset.NWN2ToolsetMainForm.App);
 		}
 
 		private void OnNewAreaWizardComplete(string areaName, Size areaSize, bool isInterior)
@@ -573,7 +573,7 @@ namespace NWN2Toolset.NWN2.Views
 			// state is then saved to its resource.
 			UpdateAreaList();
 
-			NWN2Toolset.NWN2.Views.NWN2ToolsetMainForm.App.ShowResource(cNewArea);
+			NWN2Toolset.NWN2ToolsetMainForm.App.ShowResource(cNewArea);
 
 			cNewArea.HasTerrain = !isInterior;
 			cNewArea.SetAreaTypePropertiesToDefault();
@@ -601,7 +601,7 @@ namespace NWN2Toolset.NWN2.Views
 			NWN2GameArea cNewArea = NWN2ToolsetMainForm.App.CreateResourceFromTemplate( cTemplatePath, this.GameResourceContainer ) as NWN2GameArea;
 			UpdateAreaList();
 			
-			NWN2Toolset.NWN2.Views.NWN2ToolsetMainForm.App.ShowResource(cNewArea);
+			NWN2Toolset.NWN2ToolsetMainForm.App.ShowResource(cNewArea);
 		}
 
 		private void m_cDeleteAreaMenuItem_Click(object sender, EventArgs e)

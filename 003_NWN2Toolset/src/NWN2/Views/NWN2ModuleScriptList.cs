@@ -530,10 +530,10 @@ namespace NWN2Toolset.NWN2.Views
 		private void mnuFileFromTemplateClick(object sender, System.EventArgs e)
 		{
 			MenuItem item = sender as MenuItem;
-			// The template file is the menu item's text plus the repository's path string, inside
+			// The template file is the menu item's text plus the script extension, inside
 			// the templates directory. This mirrors the pattern used to list templates in the
 			// popup.
-			NWN2GameScript script = NWN2ToolsetMainForm.App.CreateResourceFromTemplate(System.IO.Path.Combine(NWN2ToolsetMainForm.TemplatesDirectory, item.Text + GameResourceContainer.Repository.ResourceRepository.Path),GameResourceContainer) as NWN2GameScript;
+			NWN2GameScript script = NWN2ToolsetMainForm.App.CreateResourceFromTemplate(System.IO.Path.Combine(NWN2ToolsetMainForm.TemplatesDirectory, item.Text + ".nss"),GameResourceContainer) as NWN2GameScript;
 			RefreshList();
 			NWN2ToolsetMainForm.App.ShowResource(script);
 		}
@@ -603,7 +603,7 @@ namespace NWN2Toolset.NWN2.Views
 			// The template submenu is rebuilt on each popup, so files added to or removed from the
 			// templates directory show up. Each new item gets its own Click handler.
 			mnuCreateFromTemplate.MenuItems.Clear();
-			MenuItem[] submenus = CommonUtils.CreateMenuItemsForFiles("*" + GameResourceContainer.Repository.ResourceRepository.Path, NWN2ToolsetMainForm.TemplatesDirectory);
+			MenuItem[] submenus = CommonUtils.CreateMenuItemsForFiles("*" + ".nss", NWN2ToolsetMainForm.TemplatesDirectory);
 			if (submenus == null || submenus.Length == 0)
 			{
 				mnuCreateFromTemplate.Enabled = false;
@@ -718,7 +718,7 @@ namespace NWN2Toolset.NWN2.Views
 						if (resrefName == String.Empty)
 							continue;
 
-						resrefName = resrefName + GameResourceContainer.Repository.ResourceRepository.Path;
+						resrefName = resrefName + ".nss";
 
 						string outputPath = Path.Combine(ResourceManager.Instance.BaseDirectory, "Templates");
 						outputPath = System.IO.Path.Combine(outputPath, resrefName);

@@ -910,7 +910,7 @@ namespace NWN2Toolset.NWN2.Views
 				() =>
 				{
 					tcMisc.SelectTab(tpScriptBrowser);
-					NWN2GameModule nwn2Module = viewedScript.Module;
+					NWN2GameModule nwn2Module = viewedScript.Module as NWN2GameModule;
 
 					// A script that does not come from a directory repository cannot be written in
 					// place. Once the user confirms, it is copied into the module's directory as a

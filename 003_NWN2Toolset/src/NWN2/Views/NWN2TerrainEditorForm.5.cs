@@ -29,7 +29,6 @@ using NWN2Toolset.NWN2.Dialogs;
 using NWN2Toolset.NWN2.Rendering;
 using OEIShared.IO.Module;
 using NWN2Toolset.NWN2.Data.CommandHistory;
-using TreeView=QWhale.Editor.TreeView;
 using NWN2Toolset.NWN2.Views.Common;
 using OEIShared.OEIGraphEditor;
 using NWN2.Toolset.Jalvivex;

@@ -14,7 +14,7 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
     /// Where a blueprint was found, which decides how widely it is shared; see Note 1.
     /// </summary>
     [Serializable()]
-    public enum NWN2BlueprintLocationType { Global, Module, Campaign }; // Note 1
+    public enum NWN2BlueprintLocationType { Global, Module, Campaign, DataBIF }; // Note 1
 
     public interface INWN2Blueprint : OEIShared.IO.IOEISerializable, INWN2Template
     {

@@ -96,7 +96,7 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 						// Prefabs are loaded as NWN2Group. ConstructBlueprintFromEntry needs it to
 						// have a GFFStruct constructor and to implement INWN2Blueprint.
 						blueprintConstructorTypes[i] = typeof (NWN2Group);
-						resourceExtensions[i] = "pfb";
+						resourceExtensions[i] = "prefab";
 						break;
 					// Every enum value must have a case here. Adding a kind to NWN2ObjectType
 					// without a case makes every construction of a set throw.
@@ -321,7 +321,7 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 					return NWN2ObjectType.Environment;
 				case "pfx":
 					return NWN2ObjectType.PlacedEffect;
-				case "pfb":
+				case "prefab":
 					return NWN2ObjectType.Prefab;
 				default:
 					throw new Exception("Unrecognized Blueprint Type");
@@ -366,7 +366,7 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 					return this.EnvironmentObjects;
 				case "pfx":
 					return PlacedEffects;
-				case "pfb":
+				case "prefab":
 					return Prefabs;
 				default:
 					throw new Exception("Unrecognized Blueprint Type: " + sResourceType);

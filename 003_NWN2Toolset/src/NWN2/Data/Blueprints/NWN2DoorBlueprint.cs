@@ -9,7 +9,6 @@ using OEIShared.Utils;
 
 using OEILocalization;
 
-using NWN2Toolset.NWN2.Data.Toolsets;
 using NWN2Toolset.NWN2.Data.Templates;
 
 using Microsoft.DirectX;

@@ -9,17 +9,10 @@ using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data.Campaign;
 using Microsoft.DirectX;
-using OEIShared.UI.WinForms;
-using OEIResourceInterface;
-using OEIShared.Fonts;
+using ManagedResourceInterface;
 using OEILocalization;
-using NWN2Toolset.NWN2.Data.Scripts;
 using NWN2Toolset.NWN2.Data;
-using NWN2Toolset.NWN2.IO.Neverwinter;
 using NWN2Toolset.NWN2.Views;
-using NWN2Toolset.NWN2.Views.Blueprints;
-using NWN2Toolset.NWN2.Views.Conversations;
-using NWN2Toolset.NWN2.Views.KingmakerJournal;
 
 namespace NWN2Toolset.NWN2.Data.Blueprints
 {
@@ -46,6 +39,16 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
         /// Filled once by Initialize and kept for later reloads.
         /// </summary>
         ResourceRepositoryCollection m_objGlobalRepositories = new ResourceRepositoryCollection();
+
+        /// <summary>
+        /// The 2DA tables and columns the item properties look their rows up in.
+        /// </summary>
+        public static readonly OEIShared.IO.TwoDA.TwoDAReference BaseItemsManager = new OEIShared.IO.TwoDA.TwoDAReference("baseitems", "Name", true);
+        public static readonly OEIShared.IO.TwoDA.TwoDAReference ItemIconsManager = new OEIShared.IO.TwoDA.TwoDAReference("nwn2_icons", "ICON", false);
+        public static readonly OEIShared.IO.TwoDA.TwoDAReference ArmorRulesMaterialManager = new OEIShared.IO.TwoDA.TwoDAReference("armorrulestats", "Label", true);
+        public static readonly OEIShared.IO.TwoDA.TwoDAReference ContainerWindowManager = new OEIShared.IO.TwoDA.TwoDAReference("container_ui_ids", "Type", false);
+        public static readonly OEIShared.IO.TwoDA.TwoDAReference ContainerRuleManager = new OEIShared.IO.TwoDA.TwoDAReference("container_preference", "Label", true);
+        public static readonly OEIShared.IO.TwoDA.TwoDAReference GMaterialTypeManager = new OEIShared.IO.TwoDA.TwoDAReference("gmaterial", "Label", true);
         /// <summary>
         /// Class constructor.
         /// </summary>

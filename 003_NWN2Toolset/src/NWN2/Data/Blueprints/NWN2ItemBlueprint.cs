@@ -5,12 +5,10 @@ using System.Drawing.Design;
 
 using OEIShared.IO;
 using OEIShared.IO.GFF;
-using OEIShared.Strings;
 using OEIShared.Utils;
 using OEILocalization;
 
 using NWN2Toolset.NWN2.Data.Templates;
-using NWN2Toolset.NWN2.UI.Converters;
 
 namespace NWN2Toolset.NWN2.Data.Blueprints
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using OEIShared.IO;
 using OEIShared.IO.GFF;
 using OEIShared.Utils;
-using OEIShared.IO.UTC;
 using OEILocalization;
 using NWN2Toolset.NWN2.Data.Templates;
 

@@ -8,14 +8,11 @@ using Microsoft.DirectX;
 using OEIShared.UI;
 
 using OEIShared.IO;
-using OEIShared.IO.PatchData;
 using OEIShared.IO.GFF;
 using OEIShared.Utils;
-using OEIShared.Utils.PathFinding;
 
 using OEILocalization;
 
-using NWN2Toolset.NWN2.Data.Toolsets;
 using NWN2Toolset.NWN2.Data.Templates;
 
 

@@ -550,7 +550,7 @@ namespace NWN2Toolset.NWN2.Data.Campaign
 		{
 			if ( m_Repository == null )
 			{
-				throw new Exception( Resources.NWN2ToolsetResourceManager.GetString( "ExceptionMessage20" ) );
+				throw new Exception( NWN2ToolsetResources.ResourceManager.GetString( "ExceptionMessage20" ) );
 			}
 
 			this.OEIUnserialize( Path.Combine( m_Repository.DirectoryName, CampaignFileName ) );
@@ -563,7 +563,7 @@ namespace NWN2Toolset.NWN2.Data.Campaign
 		{
 			if ( m_Repository == null )
 			{
-				throw new Exception( Resources.NWN2ToolsetResourceManager.GetString( "ExceptionMessage20" ) );
+				throw new Exception( NWN2ToolsetResources.ResourceManager.GetString( "ExceptionMessage20" ) );
 			}
 
 			this.OEISerialize( Path.Combine( m_Repository.DirectoryName, CampaignFileName ) );

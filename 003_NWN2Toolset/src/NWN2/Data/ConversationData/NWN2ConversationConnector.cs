@@ -167,7 +167,7 @@ namespace NWN2Toolset.NWN2.Data.ConversationData
             {
                 if (m_cLine != null)
                 {
-                    return m_cLine.Animation;
+                    return (NWN2_ConversationAnimType)m_cLine.Animation;
                 }
                 // With no line attached, reads fall back to fixed defaults and writes are dropped;
                 // the same holds for the forwarding properties below.
@@ -177,7 +177,7 @@ namespace NWN2Toolset.NWN2.Data.ConversationData
             {
                 if (m_cLine != null)
                 {
-                    m_cLine.Animation = value;
+                    m_cLine.Animation = (NWN2_AnimType)value;
                 }
             }
         }

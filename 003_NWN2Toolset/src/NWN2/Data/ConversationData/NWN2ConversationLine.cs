@@ -16,8 +16,6 @@ using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Data.TypedCollections;
-using NWN2Toolset.NWN2.Data.TagEffect;
-using NWN2Toolset.NWN2.Data.Creator.ObjectCreation;
 
 using ManagedElectron;
 

@@ -334,14 +334,14 @@ namespace NWN2Toolset.NWN2.Data.ConversationData
 			{
 				// Starting connectors are fixed with true before the general pass; they are also
 				// in m_cAllConnectors, so they are fixed a second time with false.
-				connector.FixupRelationship( true );
+				connector.FixUpMQNParents( true );
 			}
 
 			// Relationships are fixed only after every connector has a line, because
-			// FixupRelationship may follow a connector to its line and that line's children.
+			// FixUpMQNParents may follow a connector to its line and that line's children.
 			foreach ( NWN2ConversationConnector connector in m_cAllConnectors )
 			{
-				connector.FixupRelationship( false );
+				connector.FixUpMQNParents( false );
 			}
 
 			#endregion

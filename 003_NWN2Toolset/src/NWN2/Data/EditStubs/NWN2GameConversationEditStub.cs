@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using OEIShared.UI.Design;
 
 namespace NWN2Toolset.NWN2.Data.EditStubs
 {

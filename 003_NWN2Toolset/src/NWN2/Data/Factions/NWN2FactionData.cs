@@ -3,18 +3,15 @@ using System.ComponentModel;
 using System.IO;
 
 using Demeanor;
-using Demeanor.ManagedElectron;
+using ManagedElectron;
 
 using OEIShared.Utils;
 using OEIShared.IO;
 using OEIShared.IO.GFF;
-using OEIShared.IO.BWScript;
 using OEIShared.IO.TwoDA;
 using NWN2Toolset.NWN2.IO;
-using NWN2Toolset.NWN2.ToolInterfaces;
 
 using NWN2Toolset.NWN2.Data.Templates;
-using NWN2Toolset.NWN2.Data.BlueprintData;
 using NWN2Toolset.NWN2.Views;
 
 namespace NWN2Toolset.NWN2.Data.Factions

@@ -4,9 +4,7 @@ namespace NWN2Toolset.NWN2.Data.Gruffy
     using System.Security.Permissions;
     using Microsoft.DirectX;
     using NWN2Toolset.NWN2.Data.Instances;
-    using NWN2Toolset.NWN2.Data.Location;
     using NWN2Toolset.NWN2.Data.Templates;
-    using NWN2Toolset.NWN2.Data.WalkMeshes;
     using OEIShared.IO;
     using OEIShared.IO.GFF;
     using OEIShared.Utils;

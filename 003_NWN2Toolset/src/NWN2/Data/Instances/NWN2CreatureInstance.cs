@@ -113,8 +113,8 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			{
 				return differences;
 			}
-			CommonUtils.ReflectionPropertyEquals(primaryData, blueprint.primaryData, ref differences);
-			CommonUtils.ReflectionPropertyEquals(secondaryData, blueprint.secondaryData, ref differences);
+			CommonUtils.ReflectionPropertyEquals(CreatureOnlyProperties, blueprint.CreatureOnlyProperties, ref differences);
+			CommonUtils.ReflectionPropertyEquals(ObjectOnlyBasicProperties, blueprint.ObjectOnlyBasicProperties, ref differences);
 			return differences;
 		}
 

@@ -107,9 +107,9 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			if (bpBlah == null)
 				return alList;
 
-			CommonUtils.ReflectionPropertyEquals( this.m_oNWN2DoorTemplateData, bpBlah.m_oNWN2DoorTemplateData, ref alList );
-			CommonUtils.ReflectionPropertyEquals( this.m_oNWN2LockTemplateData, bpBlah.m_oNWN2LockTemplateData, ref alList );
-			CommonUtils.ReflectionPropertyEquals( this.m_oNWN2TrapTemplateData, bpBlah.m_oNWN2TrapTemplateData, ref alList );
+			CommonUtils.ReflectionPropertyEquals( this.m_cDoorTemplateData, bpBlah.m_cDoorTemplateData, ref alList );
+			CommonUtils.ReflectionPropertyEquals( this.m_cSituatedTemplateData, bpBlah.m_cSituatedTemplateData, ref alList );
+			CommonUtils.ReflectionPropertyEquals( this.m_cBaseTemplateData, bpBlah.m_cBaseTemplateData, ref alList );
 
 
 			return alList;
@@ -629,7 +629,7 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			base.SaveEverythingIntoGFFStruct(cStruct, bIsBlueprint);
 
 			m_oNWN2InstanceData.SaveEverythingIntoGFFStruct(cStruct, bIsBlueprint);
-			m_oSituatedInstanceData.SaveIntoGFFStruct(cStruct, bIsBlueprint);
+			m_oSituatedInstanceData.SaveIntoGFFStruct(cStruct, bIsBlueprint, "XPosition", "YPosition", "ZPosition", true);
             m_oHookableInstanceData.SaveEverythingIntoGFFStruct(cStruct, bIsBlueprint);
 		}
 
@@ -638,7 +638,7 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			base.LoadEverythingFromGFFStruct(cStruct, bIsBlueprint);
 
 			m_oNWN2InstanceData.LoadEverythingFromGFFStruct(cStruct, bIsBlueprint, ResourceType);
-			m_oSituatedInstanceData.LoadFromGFFStruct(cStruct, bIsBlueprint);
+			m_oSituatedInstanceData.LoadFromGFFStruct(cStruct, bIsBlueprint, "XPosition", "YPosition", "ZPosition", true);
 			m_oHookableInstanceData.LoadEverythingFromGFFStruct(cStruct, bIsBlueprint, ResourceType);
 
 			// When enabled, keeps the loaded struct for inspection.

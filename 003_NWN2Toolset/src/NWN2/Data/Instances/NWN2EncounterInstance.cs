@@ -174,8 +174,8 @@ namespace NWN2Toolset.NWN2.Data.Instances
 
 			// Only the encounter and template data are compared; position, lock flags, geometry
 			// and spawn points of the instance are never reported.
-			CommonUtils.ReflectionPropertyEquals( m_cEncounterData, temp.m_cEncounterData, ref arrDiffs );
-			CommonUtils.ReflectionPropertyEquals( m_cTemplateData, temp.m_cTemplateData, ref arrDiffs );
+			CommonUtils.ReflectionPropertyEquals( m_EncounterData, temp.m_EncounterData, ref arrDiffs );
+			CommonUtils.ReflectionPropertyEquals( m_ObjectData, temp.m_ObjectData, ref arrDiffs );
 
 			return arrDiffs;
 		}

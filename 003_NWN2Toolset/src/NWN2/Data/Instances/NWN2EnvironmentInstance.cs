@@ -262,8 +262,8 @@ namespace NWN2Toolset.NWN2.Data.Instances
 				return alProperty;
 			}
 
-			CommonUtils.ReflectionPropertyEquals(this.ts, cMyBlueprint.ts, ref alProperty);
-			CommonUtils.ReflectionPropertyEquals(this.tr, cMyBlueprint.tr, ref alProperty);
+			CommonUtils.ReflectionPropertyEquals(this.m_nwn2EnvironmentData, cMyBlueprint.m_nwn2EnvironmentData, ref alProperty);
+			CommonUtils.ReflectionPropertyEquals(this.m_objectTemplateData, cMyBlueprint.m_objectTemplateData, ref alProperty);
 
 			return alProperty;
 		}

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using OEIShared.Utils;
 using OEIShared.IO;
-using OEIShared.IO.PLT;
-using OEIShared.IO.TGA;
 using OEIShared.IO.GFF;
 using OEIShared.UI;
 using OEIShared.IO.TwoDA;
@@ -282,8 +280,8 @@ namespace NWN2Toolset.NWN2.Data.Instances
 				return aDifferences;
 			}
 
-			CommonUtils.ReflectionPropertyEquals(TemplateProperties, cBasedOn.TemplateProperties, ref aDifferences );
-			CommonUtils.ReflectionPropertyEquals(LightObjectData, cBasedOn.LightObjectData, ref aDifferences );
+			CommonUtils.ReflectionPropertyEquals(m_objectData, cBasedOn.m_objectData, ref aDifferences );
+			CommonUtils.ReflectionPropertyEquals(m_rawData, cBasedOn.m_rawData, ref aDifferences );
 			return aDifferences;
 		}
 

@@ -7,13 +7,11 @@ using Microsoft.DirectX;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Data.TypedCollections;
-using NWN2Toolset.NWN2.Floaters;
 using NWN2Toolset.NWN2.Groups;
 using NWN2Toolset.NWN2.NetDisplay;
 using NWN2Toolset.NWN2.Views;
 using OEILocalization;
 using OEIShared.IO;
-using OEIShared.IO.BIF;
 using OEIShared.IO.GFF;
 using OEIShared.IO.MDB;
 using OEIShared.IO.TwoDA;
@@ -217,9 +215,9 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			{
 				return aReturn;
 			}
-			CommonUtils.ReflectionPropertyEquals(this.m_TemplateData, aBP.m_TemplateData, ref aReturn );
-			CommonUtils.ReflectionPropertyEquals(this.m_PlaceableData, aBP.m_PlaceableData, ref aReturn );
-			CommonUtils.ReflectionPropertyEquals(this.m_HookPointData, aBP.m_HookPointData, ref aReturn );
+			CommonUtils.ReflectionPropertyEquals(this._objectData, aBP._objectData, ref aReturn );
+			CommonUtils.ReflectionPropertyEquals(this._placeableData, aBP._placeableData, ref aReturn );
+			CommonUtils.ReflectionPropertyEquals(this._situatedData, aBP._situatedData, ref aReturn );
 			
 			return aReturn;
 		}

@@ -114,8 +114,8 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			if( castBlueprint == null )
 				return differences;
 
-			CommonUtils.ReflectionPropertyEquals( base.m_PlacedEffectData, castBlueprint.m_PlacedEffectData, ref differences );
-			CommonUtils.ReflectionPropertyEquals( base.m_TemplateData, castBlueprint.m_TemplateData, ref differences );
+			CommonUtils.ReflectionPropertyEquals( base.m_cNWN2PlacedEffectTemplateData, castBlueprint.m_cNWN2PlacedEffectTemplateData, ref differences );
+			CommonUtils.ReflectionPropertyEquals( base.m_cNWN2ObjectTemplateData, castBlueprint.m_cNWN2ObjectTemplateData, ref differences );
 
 			return differences;
 		}

@@ -10,18 +10,14 @@ using OEIShared.IO.GFF;
 using OEIShared.Utils;
 using OEIShared.OEIMath;
 
-using NWN2Toolset.IRenderer2;
-using NWN2Toolset.IRenderer2.ModelNodes;
+using IRenderer;
 using NWN2Toolset.NWN2.Data;
-using NWN2Toolset.NWN2.Data.TemplateFiles;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Views;
-using NWN2Toolset.IRenderer2.TMI;
 
 using OEILocalization;
 
 using NWN2Toolset.NWN2.Data.Blueprints;
-using NWN2Toolset.NWN2.Data.SoundSets;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Groups;
 
@@ -147,8 +143,8 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			{
 				// Each reflection pass adds the properties that differ to rList; a blueprint of
 				// another type yields an empty list.
-				CommonUtils.ReflectionPropertyEquals(base.m_SoundData, cSoundTemplate.m_SoundData, ref rList);
-				CommonUtils.ReflectionPropertyEquals(base.m_TemplateData, cSoundTemplate.m_TemplateData, ref rList);
+				CommonUtils.ReflectionPropertyEquals(base.m_cNWN2SoundTemplateData, cSoundTemplate.m_cNWN2SoundTemplateData, ref rList);
+				CommonUtils.ReflectionPropertyEquals(base.m_cNWN2ObjectTemplateData, cSoundTemplate.m_cNWN2ObjectTemplateData, ref rList);
 			}
 
 			return rList;

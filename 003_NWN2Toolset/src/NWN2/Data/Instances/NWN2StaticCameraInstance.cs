@@ -2,13 +2,11 @@ using System;
 
 using OEIShared.IO;
 using OEIShared.IO.GFF;
-using OEIShared.StaticInitialization;
-using OEIShared.TLK;
+using OEIShared.IO.TalkTable;
 using OEIShared.UI;
 using OEIShared.Utils;
 using OEILocalization;
 using OEIShared.OEIMath;
-using OEIShared.Strings;
 
 using Microsoft.VisualC;
 using Microsoft.DirectX;

@@ -106,8 +106,8 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			if(cStoreBlueprint == null)
 				return cList;
 
-			CommonUtils.ReflectionPropertyEquals(base.m_cLocalizedName, cStoreBlueprint.m_cLocalizedName, ref cList);
-			CommonUtils.ReflectionPropertyEquals(base.m_sTag, cStoreBlueprint.m_sTag, ref cList);
+			CommonUtils.ReflectionPropertyEquals(base.m_CoreData, cStoreBlueprint.m_CoreData, ref cList);
+			CommonUtils.ReflectionPropertyEquals(base.m_StoreTemplateData, cStoreBlueprint.m_StoreTemplateData, ref cList);
 			return cList;
 		}
 		#endregion INWN2Instance Members

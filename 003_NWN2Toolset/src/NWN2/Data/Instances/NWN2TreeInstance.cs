@@ -15,15 +15,12 @@ using OEIShared.IO;
 using OEIShared.IO.GFF;
 using OEIShared.Utils;
 using OEIShared.OEIMath;
-using OEIShared.EntityRendering;
 using OEIShared.RenderEngine;
 
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data.Templates;
-using NWN2Toolset.NWN2.Rendering;
 using NWN2Toolset.NWN2.Groups;
-using NWN2Toolset.NWN2.Types;
 
 namespace NWN2Toolset.NWN2.Data.Instances
 {
@@ -160,8 +157,8 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			if ( newBlueprint == null )
 				return diffs;
 
-			CommonUtils.ReflectionPropertyEquals( m_treeData, newBlueprint.m_treeData, ref diffs );
-			CommonUtils.ReflectionPropertyEquals( m_templateData, newBlueprint.m_templateData, ref diffs );
+			CommonUtils.ReflectionPropertyEquals( m_cTreeTemplateData, newBlueprint.m_cTreeTemplateData, ref diffs );
+			CommonUtils.ReflectionPropertyEquals( m_cObjectTemplateData, newBlueprint.m_cObjectTemplateData, ref diffs );
 			
 			return diffs;
 		}

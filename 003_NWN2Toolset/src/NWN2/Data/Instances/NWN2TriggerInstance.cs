@@ -132,8 +132,8 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			{
 				return arrayLists;
 			}
-			CommonUtils.ReflectionPropertyEquals(base.m_triggerData, nWN2TriggerBlueprint.m_triggerData, ref arrayLists);
-			CommonUtils.ReflectionPropertyEquals(base.m_commonData, nWN2TriggerBlueprint.m_commonData, ref arrayLists);
+			CommonUtils.ReflectionPropertyEquals(base.m_cTriggerData, nWN2TriggerBlueprint.m_cTriggerData, ref arrayLists);
+			CommonUtils.ReflectionPropertyEquals(base.m_cBaseObjectData, nWN2TriggerBlueprint.m_cBaseObjectData, ref arrayLists);
 			return arrayLists;
 		}
 

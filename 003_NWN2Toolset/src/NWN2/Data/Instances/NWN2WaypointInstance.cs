@@ -22,7 +22,7 @@ namespace NWN2Toolset.NWN2.Data.Instances
     /// A single instance of an area waypoint
     /// </summary>
     [Serializable()]
-    public class NWN2WaypointInstance : NWN2WaypointTemplate, INWN2SituatedInstance
+    public class NWN2WaypointInstance : NWN2WaypointTemplate, INWN2Instance, INWN2SituatedInstance
     {
         /// <summary>
         /// Used to parse waypoint sequence names into their base sequence name and number

@@ -14,6 +14,10 @@ namespace NWN2Toolset.NWN2.Data.Journal
 	/// </summary>
 	public class NWN2Journal : IOEISerializable, INWN2Exportable, IRunOnSerializationClone
 	{
+		public const string JOURNAL_GOLD_FIELD_NAME = "module";
+		public const string JOURNAL_FILE_EXTENSION = "jrl";
+		public const string JOURNAL_GFF_FILENAME = JOURNAL_GOLD_FIELD_NAME + "." + JOURNAL_FILE_EXTENSION;
+
 		/// <summary>
 		/// Backing resource. It is required by the parameterless serialize methods and is reported
 		/// as the only export resource.

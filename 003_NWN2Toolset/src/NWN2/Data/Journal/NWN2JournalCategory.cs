@@ -79,7 +79,7 @@ namespace NWN2Toolset.NWN2.Data.Journal
 			// The collection is assumed to hold only entries. Any other value gives null here, and
 			// the next line throws.
 			NWN2JournalEntry cEntry = value as NWN2JournalEntry;
-			cEntry.SetCategory(this);
+			cEntry.ParentCategory = this;
 		}
 
 		/// <summary>
@@ -112,7 +112,7 @@ namespace NWN2Toolset.NWN2.Data.Journal
 				NWN2JournalEntry cEntry		= NWN2JournalEntry.CreateFromStruct(cEntryStruct);
                 // This sets the category explicitly as well as through the Inserted handler. The
                 // handler subscribed in the constructor also fires on the Add below.
-                cEntry.SetCategory(cJournalCategory);
+                cEntry.ParentCategory = cJournalCategory;
 				cJournalCategory.m_cEntries.Add(cEntry);
 			}
 

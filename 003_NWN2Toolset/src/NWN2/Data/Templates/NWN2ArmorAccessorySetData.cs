@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using OEIShared.IO.GFF;
 using OEIShared.IO.TwoDA;
 using OEIShared.Utils;
-using NWN2Toolset.NWN2.Data.TypedDataTables;
 using Demeanor;
 
 
@@ -41,7 +40,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
         /// InitCtorData runs again.
         /// </summary>
         [NonSerialized]
-        private System.EventHandler<Data.Instances.AppearanceChangeEventArgs> mAppearanceChangeRouter;
+        private System.EventHandler<Data.Templates.AppearanceChangeEventArgs> mAppearanceChangeRouter;
         #endregion
 
         #region Public functions
@@ -57,12 +56,12 @@ namespace NWN2Toolset.NWN2.Data.Templates
         /// </summary>
         public void InitCtorData()
         {
-            mArmorChest.Changed += new EventHandler<Data.Instances.AppearanceChangeEventArgs>(ChildModelChanged);
-            mArmorHelm.Changed += new EventHandler<Data.Instances.AppearanceChangeEventArgs>(ChildModelChanged);
-            mArmorBoots.Changed += new EventHandler<Data.Instances.AppearanceChangeEventArgs>(ChildModelChanged); 
-            mArmorGloves.Changed += new EventHandler<Data.Instances.AppearanceChangeEventArgs>(ChildModelChanged); 
-            mArmorBelt.Changed += new EventHandler<Data.Instances.AppearanceChangeEventArgs>(ChildModelChanged); 
-            mArmorCloak.Changed += new EventHandler<Data.Instances.AppearanceChangeEventArgs>(ChildModelChanged);
+            mArmorChest.Changed += new EventHandler<Data.Templates.AppearanceChangeEventArgs>(ChildModelChanged);
+            mArmorHelm.Changed += new EventHandler<Data.Templates.AppearanceChangeEventArgs>(ChildModelChanged);
+            mArmorBoots.Changed += new EventHandler<Data.Templates.AppearanceChangeEventArgs>(ChildModelChanged); 
+            mArmorGloves.Changed += new EventHandler<Data.Templates.AppearanceChangeEventArgs>(ChildModelChanged); 
+            mArmorBelt.Changed += new EventHandler<Data.Templates.AppearanceChangeEventArgs>(ChildModelChanged); 
+            mArmorCloak.Changed += new EventHandler<Data.Templates.AppearanceChangeEventArgs>(ChildModelChanged);
         }
 
         public void LoadFromStruct(GFFStruct cStruct)
@@ -166,7 +165,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
                 AttachChildCallbacks( mArmorChest );
 
                 if ( Changed != null )
-                        Changed( this, new Data.Instances.AppearanceChangeEventArgs(Data.Instances.AppearanceChangeType.All) );
+                        Changed( this, new Data.Templates.AppearanceChangeEventArgs(Data.Templates.AppearanceChangeType.All) );
             }
         }
 
@@ -187,7 +186,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
                 AttachChildCallbacks( mArmorHelm );
 
                 if ( Changed != null )
-                        Changed( this, new Data.Instances.AppearanceChangeEventArgs(Data.Instances.AppearanceChangeType.All) );
+                        Changed( this, new Data.Templates.AppearanceChangeEventArgs(Data.Templates.AppearanceChangeType.All) );
             }
         }
 
@@ -207,7 +206,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
                 AttachChildCallbacks( mArmorBoots );
 
                 if ( Changed != null )
-                        Changed( this, new Data.Instances.AppearanceChangeEventArgs(Data.Instances.AppearanceChangeType.All) );
+                        Changed( this, new Data.Templates.AppearanceChangeEventArgs(Data.Templates.AppearanceChangeType.All) );
             }
         }
 
@@ -227,7 +226,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
                 AttachChildCallbacks( mArmorGloves );
 
                 if ( Changed != null )
-                        Changed( this, new Data.Instances.AppearanceChangeEventArgs(Data.Instances.AppearanceChangeType.All) );
+                        Changed( this, new Data.Templates.AppearanceChangeEventArgs(Data.Templates.AppearanceChangeType.All) );
             }
         }
 
@@ -247,7 +246,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
                 AttachChildCallbacks( mArmorBelt );
 
                 if ( Changed != null )
-                        Changed( this, new Data.Instances.AppearanceChangeEventArgs(Data.Instances.AppearanceChangeType.All) );
+                        Changed( this, new Data.Templates.AppearanceChangeEventArgs(Data.Templates.AppearanceChangeType.All) );
             }
         }
 
@@ -267,7 +266,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
                 AttachChildCallbacks( mArmorCloak );
 
                 if ( Changed != null )
-                        Changed( this, new Data.Instances.AppearanceChangeEventArgs(Data.Instances.AppearanceChangeType.All) );
+                        Changed( this, new Data.Templates.AppearanceChangeEventArgs(Data.Templates.AppearanceChangeType.All) );
             }
         }
 
@@ -275,7 +274,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
         /// A settable delegate rather than an event, so assigning here replaces every existing
         /// subscriber.
         /// </summary>
-        public EventHandler<Data.Instances.AppearanceChangeEventArgs> Changed
+        public EventHandler<Data.Templates.AppearanceChangeEventArgs> Changed
         {
             get { return mAppearanceChangeRouter; }
             set { mAppearanceChangeRouter = value; }
@@ -288,17 +287,17 @@ namespace NWN2Toolset.NWN2.Data.Templates
 
         void AttachChildCallbacks(INWN2ArmorPiece val)
         {
-            val.Changed += new EventHandler<Data.Instances.AppearanceChangeEventArgs>(ChildModelChanged);
+            val.Changed += new EventHandler<Data.Templates.AppearanceChangeEventArgs>(ChildModelChanged);
         }
 
         void DetachChildCallbacks(INWN2ArmorPiece val)
         {
             // Removal works with a new delegate because delegates to the same method on the same
             // target compare equal.
-            val.Changed -= new EventHandler<Data.Instances.AppearanceChangeEventArgs>(ChildModelChanged);
+            val.Changed -= new EventHandler<Data.Templates.AppearanceChangeEventArgs>(ChildModelChanged);
         }
 
-        void ChildModelChanged(object sender, Data.Instances.AppearanceChangeEventArgs e)
+        void ChildModelChanged(object sender, Data.Templates.AppearanceChangeEventArgs e)
         {
             // The original sender, the child piece, is passed on instead of this set, so handlers
             // can tell which piece changed.

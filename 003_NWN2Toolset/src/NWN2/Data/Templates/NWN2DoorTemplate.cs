@@ -229,7 +229,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 			get
 			{
 				// This is a constant lookup. The template's own data is not consulted.
-				return BWResourceTypes.GetResourceType( "ifo" );
+				return BWResourceTypes.GetResourceType( "utd" );
 			}
 		}
 

@@ -7,14 +7,11 @@ using OEIShared.IO.GFF;
 using OEIShared;
 using OEIShared.OEIMath;
 using OEIShared.UI;
-using OEIShared.UI.PropertyGridHandler;
 using Microsoft.DirectX;
 using OEIShared.IO;
 using DirectX = Microsoft.DirectX;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
-using OEIShared.IO.Parsing;
-using OEIShared.Win32;
 using NWN2Toolset.NWN2.Data.Instances;
 
 namespace NWN2Toolset.NWN2.Data.Templates

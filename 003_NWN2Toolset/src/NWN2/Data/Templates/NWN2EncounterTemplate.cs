@@ -7,7 +7,6 @@ using System;
 using NWN2Toolset.NWN2.UI;
 using System.Drawing.Design;
 using NWN2Toolset.NWN2.Data.Blueprints;
-using NWN2Toolset.NWN2.Data.VersionControl;
 using NWN2Toolset.NWN2.Data.TypedCollections;
 
 namespace NWN2Toolset.NWN2.Data.Templates
@@ -82,8 +81,8 @@ namespace NWN2Toolset.NWN2.Data.Templates
 		/// </summary>
 		public virtual void LoadEverythingFromGFFStruct(GFFStruct cStruct, bool bIsBlueprint)
 		{
-			// ResourceType is always the "git" type for encounters, so the object data is loaded
-			// as an instance-style resource even when bIsBlueprint is true.
+			// ResourceType is always the "ute" type for encounters, whether or not bIsBlueprint is
+			// true.
 			m_ObjectData.LoadFromGFFStruct(cStruct, bIsBlueprint, ResourceType, NWN2Constants.StructID_Encounter);
 			m_EncounterData.LoadFromGFFStruct(cStruct, bIsBlueprint);
 		}
@@ -210,7 +209,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 		[Browsable(false)]
 		public ushort ResourceType
 		{
-			get { return BWResourceTypes.GetResourceType("git"); }
+			get { return BWResourceTypes.GetResourceType("ute"); }
 		}
 
 		

@@ -7,7 +7,6 @@ using OEIShared.IO.GFF;
 using OEIShared.IO.TwoDA;
 using OEIShared.Utils;
 using NWN2Toolset.NWN2.Data.TypedCollections;
-using NWN2Toolset.NWN2.Data.InstanceData;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data.Blueprints;
 

@@ -202,9 +202,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 		[Browsable(false)]
 		public UInt16 ResourceType
 		{
-			// Reports the area resource type, so loads that pass ResourceType read the sub-blocks
-			// as area data.
-			get { return BWResourceTypes.GetResourceType("are"); }
+			get { return BWResourceTypes.GetResourceType("env"); }
 		}
 
 		[OEICategoryAttribute(typeof(NWN2ToolsetResourceDummy), "Basics")]

@@ -25,6 +25,14 @@ namespace NWN2Toolset.NWN2.Data.Templates
 		}
 
 		/// <summary>
+		/// Constructor used with two further arguments, which carry nothing the export reads.
+		/// </summary>
+		public NWN2ExportablePropertyAttribute(NWN2ExportablePropertyType eType, object oUnused1, object oUnused2)
+			: this(eType)
+		{
+		}
+
+		/// <summary>
 		/// Type of the export.
 		/// </summary>
 		public NWN2ExportablePropertyType PropertyType

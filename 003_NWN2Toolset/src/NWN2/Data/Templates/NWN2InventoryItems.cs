@@ -5,13 +5,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using NWN2Toolset.NWN2.Data.Instances;
-using NWN2Toolset.NWN2.Data.Collision;
 using NWN2Toolset.NWN2.UI;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using OEIShared.IO;
 using OEIShared.IO.GFF;
 using NWN2Toolset.NWN2.Views;
-using NWN2Toolset.NWN2.Data.InstanceData;
 using OEILocalization;
 
 namespace NWN2Toolset.NWN2.Data.Templates

@@ -1,4 +1,3 @@
-using NWN2Toolset.NWN2.Types;
 using OEIShared.IO;
 using OEIShared.IO.GFF;
 using OEIShared.IO.TwoDA;

@@ -9,6 +9,7 @@ using OEIShared.Utils;
 using OEILocalization;
 
 using NWN2Toolset.NWN2.Views;
+using NWN2Toolset.NWN2.Data.Blueprints;
 
 namespace NWN2Toolset.NWN2.Data.Templates
 {

@@ -12,6 +12,8 @@ namespace NWN2Toolset.NWN2.Data.Templates
 	[Serializable]
 	public class NWN2ObjectTemplateData
 	{
+		public static readonly string s_FIELD_modeldata = "LocalizedName";
+
 		public OEIExoLocString LocalizedName = new OEIExoLocString();
 		public OEIExoLocString LocalizedDescription = new OEIExoLocString();
 		public string Tag = string.Empty;

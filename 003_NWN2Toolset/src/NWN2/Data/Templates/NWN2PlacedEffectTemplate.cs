@@ -11,7 +11,6 @@ using OEIShared.Utils;
 
 using NWN2Toolset.Data;
 using NWN2Toolset.NWN2.Data.Instances;
-using NWN2Toolset.NWN2.Data.Instances.GIT;
 using NWN2Toolset.NWN2.Data.TypedCollections;
 
 using OEILocalization;
@@ -150,9 +149,9 @@ namespace NWN2Toolset.NWN2.Data.Templates
 		[ Browsable( false ) ]
 		public ushort ResourceType
 		{
-			// The type is always UTE, and it is passed to the load so the shared data is read as
+			// The type is always PFX, and it is passed to the load so the shared data is read as
 			// this type.
-			get{return BWResourceTypes.GetResourceType("UTE");}
+			get{return BWResourceTypes.GetResourceType("PFX");}
 		}
 
 		[ OEICategoryAttribute(typeof(NWN2ToolsetResourceDummy), "Basics"),

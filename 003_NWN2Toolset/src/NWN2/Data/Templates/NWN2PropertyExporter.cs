@@ -8,7 +8,6 @@ using OEIShared.Utils;
 using System.Xml.Serialization;
 using OEIShared.IO;
 using OEIShared.IO.TwoDA;
-using NWN2Toolset.Types;
 using NWN2Toolset;
 using NWN2Toolset.NWN2.Views;
 using System.Windows.Forms;

@@ -5,7 +5,6 @@ using OEIShared.IO;
 using OEIShared.IO.GFF;
 using OEIShared.IO.TwoDA;
 using OEIShared.Utils;
-using OEIShared.Win32;
 using OEIShared.OEIMath;
 using OEILocalization;
 using System.Windows.Forms;

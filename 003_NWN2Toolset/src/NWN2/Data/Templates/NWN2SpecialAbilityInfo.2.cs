@@ -10,24 +10,6 @@ using OEIShared.IO.TwoDA;
 namespace NWN2Toolset.NWN2.Data.Templates
 {
 	/// <summary>
-	/// Special ability: adds no fields to the spell-like ability base, so equality and saving are
-	/// all the base's.
-	/// </summary>
-	[Serializable]
-	public class NWN2SpecialAbilityInfo : NWN2SpellLikeAbilityInfo
-	{
-		public NWN2SpecialAbilityInfo()
-		{
-		}
-
-		public override string ToString()
-		{
-			return base.ToString();
-		}
-
-	}
-
-	/// <summary>
 	/// Remove by object goes through Equals, so it removes the first value-equal entry.
 	/// </summary>
 	[OEICollectionType(typeof(NWN2SpecialAbilityInfo))]

@@ -55,7 +55,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 		public static NWN2SpellInfo CreateFromStruct(GFFStruct cStruct)
 		{
 			NWN2SpellInfo cSpellInfo = new NWN2SpellInfo();
-			cSpellInfo.LoadStructFields(cStruct);
+			cSpellInfo.ExportToStruct(cStruct);
 
 			// Metamagic is stored in the field named "CasterLvl" as a byte; the save writes the
 			// same field, so both must change together.
@@ -69,7 +69,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 			GFFStruct cItemStruct = new GFFStruct();		
 			// Struct type 3 marks spell structs.
 			cItemStruct.StructType = 3;
-			SaveStructFields(cItemStruct);
+			AddFieldsToStruct(cItemStruct);
 			cItemStruct.Fields.Add(GFFField.CreateGFFField("CasterLvl", (byte)Metamagic));
 			return cItemStruct;
 		}

@@ -5,7 +5,6 @@ using OEIShared.IO.GFF;
 using OEIShared.Utils;
 using NWN2Toolset.Data;
 using NWN2Toolset.NWN2.Data.Templates;
-using OEIShared.Strings;
 using OEILocalization;
 using System.ComponentModel;
 

@@ -164,15 +164,15 @@ namespace NWN2Toolset.NWN2.Data.Templates
 			}
 		}
 		/// <summary>
-		/// Every tree template reports the "utp" resource type, and the file header extension is
-		/// derived from this value.
+		/// Every tree template reports the "utt-tree" resource type, and the file header extension
+		/// is derived from this value.
 		/// </summary>
 		[Browsable(false)]
 		public ushort ResourceType
 		{
 			get
 			{
-				return BWResourceTypes.GetResourceType("utp");
+				return BWResourceTypes.GetResourceType("utt-tree");
 			}
 		}
 		

@@ -20,7 +20,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
         public uint                 FactionID           = 0;
         public float                HighlightHeight     = 0.0f;
         public string               LinkedTo            = string.Empty;
-        public DoorTransitionType   LinkedToType        = DoorTransitionType.NwnSaveLocation;
+        public DoorTransitionType   LinkedToType        = DoorTransitionType.NoLink;
         public TwoDAReference       LoadScreen          = new TwoDAReference("loadscreens", "BMPResRef", true);
         public IResourceEntry       OnClick             = null;
         public IResourceEntry       OnDisarm            = null;
@@ -36,7 +36,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
         public bool                 TrapOneShot         = false;
         public bool                 PartyTransition     = false;
         public TwoDAReference       TrapType            = new TwoDAReference("traps", "pszTrapTexture", true);
-        public TriggerResultType    TriggerType         = TriggerResultType.NotAssigned;
+        public TriggerResultType    TriggerType         = TriggerResultType.Generic;
         public bool                 TrapRecoverable     = false;
 
         /// <summary>

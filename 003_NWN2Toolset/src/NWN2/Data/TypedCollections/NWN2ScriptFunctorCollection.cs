@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using OEIShared.Utils;
-using NWN2Toolset.NWN2.Data.ScriptFunctors;
 
 namespace NWN2Toolset.NWN2.Data.TypedCollections
 {

@@ -3,7 +3,6 @@ using GlacialComponents.Controls.GTLCommon;
 
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Views;
-using NWN2Toolset.NWN2.Data.TypedWrappers;
 
 using OEIShared.IO.TwoDA;
 using OEIShared.UI;

@@ -1,4 +1,3 @@
-using OEIShared.UI.PropertyTabs;
 using NWN2Toolset.NWN2.Views;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Templates;

@@ -8,7 +8,6 @@ using GlacialComponents.Controls;
 using GlacialComponents.Controls.GlacialTreeList;
 using System.Windows.Forms;
 using OEIShared.IO.TalkTable;
-using OEIShared.IO.GameFile;
 using OEIShared.IO.TwoDA;
 using OEIShared.Utils;
 using OEIShared.UI;

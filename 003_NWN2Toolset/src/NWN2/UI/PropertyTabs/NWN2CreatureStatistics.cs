@@ -5,10 +5,7 @@ using System.Xml.Serialization;
 using Demeanor;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Factions;
-using NWN2Toolset.NWN2.Data.Palette;
 using NWN2Toolset.NWN2.Data.Templates;
-using NWN2Toolset.NWN2.Filter;
-using NWN2Toolset.NWN2.Helper;
 using NWN2Toolset.NWN2.Rules;
 using NWN2Toolset.NWN2.Views;
 using OEIShared.UI;
@@ -1760,7 +1757,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 			if (Template == null)
 				return;
 
-			using( NWN2_CreatureStatsCore pStatsCore = Template.m_Stats.GetStatsCore() )
+			using( NWN2_CreatureStatsCore pStatsCore = Template.GetStatsCore() )
 			{
 				int newValue = 1;
 				if(bMax)
@@ -1788,7 +1785,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 			if( Template == null )
 				return;
 
-			using( NWN2_CreatureStatsCore pStatsCore = Template.m_Stats.GetStatsCore() )
+			using( NWN2_CreatureStatsCore pStatsCore = Template.GetStatsCore() )
 			{
 				int baseHit = Template.BaseHitPoints;
 				int statMod = pStatsCore.CalcHitPointModsFromStats();

@@ -529,7 +529,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
                             if (cat != null)
                             {
                                 ushort featID = (ushort)cat.Tag;
-                                NWN2RulesLib.Bool hasFeat = core.HasFeat(featID, NWN2RulesLib.FALSE);
+                                int hasFeat = core.HasFeat(featID, NWN2RulesLib.FALSE);
                                 bool selected = ( hasFeat == NWN2RulesLib.TRUE );
                                 cat.Checked = selected;
                             }

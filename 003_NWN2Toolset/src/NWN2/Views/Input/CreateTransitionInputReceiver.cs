@@ -6,13 +6,11 @@ using OEIShared.UI;
 using OEIShared.UI.Input;
 using OEIShared.IO.TwoDA;
 
-using NWN2Toolset.NWN2.Data.ModuleNodes;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data.TypedCollections;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.NetDisplay;
 using OEIShared.NetDisplay;
-using NWN2Toolset.NWN2.Views.Dialogs;
 using NWN2Toolset.NWN2.Data;
 
 namespace NWN2Toolset.NWN2.Views.Input

@@ -247,7 +247,7 @@ namespace NWN2Toolset.NWN2.Views.Input
 						//We found the hook, now attach it
 						INWN2HookableInstance cHookableOriginalObject = m_cFoundClickSelection.Tag as INWN2HookableInstance;
 						
-						INWN2HookableInstance cFoundHookableContainerIW = foundHookHelper.FoundHookPointContainer;
+						INWN2HookPointContainer cFoundHookableContainerIW = foundHookHelper.FoundHookPointContainer;
 						
 						NWN2TemplateUtils.AttachHookableInstanceToHookPointContainerAtPoint( cHookableOriginalObject,
 															foundHookHelper.FoundHookPointContainer,

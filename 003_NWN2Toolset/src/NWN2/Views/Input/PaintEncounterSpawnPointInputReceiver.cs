@@ -6,7 +6,6 @@ using OEIShared.Utils;
 using System.IO;
 using System.Windows.Forms;
 using OEIShared.NetDisplay;
-using NWN2Toolset.NWN2.Views.RenderEngineOptions;
 using NWN2Toolset.NWN2.Data;
 
 namespace NWN2Toolset.NWN2.Views.Input

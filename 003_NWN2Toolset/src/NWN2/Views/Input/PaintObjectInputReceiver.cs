@@ -13,7 +13,6 @@ using NWN2Toolset.NWN2.NetDisplay;
 using NWN2Toolset.NWN2.Data;
 using System.IO;
 using Microsoft.DirectX;
-using NWN2Toolset.NWN2.Views.DetailForms;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Groups;
 

@@ -8,7 +8,6 @@ using System.IO;
 using OEIShared.NetDisplay;
 using NWN2Toolset.NWN2.Views;
 using NWN2Toolset.NWN2.NetDisplay;
-using OEIShared.Graphics;
 
 
 

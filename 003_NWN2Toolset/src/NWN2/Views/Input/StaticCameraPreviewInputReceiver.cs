@@ -14,15 +14,12 @@ using OEIShared.Utils;
 
 using NWN2Toolset;
 using NWN2Toolset.NWN2;
-using NWN2Toolset.NWN2.Actions.Creator;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Data.TypedCollections;
-using NWN2Toolset.NWN2.Helpers.CreatorCursors;
 using NWN2Toolset.NWN2.NetDisplay;
 using NWN2Toolset.NWN2.Views;
-using ContextMenu = OEIShared.UI.ContextMenu;
 
 namespace NWN2Toolset.NWN2.Views.Input
 {

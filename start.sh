@@ -3,8 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/bin/NWN2Toolset"
 export MONO_IOMAP=all
-export NWN2_BASE_DIRECTORY="${NWN2_BASE_DIRECTORY:-$HOME/NWN2}"
-mkdir -p "$NWN2_BASE_DIRECTORY"
+# The install folder: NWN2_BASE_DIRECTORY when set, else this output folder, which holds the stand-in game data.
 if [ -n "${DISPLAY:-}" ]; then
 	exec mono NWN2Toolset.exe
 else

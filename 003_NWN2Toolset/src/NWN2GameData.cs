@@ -51,6 +51,7 @@ namespace NWN2Toolset
         None,       // Sandbox all plug-ins - they can't do much damage
         Obsidian,   // Sandbox third party plug-ins only - artists are trusted
         All,        // Always load all plug-ins - use at your own risk
+        Prohibited, // Load no plug-ins at all
     }
 
     /// <summary>

@@ -33,16 +33,18 @@ namespace OEIShared.UI
 	public class DirectInputWrapper
 	{
 		public static readonly DirectInputWrapper Instance = new DirectInputWrapper();
+		private IntPtr m_hWindow;
 
-		public void Initialize(Control cControl) { }
+		public void Initialize(Control cControl) { m_hWindow = cControl.Handle; }
 		public void Update() { }
 	}
 
 	public class Direct3DWrapper
 	{
 		public static readonly Direct3DWrapper Instance = new Direct3DWrapper();
+		private IntPtr m_hWindow;
 
-		public void Initialize(Control cControl) { }
+		public void Initialize(Control cControl) { m_hWindow = cControl.Handle; }
 	}
 
 	public class ElectronPanel : UserControl

@@ -3,6 +3,7 @@ using System;
 using System.Threading;
 using Microsoft.DirectX;
 using OEIShared.OEIMath;
+using OEIShared.Utils;
 using ManagedElectron;
 
 namespace OEIShared.NetDisplay

@@ -112,6 +112,11 @@ namespace QWhale.Editor
 			ScrollToCaret();
 		}
 
+		public void MoveTo(int iColumn, int iLine)
+		{
+			MoveTo(new Point(iColumn, iLine));
+		}
+
 		/// <summary>Remembers a position as a character index for RestorePosition.</summary>
 		public int StorePosition(Point cPosition)
 		{

@@ -29,7 +29,7 @@ namespace NWN2Toolset.Plugins
 		{
 			// When plugins are prohibited nothing is loaded, so the collection stays empty and the
 			// Load, Unload and Shutdown loops do nothing.
-			if (NWN2ToolsetPreferences.Instance.General.AllowPlugins == PluginSecurityPreference.None)
+			if (NWN2ToolsetPreferences.Instance.General.AllowPlugins == PluginSecurityPreference.Prohibited)
 			{
 				return;
 			}

@@ -49,7 +49,7 @@ namespace OEIShared.Downloader
 
 		public DownloadServer getServerById(string sId)
 		{
-			return m_cServers.Find(delegate(DownloadServer c) { return string.Compare(c.Id, sId, true) == 0; });
+			return m_cServers.Find(delegate(DownloadServer c) { return string.Compare(c.Id, sId, StringComparison.OrdinalIgnoreCase) == 0; });
 		}
 
 		public void AddServer(DownloadServer cServer)
@@ -239,7 +239,7 @@ namespace OEIShared.Downloader
 			if (ContentItemScanning != null)
 				ContentItemScanning(sName, DownloadableResource.Status.New, true);
 			List<DownloadableResource> cList = bModule ? m_cModuleList : m_cCampaignList;
-			DownloadableResource cResource = cList.Find(delegate(DownloadableResource c) { return string.Compare(c.Name, sName, true) == 0; });
+			DownloadableResource cResource = cList.Find(delegate(DownloadableResource c) { return string.Compare(c.Name, sName, StringComparison.OrdinalIgnoreCase) == 0; });
 			FileInfo cInfo = new FileInfo(sFile);
 			if (!cInfo.Exists)
 			{
@@ -279,7 +279,7 @@ namespace OEIShared.Downloader
 			foreach (string sFile in Directory.GetFiles(cRepository.DirectoryName))
 			{
 				string sName = Path.GetFileName(sFile);
-				if (m_bCancelAction || string.Compare(sName, ContentListFile, true) == 0 || string.Compare(sName, ServerListFile, true) == 0)
+				if (m_bCancelAction || string.Compare(sName, ContentListFile, StringComparison.OrdinalIgnoreCase) == 0 || string.Compare(sName, ServerListFile, StringComparison.OrdinalIgnoreCase) == 0)
 					continue;
 				if (Utils.CommonUtils.IsClientRequiredResource(sName, true))
 					AddFile(bModule, sFile, eType);

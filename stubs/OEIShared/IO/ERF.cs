@@ -68,14 +68,9 @@ namespace OEIShared.IO.ERF
 			get { return m_cResources; }
 		}
 
-		public string FileName
+		internal string FileName
 		{
 			get { return m_sFileName; }
-		}
-
-		public OEIExoLocString Description
-		{
-			get { return m_cDescription; }
 		}
 
 		public void SetDescriptions(OEIExoLocString cDescription)

@@ -205,25 +205,15 @@ namespace OEIShared.IO
 
 	public enum OEIIOExceptionCause
 	{
-		Unknown,
 		NotImplemented,
 		DirectoryNotFound,
-		FileNotFound,
 	}
 
 	public class OEIIOException : IOException
 	{
-		private readonly OEIIOExceptionCause m_eCause;
-
 		public OEIIOException(OEIIOExceptionCause eCause)
 			: base(eCause.ToString())
 		{
-			m_eCause = eCause;
-		}
-
-		public OEIIOExceptionCause Cause
-		{
-			get { return m_eCause; }
 		}
 	}
 

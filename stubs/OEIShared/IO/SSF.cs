@@ -10,12 +10,10 @@ namespace OEIShared.IO.SSF
 	public class SSFEntry
 	{
 		private readonly IResourceEntry m_cResource;
-		private readonly uint m_nStrRef;
 
-		public SSFEntry(IResourceEntry cResource, uint nStrRef)
+		public SSFEntry(IResourceEntry cResource)
 		{
 			m_cResource = cResource;
-			m_nStrRef = nStrRef;
 		}
 
 		/// <summary>The sound of the entry (a MissingResourceEntry when no repository holds it), or null for none.</summary>
@@ -23,16 +21,11 @@ namespace OEIShared.IO.SSF
 		{
 			get { return m_cResource; }
 		}
-
-		public uint StrRef
-		{
-			get { return m_nStrRef; }
-		}
 	}
 
 	/// <summary>
-	/// A sound set in this library's own text layout: UTF-8, one line per entry, "sound name TAB string
-	/// number" (an empty name for an entry without sound).
+	/// A sound set in this library's own text layout: UTF-8, one line per entry holding the name of
+	/// the entry's sound (an empty line for an entry without sound).
 	/// </summary>
 	public class SSFFile
 	{
@@ -45,13 +38,10 @@ namespace OEIShared.IO.SSF
 				string sLine;
 				while ((sLine = cReader.ReadLine()) != null)
 				{
-					string[] saParts = sLine.Split('\t');
-					uint nStrRef;
-					if (saParts.Length < 2 || !uint.TryParse(saParts[1], out nStrRef))
-						nStrRef = OEIExoLocString.InvalidStrRef;
-					IResourceEntry cSound = saParts[0].Length == 0 ? null :
-						ResourceManager.Instance.GetEntry(new OEIResRef(saParts[0]), BWResourceTypes.GetResourceType("wav"));
-					m_cEntries.Add(new SSFEntry(cSound, nStrRef));
+					string sName = sLine.Trim();
+					IResourceEntry cSound = sName.Length == 0 ? null :
+						ResourceManager.Instance.GetEntry(new OEIResRef(sName), BWResourceTypes.GetResourceType("wav"));
+					m_cEntries.Add(new SSFEntry(cSound));
 				}
 			}
 		}

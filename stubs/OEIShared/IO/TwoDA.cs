@@ -19,10 +19,6 @@ namespace OEIShared.IO.TwoDA
 		private readonly TwoDAColumnCollection m_cColumns = new TwoDAColumnCollection();
 		private string m_sName = string.Empty;
 
-		public TwoDAFile()
-		{
-		}
-
 		public TwoDAFile(Stream cStream, string sName)
 		{
 			m_sName = sName;
@@ -119,7 +115,7 @@ namespace OEIShared.IO.TwoDA
 			{
 				foreach (TwoDAColumn cColumn in this)
 				{
-					if (string.Compare(cColumn.Title, sTitle, true) == 0)
+					if (string.Compare(cColumn.Title, sTitle, StringComparison.OrdinalIgnoreCase) == 0)
 						return cColumn;
 				}
 				return null;

@@ -50,7 +50,7 @@ namespace OEIShared.UI
 			PropertyDescriptorCollection cResult = new PropertyDescriptorCollection(null);
 			foreach (PropertyDescriptor cProperty in cAll)
 			{
-				if (string.Compare(cProperty.Category, CategoryName, true) == 0)
+				if (string.Compare(cProperty.Category, CategoryName, StringComparison.OrdinalIgnoreCase) == 0)
 					cResult.Add(cProperty);
 			}
 			return cResult;

@@ -88,8 +88,11 @@ namespace OEIShared.Utils
 		// Compares the readable public properties of two objects; the names of those that differ are added to cDifferences.
 		public static bool ReflectionPropertyEquals(object oFirst, object oSecond, ref ArrayList cDifferences)
 		{
-			if (cDifferences == null)
-				cDifferences = new ArrayList();
+			return PropertiesEqual(oFirst, oSecond, cDifferences == null ? (cDifferences = new ArrayList()) : cDifferences, 0);
+		}
+
+		private static bool PropertiesEqual(object oFirst, object oSecond, ArrayList cDifferences, int iDepth)
+		{
 			if (oFirst == null || oSecond == null)
 				return oFirst == oSecond;
 			bool bEqual = true;
@@ -107,31 +110,40 @@ namespace OEIShared.Utils
 				{
 					continue;
 				}
-				if (!ValuesEqual(oA, oB))
+				if (!ValuesEqual(oA, oB, iDepth))
 				{
-					cDifferences.Add(cProperty.Name);
+					if (cDifferences != null)
+						cDifferences.Add(cProperty.Name);
 					bEqual = false;
 				}
 			}
 			return bEqual;
 		}
 
-		private static bool ValuesEqual(object oA, object oB)
+		// Equal by Equals, item by item for collections, else (a few levels deep) property by property for objects of one type.
+		private static bool ValuesEqual(object oA, object oB, int iDepth)
 		{
 			if (oA == null || oB == null)
 				return oA == oB;
 			if (oA.Equals(oB))
 				return true;
 			ICollection cA = oA as ICollection, cB = oB as ICollection;
-			if (cA == null || cB == null || cA.Count != cB.Count)
-				return false;
-			IEnumerator eA = cA.GetEnumerator(), eB = cB.GetEnumerator();
-			while (eA.MoveNext() && eB.MoveNext())
+			if (cA != null && cB != null)
 			{
-				if (!ValuesEqual(eA.Current, eB.Current))
+				if (cA.Count != cB.Count)
 					return false;
+				IEnumerator eA = cA.GetEnumerator(), eB = cB.GetEnumerator();
+				while (eA.MoveNext() && eB.MoveNext())
+				{
+					if (!ValuesEqual(eA.Current, eB.Current, iDepth + 1))
+						return false;
+				}
+				return true;
 			}
-			return true;
+			Type cType = oA.GetType();
+			if (iDepth >= 3 || cType != oB.GetType() || cType.IsValueType || oA is string)
+				return false;
+			return PropertiesEqual(oA, oB, null, iDepth + 1);
 		}
 
 		// Opens a file for writing even where an existing file is read-only.

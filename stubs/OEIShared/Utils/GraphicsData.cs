@@ -233,7 +233,7 @@ namespace OEIShared.Utils
 			foreach (string sEntry in sCell.Split(';', ','))
 			{
 				string[] aParts = sEntry.Split('=');
-				if (aParts.Length == 2 && string.Compare(aParts[0].Trim(), m_sName, true) == 0)
+				if (aParts.Length == 2 && string.Compare(aParts[0].Trim(), m_sName, StringComparison.OrdinalIgnoreCase) == 0)
 					return aParts[1].Trim();
 			}
 			return string.Empty;
@@ -279,7 +279,7 @@ namespace OEIShared.Utils
 			{
 				foreach (OEIHookPoint cHookPoint in this)
 				{
-					if (string.Compare(cHookPoint.Name, sName, true) == 0)
+					if (string.Compare(cHookPoint.Name, sName, StringComparison.OrdinalIgnoreCase) == 0)
 						return cHookPoint;
 				}
 				return null;

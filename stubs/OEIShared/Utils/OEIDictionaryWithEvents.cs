@@ -46,7 +46,7 @@ namespace OEIShared.Utils
 		{
 			foreach (object oKey in Dictionary.Keys)
 			{
-				if (string.Compare(oKey as string, sKey, true) == 0)
+				if (string.Compare(oKey as string, sKey, StringComparison.OrdinalIgnoreCase) == 0)
 					return true;
 			}
 			return false;

@@ -11,7 +11,6 @@ using NWN2Game;
 using OEIShared.IO.TwoDA;
 using OEIShared.NetDisplay;
 using OEIShared.Utils;
-using OEIShared.OEIMath;
 
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Instances;

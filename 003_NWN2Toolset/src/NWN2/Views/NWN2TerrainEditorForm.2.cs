@@ -22,11 +22,11 @@ namespace NWN2Toolset.NWN2.Views
 				TerrainRadioButtonsOff( );
 				TerrainRaiseLowerButtonRadioButtonsOff( );
 			}
-			// PreserveSettings runs before the brush type changes and RestoreSettings runs after
+			// saveTerrainSliderSettings runs before the brush type changes and loadTerrainSliderSettings runs after
 			// it, so each one sees the brush type on its own side of the switch.
-			PreserveSettings( );
+			saveTerrainSliderSettings( );
 
-			afu.Checked = true;
+			GrassMode.Checked = true;
 
 			// The brush type is only set when it differs from the current one.
 			if( NWN2ToolsetMainForm.App.TerrainEditor.GetBrushType() != BrushType.FloraGrass )
@@ -38,14 +38,14 @@ namespace NWN2Toolset.NWN2.Views
 			// still sees the guard set.
 			adu = false;
 
-			RestoreSettings();
+			loadTerrainSliderSettings();
 			this.ChangeToTerrainBrushMouseMode();
 		}
 		private void RadioButtonsOff()
 		{
 			adu = true;
-			afk.Checked = false;
-			afl.Checked = false;
+			rbTextureStoreTexture.Checked = false;
+			GrassParameterChangeButton.Checked = false;
 		}
 		private void TextureButton_CheckedChanged( object sender, EventArgs e )
 		{
@@ -55,27 +55,27 @@ namespace NWN2Toolset.NWN2.Views
 				RadioButtonsOff( );
 			}
 
-			PreserveSettings();
+			saveTerrainSliderSettings();
 
-			aet.Checked = true;
+			TextureModeButton.Checked = true;
 			if( NWN2ToolsetMainForm.App.TerrainEditor.GetBrushType() != BrushType.StandardTerrain )
 			{
 				NWN2ToolsetMainForm.App.TerrainEditor.SetBrushType( BrushType.StandardTerrain );
 			}
 
 			adu = false;
-			RestoreSettings();
+			loadTerrainSliderSettings();
 			this.ChangeToTerrainBrushMouseMode();
 		}
 		private void TerrainRadioButtonsOff()
 		{
 			adu = true;
-			aeo.Checked = false;
-			aep.Checked = false;
-			aeq.Checked = false;
-			aer.Checked = false;
-			aff.Checked = false;
-			afg.Checked = false;
+			TParameter1.Checked = false;
+			TParameter2.Checked = false;
+			TParameter3.Checked = false;
+			TParameter4.Checked = false;
+			TParameter5.Checked = false;
+			TParameter6.Checked = false;
 		}
 
 		private void btnTextureBrush_Click( object sender, EventArgs e )
@@ -85,19 +85,19 @@ namespace NWN2Toolset.NWN2.Views
 
 		private void listBoxTextures_SelectedIndexChanged( object sender, EventArgs e )
 		{
-			aef = ( aex.SelectedItem as TextureListItem ).GetImageName ();
-			afh.BackgroundImage = GetImageByImageName( aef );
+			TerrainBrushTexturePath = ( lstOverlays.SelectedItem as TextureListItem ).GetImageName ();
+			TerrainBrushTextureChange.BackgroundImage = GetImageByImageName( TerrainBrushTexturePath );
 			NWN2AreaViewer activeViewer = NWN2ToolsetMainForm.App.GetActiveViewer( ) as NWN2AreaViewer;
 			if( activeViewer != null )
 			{
 				// A texture is written only when a tile has been picked by HandleSelectTerrain
-				// (adv and adw not -1) and a slot button is checked. Otherwise only the brush
+				// (SelectedTileGridIndexX and SelectedTileGridIndexY not -1) and a slot button is checked. Otherwise only the brush
 				// preview is refreshed.
-				if( adv != -1 && adw != -1 && TextureMode != -1 )
+				if( SelectedTileGridIndexX != -1 && SelectedTileGridIndexY != -1 && TextureMode != -1 )
 				{
 					//we are setting a texture
-					aee[TextureMode] = ( aex.SelectedItem as TextureListItem ).GetImageName();
-					aef = ( aex.SelectedItem as TextureListItem ).GetImageName();
+					aTexturePath[TextureMode] = ( lstOverlays.SelectedItem as TextureListItem ).GetImageName();
+					TerrainBrushTexturePath = ( lstOverlays.SelectedItem as TextureListItem ).GetImageName();
 					NWN2NetDisplayManager.Instance.TerrainBrush(activeViewer.AreaNetDisplayWindow.Scene,
 						NWN2AreaViewer.MouseMode == MouseMode.PaintTerrain ? 1 : 0,1,
 						Vector3.Empty,NWN2ToolsetMainForm.App.TerrainEditor.InnerRadius, 
@@ -108,13 +108,13 @@ namespace NWN2Toolset.NWN2.Views
 						this.TerrainBrushTexture, this.TerrainMode);
 					// The tile is sent all six slot names at once, so the array must be complete
 					// before this call.
-					NWN2NetDisplayManager.Instance.TerrainTexture(activeViewer.AreaNetDisplayWindow.Scene,adv,adw,aee[0],aee[1],aee[2],aee[3],aee[4],aee[5]);
-					aeo.BackgroundImage = GetImageByImageName( aee[0] );
-					aep.BackgroundImage = GetImageByImageName( aee[1] );
-					aeq.BackgroundImage = GetImageByImageName( aee[2] );
-					aer.BackgroundImage = GetImageByImageName( aee[3] );
-					aff.BackgroundImage = GetImageByImageName( aee[4] );
-					afg.BackgroundImage = GetImageByImageName( aee[5] );
+					NWN2NetDisplayManager.Instance.TerrainTexture(activeViewer.AreaNetDisplayWindow.Scene,SelectedTileGridIndexX,SelectedTileGridIndexY,aTexturePath[0],aTexturePath[1],aTexturePath[2],aTexturePath[3],aTexturePath[4],aTexturePath[5]);
+					TParameter1.BackgroundImage = GetImageByImageName( aTexturePath[0] );
+					TParameter2.BackgroundImage = GetImageByImageName( aTexturePath[1] );
+					TParameter3.BackgroundImage = GetImageByImageName( aTexturePath[2] );
+					TParameter4.BackgroundImage = GetImageByImageName( aTexturePath[3] );
+					TParameter5.BackgroundImage = GetImageByImageName( aTexturePath[4] );
+					TParameter6.BackgroundImage = GetImageByImageName( aTexturePath[5] );
 
 					// The undo record is taken after TerrainTexture, so it captures the state with
 					// the new texture applied.
@@ -145,12 +145,12 @@ namespace NWN2Toolset.NWN2.Views
 			string texture = TerrainBrushTexture;
 			if( texture != null )
 			{
-				foreach( TextureListItem textureItem in aex.Items )
+				foreach( TextureListItem textureItem in lstOverlays.Items )
 				{
 					string theImage = textureItem.ToString();
 					if( theImage == texture )
 					{
-						aex.SelectedItem = textureItem;
+						lstOverlays.SelectedItem = textureItem;
 						break;
 					}
 				}
@@ -162,7 +162,7 @@ namespace NWN2Toolset.NWN2.Views
 		/// </summary>
 		private Bitmap GetImageByImageName( string nImageName )
 		{
-			foreach( TextureListItem textureItem in aex.Items )
+			foreach( TextureListItem textureItem in lstOverlays.Items )
 			{
 				string theImage = textureItem.GetImageName();
 				if( theImage == nImageName )
@@ -178,7 +178,7 @@ namespace NWN2Toolset.NWN2.Views
 		/// </summary>
 		private string GetAliasByImageName( string nImageName )
 		{
-			foreach( TextureListItem textureItem in aex.Items )
+			foreach( TextureListItem textureItem in lstOverlays.Items )
 			{
 				string theImage = textureItem.GetImageName();
 				if( theImage == nImageName )
@@ -194,7 +194,7 @@ namespace NWN2Toolset.NWN2.Views
 		/// </summary>
 		public string GetTexture( int iIndex )
 		{
-			return aee[iIndex];
+			return aTexturePath[iIndex];
 		}
 
 		private void radioButtons_CheckedChanged( object sender, EventArgs e )
@@ -204,17 +204,17 @@ namespace NWN2Toolset.NWN2.Views
 				TerrainRadioButtonsOff( );
 				RadioButtonsOff( );
 			}
-			PreserveSettings();
+			saveTerrainSliderSettings();
 			if( ( sender as RadioButton ).Checked )
 			{
-				aes.Checked = true;
+				TerrainElevationMode.Checked = true;
 			}
 			adu = false;
-			RestoreSettings();
+			loadTerrainSliderSettings();
 			this.ChangeToTerrainBrushMouseMode();
 			// The buttons that TerrainMode maps to FloraRotatable and FloraScalable also make the
 			// surface mesh visible.
-			if( sender == afb || sender == afa )
+			if( sender == btnGenerateCarpet || sender == btnGeneratePath )
 			{
 				NWN2ToolsetMainForm.App.SurfaceMeshVisible = true;
 			}
@@ -228,31 +228,31 @@ namespace NWN2Toolset.NWN2.Views
 				RadioButtonsOff( );
 			}
 			
-			PreserveSettings();
+			saveTerrainSliderSettings();
 			if( ( sender as RadioButton ).Checked )
 			{
-				aes.Checked = true;
+				TerrainElevationMode.Checked = true;
 			}
 
 			// Only the button that TerrainMode maps to Flatten selects the flatten brush. Every
 			// other sculpt button reverts to the standard brush.
-			if( aeu.Checked )
+			if( btnGenerateRoad.Checked )
 			{
 				NWN2ToolsetMainForm.App.TerrainEditor.SetBrushType( BrushType.FlattenTerrain );
-				RestoreSettings();
-				agb.Text = TerrainValue.ToString();
-				SetTerrainBrushMaximums();
-				UpdateBrushInfo( );
+				loadTerrainSliderSettings();
+				TerrainValueTextbox.Text = TerrainValue.ToString();
+				OnValueTextboxLostFocus();
+				updateNetDisplayTerrainBrush( );
 			}
 			else//otherwise set it back to the standard terrain brush
 			{
 				NWN2ToolsetMainForm.App.TerrainEditor.SetBrushType( BrushType.StandardTerrain );
-				RestoreSettings();
+				loadTerrainSliderSettings();
 				// Slider units are hundredths, for example 2550 shows as 25.5. This path adds no
 				// percent sign.
-				agb.Text = ( (float)agc.Value / 100 ).ToString();
-				UpdateBracketLabel( agc, agb, TerrainValue );
-				UpdateBrushInfo( );
+				TerrainValueTextbox.Text = ( (float)TerrainValueSlider.Value / 100 ).ToString();
+				OnValueTextboxLostFocus( TerrainValueSlider, TerrainValueTextbox, TerrainValue );
+				updateNetDisplayTerrainBrush( );
 			}
 			
 			this.ChangeToTerrainBrushMouseMode();
@@ -264,19 +264,19 @@ namespace NWN2Toolset.NWN2.Views
 		private void TerrainRaiseLowerButtonRadioButtonsOff()
 		{
 			adu = true;
-			aek.Checked = false;
-			ael.Checked = false;
-			aem.Checked = false;
-			aen.Checked = false;
-			aeu.Checked = false;
-			afa.Checked = false;
-			afb.Checked = false;
-			afc.Checked = false;
+			TerrainParameterChangeButton.Checked = false;
+			btnGenerateTextureSetB.Checked = false;
+			TerrainElevationModeSmooth.Checked = false;
+			btnGenerateWater.Checked = false;
+			btnGenerateRoad.Checked = false;
+			btnGeneratePath.Checked = false;
+			btnGenerateCarpet.Checked = false;
+			btnGenerateLava.Checked = false;
         }
 		private void myRadioButtonControl_DrawItem( object sender, DrawItemEventArgs e )
 		{
 			e.DrawBackground();
-			TextureListItem item = aex.Items[e.Index] as TextureListItem;
+			TextureListItem item = lstOverlays.Items[e.Index] as TextureListItem;
 			if( item.Image != null )
 			{
 				// The thumbnail is 64x64, inset 2 px. The text starts at 68 = 2 + 64 + 2 and sits
@@ -290,21 +290,21 @@ namespace NWN2Toolset.NWN2.Views
 		private void CursorColorSelector_Click( object sender, EventArgs e )
 		{				   
 			Sano.PersonalProjects.ColorPicker.Controls.ColorEditForm colorDialog = new Sano.PersonalProjects.ColorPicker.Controls.ColorEditForm();
-			colorDialog.colorPanel.SelectedColor = afd.BackColor;
+			colorDialog.colorPanel.SelectedColor = btnGenerateBlood.BackColor;
 			
 			Color oldColor;
-			oldColor = afd.BackColor;
+			oldColor = btnGenerateBlood.BackColor;
 			
 			// The mouse mode is refreshed only on OK, so the brush is redrawn with the new colour.
 			// Cancel puts the previous colour back.
 			if( colorDialog.ShowDialog(NWN2ToolsetMainForm.App) == DialogResult.OK )
 			{
-				afd.BackColor = colorDialog.colorPanel.SelectedColor;	
+				btnGenerateBlood.BackColor = colorDialog.colorPanel.SelectedColor;	
 				this.ChangeToTerrainBrushMouseMode();
 			}
 			else
 			{
-				afd.BackColor = oldColor;
+				btnGenerateBlood.BackColor = oldColor;
 			}
 		}
 
@@ -316,7 +316,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			get
 			{
-				return afd.BackColor.ToArgb();
+				return btnGenerateBlood.BackColor.ToArgb();
 			}
 		}
 
@@ -325,7 +325,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			get
 			{
-				return aef;
+				return TerrainBrushTexturePath;
 			}
 		}
 
@@ -338,19 +338,19 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			get
 			{
-				if ( aes.Checked )
+				if ( TerrainElevationMode.Checked )
 				{
-					Color col = aes.BackColor;
+					Color col = TerrainElevationMode.BackColor;
 					return col.ToArgb();
 				}
-				if( aet.Checked )
+				if( TextureModeButton.Checked )
 				{
-					Color col = aet.BackColor;
+					Color col = TextureModeButton.BackColor;
 					return col.ToArgb();
 				}
-				if( afu.Checked)
+				if( GrassMode.Checked)
 				{
-					Color col = afu.BackColor;
+					Color col = GrassMode.BackColor;
 					return col.ToArgb();
 				}
 				else
@@ -362,7 +362,7 @@ namespace NWN2Toolset.NWN2.Views
 		}
 
 		/// <summary>
-		/// Sculpt buttons are only read when aes is checked. Grass and water sub-buttons are only
+		/// Sculpt buttons are only read when TerrainElevationMode is checked. Grass and water sub-buttons are only
 		/// read when their group button is checked. Any state that matches nothing, such as water
 		/// with neither sub-button checked, falls back to Raise.
 		/// </summary>
@@ -371,65 +371,65 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			get
 			{
-				if( aes.Checked )
+				if( TerrainElevationMode.Checked )
 				{
-					if( aek.Checked )
+					if( TerrainParameterChangeButton.Checked )
 					{
 						return TerrainModificationType.Raise;
 					}
-					else if( ael.Checked )
+					else if( btnGenerateTextureSetB.Checked )
 					{
 						return TerrainModificationType.Lower;
 					}
-					else if( aem.Checked )
+					else if( TerrainElevationModeSmooth.Checked )
 					{
 						return TerrainModificationType.Smooth;
 					}
-					else if( aen.Checked )
+					else if( btnGenerateWater.Checked )
 					{
 						return TerrainModificationType.Noise;
 					}
-					else if( aeu.Checked )
+					else if( btnGenerateRoad.Checked )
 					{
 						return TerrainModificationType.Flatten;
 					}
-					else if( afa.Checked )
+					else if( btnGeneratePath.Checked )
 					{
 						return TerrainModificationType.FloraRotatable;
 					}
-					else if( afb.Checked )
+					else if( btnGenerateCarpet.Checked )
 					{
 						return TerrainModificationType.FloraScalable;
 					}
-					else if( afc.Checked )
+					else if( btnGenerateLava.Checked )
 					{
 						return TerrainModificationType.FloraDelete;
 					}
 				}
 				else 
 				{
-					if( aet.Checked )
+					if( TextureModeButton.Checked )
 					{
 						return TerrainModificationType.Texture;
 					}
-					if( afu.Checked )
+					if( GrassMode.Checked )
 					{
-						if ( afk.Checked )
+						if ( rbTextureStoreTexture.Checked )
 						{
 							return TerrainModificationType.GrassOff;
 						}
-						else if ( afl.Checked )
+						else if ( GrassParameterChangeButton.Checked )
 						{
 							return TerrainModificationType.GrassOn;
 						}
 					}
-					else if( aha.Checked )
+					else if( WaterMode.Checked )
 					{
-						if( agy.Checked )
+						if( WaterParameterChangeButton.Checked )
 						{
 							return TerrainModificationType.WaterLevel;
 						}
-						else if( agz.Checked )
+						else if( rbNoCreepView.Checked )
 						{
 							return TerrainModificationType.WaterRemove;
 						}
@@ -440,7 +440,7 @@ namespace NWN2Toolset.NWN2.Views
 		}		
 
 		/// <summary>
-		/// Index into aee of the checked slot button, 0 to 5. The first checked button wins, and -1
+		/// Index into aTexturePath of the checked slot button, 0 to 5. The first checked button wins, and -1
 		/// means no slot is chosen.
 		/// </summary>
 		[Browsable(false)]
@@ -448,12 +448,12 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			get
 			{
-				if( aeo.Checked ) return 0;
-				if( aep.Checked ) return 1;
-				if( aeq.Checked ) return 2;
-				if( aer.Checked ) return 3;
-				if( aff.Checked ) return 4;
-				if( afg.Checked ) return 5;
+				if( TParameter1.Checked ) return 0;
+				if( TParameter2.Checked ) return 1;
+				if( TParameter3.Checked ) return 2;
+				if( TParameter4.Checked ) return 3;
+				if( TParameter5.Checked ) return 4;
+				if( TParameter6.Checked ) return 5;
 				return -1;
 			}
 		}
@@ -481,51 +481,51 @@ namespace NWN2Toolset.NWN2.Views
 				throw new Exception( "Received an invalid target for this message" );
 			}
 
-			adv = reader.ReadInt32();//read x grid index
-			adw = reader.ReadInt32();//read z grid index
+			SelectedTileGridIndexX = reader.ReadInt32();//read x grid index
+			SelectedTileGridIndexY = reader.ReadInt32();//read z grid index
 
-			aee[0] = reader.ReadString();//read texture1 id#
-			aee[1] = reader.ReadString();//read texture2 id#
-			aee[2] = reader.ReadString();//read texture3 id#
-			aee[3] = reader.ReadString();//read texture4 id#
-			aee[4] = reader.ReadString();//read texture5 id#
-			aee[5] = reader.ReadString();//read texture6 id#
+			aTexturePath[0] = reader.ReadString();//read texture1 id#
+			aTexturePath[1] = reader.ReadString();//read texture2 id#
+			aTexturePath[2] = reader.ReadString();//read texture3 id#
+			aTexturePath[3] = reader.ReadString();//read texture4 id#
+			aTexturePath[4] = reader.ReadString();//read texture5 id#
+			aTexturePath[5] = reader.ReadString();//read texture6 id#
 
 			// A name with no loaded thumbnail gives null, which clears the button image. The image
 			// is only reassigned when it differs from the current one.
-			Image image = GetImageByImageName( aee[0] );
-			if( aeo.BackgroundImage != image ){ aeo.BackgroundImage = image; }
+			Image image = GetImageByImageName( aTexturePath[0] );
+			if( TParameter1.BackgroundImage != image ){ TParameter1.BackgroundImage = image; }
 
-			image = GetImageByImageName( aee[1] );
-			if( aep.BackgroundImage != image ){ aep.BackgroundImage = image; }
+			image = GetImageByImageName( aTexturePath[1] );
+			if( TParameter2.BackgroundImage != image ){ TParameter2.BackgroundImage = image; }
 
-			image = GetImageByImageName( aee[2] );
-			if( aeq.BackgroundImage != image ) { aeq.BackgroundImage = image; }
+			image = GetImageByImageName( aTexturePath[2] );
+			if( TParameter3.BackgroundImage != image ) { TParameter3.BackgroundImage = image; }
 			
-			image = GetImageByImageName( aee[3] );
-			if( aer.BackgroundImage != image ) { aer.BackgroundImage = image; }
+			image = GetImageByImageName( aTexturePath[3] );
+			if( TParameter4.BackgroundImage != image ) { TParameter4.BackgroundImage = image; }
 
-			image = GetImageByImageName( aee[4] );
-			if( aff.BackgroundImage != image ) { aff.BackgroundImage = image; }
+			image = GetImageByImageName( aTexturePath[4] );
+			if( TParameter5.BackgroundImage != image ) { TParameter5.BackgroundImage = image; }
 
-			image = GetImageByImageName( aee[5] );
-			if( afg.BackgroundImage != image ) { afg.BackgroundImage = image; }
+			image = GetImageByImageName( aTexturePath[5] );
+			if( TParameter6.BackgroundImage != image ) { TParameter6.BackgroundImage = image; }
 
-			ajq.Text = GetAliasByImageName( aee[0] );
-			ajp.Text = GetAliasByImageName( aee[1] );
-			ajo.Text = GetAliasByImageName( aee[2] );
-			ajt.Text = GetAliasByImageName( aee[3] );
-			ajs.Text = GetAliasByImageName( aee[4] );
-			ajr.Text = GetAliasByImageName( aee[5] );
+			TParameterButton1.Text = GetAliasByImageName( aTexturePath[0] );
+			TParameterButton2.Text = GetAliasByImageName( aTexturePath[1] );
+			TParameterButton3.Text = GetAliasByImageName( aTexturePath[2] );
+			TParameterButton4.Text = GetAliasByImageName( aTexturePath[3] );
+			TParameterButton5.Text = GetAliasByImageName( aTexturePath[4] );
+			TParameterButton6.Text = GetAliasByImageName( aTexturePath[5] );
 
 			//enable or disable the radio buttons as necessary; the first texture is never disabled
 			bool[] bTextureEnabled = {true,true,true,true,true,true};
-			RadioButton[] textureRadios = {aeo, aep, aeq, aer, aff, afg };
+			RadioButton[] textureRadios = {TParameter1, TParameter2, TParameter3, TParameter4, TParameter5, TParameter6 };
 			// Slots 1 to 5 with an empty name are unchecked and disabled. Slot 0 always stays
 			// enabled.
 			for( int i = 0; i < 6; i++ )
 			{
-				if( aee[i] == string.Empty && i>0 )
+				if( aTexturePath[i] == string.Empty && i>0 )
 				{
 					textureRadios[i].Checked = false;
 					bTextureEnabled[i] = false;
@@ -537,8 +537,8 @@ namespace NWN2Toolset.NWN2.Views
 			}
 
 			//update the tile index so that they can be seen from the UI if a problem arises
-			aew.Text = string.Format( "(x{0},z{1})", adv, adw );
-			afg.Parent.ResumeLayout();
+			btnSelectedTile.Text = string.Format( "(x{0},z{1})", SelectedTileGridIndexX, SelectedTileGridIndexY );
+			TParameter6.Parent.ResumeLayout();
 			InitTextureBrushSelection();
 			this.ChangeToTerrainBrushMouseMode();
 		}
@@ -549,11 +549,11 @@ namespace NWN2Toolset.NWN2.Views
 			TwoDAColumn colIDs = foo.Columns[ "texturename" ];
 			string user = System.IO.Path.Combine
 				( System.Environment.GetFolderPath( System.Environment.SpecialFolder.Personal ), @"Neverwinter Nights 2\nwtoolset\patch\resolved\" );
-			aex.Items.Clear();
-			agt.Items.Clear();
-			ain.Items.Clear();
-			aiw.Items.Clear();
-			ajn.Items.Clear();
+			lstOverlays.Items.Clear();
+			TextureListBox.Items.Clear();
+			waterNormalMap_cb2.Items.Clear();
+			comboBox1.Items.Clear();
+			comboBox2.Items.Clear();
 
 			//to pick up new files, always resolve from the highest priority location
 			for( int i = 0; i < colIDs.Count; ++i )
@@ -591,15 +591,15 @@ namespace NWN2Toolset.NWN2.Views
 					}
 
 					TextureListItem item = new TextureListItem( img, colIDs.LiteralValue( i ), new TwoDAReference( "terraintexture", "resid#", true, i ) );
-					aex.Items.Add( item );
+					lstOverlays.Items.Add( item );
 
 				}
 			}
-			// Selecting the first texture gives aef a starting value on the next line.
-			if( aex.Items.Count > 0 )
-				aex.SelectedItem = aex.Items[0];
+			// Selecting the first texture gives TerrainBrushTexturePath a starting value on the next line.
+			if( lstOverlays.Items.Count > 0 )
+				lstOverlays.SelectedItem = lstOverlays.Items[0];
 
-			aef = aex.SelectedItem.ToString();
+			TerrainBrushTexturePath = lstOverlays.SelectedItem.ToString();
 			foo = TwoDAManager.Instance.Get( "floratexture" );//load flora texture brushes
 			colIDs = foo.Columns[ "iconresref" ];
 
@@ -635,11 +635,11 @@ namespace NWN2Toolset.NWN2.Views
 					}
 
 					TextureListItem item = new TextureListItem( img, colIDs[i], new TwoDAReference( "terraintexture", "resid#", true, i ) );
-					agt.Items.Add( item );
+					TextureListBox.Items.Add( item );
 				}
 			}
-			agt.Sorted = true;
-			agt.SelectedItem = null;
+			TextureListBox.Sorted = true;
+			TextureListBox.SelectedItem = null;
 
 			foo = TwoDAManager.Instance.Get( "7_grassmask" );
 			colIDs = foo.Columns[ "iconresref" ];
@@ -677,16 +677,16 @@ namespace NWN2Toolset.NWN2.Views
 
 					TextureListItem item = new TextureListItem( img, colIDs[i], new TwoDAReference( "7_grassmask", "resid#", true, i ) );
 					// The same item instance is shared by all three grass lists.
-					ain.Items.Add( item );
-					aiw.Items.Add( item );
-					ajn.Items.Add( item );
+					waterNormalMap_cb2.Items.Add( item );
+					comboBox1.Items.Add( item );
+					comboBox2.Items.Add( item );
 				}
 			}
-			if( ain.Items.Count > 0 )
+			if( waterNormalMap_cb2.Items.Count > 0 )
 			{
-				ain.SelectedItem = ain.Items[0];
-				aiw.SelectedItem = aiw.Items[0];
-				ajn.SelectedItem = ajn.Items[0];
+				waterNormalMap_cb2.SelectedItem = waterNormalMap_cb2.Items[0];
+				comboBox1.SelectedItem = comboBox1.Items[0];
+				comboBox2.SelectedItem = comboBox2.Items[0];
 			}
 		}
 
@@ -697,114 +697,114 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			// Only the terrain set stores Value2. The texture, grass and water sets keep Inner,
 			// Outer and Value only.
-			ady.Inner = agi.Value;
-			ady.Outer = agh.Value;
-			ady.Value = agc.Value;
-			ady.Value2 = ajw.Value;
+			ady.Inner = TerrainInnerBrushRadiusSlider.Value;
+			ady.Outer = TerrainOuterBrushRadiusSlider.Value;
+			ady.Value = TerrainValueSlider.Value;
+			ady.Value2 = TerrainValue2Slider.Value;
 		}
 
 		public void saveTextureSettings()
 		{
-			adz.Inner = agi.Value;
-			adz.Outer = agh.Value;
-			adz.Value = agc.Value;
+			adz.Inner = TerrainInnerBrushRadiusSlider.Value;
+			adz.Outer = TerrainOuterBrushRadiusSlider.Value;
+			adz.Value = TerrainValueSlider.Value;
 		}
 
 		public void saveGrassSettings()
 		{
-			aea.Inner = agi.Value;
-			aea.Outer = agh.Value;
-			aea.Value = agc.Value;
+			aea.Inner = TerrainInnerBrushRadiusSlider.Value;
+			aea.Outer = TerrainOuterBrushRadiusSlider.Value;
+			aea.Value = TerrainValueSlider.Value;
 		}
 
 		public void saveWaterSettings()
 		{
-			aeb.Inner = agi.Value;
-			aeb.Outer = agh.Value;
-			aeb.Value = agc.Value;
+			aeb.Inner = TerrainInnerBrushRadiusSlider.Value;
+			aeb.Outer = TerrainOuterBrushRadiusSlider.Value;
+			aeb.Value = TerrainValueSlider.Value;
 		}
 
 		public void loadTerrainSettings()
 		{
-			agi.Value = ady.Inner;
-			agh.Value = ady.Outer;
-			agc.Value = ady.Value;
-			ajw.Value = ady.Value2;
-			if( adt == BrushType.FlattenTerrain )
+			TerrainInnerBrushRadiusSlider.Value = ady.Inner;
+			TerrainOuterBrushRadiusSlider.Value = ady.Outer;
+			TerrainValueSlider.Value = ady.Value;
+			TerrainValue2Slider.Value = ady.Value2;
+			if( TerrainBrushType == BrushType.FlattenTerrain )
 			{
-				agb.Text = TerrainValue.ToString();
-				SetTerrainBrushMaximums( );
-				UpdateBracketLabel( ajw, ajv, TerrainValue2 );
+				TerrainValueTextbox.Text = TerrainValue.ToString();
+				OnValueTextboxLostFocus( );
+				OnValueTextboxLostFocus( TerrainValue2Slider, TerrainValue2Textbox, TerrainValue2 );
 			}
 			else
 			{
 				// Same hundredths scale with the culture's percent symbol appended, for example
 				// 1000 shows as 10 followed by that symbol.
-				agb.Text = ( (float)ady.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
-				UpdateBracketLabel( agc, agb, TerrainValue );
+				TerrainValueTextbox.Text = ( (float)ady.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
+				OnValueTextboxLostFocus( TerrainValueSlider, TerrainValueTextbox, TerrainValue );
 			}
-			UpdateBrushInfo( );
+			updateNetDisplayTerrainBrush( );
 		}
 
 		public void loadTextureSettings()
 		{
-			agi.Value = adz.Inner;
-			agh.Value = adz.Outer;
-			agc.Value = adz.Value;
+			TerrainInnerBrushRadiusSlider.Value = adz.Inner;
+			TerrainOuterBrushRadiusSlider.Value = adz.Outer;
+			TerrainValueSlider.Value = adz.Value;
 			// adz.Value2 is read here, but saveTextureSettings never writes it.
-			ajw.Value = adz.Value2;
+			TerrainValue2Slider.Value = adz.Value2;
 			// For non-flatten brushes, this text is replaced below by the same value with a
 			// percent symbol.
-			agb.Text = ( (float)adz.Value / 100 ).ToString();
-			ajv.Text = ( (float)adz.Value2 / 100 ).ToString();
-			if( adt == BrushType.FlattenTerrain )
+			TerrainValueTextbox.Text = ( (float)adz.Value / 100 ).ToString();
+			TerrainValue2Textbox.Text = ( (float)adz.Value2 / 100 ).ToString();
+			if( TerrainBrushType == BrushType.FlattenTerrain )
 			{
-				SetTerrainBrushMaximums( );
+				OnValueTextboxLostFocus( );
 			}
 			else
 			{
-				agb.Text = ( (float)adz.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
-				UpdateBracketLabel( agc, agb, TerrainValue );
+				TerrainValueTextbox.Text = ( (float)adz.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
+				OnValueTextboxLostFocus( TerrainValueSlider, TerrainValueTextbox, TerrainValue );
 			}
-			UpdateBrushInfo( );
+			updateNetDisplayTerrainBrush( );
 		}
 
 		public void loadGrassSettings()
 		{
-			agi.Value = aea.Inner;
-			agh.Value = aea.Outer;
-			agc.Value = aea.Value;
-			agb.Text = ( (float)aea.Value / 100 ).ToString();
-			if( adt == BrushType.FlattenTerrain )
+			TerrainInnerBrushRadiusSlider.Value = aea.Inner;
+			TerrainOuterBrushRadiusSlider.Value = aea.Outer;
+			TerrainValueSlider.Value = aea.Value;
+			TerrainValueTextbox.Text = ( (float)aea.Value / 100 ).ToString();
+			if( TerrainBrushType == BrushType.FlattenTerrain )
 			{
-				SetTerrainBrushMaximums( );
+				OnValueTextboxLostFocus( );
 			}
 			else
 			{
-				agb.Text = ( (float)aea.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
-				UpdateBracketLabel( agc, agb, TerrainValue );
+				TerrainValueTextbox.Text = ( (float)aea.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
+				OnValueTextboxLostFocus( TerrainValueSlider, TerrainValueTextbox, TerrainValue );
 			}
-			UpdateBrushInfo( );
+			updateNetDisplayTerrainBrush( );
 		}
 
 		public void loadWaterSettings()
 		{
-			agi.Value = aeb.Inner;
-			agh.Value = aeb.Outer;
-			agc.Value = aeb.Value;
+			TerrainInnerBrushRadiusSlider.Value = aeb.Inner;
+			TerrainOuterBrushRadiusSlider.Value = aeb.Outer;
+			TerrainValueSlider.Value = aeb.Value;
 			// In the non-flatten branch, the percent symbol is appended to this TerrainValue text
 			// rather than to a slider-derived value.
-			agb.Text = TerrainValue.ToString();
-			if( adt == BrushType.FlattenTerrain )
+			TerrainValueTextbox.Text = TerrainValue.ToString();
+			if( TerrainBrushType == BrushType.FlattenTerrain )
 			{
-				SetTerrainBrushMaximums( );
+				OnValueTextboxLostFocus( );
 			}
 			else
 			{
-				agb.Text = agb.Text + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
-				UpdateBracketLabel( agc, agb, TerrainValue );
+				TerrainValueTextbox.Text = TerrainValueTextbox.Text + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
+				OnValueTextboxLostFocus( TerrainValueSlider, TerrainValueTextbox, TerrainValue );
 			}
-			UpdateBrushInfo( );
+			updateNetDisplayTerrainBrush( );
 		}
 		
 		private void btnTextureCorrection_Click( object sender, EventArgs e )

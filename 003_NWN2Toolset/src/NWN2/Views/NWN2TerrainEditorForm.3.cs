@@ -12,8 +12,6 @@ using OEILocalization;
 using QWhale.Editor;
 using Sano.PersonalProjects.ColorPicker.Controls;
 
-using NWN;
-
 using NWN2Toolset.Actions;
 using NWN2Toolset.NWN2.NetDisplay;
 using NWN2Toolset.NWN2.IO;
@@ -21,9 +19,7 @@ using OEIShared.Utils;
 using OEIShared.IO;
 using OEIShared.IO.SSF;
 using NWN2Toolset.NWN2.Data.Factions;
-using OEIShared.Utils.Volume;
 using NWN2Toolset.NWN2.Data.Blueprints;
-using MiscHelpers=NWN2Toolset.NWN2.IO.MiscHelpers;
 namespace NWN2Toolset.NWN2.Views
 {
         public partial class NWN2TerrainEditorForm : UserControl
@@ -47,7 +43,7 @@ namespace NWN2Toolset.NWN2.Views
 				NWN2TerrainAction terrain_action = new NWN2TerrainAction(AreaViewer.AreaNetDisplayWindow.Scene);
                 terrain_action.RecordModifiedState();
                 ActionManager.Manager.AddAction(terrain_action);
-				ResetTileSelection();
+				ResetSelectedTile();
 			}
 
             public void ResetSelectedTile()
@@ -232,8 +228,8 @@ namespace NWN2Toolset.NWN2.Views
                     if (TextureMode != -1) //texture is already selected
                     {
                         TerrainBrushTexturePath = aTexturePath[TextureMode];
-                        TerrainBrushTextureChange.BackgroundImage = LoadBitmapFromFile(aTexturePath[TextureMode]);
-                        SendTerrainBrushTextureToNetDisplay();
+                        TerrainBrushTextureChange.BackgroundImage = GetImageByImageName(aTexturePath[TextureMode]);
+                        SendTerrainBrushToNetDisplay();
                     }
                 }
             }
@@ -1066,22 +1062,22 @@ namespace NWN2Toolset.NWN2.Views
 			private void TerrainWaterColor_Click(object sender, EventArgs e)
 			{
 				ColorEditForm dlg = new ColorEditForm();
-				dlg.colorPanel.SelectedColor = TerrainWaterColor.BackColor;
+				dlg.colorPanel.SelectedColor = WaterColorButton0.BackColor;
 				dlg.colorPanel.ColorValueChanged += new EventHandler(colorPanelChanged);
 
-				Color oldColor = TerrainWaterColor.BackColor;
-				// colorPanelChanged previews each change live on TerrainWaterColor, so a cancel
+				Color oldColor = WaterColorButton0.BackColor;
+				// colorPanelChanged previews each change live on WaterColorButton0, so a cancel
 				// has to put oldColor back. UpdateWaterSliders runs either way to send the final
 				// color.
 				if (dlg.ShowDialog(NWN2ToolsetMainForm.App) == DialogResult.OK)
 				{
-					TerrainWaterColor.BackColor = dlg.colorPanel.SelectedColor;
+					WaterColorButton0.BackColor = dlg.colorPanel.SelectedColor;
 
                     ChangeToTerrainBrushMouseMode();
                 }
 				else
 				{
-					TerrainWaterColor.BackColor = oldColor;
+					WaterColorButton0.BackColor = oldColor;
 				}
 
 				UpdateWaterSliders();
@@ -1089,149 +1085,149 @@ namespace NWN2Toolset.NWN2.Views
 
 			private void colorPanelChanged(object sender, EventArgs e)
 			{
-				TerrainWaterColor.BackColor = ( sender as ColorPanel).SelectedColor;
+				WaterColorButton0.BackColor = ( sender as ColorPanel).SelectedColor;
 				UpdateWaterSliders();
 			}
 
 			private void rippleSize_Changed(object sender, EventArgs e)
 			{
-				tbRippleSize.Text = RippleX.ToString();
+				TextBox_WaterRippleX0.Text = RippleX.ToString();
 				UpdateWaterSliders();
 			}
 			private void rippleSpeed_Changed(object sender, EventArgs e)
 			{
-				tbRippleSpeed.Text = RippleY.ToString();
+				TextBox_WaterRippleY0.Text = RippleY.ToString();
 				UpdateWaterSliders();
 			}
 			private void kdSlider_Changed(object sender, EventArgs e)
 			{
-				tbkD.Text = Smoothness.ToString();
+				TextBox_Smoothness0.Text = Smoothness.ToString();
 				UpdateWaterSliders();
 			}
 
 			private void RefractBiasSlider_Changed(object sender, EventArgs e)
 			{
-				tbRefractBias.Text = RefractBias.ToString();
+				TextBox_RefractBias0.Text = RefractBias.ToString();
 				UpdateWaterSliders();
 			}
 			private void RefractPowerSlider_Changed(object sender, EventArgs e)
 			{
-				tbRefractPower.Text = RefractPower.ToString();
+				TextBox_RefractPower0.Text = RefractPower.ToString();
 				UpdateWaterSliders();
 			}
 
 			private void UScrollDirSlider1_Changed(object sender, EventArgs e)
 			{
-				tbUScrollDir1.Text = ScrollDirX1.ToString();
+				TextBox_WaterScroll1X0.Text = ScrollDirX1.ToString();
 				UpdateWaterSliders();
 			}
 			private void VScrollDirSlider1_Changed(object sender, EventArgs e)
 			{
-				tbVScrollDir1.Text = ScrollDirY1.ToString();
+				TextBox_WaterScroll1Y0.Text = ScrollDirY1.ToString();
 				UpdateWaterSliders();
 			}
 			private void ScrollRateSlider1_Changed(object sender, EventArgs e)
 			{
-				tbScrollRate1.Text = ScrollRate1.ToString();
+				TextBox_WaterScroll1Rate0.Text = ScrollRate1.ToString();
 				UpdateWaterSliders();
 			}
 
 			private void ScrollAngleSlider1_Changed(object sender, EventArgs e)
 			{
-				tbScrollAngle1.Text = ScrollAngle1.ToString();
+				TextBox_WaterScroll1Angle0.Text = ScrollAngle1.ToString();
 				UpdateWaterSliders();
 			}
 
 
 			private void UScrollDirSlider2_Changed(object sender, EventArgs e)
 			{
-				tbUScrollDir2.Text = ScrollDirX2.ToString();
+				TextBox_WaterScroll2X0.Text = ScrollDirX2.ToString();
 				UpdateWaterSliders();
 			}
 			private void VScrollDirSlider2_Changed(object sender, EventArgs e)
 			{
-				tbVScrollDir2.Text = ScrollDirY2.ToString();
+				TextBox_WaterScroll2Y0.Text = ScrollDirY2.ToString();
 				UpdateWaterSliders();
 			}
 			private void ScrollRateSlider2_Changed(object sender, EventArgs e)
 			{
-				tbScrollRate2.Text = ScrollRate2.ToString();
+				TextBox_WaterScroll2Rate0.Text = ScrollRate2.ToString();
 				UpdateWaterSliders();
 			}
 
 			private void ScrollAngleSlider2_Changed(object sender, EventArgs e)
 			{
-				tbScrollAngle2.Text = ScrollAngle2.ToString();
+				TextBox_WaterScroll2Angle0.Text = ScrollAngle2.ToString();
 				UpdateWaterSliders();
 			}
 
             
 			private void UScrollDirSlider3_Changed(object sender, EventArgs e)
 			{
-				tbUScrollDir3.Text = ScrollDirX3.ToString();
+				TextBox_WaterScroll3X0.Text = ScrollDirX3.ToString();
 				UpdateWaterSliders();
 			}
 			private void VScrollDirSlider3_Changed(object sender, EventArgs e)
 			{
-				tbVScrollDir3.Text = ScrollDirY3.ToString();
+				TextBox_WaterScroll3Y0.Text = ScrollDirY3.ToString();
 				UpdateWaterSliders();
 			}
 			private void ScrollRateSlider3_Changed(object sender, EventArgs e)
 			{
-				tbScrollRate3.Text = ScrollRate3.ToString();
+				TextBox_WaterScroll3Rate0.Text = ScrollRate3.ToString();
 				UpdateWaterSliders();
 			}
 
 			private void ScrollAngleSlider3_Changed(object sender, EventArgs e)
 			{
-				tbScrollAngle3.Text = ScrollAngle3.ToString();
+				TextBox_WaterScroll3Angle0.Text = ScrollAngle3.ToString();
 				UpdateWaterSliders();
 			}
 
 			
 			private void tbRippleSize_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(rippleSize, tbRippleSize, -1.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterRippleX0, TextBox_WaterRippleX0, -1.0f, 1.0f, 0.5f);
 			}
 
 			private void tbRippleSpeed_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(rippleSpeed, tbRippleSpeed, -1.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterRippleY0, TextBox_WaterRippleY0, -1.0f, 1.0f, 0.5f);
 			}
 
 			private void tbkD_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(kSlider, tbkD, 0.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_Smoothness0, TextBox_Smoothness0, 0.0f, 1.0f, 0.5f);
 			}
 
 			private void tbRefractBias_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(RefractBiasSlider, tbRefractBias, 0.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_RefractBias0, TextBox_RefractBias0, 0.0f, 1.0f, 0.5f);
 			}
 
 			private void tbRefractPower_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(RefractPowerSlider, tbRefractPower, 1.0f, 10.0f, 1.0f);
+				SafeSetTrackbarValueFromText(TrackBar_RefractPower0, TextBox_RefractPower0, 1.0f, 10.0f, 1.0f);
 			}
 
 			private void tbUScrollDir1_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(UScrollDirSlider1, tbUScrollDir1, -1.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll1X0, TextBox_WaterScroll1X0, -1.0f, 1.0f, 0.5f);
 			}
 
 			private void tbVScrollDir1_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(VScrollDirSlider1, tbVScrollDir1, -1.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll1Y0, TextBox_WaterScroll1Y0, -1.0f, 1.0f, 0.5f);
 			}
 
 			private void tbScrollRate1_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(ScrollRateSlider1, tbScrollRate1, 0.0f, 5.0f, 1.0f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll1Rate0, TextBox_WaterScroll1Rate0, 0.0f, 5.0f, 1.0f);
 			}
 
 			private void tbScrollAngle1_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(ScrollAngleSlider1, tbScrollAngle1, 0.0f, 360.0f, 0.0f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll1Angle0, TextBox_WaterScroll1Angle0, 0.0f, 360.0f, 0.0f);
 			}
 
 
@@ -1239,44 +1235,44 @@ namespace NWN2Toolset.NWN2.Views
 
 			private void tbUScrollDir2_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(UScrollDirSlider2, tbUScrollDir2, -1.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll2X0, TextBox_WaterScroll2X0, -1.0f, 1.0f, 0.5f);
 			}
 
 			private void tbVScrollDir2_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(VScrollDirSlider2, tbVScrollDir2, -1.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll2Y0, TextBox_WaterScroll2Y0, -1.0f, 1.0f, 0.5f);
 			}
 
 			private void tbScrollRate2_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(ScrollRateSlider2, tbScrollRate2, 0.0f, 5.0f, 1.0f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll2Rate0, TextBox_WaterScroll2Rate0, 0.0f, 5.0f, 1.0f);
 			}
 
 			private void tbScrollAngle2_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(ScrollAngleSlider2, tbScrollAngle2, 0.0f, 360.0f, 0.0f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll2Angle0, TextBox_WaterScroll2Angle0, 0.0f, 360.0f, 0.0f);
 			}
 
 
 
 			private void tbUScrollDir3_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(UScrollDirSlider3, tbUScrollDir3, -1.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll3X0, TextBox_WaterScroll3X0, -1.0f, 1.0f, 0.5f);
 			}
 
 			private void tbVScrollDir3_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(VScrollDirSlider3, tbVScrollDir3, -1.0f, 1.0f, 0.5f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll3Y0, TextBox_WaterScroll3Y0, -1.0f, 1.0f, 0.5f);
 			}
 
 			private void tbScrollRate3_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(ScrollRateSlider3, tbScrollRate3, 0.0f, 5.0f, 1.0f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll3Rate0, TextBox_WaterScroll3Rate0, 0.0f, 5.0f, 1.0f);
 			}
 
 			private void tbScrollAngle3_LostFocus(object sender, EventArgs e)
 			{
-				UpdateWaterTextbox(ScrollAngleSlider3, tbScrollAngle3, 0.0f, 360.0f, 0.0f);
+				SafeSetTrackbarValueFromText(TrackBar_WaterScroll3Angle0, TextBox_WaterScroll3Angle0, 0.0f, 360.0f, 0.0f);
 			}
 	        
 

@@ -19,14 +19,14 @@ namespace NWN2Toolset.NWN2.Views
     {
 
         /// <summary>
-        /// Pressing Return runs the KeyUp handler, so a typed value is applied on the key press.
+        /// Pressing Return runs the box's LostFocus handler, so a typed value is applied on the key press.
         /// The KeyDown handlers below follow the same pattern.
         /// </summary>
         private void prevTesselationX_txt_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
-                prevTesselationX_txt_KeyUp(sender, e);
+                tbUScrollDir1_LostFocus(sender, e);
             }
         }
 
@@ -34,7 +34,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                prevTesselationY_txt_KeyUp(sender, e);
+                tbVScrollDir1_LostFocus(sender, e);
             }
         }
 
@@ -42,7 +42,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                height_txt_KeyUp(sender, e);
+                tbScrollRate1_LostFocus(sender, e);
             }
         }
 
@@ -50,7 +50,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                innerPressure_txt_KeyUp(sender, e);
+                tbScrollAngle1_LostFocus(sender, e);
             }
         }
 
@@ -58,7 +58,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                innerPressure2_txt_KeyUp(sender, e);
+                tbUScrollDir2_LostFocus(sender, e);
             }
         }
 
@@ -66,7 +66,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                outerPressure_txt_KeyUp(sender, e);
+                tbVScrollDir2_LostFocus(sender, e);
             }
         }
 
@@ -74,7 +74,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                outerPressure2_txt_KeyUp(sender, e);
+                tbScrollRate2_LostFocus(sender, e);
             }
         }
 
@@ -82,7 +82,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                innerNoise_txt_KeyUp(sender, e);
+                tbScrollAngle2_LostFocus(sender, e);
             }
         }
 
@@ -90,7 +90,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                outerNoise_txt_KeyUp(sender, e);
+                tbUScrollDir3_LostFocus(sender, e);
             }
         }
 
@@ -98,7 +98,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                height2_txt_KeyUp(sender, e);
+                tbVScrollDir3_LostFocus(sender, e);
             }
         }
 
@@ -106,7 +106,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                innerNoise2_txt_KeyUp(sender, e);
+                tbScrollRate3_LostFocus(sender, e);
             }
         }
 
@@ -114,7 +114,7 @@ namespace NWN2Toolset.NWN2.Views
         {
             if (e.KeyCode == Keys.Return)
             {
-                outerNoise2_txt_KeyUp(sender, e);
+                tbScrollAngle3_LostFocus(sender, e);
             }
         }
 
@@ -478,7 +478,7 @@ namespace NWN2Toolset.NWN2.Views
             // The name stored above comes from waterNormalMap_cb2 and fills slot 0. It must be set
             // before UpdateWaterSliders so the new map goes out in the same call.
             UpdateWaterSliders();
-            changeTerrainMode();
+            ChangeToTerrainBrushMouseMode();
         }
 
         private void comboBox1_DrawItem(object sender, DrawItemEventArgs e)
@@ -508,7 +508,7 @@ namespace NWN2Toolset.NWN2.Views
             // comboBox1 supplies normal map slot 1.
             m_WaterTextureName[1] = (comboBox1.SelectedItem as TextureListItem).GetImageName();
             UpdateWaterSliders();
-            changeTerrainMode();
+            ChangeToTerrainBrushMouseMode();
         }
 
         private void TerrainAndWater_DrawItem(object sender, DrawItemEventArgs e)
@@ -535,7 +535,7 @@ namespace NWN2Toolset.NWN2.Views
             // comboBox2 supplies normal map slot 2.
             m_WaterTextureName[2] = (comboBox2.SelectedItem as TextureListItem).GetImageName();
             UpdateWaterSliders();
-            changeTerrainMode();
+            ChangeToTerrainBrushMouseMode();
         }
 
         /// <summary>
@@ -867,59 +867,59 @@ namespace NWN2Toolset.NWN2.Views
         /// </summary>
         public void IncreaseInnerBrushSize()
         {
-            if (innerBrush_txt.Value < innerBrush_txt.Maximum)
+            if (TerrainInnerBrushRadiusSlider.Value < TerrainInnerBrushRadiusSlider.Maximum)
             {
-                innerBrush_txt.Value++;
+                TerrainInnerBrushRadiusSlider.Value++;
             }
         }
 
         public void DecreaseInnerBrushSize()
         {
-            if (innerBrush_txt.Value > innerBrush_txt.Minimum)
+            if (TerrainInnerBrushRadiusSlider.Value > TerrainInnerBrushRadiusSlider.Minimum)
             {
-                innerBrush_txt.Value--;
+                TerrainInnerBrushRadiusSlider.Value--;
             }
         }
 
         public void IncreaseOuterBrushSize()
         {
-            if (outerBrush_txt.Value < outerBrush_txt.Maximum)
+            if (TerrainOuterBrushRadiusSlider.Value < TerrainOuterBrushRadiusSlider.Maximum)
             {
-                outerBrush_txt.Value++;
+                TerrainOuterBrushRadiusSlider.Value++;
             }
         }
 
         public void DecreaseOuterBrushSize()
         {
-            if (outerBrush_txt.Value > outerBrush_txt.Minimum)
+            if (TerrainOuterBrushRadiusSlider.Value > TerrainOuterBrushRadiusSlider.Minimum)
             {
-                outerBrush_txt.Value--;
+                TerrainOuterBrushRadiusSlider.Value--;
             }
         }
 
         public void IncreasePressure(float fValue)
         {
-            // Pressure keys act only in Elevation or FloraGrass brush mode, or in Noise
+            // Pressure keys act only in StandardTerrain or FloraGrass brush mode, or in Noise
             // modification mode; in any other mode they do nothing.
-            if ((m_TerrainMode == BrushType.Elevation) || (m_TerrainMode == BrushType.FloraGrass))
+            if ((TerrainBrushType == BrushType.StandardTerrain) || (TerrainBrushType == BrushType.FloraGrass))
             {
-                SafeSetTrackbarValue(outerPressure_txt, outerPressure, TerrainValue, (TerrainValue + fValue) * 10000f);
+                OnValueTextboxLostFocus(TerrainValueSlider, TerrainValueTextbox, TerrainValue, (TerrainValue + fValue) * 10000f);
             }
             else if (TerrainMode == OEIShared.NetDisplay.TerrainModificationType.Noise)
             {
-                SafeSetTrackbarValue(outerPressure2_txt, outerPressure2, TerrainValue2, (TerrainValue2 + fValue) * 10000f);
+                OnValueTextboxLostFocus(TerrainValue2Slider, TerrainValue2Textbox, TerrainValue2, (TerrainValue2 + fValue) * 10000f);
             }
         }
 
         public void DecreasePressure(float fValue)
         {
-            if ((m_TerrainMode == BrushType.Elevation) || (m_TerrainMode == BrushType.FloraGrass))
+            if ((TerrainBrushType == BrushType.StandardTerrain) || (TerrainBrushType == BrushType.FloraGrass))
             {
-                SafeSetTrackbarValue(outerPressure_txt, outerPressure, TerrainValue, (TerrainValue - fValue) * 10000f);
+                OnValueTextboxLostFocus(TerrainValueSlider, TerrainValueTextbox, TerrainValue, (TerrainValue - fValue) * 10000f);
             }
             else if (TerrainMode == OEIShared.NetDisplay.TerrainModificationType.Noise)
             {
-                SafeSetTrackbarValue(outerPressure2_txt, outerPressure2, TerrainValue2, (TerrainValue2 - fValue) * 10000f);
+                OnValueTextboxLostFocus(TerrainValue2Slider, TerrainValue2Textbox, TerrainValue2, (TerrainValue2 - fValue) * 10000f);
             }
         }
 

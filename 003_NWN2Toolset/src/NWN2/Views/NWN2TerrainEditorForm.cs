@@ -6,15 +6,15 @@ namespace NWN2Toolset.NWN2.Views
 {
 	public partial class NWN2TerrainEditorForm : UserControl
 	{
-		private NWN2TerrainEditorForm.BrushType adt;
+		private NWN2TerrainEditorForm.BrushType TerrainBrushType;
 
 		private bool adu;
 
-		private int adv = -1;
+		private int SelectedTileGridIndexX = -1;
 
-		private int adw = -1;
+		private int SelectedTileGridIndexY = -1;
 
-		private int adx;
+		private int iTextureCount;
 
 		private NWN2TerrainEditorForm.EnvironmentBrush ady = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
 
@@ -24,370 +24,390 @@ namespace NWN2Toolset.NWN2.Views
 
 		private NWN2TerrainEditorForm.EnvironmentBrush aeb = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
 
-		private NWN2TerrainEditorForm.EnvironmentBrush[] aec = new NWN2TerrainEditorForm.EnvironmentBrush[4];
+		private NWN2TerrainEditorForm.EnvironmentBrush[] _aBrushSizePreset = new NWN2TerrainEditorForm.EnvironmentBrush[4];
 
-		private NWN2TerrainEditorForm.EnvironmentBrush[] aed = new NWN2TerrainEditorForm.EnvironmentBrush[11];
+		private NWN2TerrainEditorForm.EnvironmentBrush[] _aTerrainSettings = new NWN2TerrainEditorForm.EnvironmentBrush[11];
 
-		private int aei = 0;
+		private int lastColorIndex = 0;
 
-		private Label ajf;
+		private Label label16;
 
-		private Label ajg;
+		private Label label15;
 
-		private Label ajh;
+		private Label label7;
 
-		private Label aji;
+		private Label TerrainValue2Title;
 
-		private TextBox ajj;
+		private TextBox TerrainInnerBrushRadius;
 
-		private TextBox ajk;
+		private TextBox TerrainOuterBrushRadius;
 
-		private TextBox ajl;
+		private TextBox GrassSizeText;
 
-		private TextBox ajm;
+		private TextBox GrassVariationText;
 
-		private ListBox ajn;
+		private ListBox comboBox2;
 
-		private string[] aee = new string[6];
+		private string[] aTexturePath = new string[6];
 
-		private string aef = string.Empty;
+		private string TerrainBrushTexturePath = string.Empty;
 
-		private string[] aeg = new string[3];
+		private string[] m_WaterTextureName = new string[3];
 
-		private Label ajo;
+		private Label TParameterButton3;
 
-		private Label ajp;
+		private Label TParameterButton2;
 
-		private Label ajq;
+		private Label TParameterButton1;
 
-		private ListBox ain;
+		private ListBox waterNormalMap_cb2;
 
-		private Label aio;
+		private Label label2;
 
-		private Label aip;
+		private Label label6;
 
-		private Label aiq;
+		private Label label4;
 
-		private Label air;
+		private Label label3;
 
-		private TextBox ais;
+		private TextBox TextBox_WaterRippleX0;
 
-		private TextBox ait;
+		private TextBox TextBox_WaterRippleY0;
 
-		private TextBox aiu;
+		private TextBox TextBox_Smoothness0;
 
-		private TextBox aiv;
+		private TextBox TextBox_RefractBias0;
 
-		private ListBox aiw;
+		private ListBox comboBox1;
 
-		private string[] aeh = new string[3];
+		private string[] aGrassName = new string[3];
 
-		private TrackBar aix;
+		private TrackBar GrassSizeSlider;
 
-		private TrackBar aiy;
+		private TrackBar GrassVariationSlider;
 
-		private TrackBar aiz;
+		private TrackBar TrackBar_WaterRippleX0;
 
-		private TrackBar aja;
+		private TrackBar TrackBar_WaterRippleY0;
 
-		private TrackBar ajb;
+		private TrackBar TrackBar_Smoothness0;
 
-		private TrackBar ajc;
+		private TrackBar TrackBar_RefractBias0;
 
-		private TrackBar ajd;
+		private TrackBar TrackBar_RefractPower0;
 
-		private TrackBar aje;
+		private TrackBar TrackBar_WaterScroll1X0;
 
-		private Label ajr;
+		private Label TParameterButton6;
 
-		private Label ajs;
+		private Label TParameterButton5;
 
-		private Label ajt;
+		private Label TParameterButton4;
 
-		private Label aju;
+		private Label label11;
 
-		private TextBox ajv;
+		private TextBox TerrainValue2Textbox;
 
-		private TrackBar ajw;
+		private TrackBar TerrainValue2Slider;
 
-		private GroupBox aej;
+		private GroupBox grpTexturesBasic;
 
-		private GroupBox aev;
+		private GroupBox grpColorAdjust;
 
-		private GroupBox aez;
+		private GroupBox grpGeneratePreset;
 
-		private Label aew;
+		private Label btnSelectedTile;
 
-		private ListBox aex;
+		private ListBox lstOverlays;
 
-		private Button aey;
+		private Button btnTex00;
 
-		private RadioButton aek;
+		private RadioButton TerrainParameterChangeButton;
 
-		private RadioButton ael;
+		private RadioButton btnGenerateTextureSetB;
 
-		private RadioButton aem;
+		private RadioButton TerrainElevationModeSmooth;
 
-		private RadioButton aen;
+		private RadioButton btnGenerateWater;
 
-		private RadioButton aeo;
+		private RadioButton TParameter1;
 
-		private RadioButton aep;
+		private RadioButton TParameter2;
 
-		private RadioButton aeq;
+		private RadioButton TParameter3;
 
-		private RadioButton aer;
+		private RadioButton TParameter4;
 
-		private RadioButton aes;
+		private RadioButton TerrainElevationMode;
 
-		private RadioButton aet;
+		private RadioButton TextureModeButton;
 
-		private RadioButton aeu;
+		private RadioButton btnGenerateRoad;
 
-		private RadioButton afa;
+		private RadioButton btnGeneratePath;
 
-		private RadioButton afb;
+		private RadioButton btnGenerateCarpet;
 
-		private RadioButton afc;
+		private RadioButton btnGenerateLava;
 
-		private Button afd;
+		private Button btnGenerateBlood;
 
-		private Button afe;
+		private Button btnTex01;
 
-		private RadioButton aff;
+		private RadioButton TParameter5;
 
-		private RadioButton afg;
+		private RadioButton TParameter6;
 
-		private RadioButton afh;
+		private RadioButton TerrainBrushTextureChange;
 
-		private Panel afi;
+		private Panel panel1;
 
-		private ToolTip afj;
+		private ToolTip toolTip;
 
-		private RadioButton afk;
+		private RadioButton rbTextureStoreTexture;
 
-		private RadioButton afl;
+		private RadioButton GrassParameterChangeButton;
 
-		private Button afm;
+		private Button btnTex02;
 
-		private TaskPane afn;
+		private TaskPane taskPane1;
 
-		private Expando afo;
+		private Expando expando2;
 
-		private Expando afp;
+		private Expando TerrainInnerControlsPanel;
 
-		private Expando afq;
+		private Expando UnifiedBrushControlsPanel;
 
-		private Expando afr;
+		private Expando TerrainInnerControlsPanel2;
 
-		private Expando afs;
+		private Expando TextureInnerControlsPanel;
 
-		private Expando aft;
+		private Expando TextureInnerControlsPanel2;
 
-		private RadioButton afu;
+		private RadioButton GrassMode;
 
-		private Expando afv;
+		private Expando GrassInnerControlsPanel;
 
-		private GroupBox afw;
+		private GroupBox grpGenerateFX;
 
-		private Button afx;
+		private Button btnTex03;
 
-		private Button afy;
+		private Button btnGenerateFoliage;
 
-		private Button afz;
+		private Button TileFlatten;
 
-		private Button aga;
+		private Button btnAutoErode;
 
-		private TextBox agb;
+		private TextBox TerrainValueTextbox;
 
-		private TrackBar agc;
+		private TrackBar TerrainValueSlider;
 
-		private TextBox agd;
+		private TextBox TextBox_RefractPower0;
 
-		private TextBox age;
+		private TextBox TextBox_WaterScroll1X0;
 
-		private Label agf;
+		private Label label1;
 
-		private Label agg;
+		private Label textTerrainTile;
 
-		private TrackBar agh;
+		private TrackBar TerrainOuterBrushRadiusSlider;
 
-		private TrackBar agi;
+		private TrackBar TerrainInnerBrushRadiusSlider;
 
-		private Label agj;
+		private Label label5;
 
-		private Label agk;
+		private Label label8;
 
-		private GroupBox agl;
+		private GroupBox grpTextureSet;
 
-		private Label agm;
+		private Label label25;
 
-		private TrackBar agn;
+		private TrackBar TrackBar_WaterScroll1Y0;
 
-		private Label ago;
+		private Label label26;
 
-		private TrackBar agp;
+		private TrackBar TrackBar_WaterScroll1Rate0;
 
-		private TextBox agq;
+		private TextBox TextBox_WaterScroll1Y0;
 
-		private TextBox agr;
+		private TextBox TextBox_WaterScroll1Rate0;
 
-		private Label ags;
+		private Label label27;
 
-		private ListBox agt;
+		private ListBox TextureListBox;
 
-		private Label agu;
+		private Label label28;
 
-		private Label agv;
+		private Label label17;
 
-		private Button agw;
+		private Button btnClearOverlay;
 
-		private Expando agx;
+		private Expando WaterControlsPanel;
 
-		private RadioButton agy;
+		private RadioButton WaterParameterChangeButton;
 
-		private RadioButton agz;
+		private RadioButton rbNoCreepView;
 
-		private RadioButton aha;
+		private RadioButton WaterMode;
 
-		private Button ahb;
+		private Button btnExpandIntegrity;
 
-		private GroupBox ahc;
+		private GroupBox grpNoCreep;
 
-		private GroupBox ahd;
+		private GroupBox groupBox4;
 
-		private Expando ahe;
+		private Expando expando6;
 
-		private Expando ahf;
+		private Expando expando5;
 
-		private Expando ahg;
+		private Expando expando11;
 
-		private Button ahh;
+		private Button btnSoftEdge;
 
-		private Label ahi;
+		private Label label18;
 
-		private Label ahj;
+		private Label label9;
 
-		private TrackBar ahk;
+		private TrackBar TrackBar_WaterScroll1Angle0;
 
-		private TextBox ahl;
+		private TextBox TextBox_WaterScroll1Angle0;
 
-		private Label ahm;
+		private Label label10;
 
-		private TrackBar ahn;
+		private TrackBar TrackBar_WaterScroll2X0;
 
-		private TrackBar aho;
+		private TrackBar TrackBar_WaterScroll2Y0;
 
-		private TrackBar ahp;
+		private TrackBar TrackBar_WaterScroll2Rate0;
 
-		private TrackBar ahq;
+		private TrackBar TrackBar_WaterScroll2Angle0;
 
-		private TextBox ahr;
+		private TextBox TextBox_WaterScroll2X0;
 
-		private TextBox ahs;
+		private TextBox TextBox_WaterScroll2Y0;
 
-		private TextBox aht;
+		private TextBox TextBox_WaterScroll2Rate0;
 
-		private TextBox ahu;
+		private TextBox TextBox_WaterScroll2Angle0;
 
-		private Label ahv;
+		private Label label29;
 
-		private Label ahw;
+		private Label label30;
 
-		private Label ahx;
+		private Label label31;
 
-		private Label ahy;
+		private Label label32;
 
-		private Button ahz;
+		private Button btnFixSeams;
 
-		private Button aia;
+		private Button WaterColorButton0;
 
-		private TrackBar aib;
+		private TrackBar TrackBar_WaterScroll3X0;
 
-		private TrackBar aic;
+		private TrackBar TrackBar_WaterScroll3Y0;
 
-		private TrackBar aid;
+		private TrackBar TrackBar_WaterScroll3Rate0;
 
-		private TrackBar aie;
+		private TrackBar TrackBar_WaterScroll3Angle0;
 
-		private TextBox aif;
+		private TextBox TextBox_WaterScroll3X0;
 
-		private TextBox aig;
+		private TextBox TextBox_WaterScroll3Y0;
 
-		private TextBox aih;
+		private TextBox TextBox_WaterScroll3Rate0;
 
-		private TextBox aii;
+		private TextBox TextBox_WaterScroll3Angle0;
 
-		private Label aij;
+		private Label label33;
 
-		private Label aik;
+		private Label label34;
 
-		private Label ail;
+		private Label label35;
 
-		private Label aim;
+		private Label label36;
 
-		private IContainer ajx;
+		private Panel UnifiedBrushControlsPanel2;
 
-		private bool ajy;
+		private TrackBar TerrainValueSlider2;
 
-		private bool ajz;
+		private Button TileUnFlatten;
+
+		private RadioButton rbUVAnimate1;
+
+		private RadioButton rbUVAnimate2;
+
+		private RadioButton rbUVAnimate3;
+
+		private ComboBox TerrainModeAddRemoveCombo;
+
+		private Button TerrainModeAddRemove;
+
+		private int RapidPen_Width;
+
+		private int RapidPen_Height;
+
+		private IContainer components;
+
+		private bool avoidRecursiveCall;
+
+		private bool m_bDontUpdate;
 
 		public NWN2TerrainEditorForm()
 		{
 			// Every control below is read only after this call, and nothing else in this file
 			// assigns those fields, so it must stay first.
-			this.ᐁ();
+			this.InitializeComponent();
 			// All six entries start empty rather than null.
 			for (int i = 0; i < 6; i++)
 			{
-				this.aee[i] = string.Empty;
+				this.aTexturePath[i] = string.Empty;
 			}
 			for (int j = 0; j < 2; j++)
 			{
-				this.aeh[j] = string.Empty;
+				this.aGrassName[j] = string.Empty;
 			}
 			for (int k = 0; k < 2; k++)
 			{
-				this.aeg[k] = Demeanor.StringEncryptor.ᐁ("ᓀᒽᓈᒵᒪᒴᒮᒙᒚᓈᓗ");
+				this.m_WaterTextureName[k] = Demeanor.StringEncryptor.ᐁ("ᓀᒽᓈᒵᒪᒴᒮᒙᒚᓈᓗ");
 			}
 			// Gives each of the eleven brushes the same values as the four single brushes above:
 			// inner 6, outer 6, strength 5000 (0x1388).
 			for (int l = 0; l < 11; l++)
 			{
-				this.aed[l].Inner = 6;
-				this.aed[l].Outer = 6;
-				this.aed[l].Value = 0x1388;
+				this._aTerrainSettings[l].Inner = 6;
+				this._aTerrainSettings[l].Outer = 6;
+				this._aTerrainSettings[l].Value = 0x1388;
 			}
 			// TrackBar.Value throws ArgumentOutOfRangeException outside Minimum..Maximum, so 6
 			// must stay within both sliders' ranges.
-			this.agi.Value = 6;
-			this.agh.Value = 6;
+			this.TerrainInnerBrushRadiusSlider.Value = 6;
+			this.TerrainOuterBrushRadiusSlider.Value = 6;
 			// Runs after both sliders are set to 6, so it sees those values rather than the
 			// designer defaults.
-			this.ᐍ();
+			this.saveTerrainSettings();
 			// Four size presets, all at strength 5000. Only the smallest has a different inner and
 			// outer size (1 and 2); the others are 6, 10 and 15 on both.
-			this.aec[0] = new NWN2TerrainEditorForm.EnvironmentBrush(1, 2, 0x1388, 0x1388);
-			this.aec[1] = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
-			this.aec[2] = new NWN2TerrainEditorForm.EnvironmentBrush(10, 10, 0x1388, 0x1388);
-			this.aec[3] = new NWN2TerrainEditorForm.EnvironmentBrush(15, 15, 0x1388, 0x1388);
+			this._aBrushSizePreset[0] = new NWN2TerrainEditorForm.EnvironmentBrush(1, 2, 0x1388, 0x1388);
+			this._aBrushSizePreset[1] = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
+			this._aBrushSizePreset[2] = new NWN2TerrainEditorForm.EnvironmentBrush(10, 10, 0x1388, 0x1388);
+			this._aBrushSizePreset[3] = new NWN2TerrainEditorForm.EnvironmentBrush(15, 15, 0x1388, 0x1388);
 			// Each radio button keeps its label in Tag. Changing a button or label breaks the
 			// pairing unless the matching line changes too.
-			this.aeo.Tag = this.ajq;
-			this.aep.Tag = this.ajp;
-			this.aeq.Tag = this.ajo;
-			this.aer.Tag = this.ajt;
-			this.aff.Tag = this.ajs;
-			this.afg.Tag = this.ajr;
+			this.TParameter1.Tag = this.TParameterButton1;
+			this.TParameter2.Tag = this.TParameterButton2;
+			this.TParameter3.Tag = this.TParameterButton3;
+			this.TParameter4.Tag = this.TParameterButton4;
+			this.TParameter5.Tag = this.TParameterButton5;
+			this.TParameter6.Tag = this.TParameterButton6;
 		}
 
 		protected override void Dispose(bool disposing)
 		{
 			// Only a call from Dispose() disposes the container; when finalizing, other managed
 			// objects are not touched. The container is null if it was never created.
-			if (disposing && this.ajx != null)
+			if (disposing && this.components != null)
 			{
-				this.ajx.Dispose();
+				this.components.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -20,6 +20,7 @@ namespace TD.SandBar
 	{
 		private ToolbarItemBaseCollection m_cItems;
 		private bool m_bShown = true;
+		private ToolBarOverflow m_eOverflow;
 
 		public ToolBar()
 		{
@@ -35,7 +36,19 @@ namespace TD.SandBar
 		public bool Closable { get; set; }
 		public bool AddRemoveButtonsVisible { get; set; }
 		public int DockLine { get; set; }
-		public ToolBarOverflow Overflow { get; set; }
+		/// <summary>
+		/// Wrap lets the items flow onto further rows; otherwise items that do not fit go to the
+		/// overflow button.
+		/// </summary>
+		public ToolBarOverflow Overflow
+		{
+			get { return m_eOverflow; }
+			set
+			{
+				m_eOverflow = value;
+				LayoutStyle = value == ToolBarOverflow.Wrap || value == ToolBarOverflow.WrappableAndHideable ? ToolStripLayoutStyle.Flow : ToolStripLayoutStyle.StackWithOverflow;
+			}
+		}
 		public Form OwnerForm { get; set; }
 
 		internal bool Shown { get { return m_bShown; } }

@@ -67,9 +67,11 @@ namespace Crownwood.DotNetMagic.Controls
 			m_cPanel.Controls.Add(m_cClose);
 			m_cPanel.Controls.Add(m_cTabControl);
 			m_cPanel.Resize += delegate(object sender, EventArgs e) { m_cClose.Left = m_cPanel.ClientSize.Width - m_cClose.Width - 2; };
-			m_cTabControl.ControlAdded += delegate(object sender, ControlEventArgs e) { m_cClose.Visible = true; };
-			m_cTabControl.ControlRemoved += delegate(object sender, ControlEventArgs e) { m_cClose.Visible = m_cTabControl.TabCount > 1; };
-			m_cTabControl.PageChanged += delegate(object sender, EventArgs e) { m_cTabbedGroups.OnLeafPageChanged(this); };
+			m_cTabControl.PageChanged += delegate(object sender, EventArgs e)
+			{
+				m_cClose.Visible = m_cTabControl.SelectedPage != null;
+				m_cTabbedGroups.OnLeafPageChanged(this);
+			};
 			m_cTabControl.Enter += delegate(object sender, EventArgs e) { m_cTabbedGroups.ActiveLeaf = this; };
 			m_cTabControl.MouseDown += delegate(object sender, MouseEventArgs e) { m_cTabbedGroups.ActiveLeaf = this; };
 			m_cTabControl.MouseUp += OnTabMouseUp;

@@ -405,11 +405,17 @@ namespace Crownwood.DotNetMagic.Docking
 		public WindowContent AddContentToWindowContent(Content cContent, WindowContent cWindow)
 		{
 			cWindow.AddContent(cContent);
-			ShowContent(cContent);
+			Show(cContent);
 			return cWindow;
 		}
 
 		public void ShowContent(Content cContent)
+		{
+			Show(cContent);
+			cContent.m_cWindow.Select(cContent);
+		}
+
+		private void Show(Content cContent)
 		{
 			if (cContent.m_cWindow == null)
 			{
@@ -418,7 +424,6 @@ namespace Crownwood.DotNetMagic.Docking
 			}
 			cContent.m_bVisible = true;
 			cContent.m_cWindow.UpdateContents();
-			cContent.m_cWindow.Select(cContent);
 		}
 
 		public void HideContent(Content cContent)
@@ -433,7 +438,7 @@ namespace Crownwood.DotNetMagic.Docking
 		public void ShowAllContents()
 		{
 			foreach (Content cContent in m_cContents)
-				ShowContent(cContent);
+				Show(cContent);
 		}
 
 		public void HideAllContents()

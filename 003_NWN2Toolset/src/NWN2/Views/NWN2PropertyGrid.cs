@@ -126,7 +126,22 @@ namespace NWN2Toolset.NWN2.Views
 			{
 				if (m_bMinimal || m_aSelectedObjects.Length == 0)
 					return;
-				m_aPages = new INWN2PropertyPage[] { new NWN2CreatureBasics(), new NWN2CreatureStatistics(), new NWN2SkillPage(), new NWN2FeatPage(), new NWN2CreatureSpellsPage(), new NWN2CreatureSpecialAbilitiesPage(), new NWN2InventoryPropertyPage() };
+				Type[] aPageTypes = new Type[] { typeof(NWN2CreatureBasics), typeof(NWN2CreatureStatistics), typeof(NWN2SkillPage), typeof(NWN2FeatPage), typeof(NWN2CreatureSpellsPage), typeof(NWN2CreatureSpecialAbilitiesPage), typeof(NWN2InventoryPropertyPage) };
+				System.Collections.Generic.List<INWN2PropertyPage> aPages = new System.Collections.Generic.List<INWN2PropertyPage>();
+				foreach (Type cPageType in aPageTypes)
+				{
+					// A page whose designer cannot be built here (e.g. a hidden Guid string the
+					// string stand-in leaves unreadable) is left out; the grid and the other pages stay.
+					try
+					{
+						aPages.Add((INWN2PropertyPage)Activator.CreateInstance(cPageType, true));
+					}
+					catch (Exception cException)
+					{
+						OEIShared.Utils.OEIExceptionLogger.LogException(cException);
+					}
+				}
+				m_aPages = aPages.ToArray();
 				m_aPageTabs = new TabPage[m_aPages.Length];
 				for (int i = 0; i < m_aPages.Length; i++)
 				{

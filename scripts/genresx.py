@@ -70,6 +70,8 @@ for f, t in src.items():
     for m in crm.finditer(t):
         tname = m.group(1).split('.')[-1]
         add(tname, '$this.Text', humanize(tname))
+        if re.search(r'class\s+' + tname + r'\s*:\s*(System\.Windows\.Forms\.)?Form\b', t) and not re.search(r'this\.(Client)?Size\s*=', t):
+            add(tname, '$this.ClientSize', '1024, 700' if tname.endswith('MainForm') else '640, 480', 'System.Drawing.Size, System.Drawing')
         ft = fieldtypes(tname)
         for a in re.finditer(r'\.ApplyResources\(\s*([\w.]+)\s*,\s*"([^"]+)"', t):
             obj, key = a.group(1), a.group(2)
@@ -78,6 +80,17 @@ for f, t in src.items():
             if key == '$this': continue
             if TEXTTYPES.search(ty.split('.')[-1]) and not re.search(r'\.' + re.escape(fld) + r'\.Text\s*=', t):
                 add(tname, key + '.Text', humanize(key))
+            # layout the designer leaves to the resources: bars at their edge, the tab area filling the rest
+            short, low = ty.split('.')[-1], key.lower()
+            dock = None
+            if short == 'ToolBarContainer':
+                dock = next((s.capitalize() for s in ('top', 'bottom', 'left', 'right') if s in low), None)
+            elif short == 'StatusBar':
+                dock = 'Bottom'
+            elif short == 'TabbedGroups':
+                dock = 'Fill'
+            if dock and not re.search(r'\.' + re.escape(fld) + r'\.Dock\s*=', t):
+                add(tname, key + '.Dock', dock, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
         for g in re.finditer(r'\.GetString\(\s*"([^"]+)"', t):
             k = g.group(1)
             add(tname, k, humanize(k.split('.')[0]) if k.endswith('.Text') else humanize(k))
@@ -121,6 +134,19 @@ for tname in hidden:
     for f in typefiles.get(tname, ()):
         for g in re.finditer(r'\.GetString\(\s*"([^"]+)"', src[f]):
             add(tname, g.group(1), humanize(g.group(1)))
+# 5. a key that the part's strongly typed resource class gives a value takes that value everywhere in the part
+part_values = {}
+for (ns, tname), d in entries.items():
+    f = homes[(ns, tname)]
+    if re.search(r'new global::System\.Resources\.ResourceManager\("', src.get(typens.get(tname, ('', ''))[1], '')):
+        part = os.path.relpath(f, ROOT).split(os.sep)[0]
+        for k, (v, ta) in d.items():
+            part_values.setdefault(part, {})[k] = v
+for (ns, tname), d in entries.items():
+    part = os.path.relpath(homes[(ns, tname)], ROOT).split(os.sep)[0]
+    for k in d:
+        if k in part_values.get(part, {}) and d[k][1] is None:
+            d[k] = (part_values[part][k], None)
 HEAD = '''<?xml version="1.0" encoding="utf-8"?>
 <root>
   <resheader name="resmimetype"><value>text/microsoft-resx</value></resheader>

@@ -84,7 +84,9 @@ for f, t in src.items():
             short, low = ty.split('.')[-1], key.lower()
             dock = None
             if short == 'ToolBarContainer':
-                dock = next((s.capitalize() for s in ('top', 'bottom', 'left', 'right') if s in low), None)
+                # a container that holds the menu bar and toolbars sits on top, whatever its name says
+                holds = re.search(r'\.' + re.escape(fld) + r'\.Controls\.Add\(', t)
+                dock = 'Top' if holds else next((s.capitalize() for s in ('top', 'bottom', 'left', 'right') if s in low), None)
             elif short == 'StatusBar':
                 dock = 'Bottom'
             elif short == 'TabbedGroups':

@@ -164,11 +164,16 @@ namespace OEIShared.IO.ERF
 			set { m_nResourceSize = value; }
 		}
 
-		/// <summary>A file on disk holding the data to be written when the archive is saved.</summary>
+		/// <summary>A file on disk holding the data to be written when the archive is saved; its name gives the resref and type.</summary>
 		public string DiskFilename
 		{
 			get { return m_sDiskFilename; }
-			set { m_sDiskFilename = value; }
+			set
+			{
+				m_sDiskFilename = value;
+				m_cResRef.Value = Path.GetFileNameWithoutExtension(value);
+				m_nResourceType = BWResourceTypes.GetResourceType(Path.GetExtension(value));
+			}
 		}
 
 		public ERFFile File

@@ -93,6 +93,45 @@ for f, t in src.items():
                 dock = 'Fill'
             if dock and not re.search(r'\.' + re.escape(fld) + r'\.Dock\s*=', t):
                 add(tname, key + '.Dock', dock, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
+        # controls the designer places nowhere: stacked down their parent, so a dialog is usable
+        applied = dict((a.group(1).split('.')[-1], a.group(2)) for a in re.finditer(r'\.ApplyResources\(\s*([\w.]+)\s*,\s*"([^"]+)"', t))
+        parents = {}
+        for a in re.finditer(r'this\.(?:(\w+)\.)?Controls\.Add\(\s*this\.(\w+)\s*\)', t):
+            parents.setdefault(a.group(1) or '$this', []).append(a.group(2))
+        def placed(fld):
+            key = applied.get(fld)
+            d = entries.get((typens[tname][0], tname), {})
+            return key is None or key + '.Dock' in d or re.search(r'\.' + re.escape(fld) + r'\.(Dock|Location|Size|Bounds)\s*=', t)
+        def height(fld):
+            ty = ft.get(fld, '').split('.')[-1]
+            if ty in ('GroupBox', 'Panel', 'FlowPanel', 'TabControl', 'UserControl'):
+                return 40 + sum(height(c) + 4 for c in parents.get(fld, []) if not placed(c))
+            if re.search(r'(List|Tree|Grid|View|Box)$', ty) and ty not in ('ComboBox', 'CheckBox', 'TextBox', 'PictureBox', 'GroupBox'):
+                return 120
+            return 24
+        for parent, kids in parents.items():
+            if ft.get(parent, '').split('.')[-1] in ('TabControl', 'SplitContainer', 'TabbedGroups', 'ToolBarContainer'):
+                continue
+            free = [k for k in kids if not placed(k) and not re.search(r'(ToolBar|MenuBar|ToolBarContainer|StatusBar|Splitter)$', ft.get(k, ''))]
+            dock = {}
+            split = [i for i, k in enumerate(kids) if ft.get(k, '').endswith('Splitter')]
+            if split and 0 < split[0] < len(kids) - 1:
+                dock = {kids[split[0] - 1]: 'Fill', kids[split[0] + 1]: 'Right'}
+            elif len(free) == 1:
+                dock = {free[0]: 'Fill'}
+            for k, v in dock.items():
+                if k in free:
+                    add(tname, applied[k] + '.Dock', v, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
+                    if v == 'Right':
+                        add(tname, applied[k] + '.Size', '300, 300', 'System.Drawing.Size, System.Drawing')
+            y = 12 if parent == '$this' else 20
+            for fld in kids:
+                if placed(fld) or re.search(r'(ToolBar|MenuBar|ToolBarContainer|StatusBar|Splitter)$', ft.get(fld, '')):
+                    continue
+                key, h = applied[fld], height(fld)
+                add(tname, key + '.Location', '12, %d' % y, 'System.Drawing.Point, System.Drawing')
+                add(tname, key + '.Size', '%d, %d' % (360 if parents.get(fld) else 240, h), 'System.Drawing.Size, System.Drawing')
+                y += h + 4
         for g in re.finditer(r'\.GetString\(\s*"([^"]+)"', t):
             k = g.group(1)
             add(tname, k, humanize(k.split('.')[0]) if k.endswith('.Text') else humanize(k))

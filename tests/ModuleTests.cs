@@ -30,7 +30,6 @@ namespace NWN2Toolset.Tests
 		private sealed class MessageBoxAnswer : IDisposable
 		{
 			private readonly System.Windows.Forms.Timer m_cTimer = new System.Windows.Forms.Timer();
-			public int Count;
 
 			public MessageBoxAnswer(DialogResult eAnswer)
 			{
@@ -39,9 +38,8 @@ namespace NWN2Toolset.Tests
 				{
 					foreach (Form cForm in Application.OpenForms)
 					{
-						if (cForm.Modal && cForm.GetType().Name == "MessageBoxForm")
+						if (cForm.Modal && !cForm.InvokeRequired && cForm.GetType().Name == "MessageBoxForm")
 						{
-							Count++;
 							cForm.DialogResult = eAnswer;
 							return;
 						}
@@ -86,7 +84,9 @@ namespace NWN2Toolset.Tests
 		private static void OpenDirectory(string sName)
 		{
 			Assert.True(NWN2ToolsetMainForm.App.CloseModule(true));
-			new ThreadedOpenHelper(NWN2ToolsetMainForm.App, sName, ModuleLocationType.Directory).Go();
+			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
+			cDialog.WorkerThread = new ThreadedOpenHelper(NWN2ToolsetMainForm.App, sName, ModuleLocationType.Directory).Go;
+			cDialog.ShowDialog();
 		}
 
 		[Fact]
@@ -109,12 +109,15 @@ namespace NWN2Toolset.Tests
 			string sName = "dir" + Guid.NewGuid().ToString("N");
 			m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
 			Assert.Equal(sName, cModule.Name);
+			cModule.ModuleInfo.Tag = "SavedAgain";
+			Assert.True(m_cToolset.App.DoMenuFileSave());
 			OpenDirectory(sName);
 			NWN2GameModule cOpened = m_cToolset.App.Module;
 			Assert.NotSame(cModule, cOpened);
 			Assert.Equal(ModuleLocationType.Directory, cOpened.LocationType);
 			Assert.Equal(Path.Combine(NWN2ToolsetMainForm.ModulesDirectory, sName), cOpened.Repository.DirectoryName);
 			Assert.Equal("area1", cOpened.ModuleInfo.EntryArea.ResRef.Value);
+			Assert.Equal("SavedAgain", cOpened.ModuleInfo.Tag);
 			Assert.False(cOpened.Repository.FindResource(new OEIResRef("script1"), BWResourceTypes.GetResourceType("NSS")) is MissingResourceEntry);
 		}
 
@@ -208,6 +211,44 @@ namespace NWN2Toolset.Tests
 			}
 			Assert.Equal(sFileName, cModule.FileName);
 			Assert.Equal(ModuleLocationType.Temporary, cModule.LocationType);
+		}
+	
+		[Fact]
+		public void OpeningAFolderThatHoldsNoModuleFallsBackToANewModule()
+		{
+			string sFolder = ToolsetFixture.NewFolder();
+			OpenDirectory(sFolder);
+			Assert.Equal(ModuleLocationType.Temporary, m_cToolset.App.Module.LocationType);
+			Assert.NotNull(m_cToolset.App.Module.Repository);
+		}
+
+		[Fact]
+		public void SavingWithoutEntryAreaAsksAndNoWritesNothing()
+		{
+			m_cToolset.App.DoNewModule(true);
+			string sName = "noentry" + Guid.NewGuid().ToString("N");
+			using (new MessageBoxAnswer(DialogResult.No))
+			{
+				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
+			}
+			Assert.False(Directory.Exists(Path.Combine(NWN2ToolsetMainForm.ModulesDirectory, sName)));
+			Assert.Equal(ModuleLocationType.Temporary, m_cToolset.App.Module.LocationType);
+		}
+
+		[Fact]
+		public void ImportingAResourceTheModuleHasAsksAndYesReplacesItOnce()
+		{
+			NWN2GameModule cModule = NewModuleWithAreaAndScript();
+			string sErf = ExportArea(cModule, Path.Combine(ToolsetFixture.NewFolder(), "area1.erf"));
+			File.WriteAllText(Path.Combine(cModule.TempDirectory, "script1.nss"), "changed");
+			using (new MessageBoxAnswer(DialogResult.Yes))
+			{
+				Import(sErf);
+			}
+			Assert.Equal(1, cModule.Scripts.Count);
+			Assert.Equal(1, cModule.Areas.Count);
+			Assert.Equal("void main() {}", File.ReadAllText(Path.Combine(cModule.TempDirectory, "script1.nss")));
+			Assert.Single(cModule.Repository.Resources, e => e.ResRef.Value == "script1" && e.ResourceType == BWResourceTypes.GetResourceType("NSS"));
 		}
 	}
 }

@@ -851,8 +851,8 @@ namespace NWN2Toolset.NWN2.Data
 
                 // For replaced blueprint types, the old blueprint is removed from its collection
                 // and from its repository, so the later LoadBlueprint adds the fresh copy and no
-                // stale entry remains beside it. Areas, conversations and scripts are not in this
-                // list; their existing objects are kept and point at the overwritten file.
+                // stale entry remains beside it. Areas (with their .git/.gic), conversations and scripts
+                // are not in this list; their existing objects are kept and point at the overwritten file.
                 if (boolAcceptReplacement)
                 {
                     if (cEntry.ResourceType == BWResourceTypes.GetResourceType("UTC")
@@ -863,9 +863,7 @@ namespace NWN2Toolset.NWN2.Data
                         || cEntry.ResourceType == BWResourceTypes.GetResourceType("UTS")
                         || cEntry.ResourceType == BWResourceTypes.GetResourceType("UTW")
                         || cEntry.ResourceType == BWResourceTypes.GetResourceType("UTT")
-                        || cEntry.ResourceType == BWResourceTypes.GetResourceType("GIT")
                         || cEntry.ResourceType == BWResourceTypes.GetResourceType("UTM")
-                        || cEntry.ResourceType == BWResourceTypes.GetResourceType("GIC")
                         || cEntry.ResourceType == BWResourceTypes.GetResourceType("UTL")
                         || cEntry.ResourceType == BWResourceTypes.GetResourceType("UTU")
                         || cEntry.ResourceType == BWResourceTypes.GetResourceType("UTR"))

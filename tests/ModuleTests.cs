@@ -111,7 +111,7 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(sName, cModule.Name);
 			cModule.ModuleInfo.Tag = "SavedAgain";
 			Assert.True(m_cToolset.App.DoMenuFileSave());
-			OpenDirectory(sName);
+			OpenDirectory(Path.Combine(NWN2ToolsetMainForm.ModulesDirectory, sName));
 			NWN2GameModule cOpened = m_cToolset.App.Module;
 			Assert.NotSame(cModule, cOpened);
 			Assert.Equal(ModuleLocationType.Directory, cOpened.LocationType);
@@ -131,7 +131,7 @@ namespace NWN2Toolset.Tests
 			TypeDescriptor.GetProperties(oInfo)["Tag"].SetValue(oInfo, "EditedTag");
 			string sName = "props" + Guid.NewGuid().ToString("N");
 			m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
-			OpenDirectory(sName);
+			OpenDirectory(Path.Combine(NWN2ToolsetMainForm.ModulesDirectory, sName));
 			Assert.Equal("EditedTag", m_cToolset.App.Module.ModuleInfo.Tag);
 		}
 

@@ -1,0 +1,196 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using NWN2Toolset.Data;
+using NWN2Toolset.NWN2.IO;
+using OEIShared.UI;
+using NWN2Toolset.NWN2.Data.Factions;
+using NWN2Toolset.NWN2.Data.Journal;
+using NWN2Toolset.NWN2.Data;
+using NWN2Toolset.NWN2.Dialogs;
+using NWN2Toolset.NWN2.UI;
+using NWN2Toolset.NWN2.Views;
+using OEIShared.IO;
+using OEIShared.IO.TwoDA;
+using OEIShared.Utils;
+using SourceGrid2;
+using Xunit;
+
+namespace NWN2Toolset.Tests
+{
+	/// <summary>Jobs 20-23: journal, factions, the 2DA viewer and the resource finder.</summary>
+	[Collection("Toolset")]
+	public class ResourceViewerTests
+	{
+		private readonly ToolsetFixture m_cToolset;
+
+		public ResourceViewerTests(ToolsetFixture cToolset)
+		{
+			m_cToolset = cToolset;
+		}
+
+		private static object Call(object oTarget, string sMethod, params object[] aArgs)
+		{
+			foreach (MethodInfo cMethod in oTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (cMethod.Name == sMethod && cMethod.GetParameters().Length == aArgs.Length)
+				{
+					return cMethod.Invoke(oTarget, aArgs);
+				}
+			}
+			throw new MissingMethodException(sMethod);
+		}
+
+		/// <summary>Runs a View menu handler of the main form and gives back the viewer of the tab it shows.</summary>
+		private T ViewMenu<T>(string sHandler) where T : Control
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			Call(cApp, sHandler, cApp, EventArgs.Empty);
+			Application.DoEvents();
+			foreach (INWN2Viewer cViewer in cApp.GetAllViewers())
+			{
+				if (cViewer is T)
+				{
+					return (T)cViewer;
+				}
+			}
+			throw new Xunit.Sdk.XunitException("no " + typeof(T).Name + " shown");
+		}
+
+		private static T Field<T>(object oTarget, string sField)
+		{
+			return (T)oTarget.GetType().GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTarget);
+		}
+
+		/// <summary>Answers Yes to the message boxes shown while it lives (saving a module without an entry area asks).</summary>
+		private sealed class AnswerYes : IDisposable
+		{
+			private readonly Timer m_cTimer = new Timer();
+
+			public AnswerYes()
+			{
+				m_cTimer.Interval = 50;
+				m_cTimer.Tick += delegate
+				{
+					foreach (Form cForm in Application.OpenForms)
+					{
+						if (cForm.Modal && cForm.GetType().Name == "MessageBoxForm")
+						{
+							cForm.DialogResult = DialogResult.Yes;
+							return;
+						}
+					}
+				};
+				m_cTimer.Start();
+			}
+
+			public void Dispose()
+			{
+				m_cTimer.Dispose();
+			}
+		}
+
+		/// <summary>Saves the module as a directory (the viewers save with it) and opens that directory again.</summary>
+		private void SaveAndReopen()
+		{
+			string sName = "j3" + Guid.NewGuid().ToString("N");
+			using (new AnswerYes())
+			{
+				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
+			}
+			Assert.True(m_cToolset.App.CloseModule(true));
+			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
+			cDialog.WorkerThread = new ThreadedOpenHelper(m_cToolset.App, sName, ModuleLocationType.Directory).Go;
+			cDialog.ShowDialog();
+		}
+
+		[Fact]
+		public void JournalCategoryAndEntryAddedInTheViewerStandAfterSaveAndReopen()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2JournalViewer cViewer = ViewMenu<NWN2JournalViewer>("ViewModuleJournal_Click");
+			Assert.Same(m_cToolset.App.Module.Journal, cViewer.Journal);
+			Call(cViewer, "OnAddCategory", null, EventArgs.Empty);
+			Call(cViewer, "UIAddEntries", null, EventArgs.Empty);
+			NWN2JournalCategory cCategory = cViewer.Journal.Categories[0];
+			cCategory.Tag = "q_rescue";
+			cCategory.Entries[0].Comment = "found the girl";
+			SaveAndReopen();
+			NWN2Journal cJournal = m_cToolset.App.Module.Journal;
+			Assert.Equal(1, cJournal.Categories.Count);
+			Assert.Equal("q_rescue", cJournal.Categories[0].Tag);
+			Assert.Equal("found the girl", cJournal.Categories[0].Entries[0].Comment);
+		}
+
+		[Fact]
+		public void FactionAddedAndStandingChangedInTheGridStandAfterSaveAndReopen()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2FactionViewer cViewer = ViewMenu<NWN2FactionViewer>("ViewFactionData_Click");
+			NWN2FactionData cFactions = cViewer.Faction;
+			int iCount = cFactions.Factions.Count;
+			Call(cViewer, "OnCreateNewFaction", null, EventArgs.Empty);
+			Assert.Equal(iCount + 1, cFactions.Factions.Count);
+			SuperSourceGrid cGrid = Field<SuperSourceGrid>(cViewer, "m_Grid");
+			Position cPosition = new Position(iCount, 2);
+			cGrid[iCount, 2].Value = 42;
+			Call(cViewer, "OnGridUpdate", cGrid, new PositionCancelEventArgs(cPosition, cGrid[iCount, 2]));
+			SaveAndReopen();
+			NWN2FactionData cOpened = m_cToolset.App.Module.FactionData;
+			Assert.NotSame(cFactions, cOpened);
+			Assert.Equal(iCount + 1, cOpened.Factions.Count);
+			Assert.Equal(42, cOpened.GetStanding(iCount, 1));
+		}
+	
+		[Fact]
+		public void TwoDAPickedFromTheResourceManagerIsEditedInTheGridAndSavedToTheOverride()
+		{
+			NWN2Pick2DADialog cPick = new NWN2Pick2DADialog();
+			ListBox cList = Field<ListBox>(cPick, "m_Cursors");
+			cList.SelectedIndex = cList.FindStringExact("iprp_costtable.2da");
+			NWN2ToolsetMainForm.App.ShowResource(TwoDAManager.Instance.Get(cPick.SelectedItem.ResRef));
+			Application.DoEvents();
+			NWN2TwoDAViewer cViewer = (NWN2TwoDAViewer)m_cToolset.App.GetViewerForResource(TwoDAManager.Instance.Get("iprp_costtable"));
+			Call(cViewer, "onClickAdd", null, EventArgs.Empty);
+			SuperSourceGrid cGrid = Field<SuperSourceGrid>(cViewer, "myGrid");
+			cGrid[1, 1] = new SourceGrid2.Cells.Real.Cell("Plus1", typeof(string));
+			cGrid[1, 2] = new SourceGrid2.Cells.Real.Cell("7", typeof(string));
+			Call(cViewer, "onClickSave");
+			string sSaved = Path.Combine(NWN2ResourceManager.Instance.UserOverrideDirectory.DirectoryName, "iprp_costtable.2da");
+			TwoDAFile cSaved = new TwoDAFile(File.OpenRead(sSaved), "iprp_costtable.2da");
+			File.Delete(sSaved);
+			TwoDAManager.Instance.Clear();
+			Assert.Equal(1, cSaved.RowCount);
+			Assert.Equal("Plus1", cSaved["Label"][0]);
+			Assert.Equal("7", cSaved["Cost"][0]);
+		}
+
+		/// <summary>
+		/// The finder lists the module's conversations and compiled scripts whose names hold the typed text, in any case.
+		/// (Opening the found entry hands it to the conversation or script viewer, which do not come up here; see the report.)
+		/// </summary>
+		[Fact]
+		public void ResourceFinderFindsConversationsAndCompiledScriptsByName()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2GameModule cModule = m_cToolset.App.Module;
+			new NWN2GameConversation("talk_j3", cModule.TempDirectory, cModule.Repository);
+			IResourceEntry cEntry = cModule.Repository.CreateResource(new OEIResRef("gate_j3"), BWResourceTypes.GetResourceType("NCS"));
+			using (Stream cStream = cEntry.GetStream(true))
+			{
+				cStream.WriteByte(0);
+			}
+			cEntry.Release();
+			NWN2OpenResourceDialog cFinder = Field<NWN2OpenResourceDialog>(m_cToolset.App, "m_ResourceFinderDialog");
+			cFinder.Show();
+			Field<TextBox>(cFinder, "searchTextBox").Text = "_J3";
+			Call(cFinder, "iSearchText_Tick", null, EventArgs.Empty);
+			cFinder.Hide();
+			ListView cResults = Field<ListView>(cFinder, "resourceListView");
+			Assert.Equal(2, cResults.Items.Count);
+			Assert.NotNull(cResults.FindItemWithText("gate_j3.ncs"));
+			Assert.NotNull(cResults.FindItemWithText("talk_j3.dlg"));
+		}
+	}
+}

@@ -15,7 +15,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 	/// The abstract representation of an NWN2 Encounter
 	/// </summary>
 	[Serializable]
-	public abstract class NWN2EncounterTemplate : INWN2Template
+	public abstract class NWN2EncounterTemplate : INWN2Template, INWN2Object
 	{
 		#region Events
 		/// <summary>

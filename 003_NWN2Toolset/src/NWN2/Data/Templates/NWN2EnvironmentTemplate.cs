@@ -16,7 +16,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 	/// shadow settings, and raises class-wide notifications when any of them change.
 	/// </summary>
 	[Serializable]
-	public abstract class NWN2EnvironmentTemplate : INWN2Template, INWN2Tintable, INWN2Exportable, INWN2ScalableObject, INWN2UVScrollable, IRunOnSerializationClone
+	public abstract class NWN2EnvironmentTemplate : INWN2Template, INWN2Object, INWN2Tintable, INWN2Exportable, INWN2ScalableObject, INWN2UVScrollable, IRunOnSerializationClone
 	{
 		/// <summary>
 		/// Both notifications are static fields shared by all scenery objects, so a handler sees

@@ -21,7 +21,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
   /// and loading only need to handle those two objects.
   /// </summary>
   [Serializable()]
-  public abstract class NWN2SoundTemplate : INWN2Template
+  public abstract class NWN2SoundTemplate : INWN2Template, INWN2Object
   {
     internal NWN2ObjectTemplateData m_cNWN2ObjectTemplateData = new NWN2ObjectTemplateData();
     internal NWN2SoundTemplateData m_cNWN2SoundTemplateData = new NWN2SoundTemplateData();

@@ -23,7 +23,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 	/// saved, loaded and copied as a pair.
 	/// </summary>
 	[Serializable]
-	public abstract class NWN2StoreTemplate : INWN2Template
+	public abstract class NWN2StoreTemplate : INWN2Template, INWN2Object
 	{
 		/// <summary>
 		/// Static, so subscribers hear changes from every store template, not just one instance.

@@ -18,7 +18,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 	/// Provides a visible way to mark locations for NWN2 scripting.
 	/// </summary>
     [Serializable()]
-	public abstract class NWN2WaypointTemplate : INWN2Template, Data.Templates.INWN2Tintable, OEIShared.Utils.IRunOnSerializationClone
+	public abstract class NWN2WaypointTemplate : INWN2Template, INWN2Object, Data.Templates.INWN2Tintable, OEIShared.Utils.IRunOnSerializationClone
 	{
         /// <summary>
         /// Static, so every waypoint template shares these subscribers. A handler added here

@@ -77,7 +77,20 @@ namespace OEIShared.UI
 
 		private List<IElectronPanelInputReceiver> Receivers { get { return new List<IElectronPanelInputReceiver>(m_cReceivers); } }
 
-		public void OpenWindow() { NetDisplayManager.Instance.OpenWindow(Handle, m_cScene, out m_cWindow); }
+		public void OpenWindow()
+		{
+			if (m_cScene == null)
+				NetDisplayManager.Instance.AddScene(out m_cScene);
+			NetDisplayManager.Instance.OpenWindow(Handle, m_cScene, out m_cWindow);
+		}
+
+		// A panel shown without an opened window gets one (on a scene of its own) before its Load handlers run.
+		protected override void OnLoad(EventArgs e)
+		{
+			if (m_cWindow == null)
+				OpenWindow();
+			base.OnLoad(e);
+		}
 
 		public void CloseWindow()
 		{

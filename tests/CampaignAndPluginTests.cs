@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NWN2Toolset.NWN2.Data.Campaign;
+using NWN2Toolset.Plugins;
+using Xunit;
+
+namespace NWN2Toolset.Tests
+{
+	[Collection("Toolset")]
+	public class CampaignAndPluginTests
+	{
+		private readonly ToolsetFixture m_cToolset;
+
+		public CampaignAndPluginTests(ToolsetFixture cToolset)
+		{
+			m_cToolset = cToolset;
+		}
+
+		/// <summary>Calls a (private) handler of a form the way its menu or button does.</summary>
+		internal static object Call(object oTarget, string sMethod, params object[] aArgs)
+		{
+			return oTarget.GetType().GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(oTarget, aArgs);
+		}
+
+		internal static object Field(object oTarget, string sField)
+		{
+			return oTarget.GetType().GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTarget);
+		}
+
+		/// <summary>Answers the next modal dialog that opens: cAnswer gets it and closes it.</summary>
+		internal static void WhenModal(Action<Form> cAnswer)
+		{
+			Timer cTimer = new Timer();
+			cTimer.Interval = 50;
+			cTimer.Tick += delegate
+			{
+				Form cModal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+				if (cModal != null)
+				{
+					cTimer.Stop();
+					cTimer.Dispose();
+					cAnswer(cModal);
+				}
+			};
+			cTimer.Start();
+		}
+
+		internal static INWN2Plugin Plugin(string sTypeName)
+		{
+			foreach (INWN2Plugin cPlugin in NWN2ToolsetMainForm.PluginHost.Plugins)
+			{
+				if (cPlugin.GetType().Name == sTypeName)
+				{
+					return cPlugin;
+				}
+			}
+			return null;
+		}
+
+		[Fact]
+		public void CampaignEditorAddsEditsSavesAndLinksACampaign()
+		{
+			INWN2Plugin cPlugin = Plugin("CampaignEditorPlugin");
+			Form cEditor = (Form)Activator.CreateInstance(cPlugin.GetType().Assembly.GetType("CampaignEditorPlugin.CampaignEditorForm"));
+			cEditor.Show();
+			try
+			{
+				int iCount = NWN2CampaignManager.Instance.Campaigns.Count;
+				Call(cEditor, "buttonAddCampaign_Activate", null, EventArgs.Empty);
+				NWN2Campaign cCampaign = NWN2CampaignManager.Instance.Campaigns[iCount];
+				Assert.True(File.Exists(Path.Combine(cCampaign.Repository.DirectoryName, NWN2Campaign.CampaignFileName)));
+
+				GlacialComponents.Controls.GlacialTreeList.GlacialTreeList cTree = (GlacialComponents.Controls.GlacialTreeList.GlacialTreeList)Field(cEditor, "glacialTreeList1");
+				Assert.Equal(iCount + 1, cTree.Nodes.Count);
+				cTree.Nodes[iCount].Selected = true;
+				Call(cEditor, "glacialTreeList1_AfterSelect", null, null);
+				cCampaign.LevelCap = 12;
+				((TextBox)Field(cEditor, "textBoxModName")).Text = "chapter1";
+				Call(cEditor, "buttonAddModName_Click", null, EventArgs.Empty);
+				WhenModal(f => f.Close());
+				Call(cEditor, "buttonSaveCampaign_Activate", null, EventArgs.Empty);
+
+				NWN2Campaign cRead = new NWN2Campaign();
+				cRead.OEIUnserialize(Path.Combine(cCampaign.Repository.DirectoryName, NWN2Campaign.CampaignFileName));
+				Assert.Equal(cCampaign.CampaignID, cRead.CampaignID);
+				Assert.Equal(12, cRead.LevelCap);
+				Assert.Equal(new[] { "chapter1" }, cRead.Modules.ToArray());
+
+				WhenModal(f => f.Close());
+				Call(cEditor, "buttonSetModuleCampaign_Activate", null, EventArgs.Empty);
+				Assert.Equal(cCampaign.CampaignID, m_cToolset.App.Module.ModuleInfo.CampaignID);
+
+				WhenModal(f => { f.DialogResult = DialogResult.Yes; });
+				Call(cEditor, "buttonRemoveCampaign_Activate", null, EventArgs.Empty);
+				Assert.Equal(iCount, NWN2CampaignManager.Instance.Campaigns.Count);
+				Assert.Equal(iCount, cTree.Nodes.Count);
+				Assert.False(Directory.Exists(cCampaign.Repository.DirectoryName));
+			}
+			finally
+			{
+				cEditor.Close();
+			}
+		}
+
+		[Fact]
+		public void VFXEditorMakesAnEffectAndSavesIt()
+		{
+			INWN2Plugin cPlugin = Plugin("VFXEditorPlugin");
+			int iForms = Application.OpenForms.Count;
+			cPlugin.PluginMenuItem.GetType().GetMethod("OnActivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cPlugin.PluginMenuItem, new object[] { EventArgs.Empty });
+			Form cEditor = Application.OpenForms[iForms];
+			try
+			{
+				string sFolder = ToolsetFixture.NewFolder();
+				Call(cEditor, "menuFileNewParticleSystem_Activate", null, EventArgs.Empty);
+				NWN2Toolset.NWN2.Views.INWN2Viewer cViewer = (NWN2Toolset.NWN2.Views.INWN2Viewer)Call(cEditor, "GetActiveViewer");
+				OEIShared.NetDisplay.NetDisplayParticleSystem cEffect = (OEIShared.NetDisplay.NetDisplayParticleSystem)cViewer.ViewedResource;
+				Assert.Same(cEffect, ((NWN2Toolset.NWN2.Views.NWN2PropertyGrid)Field(cViewer, "propertyGridGenericEffect")).SelectedObjects[0]);
+				cEffect.DisplayName = "sparks";
+				Call(cEditor, "SaveViewerToFile", cViewer, Path.Combine(sFolder, "fx.pfx"));
+				OEIShared.NetDisplay.NetDisplayParticleSystem cRead = new OEIShared.NetDisplay.NetDisplayParticleSystem();
+				cRead.XmlUnserialize(Path.Combine(sFolder, "fx.pfx"));
+				Assert.Equal("sparks", cRead.DisplayName);
+			}
+			finally
+			{
+				WhenModal(f => { f.DialogResult = DialogResult.No; });
+				cEditor.Close();
+			}
+		}
+	}
+}

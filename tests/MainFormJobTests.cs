@@ -1,0 +1,111 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+using NWN2Toolset.NWN2.UI;
+using Xunit;
+using static NWN2Toolset.Tests.CampaignAndPluginTests;
+
+namespace NWN2Toolset.Tests
+{
+	[Collection("Toolset")]
+	public class MainFormJobTests
+	{
+		private readonly ToolsetFixture m_cToolset;
+
+		public MainFormJobTests(ToolsetFixture cToolset)
+		{
+			m_cToolset = cToolset;
+		}
+
+		private static void AnswerOptions(int iInterval, string sButton)
+		{
+			WhenModal(f =>
+			{
+				NWN2ToolsetPreferences cCopy = (NWN2ToolsetPreferences)Field(f, "m_optionsPrefs");
+				cCopy.General.AutosaveInterval = iInterval;
+				((Button)Field(f, sButton)).PerformClick();
+			});
+		}
+
+		[Fact]
+		public void OptionsOkKeepsASettingThatExitSavesAndTheNextStartLoads()
+		{
+			int iOld = NWN2ToolsetPreferences.Instance.General.AutosaveInterval;
+			AnswerOptions(iOld + 7, "m_okButton");
+			Call(m_cToolset.App, "ViewOptions_Click", null, EventArgs.Empty);
+			Assert.Equal(iOld + 7, NWN2ToolsetPreferences.Instance.General.AutosaveInterval);
+
+			AnswerOptions(iOld + 9, "m_cancelButton");
+			Call(m_cToolset.App, "ViewOptions_Click", null, EventArgs.Empty);
+			Assert.Equal(iOld + 7, NWN2ToolsetPreferences.Instance.General.AutosaveInterval);
+
+			CancelEventArgs cClosing = new CancelEventArgs();
+			Call(m_cToolset.App, "NWN2ToolsetMainForm_Closing", m_cToolset.App, cClosing);
+			Assert.False(cClosing.Cancel);
+			Assert.NotEmpty(Directory.GetFiles(NWN2ToolsetPreferences.AppFolder, "*", SearchOption.AllDirectories));
+
+			NWN2ToolsetPreferences.Instance.General.AutosaveInterval = iOld;
+			NWN2ToolsetPreferences.Instance.Startup((Crownwood.DotNetMagic.Docking.DockingManager)Field(m_cToolset.App, "m_DockingManager"));
+			Assert.Equal(iOld + 7, NWN2ToolsetPreferences.Instance.General.AutosaveInterval);
+			NWN2ToolsetPreferences.Instance.General.AutosaveInterval = iOld;
+		}
+
+		[Fact]
+		public void ExitWithAChangedModuleAsksAndCancelKeepsTheToolsetOpen()
+		{
+			m_cToolset.App.Module.Dirty = true;
+			try
+			{
+				WhenModal(f => { f.DialogResult = DialogResult.Cancel; });
+				CancelEventArgs cClosing = new CancelEventArgs();
+				Call(m_cToolset.App, "NWN2ToolsetMainForm_Closing", m_cToolset.App, cClosing);
+				Assert.True(cClosing.Cancel);
+			}
+			finally
+			{
+				m_cToolset.App.Module.Dirty = false;
+			}
+		}
+
+		[Fact]
+		public void HelpAboutShowsTheVersion()
+		{
+			string sVersion = null;
+			WhenModal(f => { sVersion = ((Label)Field(f, "m_lblVersion")).Text; f.Close(); });
+			Call(m_cToolset.App, "HelpAbout_Click", null, EventArgs.Empty);
+			Assert.Contains(typeof(NWN2ToolsetMainForm).Assembly.GetName().Version.ToString(), sVersion);
+		}
+
+		[Fact]
+		public void CloseTabClosesTheActiveViewer()
+		{
+			m_cToolset.App.ShowResource(m_cToolset.App.Module.Journal);
+			object oPage = ((Crownwood.DotNetMagic.Controls.TabbedGroups)Field(m_cToolset.App, "m_TabbedGroups")).ActiveTabPage;
+			Assert.NotNull(oPage);
+			WhenModal(f => { f.DialogResult = DialogResult.No; });
+			Call(m_cToolset.App, "OnMenuFileClose", null, EventArgs.Empty);
+			Assert.NotSame(oPage, ((Crownwood.DotNetMagic.Controls.TabbedGroups)Field(m_cToolset.App, "m_TabbedGroups")).ActiveTabPage);
+		}
+
+		[Fact]
+		public void StageServerContentCopiesTheModuleIntoTheStagingFolder()
+		{
+			string sStaging = ToolsetFixture.NewFolder();
+			WhenModal(f =>
+			{
+				((TextBox)Field(f, "txtPath")).Text = sStaging;
+				Button cCancel = (Button)Field(f, "btnCancel");
+				((Button)Field(f, "btnOk")).PerformClick();
+				while (!cCancel.Enabled)
+				{
+					Application.DoEvents();
+				}
+				cCancel.PerformClick();
+			});
+			Call(m_cToolset.App, "DoMenuStageServerFiles", null, EventArgs.Empty);
+			Assert.Equal(sStaging, NWN2ToolsetPreferences.Instance.General.ServerContentStagingPath);
+			Assert.True(Directory.Exists(Path.Combine(sStaging, "modules")));
+		}
+	}
+}

@@ -30,8 +30,8 @@ namespace NWN2Toolset.Tests
 			return oTarget.GetType().GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTarget);
 		}
 
-		/// <summary>Answers the next modal dialog that opens: cAnswer gets it and closes it.</summary>
-		internal static void WhenModal(Action<Form> cAnswer)
+		/// <summary>Answers the next modal dialog opened before the result is disposed: cAnswer gets it and closes it.</summary>
+		internal static Timer WhenModal(Action<Form> cAnswer)
 		{
 			Timer cTimer = new Timer();
 			cTimer.Interval = 50;
@@ -46,6 +46,7 @@ namespace NWN2Toolset.Tests
 				}
 			};
 			cTimer.Start();
+			return cTimer;
 		}
 
 		internal static INWN2Plugin Plugin(string sTypeName)
@@ -80,8 +81,10 @@ namespace NWN2Toolset.Tests
 				cCampaign.LevelCap = 12;
 				((TextBox)Field(cEditor, "textBoxModName")).Text = "chapter1";
 				Call(cEditor, "buttonAddModName_Click", null, EventArgs.Empty);
-				WhenModal(f => f.Close());
-				Call(cEditor, "buttonSaveCampaign_Activate", null, EventArgs.Empty);
+				using (WhenModal(f => f.Close()))
+				{
+					Call(cEditor, "buttonSaveCampaign_Activate", null, EventArgs.Empty);
+				}
 
 				NWN2Campaign cRead = new NWN2Campaign();
 				cRead.OEIUnserialize(Path.Combine(cCampaign.Repository.DirectoryName, NWN2Campaign.CampaignFileName));
@@ -89,19 +92,45 @@ namespace NWN2Toolset.Tests
 				Assert.Equal(12, cRead.LevelCap);
 				Assert.Equal(new[] { "chapter1" }, cRead.Modules.ToArray());
 
-				WhenModal(f => f.Close());
-				Call(cEditor, "buttonSetModuleCampaign_Activate", null, EventArgs.Empty);
+				using (WhenModal(f => f.Close()))
+				{
+					Call(cEditor, "buttonSetModuleCampaign_Activate", null, EventArgs.Empty);
+				}
 				Assert.Equal(cCampaign.CampaignID, m_cToolset.App.Module.ModuleInfo.CampaignID);
 
-				WhenModal(f => { f.DialogResult = DialogResult.Yes; });
-				Call(cEditor, "buttonRemoveCampaign_Activate", null, EventArgs.Empty);
+				using (WhenModal(f => { f.DialogResult = DialogResult.Yes; }))
+				{
+					Call(cEditor, "buttonRemoveCampaign_Activate", null, EventArgs.Empty);
+				}
 				Assert.Equal(iCount, NWN2CampaignManager.Instance.Campaigns.Count);
 				Assert.Equal(iCount, cTree.Nodes.Count);
 				Assert.False(Directory.Exists(cCampaign.Repository.DirectoryName));
 			}
 			finally
 			{
+				m_cToolset.App.Module.ModuleInfo.CampaignID = Guid.Empty;
 				cEditor.Close();
+			}
+		}
+
+		[Fact]
+		public void ActiveCampaignBringsItsJournalAndResources()
+		{
+			NWN2Campaign cCampaign = new NWN2Campaign();
+			cCampaign.Name = "Campaign " + Guid.NewGuid().ToString("N");
+			NWN2CampaignManager.Instance.Campaigns.Add(cCampaign);
+			try
+			{
+				NWN2CampaignManager.Instance.ActiveCampaign = cCampaign;
+				Assert.NotNull(cCampaign.Journal);
+				Assert.Contains(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
+				NWN2CampaignManager.Instance.ActiveCampaign = null;
+				Assert.DoesNotContain(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
+			}
+			finally
+			{
+				NWN2CampaignManager.Instance.ActiveCampaign = null;
+				NWN2CampaignManager.Instance.Campaigns.Remove(cCampaign);
 			}
 		}
 
@@ -127,8 +156,10 @@ namespace NWN2Toolset.Tests
 			}
 			finally
 			{
-				WhenModal(f => { f.DialogResult = DialogResult.No; });
-				cEditor.Close();
+				using (WhenModal(f => { f.DialogResult = DialogResult.No; }))
+				{
+					cEditor.Close();
+				}
 			}
 		}
 	}

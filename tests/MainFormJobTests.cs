@@ -18,26 +18,27 @@ namespace NWN2Toolset.Tests
 			m_cToolset = cToolset;
 		}
 
-		private static void AnswerOptions(int iInterval, string sButton)
+		private void Options(int iInterval, string sButton)
 		{
-			WhenModal(f =>
+			using (WhenModal(f =>
 			{
 				NWN2ToolsetPreferences cCopy = (NWN2ToolsetPreferences)Field(f, "m_optionsPrefs");
 				cCopy.General.AutosaveInterval = iInterval;
 				((Button)Field(f, sButton)).PerformClick();
-			});
+			}))
+			{
+				Call(m_cToolset.App, "ViewOptions_Click", null, EventArgs.Empty);
+			}
 		}
 
 		[Fact]
 		public void OptionsOkKeepsASettingThatExitSavesAndTheNextStartLoads()
 		{
 			int iOld = NWN2ToolsetPreferences.Instance.General.AutosaveInterval;
-			AnswerOptions(iOld + 7, "m_okButton");
-			Call(m_cToolset.App, "ViewOptions_Click", null, EventArgs.Empty);
+			Options(iOld + 7, "m_okButton");
 			Assert.Equal(iOld + 7, NWN2ToolsetPreferences.Instance.General.AutosaveInterval);
 
-			AnswerOptions(iOld + 9, "m_cancelButton");
-			Call(m_cToolset.App, "ViewOptions_Click", null, EventArgs.Empty);
+			Options(iOld + 9, "m_cancelButton");
 			Assert.Equal(iOld + 7, NWN2ToolsetPreferences.Instance.General.AutosaveInterval);
 
 			CancelEventArgs cClosing = new CancelEventArgs();
@@ -57,9 +58,11 @@ namespace NWN2Toolset.Tests
 			m_cToolset.App.Module.Dirty = true;
 			try
 			{
-				WhenModal(f => { f.DialogResult = DialogResult.Cancel; });
 				CancelEventArgs cClosing = new CancelEventArgs();
-				Call(m_cToolset.App, "NWN2ToolsetMainForm_Closing", m_cToolset.App, cClosing);
+				using (WhenModal(f => { f.DialogResult = DialogResult.Cancel; }))
+				{
+					Call(m_cToolset.App, "NWN2ToolsetMainForm_Closing", m_cToolset.App, cClosing);
+				}
 				Assert.True(cClosing.Cancel);
 			}
 			finally
@@ -72,8 +75,10 @@ namespace NWN2Toolset.Tests
 		public void HelpAboutShowsTheVersion()
 		{
 			string sVersion = null;
-			WhenModal(f => { sVersion = ((Label)Field(f, "m_lblVersion")).Text; f.Close(); });
-			Call(m_cToolset.App, "HelpAbout_Click", null, EventArgs.Empty);
+			using (WhenModal(f => { sVersion = ((Label)Field(f, "m_lblVersion")).Text; f.Close(); }))
+			{
+				Call(m_cToolset.App, "HelpAbout_Click", null, EventArgs.Empty);
+			}
 			Assert.Contains(typeof(NWN2ToolsetMainForm).Assembly.GetName().Version.ToString(), sVersion);
 		}
 
@@ -83,8 +88,10 @@ namespace NWN2Toolset.Tests
 			m_cToolset.App.ShowResource(m_cToolset.App.Module.Journal);
 			object oPage = ((Crownwood.DotNetMagic.Controls.TabbedGroups)Field(m_cToolset.App, "m_TabbedGroups")).ActiveTabPage;
 			Assert.NotNull(oPage);
-			WhenModal(f => { f.DialogResult = DialogResult.No; });
-			Call(m_cToolset.App, "OnMenuFileClose", null, EventArgs.Empty);
+			using (WhenModal(f => { f.DialogResult = DialogResult.No; }))
+			{
+				Call(m_cToolset.App, "OnMenuFileClose", null, EventArgs.Empty);
+			}
 			Assert.NotSame(oPage, ((Crownwood.DotNetMagic.Controls.TabbedGroups)Field(m_cToolset.App, "m_TabbedGroups")).ActiveTabPage);
 		}
 
@@ -92,7 +99,7 @@ namespace NWN2Toolset.Tests
 		public void StageServerContentCopiesTheModuleIntoTheStagingFolder()
 		{
 			string sStaging = ToolsetFixture.NewFolder();
-			WhenModal(f =>
+			using (WhenModal(f =>
 			{
 				((TextBox)Field(f, "txtPath")).Text = sStaging;
 				Button cCancel = (Button)Field(f, "btnCancel");
@@ -102,10 +109,23 @@ namespace NWN2Toolset.Tests
 					Application.DoEvents();
 				}
 				cCancel.PerformClick();
-			});
-			Call(m_cToolset.App, "DoMenuStageServerFiles", null, EventArgs.Empty);
+			}))
+			{
+				Call(m_cToolset.App, "DoMenuStageServerFiles", null, EventArgs.Empty);
+			}
 			Assert.Equal(sStaging, NWN2ToolsetPreferences.Instance.General.ServerContentStagingPath);
 			Assert.True(Directory.Exists(Path.Combine(sStaging, "modules")));
+		}
+
+		[Fact]
+		public void RunModuleStopsWhenTheSaveIsCancelled()
+		{
+			bool bAsked = false;
+			using (WhenModal(f => { bAsked = true; f.DialogResult = DialogResult.Cancel; }))
+			{
+				Call(m_cToolset.App, "FileRunModuleAdvanced_Click", null, EventArgs.Empty);
+			}
+			Assert.True(bAsked);
 		}
 	}
 }

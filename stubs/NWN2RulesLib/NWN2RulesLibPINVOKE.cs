@@ -1565,7 +1565,8 @@ namespace NWN2Toolset.NWN2.Rules
 		public static uint INVALID_OBJECT_ID_get() { return 0; }
 		public static uint INVALID_PLAYER_ID_get() { return 0; }
 		public static void InitializeRulesLib() { }
-		public static IntPtr GetInstance_CNWRules() { return IntPtr.Zero; }
+		// A handle that is not null, so the own code gets a rules object whose calls answer defaults (no feats, classes...).
+		public static IntPtr GetInstance_CNWRules() { return new IntPtr(1); }
 		public static void RESID_INVALID_set(HandleRef a0) { }
 		public static IntPtr RESID_INVALID_get() { return IntPtr.Zero; }
 		public static void g_pExoResMan_set(HandleRef a0) { }

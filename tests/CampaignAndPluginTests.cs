@@ -30,18 +30,17 @@ namespace NWN2Toolset.Tests
 			return oTarget.GetType().GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTarget);
 		}
 
-		/// <summary>Answers the next modal dialog opened before the result is disposed: cAnswer gets it and closes it.</summary>
+		/// <summary>Answers each modal dialog (save progress closes itself) opened before the result is disposed: cAnswer gets it and closes it.</summary>
 		internal static Timer WhenModal(Action<Form> cAnswer)
 		{
+			System.Collections.Generic.HashSet<Form> cAnswered = new System.Collections.Generic.HashSet<Form>();
 			Timer cTimer = new Timer();
 			cTimer.Interval = 50;
 			cTimer.Tick += delegate
 			{
-				Form cModal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-				if (cModal != null)
+				Form cModal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.GetType().Name != "ThreadedProgressDialog");
+				if (cModal != null && cAnswered.Add(cModal))
 				{
-					cTimer.Stop();
-					cTimer.Dispose();
 					cAnswer(cModal);
 				}
 			};

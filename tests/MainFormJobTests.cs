@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using NWN2Toolset.NWN2.UI;
 using Xunit;
@@ -118,14 +119,31 @@ namespace NWN2Toolset.Tests
 		}
 
 		[Fact]
-		public void RunModuleStopsWhenTheSaveIsCancelled()
+		public void RunModuleSavesThenReportsTheMissingGame()
 		{
-			bool bAsked = false;
-			using (WhenModal(f => { bAsked = true; f.DialogResult = DialogResult.Cancel; }))
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			using (WhenModal(f => { f.DialogResult = DialogResult.Yes; }))
 			{
-				Call(m_cToolset.App, "FileRunModuleAdvanced_Click", null, EventArgs.Empty);
+				cApp.SaveModule(Path.Combine(ToolsetFixture.NewFolder(), "runme"), NWN2Toolset.NWN2.IO.ModuleLocationType.Directory, false);
 			}
-			Assert.True(bAsked);
+			string sFolder = cApp.Module.Repository.DirectoryName;
+			Array.ForEach(Directory.GetFiles(sFolder), File.Delete);
+			bool bWarning = NWN2ToolsetPreferences.Instance.General.BakeWarning;
+			NWN2ToolsetPreferences.Instance.General.BakeWarning = false;
+			string sError = null;
+			try
+			{
+				using (WhenModal(f => { sError += string.Concat(f.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Select(c => c.GetValue(f) as string)); f.DialogResult = DialogResult.Yes; }))
+				{
+					cApp.RunModule(string.Empty, false, false, false);
+				}
+			}
+			finally
+			{
+				NWN2ToolsetPreferences.Instance.General.BakeWarning = bWarning;
+			}
+			Assert.NotEmpty(Directory.GetFiles(sFolder));
+			Assert.Contains(typeof(System.ComponentModel.Win32Exception).Name, sError);
 		}
 	}
 }

@@ -1,0 +1,186 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using NWN2Toolset.Data;
+using NWN2Toolset.NWN2.Data;
+using NWN2Toolset.NWN2.Data.ConversationData;
+using NWN2Toolset.NWN2.UI;
+using NWN2Toolset.Plugins;
+using OEIShared.IO;
+using OEIShared.Utils;
+using Xunit;
+
+namespace NWN2Toolset.Tests
+{
+	[Collection("Toolset")]
+	public class ConversationScriptVerifyTests
+	{
+		private readonly ToolsetFixture m_cToolset;
+
+		public ConversationScriptVerifyTests(ToolsetFixture cToolset)
+		{
+			m_cToolset = cToolset;
+		}
+
+		private ListViewItem[] VerifyResults(NWN2VerifyOutputType eType)
+		{
+			ListView cList = m_cToolset.App.VerifyOutput.Controls.OfType<ListView>().First();
+			return cList.Items.Cast<ListViewItem>().Where(i => (NWN2VerifyOutputType)i.Tag == eType).ToArray();
+		}
+
+		/// <summary>A new conversation made the way File > New conversation makes it, held in the module.</summary>
+		private NWN2GameConversation NewConversation()
+		{
+			NWN2GameModule cModule = m_cToolset.App.Module;
+			NWN2GameConversation cConv = new NWN2GameConversation(cModule.GetTemporaryName(ModuleResourceType.Conversation), cModule.TempDirectory, cModule.Repository);
+			cConv = cModule.AddResource(cConv) as NWN2GameConversation;
+			cConv.Demand();
+			return cConv;
+		}
+
+		private static NWN2GameConversation Reopen(NWN2GameConversation cConv)
+		{
+			cConv.OEISerialize(false);
+			NWN2GameConversation cReopened = new NWN2GameConversation(cConv.Resource);
+			cReopened.Demand();
+			return cReopened;
+		}
+
+		[Fact]
+		public void ConversationLinesConditionsActionsAndLinksSaveAndReopen()
+		{
+			NWN2GameModule cModule = m_cToolset.App.Module;
+			NWN2GameScript cScript = new NWN2GameScript(cModule.GetTemporaryName(ModuleResourceType.Script), cModule.TempDirectory, cModule.Repository);
+			cScript = cModule.AddResource(cScript) as NWN2GameScript;
+			NWN2GameConversation cConv = NewConversation();
+
+			NWN2ConversationConnector cEntry = cConv.InsertChild(null);
+			cEntry.Text[BWLanguages.CurrentLanguage] = "Hello there.";
+			cEntry.Comment = "first";
+			NWN2ConversationConnector cReply = cConv.InsertChild(cEntry);
+			cReply.Text[BWLanguages.CurrentLanguage] = "Goodbye.";
+			NWN2ConditionalFunctor cCondition = new NWN2ConditionalFunctor();
+			cCondition.Script = cScript.Resource;
+			cReply.Conditions.Add(cCondition);
+			NWN2ScriptFunctor cAction = new NWN2ScriptFunctor();
+			cAction.Script = cScript.Resource;
+			cReply.Actions.Add(cAction);
+			NWN2ConversationConnector cLink = cConv.InsertLink(cReply, cEntry.Line);
+			Assert.True(cConv.HasChanged);
+
+			NWN2GameConversation cReopened = Reopen(cConv);
+			NWN2ConversationConnector cEntry2 = cReopened.StartingList[0];
+			Assert.Equal("Hello there.", cEntry2.Text[BWLanguages.CurrentLanguage]);
+			Assert.Equal("first", cEntry2.Comment);
+			NWN2ConversationConnector cReply2 = cEntry2.Line.Children[0];
+			Assert.Equal(NWN2ConversationConnectorType.Reply, cReply2.Type);
+			Assert.Equal("Goodbye.", cReply2.Text[BWLanguages.CurrentLanguage]);
+			Assert.Equal(cScript.Name, cReply2.Conditions[0].Script.ResRef.Value);
+			Assert.Equal(cScript.Name, cReply2.Actions[0].Script.ResRef.Value);
+			NWN2ConversationConnector cLink2 = cReply2.Line.Children[0];
+			Assert.True(cLink2.Link);
+			Assert.Same(cEntry2.Line, cLink2.Line);
+			Assert.Equal(1, cReopened.Entries.Count);
+			Assert.Equal(1, cReopened.Replies.Count);
+		}
+
+		[Fact]
+		public void RemovingALineRemovesItsChildrenAndTheLinksToIt()
+		{
+			NWN2GameConversation cConv = NewConversation();
+			NWN2ConversationConnector cEntry = cConv.InsertChild(null);
+			NWN2ConversationConnector cReply = cConv.InsertChild(cEntry);
+			NWN2ConversationConnector cOther = cConv.InsertChild(null);
+			NWN2ConversationConnector cOtherReply = cConv.InsertChild(cOther);
+			cConv.InsertLink(cOtherReply, cEntry.Line);
+
+			NWN2ConversationConnectorCollection cRemoved = cConv.RemoveNode(cEntry);
+
+			Assert.Equal(3, cRemoved.Count);
+			Assert.Empty(cOtherReply.Line.Children.Cast<NWN2ConversationConnector>());
+			Assert.Same(cOther, cConv.StartingList.Cast<NWN2ConversationConnector>().Single());
+			Assert.Equal(2, cConv.GetAllConnectors().Count);
+			Assert.DoesNotContain(cReply.Line, cConv.Replies.Cast<NWN2ConversationLine>());
+		}
+
+		[Fact]
+		public void MovingALineUpAndDownKeepsItWithinItsSiblings()
+		{
+			NWN2GameConversation cConv = NewConversation();
+			NWN2ConversationConnector cFirst = cConv.InsertChild(null);
+			NWN2ConversationConnector cSecond = cConv.InsertChild(null);
+
+			cConv.MoveUp(cFirst);
+			cConv.MoveDown(cSecond);
+			Assert.Same(cFirst, cConv.StartingList[0]);
+			cConv.MoveUp(cSecond);
+			Assert.Same(cSecond, cConv.StartingList[0]);
+			Assert.Same(cFirst, cConv.StartingList[1]);
+		}
+
+		[Fact]
+		public void NewScriptSavesReopensAndCompileAllReportsInTheVerifyPanel()
+		{
+			NWN2GameModule cModule = m_cToolset.App.Module;
+			NWN2GameScript cScript = new NWN2GameScript(cModule.GetTemporaryName(ModuleResourceType.Script), cModule.TempDirectory, cModule.Repository);
+			cScript = cModule.AddResource(cScript) as NWN2GameScript;
+			cScript.Demand();
+			cScript.Data = "void main()\n{\n}\n";
+			cScript.OEISerialize();
+			NWN2GameScript cReopened = new NWN2GameScript(cScript.Resource);
+			cReopened.Demand();
+			Assert.Equal("void main()\n{\n}\n", cReopened.Data);
+
+			m_cToolset.App.CompileAllScripts();
+
+			string[] asInfo = VerifyResults(NWN2VerifyOutputType.Information).Select(i => i.Text).ToArray();
+			Assert.Contains("Compiling: " + cScript.Name, asInfo);
+			Assert.Equal("Script compile has completed", asInfo.Last());
+			Assert.Empty(VerifyResults(NWN2VerifyOutputType.Error));
+		}
+
+		[Fact]
+		public void VerifyRunsTheDefaultVerifierAndFastLeavesOutTheFullChecks()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			// The temporary module has no start area: the fast check reports it, the full run reports it again.
+			cApp.RunVerification(NWN2ModuleVerificationType.Fast);
+			Assert.Single(VerifyResults(NWN2VerifyOutputType.Error));
+
+			cApp.RunVerification(NWN2ModuleVerificationType.Full);
+			Assert.Equal(2, VerifyResults(NWN2VerifyOutputType.Error).Length);
+		}
+
+		[Fact]
+		public void VerifyWarnsOfACompiledScriptWithoutItsSource()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			DirectoryResourceRepository cRepository = cApp.Module.Repository;
+			string sName = "orphan" + cApp.Module.GetTemporaryName(ModuleResourceType.Script) + ".ncs";
+			File.WriteAllBytes(Path.Combine(cRepository.DirectoryName, sName), new byte[] { 1 });
+			cRepository.Resources.Add(new DirectoryResourceEntry(sName, cRepository));
+			try
+			{
+				cApp.RunVerification(NWN2ModuleVerificationType.Full);
+				Assert.Single(VerifyResults(NWN2VerifyOutputType.Warning));
+			}
+			finally
+			{
+				cRepository.Resources.Remove(cRepository.FindResource(new OEIResRef(Path.GetFileNameWithoutExtension(sName)), BWResourceTypes.GetResourceType("NCS")));
+			}
+		}
+
+		[Fact]
+		public void ProcessorDialogOpensAndRunsWithNoProcessorPlugins()
+		{
+			using (NWN2ProcessorDialog cDialog = new NWN2ProcessorDialog())
+			{
+				cDialog.Show();
+				Application.DoEvents();
+				Assert.Empty(cDialog.ProcessorsToRun.Cast<INWN2Plugin>());
+				Assert.Empty(cDialog.ResourcesToProcess.Cast<INWN2Exportable>());
+				cDialog.Close();
+			}
+		}
+	}
+}

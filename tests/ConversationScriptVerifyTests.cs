@@ -1,9 +1,11 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NWN2Toolset.Data;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.ConversationData;
+using NWN2Toolset.NWN2.Dialogs;
 using NWN2Toolset.NWN2.UI;
 using NWN2Toolset.Plugins;
 using OEIShared.IO;
@@ -116,6 +118,33 @@ namespace NWN2Toolset.Tests
 			cConv.MoveUp(cSecond);
 			Assert.Same(cSecond, cConv.StartingList[0]);
 			Assert.Same(cFirst, cConv.StartingList[1]);
+		}
+
+		[Fact]
+		public void ConversationSearchOverTheModuleListsTheMatchingLineInTheResultsPanel()
+		{
+			NWN2GameConversation cConv = NewConversation();
+			cConv.InsertChild(null).Text[BWLanguages.CurrentLanguage] = "Beware the dragon.";
+			cConv.InsertChild(null).Text[BWLanguages.CurrentLanguage] = "Nothing here.";
+			cConv.OEISerialize(false);
+			cConv.Release();
+
+			using (NWN2ConversationSearchDialog cDialog = new NWN2ConversationSearchDialog(m_cToolset.App))
+			{
+				Field<TextBox>(cDialog, "tbFind").Text = "DRAGON";
+				Field<ComboBox>(cDialog, "cbSearchLocationType").SelectedIndex = 2;
+				typeof(NWN2ConversationSearchDialog).GetMethod("findAllResults", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cDialog, null);
+			}
+
+			ListViewItem cResult = m_cToolset.App.ConversationSearchResults.Controls.OfType<ListView>().First().Items.Cast<ListViewItem>().Single();
+			Assert.Equal(cConv.Name, cResult.Text);
+			Assert.Equal("Beware the dragon.", cResult.SubItems[1].Text);
+			Assert.False(cConv.Loaded);
+		}
+
+		private static T Field<T>(object oOwner, string sName)
+		{
+			return (T)oOwner.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oOwner);
 		}
 
 		[Fact]

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using NWN2Toolset.Data;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Templates;
@@ -24,6 +25,34 @@ namespace NWN2Toolset.Tests
 			m_cToolset = cToolset;
 		}
 
+		/// <summary>Answers Yes to the message boxes shown while it lives (saving a module without an entry area asks).</summary>
+		private sealed class AnswerYes : IDisposable
+		{
+			private readonly Timer m_cTimer = new Timer();
+
+			public AnswerYes()
+			{
+				m_cTimer.Interval = 50;
+				m_cTimer.Tick += delegate
+				{
+					foreach (Form cForm in Application.OpenForms)
+					{
+						if (cForm.Modal && cForm.GetType().Name == "MessageBoxForm")
+						{
+							cForm.DialogResult = DialogResult.Yes;
+							return;
+						}
+					}
+				};
+				m_cTimer.Start();
+			}
+
+			public void Dispose()
+			{
+				m_cTimer.Dispose();
+			}
+		}
+
 		/// <summary>What the palette's New menu items call: a blueprint of that kind in the module, campaign or global set, written to its repository.</summary>
 		private INWN2Blueprint NewBlueprint(NWN2ObjectType eType, NWN2BlueprintLocationType eLocation)
 		{
@@ -42,6 +71,40 @@ namespace NWN2Toolset.Tests
 				Assert.True(cModule.GetBlueprintCollectionForType(eType).Contains(cBlueprint));
 				Assert.True(File.Exists(Path.Combine(cModule.Repository.DirectoryName, cBlueprint.Resource.FullName)), eType.ToString());
 			}
+		}
+	
+		[Fact]
+		public void ModuleBlueprintEditedInThePropertyGridStandsAfterSaveAndReopen()
+		{
+			m_cToolset.App.DoNewModule(true);
+			INWN2Blueprint cBlueprint = NewBlueprint(NWN2ObjectType.Item, NWN2BlueprintLocationType.Module);
+			TypeDescriptor.GetProperties(cBlueprint)["Tag"].SetValue(cBlueprint, "sword_j3");
+			string sName = "bp" + Guid.NewGuid().ToString("N");
+			using (new AnswerYes())
+			{
+				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
+			}
+			Assert.True(m_cToolset.App.CloseModule(true));
+			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
+			cDialog.WorkerThread = new ThreadedOpenHelper(m_cToolset.App, sName, ModuleLocationType.Directory).Go;
+			cDialog.ShowDialog();
+			INWN2Object cOpened = (INWN2Object)m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Item)[0];
+			Assert.Equal("sword_j3", cOpened.Tag);
+		}
+
+		[Fact]
+		public void GlobalBlueprintSelectedInThePaletteIsDeletedWithItsFile()
+		{
+			NWN2BlueprintView cView = m_cToolset.App.BlueprintView;
+			NWN2ObjectType eType = cView.GetFocusedListObjectType();
+			INWN2Blueprint cBlueprint = NewBlueprint(eType, NWN2BlueprintLocationType.Global);
+			string sFile = Path.Combine(((DirectoryResourceRepository)cBlueprint.Resource.Repository).DirectoryName, cBlueprint.Resource.FullName);
+			Assert.True(NWN2GlobalBlueprintManager.Instance.GetBlueprintCollectionForType(eType).Contains(cBlueprint));
+			Assert.True(File.Exists(sFile));
+			cView.GetFocusedList().AddObjectToSelection((INWN2Object)cBlueprint);
+			cView.DeleteSelectedBlueprints();
+			Assert.False(NWN2GlobalBlueprintManager.Instance.GetBlueprintCollectionForType(eType).Contains(cBlueprint));
+			Assert.False(File.Exists(sFile));
 		}
 	}
 }

@@ -106,5 +106,17 @@ namespace NWN2Toolset.Tests
 			Assert.False(NWN2GlobalBlueprintManager.Instance.GetBlueprintCollectionForType(eType).Contains(cBlueprint));
 			Assert.False(File.Exists(sFile));
 		}
+	
+		/// <summary>A new blueprint takes the lowest free number after its kind's name, counted in its own set only.</summary>
+		[Fact]
+		public void NewBlueprintTakesTheLowestFreeNumberInItsSet()
+		{
+			m_cToolset.App.DoNewModule(true);
+			INWN2Blueprint cFirst = NewBlueprint(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module);
+			INWN2Blueprint cSecond = NewBlueprint(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module);
+			Assert.Equal(cFirst.ResourceName.Value.TrimEnd('1') + "2", cSecond.ResourceName.Value);
+			m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Waypoint).Remove(cFirst);
+			Assert.Equal(cFirst.ResourceName.Value, NWN2GlobalBlueprintManager.GetTemporaryBlueprintName(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module));
+		}
 	}
 }

@@ -118,7 +118,7 @@ namespace NWN2Toolset.Tests
 			cCategory.Entries[0].Comment = "found the girl";
 			SaveAndReopen();
 			NWN2Journal cJournal = m_cToolset.App.Module.Journal;
-			Assert.Equal(1, cJournal.Categories.Count);
+			Assert.Single(cJournal.Categories);
 			Assert.Equal("q_rescue", cJournal.Categories[0].Tag);
 			Assert.Equal("found the girl", cJournal.Categories[0].Entries[0].Comment);
 		}
@@ -143,6 +143,49 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(42, cOpened.GetStanding(iCount, 1));
 		}
 	
+		/// <summary>
+		/// Remove in the faction viewer: a standard faction stays; an added one goes, and the grid closes up around it
+		/// (the standings of the factions after it move with them, their IDs follow their places).
+		/// </summary>
+		[Fact]
+		public void RemovingAFactionKeepsTheStandardOnesAndClosesUpTheGrid()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2FactionViewer cViewer = ViewMenu<NWN2FactionViewer>("ViewFactionData_Click");
+			NWN2FactionData cFactions = cViewer.Faction;
+			ListView cList = Field<ListView>(cViewer, "listView1");
+			int iCount = cFactions.Factions.Count;
+			Call(cViewer, "OnCreateNewFaction", null, EventArgs.Empty);
+			Call(cViewer, "OnCreateNewFaction", null, EventArgs.Empty);
+			NWN2Faction cLast = cFactions.Factions[iCount + 1];
+			cFactions.SetStanding(iCount + 1, 1, 7);
+			cFactions.SetStanding(1, iCount + 1, 3);
+			cList.Items[1].Selected = true;
+			Call(cViewer, "OnRemoveFaction", null, EventArgs.Empty);
+			Assert.Equal(iCount + 2, cFactions.Factions.Count);
+			cList.Items[1].Selected = false;
+			cList.Items[iCount].Selected = true;
+			Call(cViewer, "OnRemoveFaction", null, EventArgs.Empty);
+			Assert.Equal(iCount + 1, cFactions.Factions.Count);
+			Assert.Same(cLast, cFactions.Factions[iCount]);
+			Assert.Equal((uint)iCount, cLast.ID);
+			Assert.Equal(7, cFactions.GetStanding(iCount, 1));
+			Assert.Equal(3, cFactions.GetStanding(1, iCount));
+		}
+
+		/// <summary>An entry's ID already used in its category is refused and the old one stays.</summary>
+		[Fact]
+		public void JournalEntryKeepsItsIDWhenTheNewOneIsTakenInItsCategory()
+		{
+			NWN2JournalCategory cCategory = new NWN2Journal().AddCategory();
+			NWN2JournalEntry cFirst = cCategory.AddEntry();
+			NWN2JournalEntry cSecond = cCategory.AddEntry();
+			cFirst.ID = 10;
+			cSecond.ID = 20;
+			cSecond.ID = 10;
+			Assert.Equal(20u, cSecond.ID);
+		}
+
 		[Fact]
 		public void TwoDAPickedFromTheResourceManagerIsEditedInTheGridAndSavedToTheOverride()
 		{

@@ -8,6 +8,7 @@ using OEIShared.UI;
 using NWN2Toolset.NWN2.Data.Factions;
 using NWN2Toolset.NWN2.Data.Journal;
 using NWN2Toolset.NWN2.Data;
+using NWN2Toolset.NWN2.Data.Campaign;
 using NWN2Toolset.NWN2.Dialogs;
 using NWN2Toolset.NWN2.UI;
 using NWN2Toolset.NWN2.Views;
@@ -121,6 +122,32 @@ namespace NWN2Toolset.Tests
 			Assert.Single(cJournal.Categories);
 			Assert.Equal("q_rescue", cJournal.Categories[0].Tag);
 			Assert.Equal("found the girl", cJournal.Categories[0].Entries[0].Comment);
+		}
+
+		[Fact]
+		public void CampaignJournalEditedInTheViewerIsSavedInTheCampaign()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2Campaign cCampaign = new NWN2Campaign();
+			cCampaign.Name = "j3" + Guid.NewGuid().ToString("N");
+			NWN2CampaignManager.Instance.Campaigns.Add(cCampaign);
+			m_cToolset.App.Module.ModuleInfo.CampaignID = cCampaign.CampaignID;
+			try
+			{
+				NWN2JournalViewer cViewer = ViewMenu<NWN2JournalViewer>("ViewCampaignJournal_Click");
+				Assert.Same(cCampaign.Journal, cViewer.Journal);
+				Call(cViewer, "OnAddCategory", null, EventArgs.Empty);
+				cViewer.Journal.Categories[0].Tag = "q_campaign";
+				cViewer.SaveContents(false, 0);
+				NWN2Journal cRead = new NWN2Journal();
+				cRead.OEIUnserialize(Path.Combine(cCampaign.Repository.DirectoryName, cCampaign.Journal.Resource.FullName));
+				Assert.Equal("q_campaign", cRead.Categories[0].Tag);
+			}
+			finally
+			{
+				m_cToolset.App.Module.ModuleInfo.CampaignID = Guid.Empty;
+				NWN2CampaignManager.Instance.Campaigns.Remove(cCampaign);
+			}
 		}
 
 		[Fact]

@@ -8,6 +8,7 @@ using OEIShared.UI;
 using NWN2Toolset.NWN2.Data.Factions;
 using NWN2Toolset.NWN2.Data.Journal;
 using NWN2Toolset.NWN2.Data;
+using NWN2Toolset.NWN2.Data.Campaign;
 using NWN2Toolset.NWN2.Dialogs;
 using NWN2Toolset.NWN2.UI;
 using NWN2Toolset.NWN2.Views;
@@ -118,9 +119,35 @@ namespace NWN2Toolset.Tests
 			cCategory.Entries[0].Comment = "found the girl";
 			SaveAndReopen();
 			NWN2Journal cJournal = m_cToolset.App.Module.Journal;
-			Assert.Equal(1, cJournal.Categories.Count);
+			Assert.Single(cJournal.Categories);
 			Assert.Equal("q_rescue", cJournal.Categories[0].Tag);
 			Assert.Equal("found the girl", cJournal.Categories[0].Entries[0].Comment);
+		}
+
+		[Fact]
+		public void CampaignJournalEditedInTheViewerIsSavedInTheCampaign()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2Campaign cCampaign = new NWN2Campaign();
+			cCampaign.Name = "j3" + Guid.NewGuid().ToString("N");
+			NWN2CampaignManager.Instance.Campaigns.Add(cCampaign);
+			m_cToolset.App.Module.ModuleInfo.CampaignID = cCampaign.CampaignID;
+			try
+			{
+				NWN2JournalViewer cViewer = ViewMenu<NWN2JournalViewer>("ViewCampaignJournal_Click");
+				Assert.Same(cCampaign.Journal, cViewer.Journal);
+				Call(cViewer, "OnAddCategory", null, EventArgs.Empty);
+				cViewer.Journal.Categories[0].Tag = "q_campaign";
+				cViewer.SaveContents(false, 0);
+				NWN2Journal cRead = new NWN2Journal();
+				cRead.OEIUnserialize(Path.Combine(cCampaign.Repository.DirectoryName, cCampaign.Journal.Resource.FullName));
+				Assert.Equal("q_campaign", cRead.Categories[0].Tag);
+			}
+			finally
+			{
+				m_cToolset.App.Module.ModuleInfo.CampaignID = Guid.Empty;
+				NWN2CampaignManager.Instance.Campaigns.Remove(cCampaign);
+			}
 		}
 
 		[Fact]
@@ -143,6 +170,49 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(42, cOpened.GetStanding(iCount, 1));
 		}
 	
+		/// <summary>
+		/// Remove in the faction viewer: a standard faction stays; an added one goes, and the grid closes up around it
+		/// (the standings of the factions after it move with them, their IDs follow their places).
+		/// </summary>
+		[Fact]
+		public void RemovingAFactionKeepsTheStandardOnesAndClosesUpTheGrid()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2FactionViewer cViewer = ViewMenu<NWN2FactionViewer>("ViewFactionData_Click");
+			NWN2FactionData cFactions = cViewer.Faction;
+			ListView cList = Field<ListView>(cViewer, "listView1");
+			int iCount = cFactions.Factions.Count;
+			Call(cViewer, "OnCreateNewFaction", null, EventArgs.Empty);
+			Call(cViewer, "OnCreateNewFaction", null, EventArgs.Empty);
+			NWN2Faction cLast = cFactions.Factions[iCount + 1];
+			cFactions.SetStanding(iCount + 1, 1, 7);
+			cFactions.SetStanding(1, iCount + 1, 3);
+			cList.Items[1].Selected = true;
+			Call(cViewer, "OnRemoveFaction", null, EventArgs.Empty);
+			Assert.Equal(iCount + 2, cFactions.Factions.Count);
+			cList.Items[1].Selected = false;
+			cList.Items[iCount].Selected = true;
+			Call(cViewer, "OnRemoveFaction", null, EventArgs.Empty);
+			Assert.Equal(iCount + 1, cFactions.Factions.Count);
+			Assert.Same(cLast, cFactions.Factions[iCount]);
+			Assert.Equal((uint)iCount, cLast.ID);
+			Assert.Equal(7, cFactions.GetStanding(iCount, 1));
+			Assert.Equal(3, cFactions.GetStanding(1, iCount));
+		}
+
+		/// <summary>An entry's ID already used in its category is refused and the old one stays.</summary>
+		[Fact]
+		public void JournalEntryKeepsItsIDWhenTheNewOneIsTakenInItsCategory()
+		{
+			NWN2JournalCategory cCategory = new NWN2Journal().AddCategory();
+			NWN2JournalEntry cFirst = cCategory.AddEntry();
+			NWN2JournalEntry cSecond = cCategory.AddEntry();
+			cFirst.ID = 10;
+			cSecond.ID = 20;
+			cSecond.ID = 10;
+			Assert.Equal(20u, cSecond.ID);
+		}
+
 		[Fact]
 		public void TwoDAPickedFromTheResourceManagerIsEditedInTheGridAndSavedToTheOverride()
 		{

@@ -172,6 +172,7 @@ namespace NWN2Toolset.Tests
 		public void VerifyRunsTheDefaultVerifierAndFastLeavesOutTheFullChecks()
 		{
 			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			cApp.DoNewModule(true);
 			// The temporary module has no start area: the fast check reports it, the full run reports it again.
 			cApp.RunVerification(NWN2ModuleVerificationType.Fast);
 			Assert.Single(VerifyResults(NWN2VerifyOutputType.Error));
@@ -184,6 +185,7 @@ namespace NWN2Toolset.Tests
 		public void VerifyWarnsOfACompiledScriptWithoutItsSource()
 		{
 			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			cApp.DoNewModule(true);
 			DirectoryResourceRepository cRepository = cApp.Module.Repository;
 			string sName = "orphan" + cApp.Module.GetTemporaryName(ModuleResourceType.Script) + ".ncs";
 			File.WriteAllBytes(Path.Combine(cRepository.DirectoryName, sName), new byte[] { 1 });

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using NWN2Toolset.Data;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.IO;
+using NWN2Toolset.NWN2.NetDisplay;
 using NWN2Toolset.NWN2.Views;
 using Xunit;
 
@@ -53,6 +54,48 @@ namespace NWN2Toolset.Tests
 			NWN2GameArea cOpened = new NWN2GameArea("testarea", cModule.Repository.DirectoryName, cModule.Repository);
 			cOpened.Demand();
 			Assert.Equal(new Size(8, 12), cOpened.Size);
+		}
+
+		private static object Field(object oTarget, string sField)
+		{
+			return oTarget.GetType().GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oTarget);
+		}
+
+		/// <summary>Clicks a View menu item: its handler runs with the item as sender.</summary>
+		private static void Click(string sHandler, string sItem)
+		{
+			NWN2ToolsetMainForm cApp = NWN2ToolsetMainForm.App;
+			Call(cApp, sHandler, sItem == null ? cApp : Field(cApp, sItem), EventArgs.Empty);
+		}
+
+		[Fact]
+		public void ViewMenuSetsMouseModeFiltersHookPointsAndLightSpheres()
+		{
+			NWN2NetDisplayManager cDisplay = NWN2NetDisplayManager.Instance;
+			Click("MouseMode_Click", "viewSubMenu2Item4");
+			Assert.Equal(MouseMode.PaintTerrain, NWN2AreaViewer.MouseMode);
+			Click("MouseMode_Click", "viewSubMenu2Item1");
+			Assert.Equal(MouseMode.SelectObjects, NWN2AreaViewer.MouseMode);
+
+			// Selection filter: "none", then creatures and doors.
+			Click("OnMenuViewFiltersChecked", "dropDown2MenuItem2");
+			Assert.Equal(NWN2InstanceFilter.None, cDisplay.SelectionFilter);
+			Click("OnMenuViewFiltersChecked", "dropDown2MenuItem3");
+			Click("OnMenuViewFiltersChecked", "dropDown2MenuItem4");
+			Assert.Equal(NWN2InstanceFilter.Creature | NWN2InstanceFilter.Door, cDisplay.SelectionFilter);
+
+			// Show/hide object types.
+			Click("OnMenuViewFiltersHideAll", null);
+			Assert.Equal(NWN2InstanceFilter.None, cDisplay.InstanceFilter);
+			Click("OnMenuViewFiltersShowAll", null);
+			Assert.Equal(NWN2InstanceFilter.Creature, cDisplay.InstanceFilter & NWN2InstanceFilter.Creature);
+			Assert.Equal(NWN2InstanceFilter.PlacedEffectHelper, cDisplay.InstanceFilter & NWN2InstanceFilter.PlacedEffectHelper);
+
+			bool bHooks = ((TD.SandBar.MenuButtonItem)Field(NWN2ToolsetMainForm.App, "dropDown1MenuItem18")).Checked;
+			Click("OnMenuViewToggleShowHardpoints", null);
+			Assert.NotEqual(bHooks, ((TD.SandBar.MenuButtonItem)Field(NWN2ToolsetMainForm.App, "dropDown1MenuItem18")).Checked);
+			Click("OnMenuViewToggleShowLightSpheres", null);
+			Assert.False(((TD.SandBar.MenuButtonItem)Field(NWN2ToolsetMainForm.App, "dropDown1MenuItem19")).Checked);
 		}
 	}
 }

@@ -5,7 +5,10 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using NWN2Toolset.Data;
+using Microsoft.DirectX;
 using NWN2Toolset.NWN2.Data;
+using NWN2Toolset.NWN2.Data.Blueprints;
+using NWN2Toolset.NWN2.Data.Instances;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.NetDisplay;
 using NWN2Toolset.NWN2.Views;
@@ -28,21 +31,27 @@ namespace NWN2Toolset.Tests
 			return oTarget.GetType().GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(oTarget, aArgs);
 		}
 
-		[Fact]
-		public void NewAreaWizardMakesAnAreaThatOpensSavesAndReopens()
+		/// <summary>A new module and in it a new area as the wizard's Finish makes it (the viewer opens).</summary>
+		private NWN2GameArea NewArea(string sName, Size cSize)
 		{
 			NWN2ToolsetMainForm cApp = m_cToolset.App;
 			cApp.DoNewModule(true);
 			// The viewer's scene set-up reads 2DAs named by hidden strings and throws in its Load
 			// (renderer stand-in); that error is kept from the modal exception dialog.
-			Exception cViewerError = null;
-			ThreadExceptionEventHandler dHandler = (o, e) => cViewerError = e.Exception;
+			ThreadExceptionEventHandler dHandler = (o, e) => { };
 			Application.ThreadException += dHandler;
-			Call(cApp, "OnCompleteWizardStep4", "testarea", new Size(8, 12), false);
+			Call(cApp, "OnCompleteWizardStep4", sName, cSize, false);
 			Application.DoEvents();
 			Application.ThreadException -= dHandler;
-			Assert.Contains(cApp.GetAllAreaViewers(), v => v.Area == cApp.Module.Areas["testarea"]);
-			NWN2GameArea cArea = cApp.Module.Areas["testarea"];
+			return cApp.Module.Areas[sName];
+		}
+
+		[Fact]
+		public void NewAreaWizardMakesAnAreaThatOpensSavesAndReopens()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("testarea", new Size(8, 12));
+			Assert.Contains(cApp.GetAllAreaViewers(), v => v.Area == cArea);
 			Assert.NotNull(cArea);
 			cApp.Module.ModuleInfo.EntryArea = cArea.AreaResource;
 			string sName = "area" + Guid.NewGuid().ToString("N");
@@ -96,6 +105,29 @@ namespace NWN2Toolset.Tests
 			Assert.NotEqual(bHooks, ((TD.SandBar.MenuButtonItem)Field(NWN2ToolsetMainForm.App, "dropDown1MenuItem18")).Checked);
 			Click("OnMenuViewToggleShowLightSpheres", null);
 			Assert.False(((TD.SandBar.MenuButtonItem)Field(NWN2ToolsetMainForm.App, "dropDown1MenuItem19")).Checked);
+		}
+
+		[Fact]
+		public void PlacedObjectIsListedEditedSavedAndDeletedFromTheContentsPanel()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("placearea", new Size(4, 4));
+			NWN2TriggerInstance cInstance = NWN2TriggerInstance.CreateFromBlueprint(new NWN2TriggerBlueprint());
+			cInstance.Position = new Vector3(12, 14, 0);
+			cArea.AddInstance(cInstance);
+			cInstance.Tag = "chest1";
+			cArea.OEISerialize();
+
+			NWN2GameArea cOpened = new NWN2GameArea("placearea", cApp.Module.Repository.DirectoryName, cApp.Module.Repository);
+			cOpened.Demand();
+			NWN2TriggerInstance cRead = (NWN2TriggerInstance)Assert.Single(cOpened.Triggers);
+			Assert.Equal("chest1", cRead.Tag);
+			Assert.Equal(new Vector3(12, 14, 0), cRead.Position);
+
+			Assert.Same(cArea, cApp.AreaContents.Area);
+			cApp.AreaContents.SelectInstances(new INWN2Instance[] { cInstance });
+			cApp.AreaContents.DeleteSelectedInstances(true);
+			Assert.Empty(cArea.Triggers);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -128,6 +129,62 @@ namespace NWN2Toolset.Tests
 			cApp.AreaContents.SelectInstances(new INWN2Instance[] { cInstance });
 			cApp.AreaContents.DeleteSelectedInstances(true);
 			Assert.Empty(cArea.Triggers);
+		}
+
+		/// <summary>Fills in the file name of the next (modal) file dialog and presses its Save/Open button.</summary>
+		private static System.Windows.Forms.Timer AnswerFileDialog(string sPath)
+		{
+			System.Windows.Forms.Timer cTimer = new System.Windows.Forms.Timer();
+			cTimer.Interval = 100;
+			cTimer.Tick += delegate
+			{
+				foreach (Form cForm in Application.OpenForms)
+				{
+					if (!cForm.Modal || cForm.GetType().Name == "MessageBoxForm")
+						continue;
+					Button cButton = null;
+					Stack<Control> aControls = new Stack<Control>(new Control[] { cForm });
+					while (aControls.Count > 0)
+					{
+						Control cControl = aControls.Pop();
+						foreach (Control cChild in cControl.Controls)
+							aControls.Push(cChild);
+						ComboBox cCombo = cControl as ComboBox;
+						if (cCombo != null && cCombo.DropDownStyle == ComboBoxStyle.DropDown)
+							cCombo.Text = sPath;
+						if (cControl is Button && (cControl.Text.Contains("Save") || cControl.Text.Contains("Open")))
+							cButton = (Button)cControl;
+					}
+					if (cButton != null)
+					{
+						cTimer.Stop();
+						cButton.PerformClick();
+					}
+					return;
+				}
+			};
+			cTimer.Start();
+			return cTimer;
+		}
+
+		[Fact]
+		public void TerrainPanelBrushPresetAndWaterSettingsSaveAndLoad()
+		{
+			NWN2TerrainEditorForm cPanel = m_cToolset.App.TerrainEditor;
+			Call(cPanel, "BrushSizePreset3_Click", cPanel, EventArgs.Empty);
+			Assert.Equal(10, ((TrackBar)Field(cPanel, "TerrainInnerBrushRadiusSlider")).Value);
+
+			TrackBar cRipple = (TrackBar)Field(cPanel, "TrackBar_WaterRippleX0");
+			cRipple.Value = cRipple.Maximum;
+			float fSaved = cPanel.RippleX;
+			string sFile = Path.Combine(ToolsetFixture.NewFolder(), "water.xml");
+			using (AnswerFileDialog(sFile))
+				Call(cPanel, "WaterSaveToolStripMenuItem_Click", cPanel, EventArgs.Empty);
+			Assert.True(File.Exists(sFile));
+			cRipple.Value = cRipple.Minimum;
+			using (AnswerFileDialog(sFile))
+				Call(cPanel, "WaterLoadToolStripMenuItem_Click", cPanel, EventArgs.Empty);
+			Assert.Equal(fSaved, cPanel.RippleX, 2);
 		}
 	}
 }

@@ -186,5 +186,64 @@ namespace NWN2Toolset.Tests
 				Call(cPanel, "WaterLoadToolStripMenuItem_Click", cPanel, EventArgs.Empty);
 			Assert.Equal(fSaved, cPanel.RippleX, 2);
 		}
+
+		[Fact]
+		public void AreaListRenamesOnlyToAFreeNameAndDeletesAfterConfirming()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("listarea", new Size(4, 4));
+			NWN2GameArea cOther = new NWN2GameArea();
+			cApp.Module.AddResource(cOther);
+			cOther.InitializeArea("otherarea", cApp.Module.TempDirectory, cApp.Module.Repository);
+			object cList = Field(cApp, "m_View_GameModuleExplorer");
+			ListView cListView = (ListView)Field(cList, "m_cListView");
+			Call(cList, "UpdateAreaList");
+			int iItem = 0;
+			while (cListView.Items[iItem].Tag != cArea)
+				iItem++;
+
+			LabelEditEventArgs cTaken = new LabelEditEventArgs(iItem, "OTHERAREA");
+			using (new MessageBoxAnswer(DialogResult.OK))
+				Call(cList, "m_cListView_AfterLabelEdit", cListView, cTaken);
+			Assert.True(cTaken.CancelEdit);
+			Assert.Equal("listarea", cArea.Name);
+			Call(cList, "m_cListView_AfterLabelEdit", cListView, new LabelEditEventArgs(iItem, "renamed"));
+			Assert.Equal("renamed", cArea.Name);
+			Assert.Same(cArea, cApp.Module.Areas["renamed"]);
+
+			cListView.Items[iItem].Selected = true;
+			using (new MessageBoxAnswer(DialogResult.OK))
+				Call(cList, "DeleteSelectedItem");
+			Assert.False(cApp.Module.Areas.ContainsCaseInsensitive("renamed"));
+			Assert.True(cApp.Module.Areas.ContainsCaseInsensitive("otherarea"));
+		}
+
+		/// <summary>Answers every message box shown while it lives (they are modal) with one button.</summary>
+		private sealed class MessageBoxAnswer : IDisposable
+		{
+			private readonly System.Windows.Forms.Timer m_cTimer = new System.Windows.Forms.Timer();
+
+			public MessageBoxAnswer(DialogResult eAnswer)
+			{
+				m_cTimer.Interval = 50;
+				m_cTimer.Tick += delegate
+				{
+					foreach (Form cForm in Application.OpenForms)
+					{
+						if (cForm.Modal && !cForm.InvokeRequired && cForm.GetType().Name == "MessageBoxForm")
+						{
+							cForm.DialogResult = eAnswer;
+							return;
+						}
+					}
+				};
+				m_cTimer.Start();
+			}
+
+			public void Dispose()
+			{
+				m_cTimer.Dispose();
+			}
+		}
 	}
 }

@@ -10,6 +10,8 @@ using Microsoft.DirectX;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Instances;
+using NWN2Toolset.NWN2.Data.TypedCollections;
+using NWN2Toolset.NWN2.Groups;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.NetDisplay;
 using NWN2Toolset.NWN2.Views;
@@ -216,6 +218,37 @@ namespace NWN2Toolset.Tests
 				Call(cList, "DeleteSelectedItem");
 			Assert.False(cApp.Module.Areas.ContainsCaseInsensitive("renamed"));
 			Assert.True(cApp.Module.Areas.ContainsCaseInsensitive("otherarea"));
+		}
+
+		[Fact]
+		public void GroupSavesWithItsAreaAndIsDroppedOnceEmptied()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("grouparea", new Size(4, 4));
+			NWN2InstanceCollection cBoth = new NWN2InstanceCollection();
+			for (int i = 0; i < 2; i++)
+			{
+				NWN2TriggerInstance cTrigger = NWN2TriggerInstance.CreateFromBlueprint(new NWN2TriggerBlueprint());
+				cArea.AddInstance(cTrigger);
+				cBoth.Add(cTrigger);
+			}
+			NWN2Group cGroup = NWN2GroupManager.Instance.GroupInstances(cBoth, "pair");
+			Assert.True(NWN2GroupManager.Instance.CheckIfAllInstancesAreInSameGroup(cBoth));
+			cArea.OEISerialize();
+
+			NWN2GameArea cOpened = new NWN2GameArea("grouparea", cApp.Module.Repository.DirectoryName, cApp.Module.Repository);
+			cOpened.Demand();
+			NWN2Group cRead = (NWN2Group)Assert.Single(cOpened.Groups);
+			Assert.Equal("pair", cRead.Tag);
+			Assert.Equal(2, cRead.GroupCollection.Count);
+
+			NWN2InstanceCollection cFirst = new NWN2InstanceCollection();
+			cFirst.Add(cBoth[0]);
+			NWN2GroupManager.Instance.UngroupInstances(cFirst);
+			Assert.False(NWN2GroupManager.Instance.CheckIfAllInstancesAreInSameGroup(cBoth));
+			Assert.Same(cGroup, Assert.Single(cArea.Groups));
+			NWN2GroupManager.Instance.UngroupInstances(cBoth);
+			Assert.Empty(cArea.Groups);
 		}
 
 		/// <summary>Answers every message box shown while it lives (they are modal) with one button.</summary>

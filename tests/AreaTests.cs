@@ -14,6 +14,7 @@ using NWN2Toolset.NWN2.Data.TypedCollections;
 using NWN2Toolset.NWN2.Groups;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.NetDisplay;
+using NWN2Toolset.NWN2.UI;
 using NWN2Toolset.NWN2.Views;
 using Xunit;
 
@@ -249,6 +250,28 @@ namespace NWN2Toolset.Tests
 			Assert.Same(cGroup, Assert.Single(cArea.Groups));
 			NWN2GroupManager.Instance.UngroupInstances(cBoth);
 			Assert.Empty(cArea.Groups);
+		}
+
+		[Fact]
+		public void SnapAndGraphicsToolbarTogglesFollowThePreferences()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			bool bSnap = cApp.SnapOn;
+			Click("m_mouseSnap_Click", null);
+			Assert.NotEqual(bSnap, cApp.SnapOn);
+
+			NWN2ToolsetGraphicsPreferences cGraphics = NWN2ToolsetPreferences.Instance.Graphics;
+			GraphicsPreferencesToolBar cBar = (GraphicsPreferencesToolBar)Field(cApp, "graphicsPreferencesToolBar");
+			TD.SandBar.ButtonItem cGrid = (TD.SandBar.ButtonItem)Field(cBar, "buttonGrid");
+			bool bGrid = cGraphics.DisplayGrid;
+			Call(cBar, "OnButtonActivate", cGrid, EventArgs.Empty);
+			Assert.NotEqual(bGrid, cGraphics.DisplayGrid);
+			Assert.Equal(cGraphics.DisplayGrid, cGrid.Checked);
+
+			// Showing the surface mesh hides the baked one.
+			cGraphics.DisplaySurfaceMeshBaked = true;
+			cBar.SurfaceMeshVisible = true;
+			Assert.False(cGraphics.DisplaySurfaceMeshBaked);
 		}
 
 		/// <summary>Answers every message box shown while it lives (they are modal) with one button.</summary>

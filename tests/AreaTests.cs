@@ -191,7 +191,7 @@ namespace NWN2Toolset.Tests
 		}
 
 		[Fact]
-		public void AreaListRenamesOnlyToAFreeNameAndDeletesAfterConfirming()
+		public void AreaListRenamesOnlyToAFreeNameShowsPropertiesAndDeletesAfterConfirming()
 		{
 			NWN2ToolsetMainForm cApp = m_cToolset.App;
 			NWN2GameArea cArea = NewArea("listarea", new Size(4, 4));
@@ -214,7 +214,12 @@ namespace NWN2Toolset.Tests
 			Assert.Equal("renamed", cArea.Name);
 			Assert.Same(cArea, cApp.Module.Areas["renamed"]);
 
+			// Properties: the selected (open, so loaded) area itself goes into the property panel.
 			cListView.Items[iItem].Selected = true;
+			Call(cList, "m_cCopyToModuleMenuItem_Click", cList, EventArgs.Empty);
+			Crownwood.DotNetMagic.Docking.Content cWindow = (Crownwood.DotNetMagic.Docking.Content)Field(cApp, "m_PropertyWindow");
+			Assert.Same(cArea, Assert.Single(((NWN2PropertyGrid)cWindow.Control).SelectedObjects));
+
 			using (new MessageBoxAnswer(DialogResult.OK))
 				Call(cList, "DeleteSelectedItem");
 			Assert.False(cApp.Module.Areas.ContainsCaseInsensitive("renamed"));

@@ -1,0 +1,310 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using NWN2Toolset.Data;
+using Microsoft.DirectX;
+using NWN2Toolset.NWN2.Data;
+using NWN2Toolset.NWN2.Data.Blueprints;
+using NWN2Toolset.NWN2.Data.Instances;
+using NWN2Toolset.NWN2.Data.TypedCollections;
+using NWN2Toolset.NWN2.Groups;
+using NWN2Toolset.NWN2.IO;
+using NWN2Toolset.NWN2.NetDisplay;
+using NWN2Toolset.NWN2.UI;
+using NWN2Toolset.NWN2.Views;
+using Xunit;
+
+namespace NWN2Toolset.Tests
+{
+	[Collection("Toolset")]
+	public class AreaTests
+	{
+		private readonly ToolsetFixture m_cToolset;
+
+		public AreaTests(ToolsetFixture cToolset)
+		{
+			m_cToolset = cToolset;
+		}
+
+		private static object Call(object oTarget, string sMethod, params object[] aArgs)
+		{
+			return oTarget.GetType().GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(oTarget, aArgs);
+		}
+
+		/// <summary>A new module and in it a new area as the wizard's Finish makes it (the viewer opens).</summary>
+		private NWN2GameArea NewArea(string sName, Size cSize)
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			cApp.DoNewModule(true);
+			// The viewer's scene set-up reads 2DAs named by hidden strings and throws in its Load
+			// (renderer stand-in); that error is kept from the modal exception dialog.
+			ThreadExceptionEventHandler dHandler = (o, e) => { };
+			Application.ThreadException += dHandler;
+			Call(cApp, "OnCompleteWizardStep4", sName, cSize, false);
+			Application.DoEvents();
+			Application.ThreadException -= dHandler;
+			return cApp.Module.Areas[sName];
+		}
+
+		[Fact]
+		public void NewAreaWizardMakesAnAreaThatOpensSavesAndReopens()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("testarea", new Size(8, 12));
+			Assert.Contains(cApp.GetAllAreaViewers(), v => v.Area == cArea);
+			Assert.NotNull(cArea);
+			cApp.Module.ModuleInfo.EntryArea = cArea.AreaResource;
+			string sName = "area" + Guid.NewGuid().ToString("N");
+			cApp.SaveModule(sName, ModuleLocationType.Directory, false);
+			NWN2GameModule cModule = new NWN2GameModule();
+			cModule.OpenModuleDirectory(Path.Combine(NWN2ToolsetMainForm.ModulesDirectory, sName));
+			// The module's scan names the area extension by a hidden string, so the area is read
+			// the way that scan builds it.
+			NWN2GameArea cOpened = new NWN2GameArea("testarea", cModule.Repository.DirectoryName, cModule.Repository);
+			cOpened.Demand();
+			Assert.Equal(new Size(8, 12), cOpened.Size);
+		}
+
+		private static object Field(object oTarget, string sField)
+		{
+			return oTarget.GetType().GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oTarget);
+		}
+
+		/// <summary>Clicks a View menu item: its handler runs with the item as sender.</summary>
+		private static void Click(string sHandler, string sItem)
+		{
+			NWN2ToolsetMainForm cApp = NWN2ToolsetMainForm.App;
+			Call(cApp, sHandler, sItem == null ? cApp : Field(cApp, sItem), EventArgs.Empty);
+		}
+
+		[Fact]
+		public void ViewMenuSetsMouseModeFiltersHookPointsAndLightSpheres()
+		{
+			NWN2NetDisplayManager cDisplay = NWN2NetDisplayManager.Instance;
+			Click("MouseMode_Click", "viewSubMenu2Item4");
+			Assert.Equal(MouseMode.PaintTerrain, NWN2AreaViewer.MouseMode);
+			Click("MouseMode_Click", "viewSubMenu2Item1");
+			Assert.Equal(MouseMode.SelectObjects, NWN2AreaViewer.MouseMode);
+
+			// Selection filter: "none", then creatures and doors.
+			Click("OnMenuViewFiltersChecked", "dropDown2MenuItem2");
+			Assert.Equal(NWN2InstanceFilter.None, cDisplay.SelectionFilter);
+			Click("OnMenuViewFiltersChecked", "dropDown2MenuItem3");
+			Click("OnMenuViewFiltersChecked", "dropDown2MenuItem4");
+			Assert.Equal(NWN2InstanceFilter.Creature | NWN2InstanceFilter.Door, cDisplay.SelectionFilter);
+
+			// Show/hide object types.
+			Click("OnMenuViewFiltersHideAll", null);
+			Assert.Equal(NWN2InstanceFilter.None, cDisplay.InstanceFilter);
+			Click("OnMenuViewFiltersShowAll", null);
+			Assert.Equal(NWN2InstanceFilter.Creature, cDisplay.InstanceFilter & NWN2InstanceFilter.Creature);
+			Assert.Equal(NWN2InstanceFilter.PlacedEffectHelper, cDisplay.InstanceFilter & NWN2InstanceFilter.PlacedEffectHelper);
+
+			bool bHooks = ((TD.SandBar.MenuButtonItem)Field(NWN2ToolsetMainForm.App, "dropDown1MenuItem18")).Checked;
+			Click("OnMenuViewToggleShowHardpoints", null);
+			Assert.NotEqual(bHooks, ((TD.SandBar.MenuButtonItem)Field(NWN2ToolsetMainForm.App, "dropDown1MenuItem18")).Checked);
+			Click("OnMenuViewToggleShowLightSpheres", null);
+			Assert.False(((TD.SandBar.MenuButtonItem)Field(NWN2ToolsetMainForm.App, "dropDown1MenuItem19")).Checked);
+		}
+
+		[Fact]
+		public void PlacedObjectIsListedEditedSavedAndDeletedFromTheContentsPanel()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("placearea", new Size(4, 4));
+			NWN2TriggerInstance cInstance = NWN2TriggerInstance.CreateFromBlueprint(new NWN2TriggerBlueprint());
+			cInstance.Position = new Vector3(12, 14, 0);
+			cArea.AddInstance(cInstance);
+			cInstance.Tag = "chest1";
+			cArea.OEISerialize();
+
+			NWN2GameArea cOpened = new NWN2GameArea("placearea", cApp.Module.Repository.DirectoryName, cApp.Module.Repository);
+			cOpened.Demand();
+			NWN2TriggerInstance cRead = (NWN2TriggerInstance)Assert.Single(cOpened.Triggers);
+			Assert.Equal("chest1", cRead.Tag);
+			Assert.Equal(new Vector3(12, 14, 0), cRead.Position);
+
+			Assert.Same(cArea, cApp.AreaContents.Area);
+			cApp.AreaContents.SelectInstances(new INWN2Instance[] { cInstance });
+			cApp.AreaContents.DeleteSelectedInstances(true);
+			Assert.Empty(cArea.Triggers);
+		}
+
+		/// <summary>Fills in the file name of the next (modal) file dialog and presses its Save/Open button.</summary>
+		private static System.Windows.Forms.Timer AnswerFileDialog(string sPath)
+		{
+			System.Windows.Forms.Timer cTimer = new System.Windows.Forms.Timer();
+			cTimer.Interval = 100;
+			cTimer.Tick += delegate
+			{
+				foreach (Form cForm in Application.OpenForms)
+				{
+					if (!cForm.Modal || cForm.GetType().Name == "MessageBoxForm")
+						continue;
+					Button cButton = null;
+					Stack<Control> aControls = new Stack<Control>(new Control[] { cForm });
+					while (aControls.Count > 0)
+					{
+						Control cControl = aControls.Pop();
+						foreach (Control cChild in cControl.Controls)
+							aControls.Push(cChild);
+						ComboBox cCombo = cControl as ComboBox;
+						if (cCombo != null && cCombo.DropDownStyle == ComboBoxStyle.DropDown)
+							cCombo.Text = sPath;
+						if (cControl is Button && (cControl.Text.Contains("Save") || cControl.Text.Contains("Open")))
+							cButton = (Button)cControl;
+					}
+					if (cButton != null)
+					{
+						cTimer.Stop();
+						cButton.PerformClick();
+					}
+					return;
+				}
+			};
+			cTimer.Start();
+			return cTimer;
+		}
+
+		[Fact]
+		public void TerrainPanelBrushPresetAndWaterSettingsSaveAndLoad()
+		{
+			NWN2TerrainEditorForm cPanel = m_cToolset.App.TerrainEditor;
+			Call(cPanel, "BrushSizePreset3_Click", cPanel, EventArgs.Empty);
+			Assert.Equal(10, ((TrackBar)Field(cPanel, "TerrainInnerBrushRadiusSlider")).Value);
+
+			TrackBar cRipple = (TrackBar)Field(cPanel, "TrackBar_WaterRippleX0");
+			cRipple.Value = cRipple.Maximum;
+			float fSaved = cPanel.RippleX;
+			string sFile = Path.Combine(ToolsetFixture.NewFolder(), "water.xml");
+			using (AnswerFileDialog(sFile))
+				Call(cPanel, "WaterSaveToolStripMenuItem_Click", cPanel, EventArgs.Empty);
+			Assert.True(File.Exists(sFile));
+			cRipple.Value = cRipple.Minimum;
+			using (AnswerFileDialog(sFile))
+				Call(cPanel, "WaterLoadToolStripMenuItem_Click", cPanel, EventArgs.Empty);
+			Assert.Equal(fSaved, cPanel.RippleX, 2);
+		}
+
+		[Fact]
+		public void AreaListRenamesOnlyToAFreeNameShowsPropertiesAndDeletesAfterConfirming()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("listarea", new Size(4, 4));
+			NWN2GameArea cOther = new NWN2GameArea();
+			cApp.Module.AddResource(cOther);
+			cOther.InitializeArea("otherarea", cApp.Module.TempDirectory, cApp.Module.Repository);
+			object cList = Field(cApp, "m_View_GameModuleExplorer");
+			ListView cListView = (ListView)Field(cList, "m_cListView");
+			Call(cList, "UpdateAreaList");
+			int iItem = 0;
+			while (cListView.Items[iItem].Tag != cArea)
+				iItem++;
+
+			LabelEditEventArgs cTaken = new LabelEditEventArgs(iItem, "OTHERAREA");
+			using (new MessageBoxAnswer(DialogResult.OK))
+				Call(cList, "m_cListView_AfterLabelEdit", cListView, cTaken);
+			Assert.True(cTaken.CancelEdit);
+			Assert.Equal("listarea", cArea.Name);
+			Call(cList, "m_cListView_AfterLabelEdit", cListView, new LabelEditEventArgs(iItem, "renamed"));
+			Assert.Equal("renamed", cArea.Name);
+			Assert.Same(cArea, cApp.Module.Areas["renamed"]);
+
+			// Properties: the selected (open, so loaded) area itself goes into the property panel.
+			cListView.Items[iItem].Selected = true;
+			Call(cList, "m_cCopyToModuleMenuItem_Click", cList, EventArgs.Empty);
+			Crownwood.DotNetMagic.Docking.Content cWindow = (Crownwood.DotNetMagic.Docking.Content)Field(cApp, "m_PropertyWindow");
+			Assert.Same(cArea, Assert.Single(((NWN2PropertyGrid)cWindow.Control).SelectedObjects));
+
+			using (new MessageBoxAnswer(DialogResult.OK))
+				Call(cList, "DeleteSelectedItem");
+			Assert.False(cApp.Module.Areas.ContainsCaseInsensitive("renamed"));
+			Assert.True(cApp.Module.Areas.ContainsCaseInsensitive("otherarea"));
+		}
+
+		[Fact]
+		public void GroupSavesWithItsAreaAndIsDroppedOnceEmptied()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("grouparea", new Size(4, 4));
+			NWN2InstanceCollection cBoth = new NWN2InstanceCollection();
+			for (int i = 0; i < 2; i++)
+			{
+				NWN2TriggerInstance cTrigger = NWN2TriggerInstance.CreateFromBlueprint(new NWN2TriggerBlueprint());
+				cArea.AddInstance(cTrigger);
+				cBoth.Add(cTrigger);
+			}
+			NWN2Group cGroup = NWN2GroupManager.Instance.GroupInstances(cBoth, "pair");
+			Assert.True(NWN2GroupManager.Instance.CheckIfAllInstancesAreInSameGroup(cBoth));
+			cArea.OEISerialize();
+
+			NWN2GameArea cOpened = new NWN2GameArea("grouparea", cApp.Module.Repository.DirectoryName, cApp.Module.Repository);
+			cOpened.Demand();
+			NWN2Group cRead = (NWN2Group)Assert.Single(cOpened.Groups);
+			Assert.Equal("pair", cRead.Tag);
+			Assert.Equal(2, cRead.GroupCollection.Count);
+
+			NWN2InstanceCollection cFirst = new NWN2InstanceCollection();
+			cFirst.Add(cBoth[0]);
+			NWN2GroupManager.Instance.UngroupInstances(cFirst);
+			Assert.False(NWN2GroupManager.Instance.CheckIfAllInstancesAreInSameGroup(cBoth));
+			Assert.Same(cGroup, Assert.Single(cArea.Groups));
+			NWN2GroupManager.Instance.UngroupInstances(cBoth);
+			Assert.Empty(cArea.Groups);
+		}
+
+		[Fact]
+		public void SnapAndGraphicsToolbarTogglesFollowThePreferences()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			bool bSnap = cApp.SnapOn;
+			Click("m_mouseSnap_Click", null);
+			Assert.NotEqual(bSnap, cApp.SnapOn);
+
+			NWN2ToolsetGraphicsPreferences cGraphics = NWN2ToolsetPreferences.Instance.Graphics;
+			GraphicsPreferencesToolBar cBar = (GraphicsPreferencesToolBar)Field(cApp, "graphicsPreferencesToolBar");
+			TD.SandBar.ButtonItem cGrid = (TD.SandBar.ButtonItem)Field(cBar, "buttonGrid");
+			bool bGrid = cGraphics.DisplayGrid;
+			Call(cBar, "OnButtonActivate", cGrid, EventArgs.Empty);
+			Assert.NotEqual(bGrid, cGraphics.DisplayGrid);
+			Assert.Equal(cGraphics.DisplayGrid, cGrid.Checked);
+
+			// Showing the surface mesh hides the baked one.
+			cGraphics.DisplaySurfaceMeshBaked = true;
+			cBar.SurfaceMeshVisible = true;
+			Assert.False(cGraphics.DisplaySurfaceMeshBaked);
+		}
+
+		/// <summary>Answers every message box shown while it lives (they are modal) with one button.</summary>
+		private sealed class MessageBoxAnswer : IDisposable
+		{
+			private readonly System.Windows.Forms.Timer m_cTimer = new System.Windows.Forms.Timer();
+
+			public MessageBoxAnswer(DialogResult eAnswer)
+			{
+				m_cTimer.Interval = 50;
+				m_cTimer.Tick += delegate
+				{
+					foreach (Form cForm in Application.OpenForms)
+					{
+						if (cForm.Modal && !cForm.InvokeRequired && cForm.GetType().Name == "MessageBoxForm")
+						{
+							cForm.DialogResult = eAnswer;
+							return;
+						}
+					}
+				};
+				m_cTimer.Start();
+			}
+
+			public void Dispose()
+			{
+				m_cTimer.Dispose();
+			}
+		}
+	}
+}

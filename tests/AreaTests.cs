@@ -21,13 +21,22 @@ using Xunit;
 namespace NWN2Toolset.Tests
 {
 	[Collection("Toolset")]
-	public class AreaTests
+	public class AreaTests : IDisposable
 	{
 		private readonly ToolsetFixture m_cToolset;
 
 		public AreaTests(ToolsetFixture cToolset)
 		{
 			m_cToolset = cToolset;
+		}
+
+		/// <summary>The area viewers a test opened are closed, as at most three may be open.</summary>
+		public void Dispose()
+		{
+			foreach (NWN2AreaViewer cViewer in m_cToolset.App.GetAllAreaViewers())
+			{
+				m_cToolset.App.CloseViewer(cViewer, true);
+			}
 		}
 
 		private static object Call(object oTarget, string sMethod, params object[] aArgs)

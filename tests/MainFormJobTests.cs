@@ -145,5 +145,24 @@ namespace NWN2Toolset.Tests
 			Assert.NotEmpty(Directory.GetFiles(sFolder));
 			Assert.Contains(typeof(System.ComponentModel.Win32Exception).Name, sError);
 		}
+
+		[Fact]
+		public void EditUndoAndRedoStepAJournalChange()
+		{
+			NWN2Toolset.NWN2.Data.Journal.NWN2Journal cJournal = m_cToolset.App.Module.Journal;
+			int iCount = cJournal.Categories.Count;
+			NWN2Toolset.Actions.NWN2JournalRecordStateAction cAction = new NWN2Toolset.Actions.NWN2JournalRecordStateAction(cJournal);
+			cJournal.AddCategory();
+			cAction.RecordModifiedState();
+			OEIShared.Actions.ActionManager.Manager.AddAction(cAction);
+			m_cToolset.App.Activate();
+			m_cToolset.App.Focus();
+			Application.DoEvents();
+
+			Call(m_cToolset.App, "EditUndo_Click", null, EventArgs.Empty);
+			Assert.Equal(iCount, cJournal.Categories.Count);
+			Call(m_cToolset.App, "EditRedo_Click", null, EventArgs.Empty);
+			Assert.Equal(iCount + 1, cJournal.Categories.Count);
+		}
 	}
 }

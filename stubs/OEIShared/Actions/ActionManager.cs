@@ -27,8 +27,8 @@ namespace OEIShared.Actions
 			public List<IEditAction> Redo = new List<IEditAction>();
 		}
 
-		private static ActionManager s_cManager = new ActionManager();
 		private static readonly object s_oNullContext = new object();
+		private static ActionManager s_cManager = new ActionManager();
 
 		private Dictionary<object, ContextStacks> m_cContexts = new Dictionary<object, ContextStacks>();
 		private Dictionary<Type, int> m_cUndoCounts = new Dictionary<Type, int>();

@@ -63,6 +63,10 @@ namespace NWN2Toolset.Tests
 		[Fact]
 		public void CampaignEditorAddsEditsSavesAndLinksACampaign()
 		{
+			using (WhenModal(f => { f.DialogResult = DialogResult.No; }))
+			{
+				m_cToolset.App.DoNewModule(true);
+			}
 			INWN2Plugin cPlugin = Plugin("CampaignEditorPlugin");
 			Form cEditor = (Form)Activator.CreateInstance(cPlugin.GetType().Assembly.GetType("CampaignEditorPlugin.CampaignEditorForm"));
 			cEditor.Show();
@@ -96,6 +100,12 @@ namespace NWN2Toolset.Tests
 					Call(cEditor, "buttonSetModuleCampaign_Activate", null, EventArgs.Empty);
 				}
 				Assert.Equal(cCampaign.CampaignID, m_cToolset.App.Module.ModuleInfo.CampaignID);
+				Assert.Same(cCampaign, NWN2CampaignManager.Instance.ActiveCampaign);
+				Assert.NotNull(cCampaign.Journal.Resource);
+				Assert.Contains(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
+				m_cToolset.App.Module.ModuleInfo.CampaignID = Guid.Empty;
+				Assert.Null(NWN2CampaignManager.Instance.ActiveCampaign);
+				Assert.DoesNotContain(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
 
 				using (WhenModal(f => { f.DialogResult = DialogResult.Yes; }))
 				{
@@ -109,27 +119,6 @@ namespace NWN2Toolset.Tests
 			{
 				m_cToolset.App.Module.ModuleInfo.CampaignID = Guid.Empty;
 				cEditor.Close();
-			}
-		}
-
-		[Fact]
-		public void ActiveCampaignBringsItsJournalAndResources()
-		{
-			NWN2Campaign cCampaign = new NWN2Campaign();
-			cCampaign.Name = "Campaign " + Guid.NewGuid().ToString("N");
-			NWN2CampaignManager.Instance.Campaigns.Add(cCampaign);
-			try
-			{
-				NWN2CampaignManager.Instance.ActiveCampaign = cCampaign;
-				Assert.NotNull(cCampaign.Journal);
-				Assert.Contains(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
-				NWN2CampaignManager.Instance.ActiveCampaign = null;
-				Assert.DoesNotContain(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
-			}
-			finally
-			{
-				NWN2CampaignManager.Instance.ActiveCampaign = null;
-				NWN2CampaignManager.Instance.Campaigns.Remove(cCampaign);
 			}
 		}
 

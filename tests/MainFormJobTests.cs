@@ -164,5 +164,17 @@ namespace NWN2Toolset.Tests
 			Call(m_cToolset.App, "EditRedo_Click", null, EventArgs.Empty);
 			Assert.Equal(iCount + 1, cJournal.Categories.Count);
 		}
+
+		[Fact]
+		public void StageClientContentWithoutAServerOffersTheSetupInstead()
+		{
+			System.Collections.Generic.List<Form> cAsked = new System.Collections.Generic.List<Form>();
+			using (WhenModal(f => { cAsked.Add(f); f.DialogResult = DialogResult.Cancel; }))
+			{
+				Call(m_cToolset.App, "DoMenuStageClientFiles", null, EventArgs.Empty);
+			}
+			Assert.Single(cAsked);
+			Assert.IsNotType<NWN2Toolset.NWN2.Dialogs.Autodownloader.NWN2StageClientContentDialog>(cAsked[0]);
+		}
 	}
 }

@@ -48,6 +48,12 @@ namespace NWN2Toolset.Tests
 			return cTimer;
 		}
 
+		/// <summary>Clicks a menu item.</summary>
+		internal static void Activate(TD.SandBar.MenuButtonItem cItem)
+		{
+			cItem.GetType().GetMethod("OnActivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cItem, new object[] { EventArgs.Empty });
+		}
+
 		internal static INWN2Plugin Plugin(string sTypeName)
 		{
 			foreach (INWN2Plugin cPlugin in NWN2ToolsetMainForm.PluginHost.Plugins)
@@ -68,6 +74,12 @@ namespace NWN2Toolset.Tests
 				m_cToolset.App.DoNewModule(true);
 			}
 			INWN2Plugin cPlugin = Plugin("CampaignEditorPlugin");
+			string sOpened = null;
+			using (WhenModal(f => { sOpened = f.GetType().Name + string.Concat(f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(c => c.GetValue(f) as string)); f.Close(); }))
+			{
+				Activate(cPlugin.PluginMenuItem);
+			}
+			Assert.Equal("CampaignEditorForm", sOpened);
 			Form cEditor = (Form)Activator.CreateInstance(cPlugin.GetType().Assembly.GetType("CampaignEditorPlugin.CampaignEditorForm"));
 			cEditor.Show();
 			try
@@ -127,7 +139,7 @@ namespace NWN2Toolset.Tests
 		{
 			INWN2Plugin cPlugin = Plugin("VFXEditorPlugin");
 			int iForms = Application.OpenForms.Count;
-			cPlugin.PluginMenuItem.GetType().GetMethod("OnActivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cPlugin.PluginMenuItem, new object[] { EventArgs.Empty });
+			Activate(cPlugin.PluginMenuItem);
 			Form cEditor = Application.OpenForms[iForms];
 			try
 			{

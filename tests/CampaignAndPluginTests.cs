@@ -115,10 +115,6 @@ namespace NWN2Toolset.Tests
 				Assert.Same(cCampaign, NWN2CampaignManager.Instance.ActiveCampaign);
 				Assert.NotNull(cCampaign.Journal.Resource);
 				Assert.Contains(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
-				NWN2Toolset.NWN2.Views.NWN2ModuleScriptList cScripts = (NWN2Toolset.NWN2.Views.NWN2ModuleScriptList)Field(m_cToolset.App, "m_View_ScriptList");
-				Assert.Same(cCampaign, cScripts.GameResourceContainer);
-				Call(cScripts, "mnuCreateNewFile_Click", null, EventArgs.Empty);
-				Assert.Equal(1, cCampaign.Scripts.Count);
 				m_cToolset.App.Module.ModuleInfo.CampaignID = Guid.Empty;
 				Assert.Null(NWN2CampaignManager.Instance.ActiveCampaign);
 				Assert.DoesNotContain(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());

@@ -48,6 +48,12 @@ namespace NWN2Toolset.Tests
 			return cTimer;
 		}
 
+		/// <summary>Clicks a menu item.</summary>
+		internal static void Activate(TD.SandBar.MenuButtonItem cItem)
+		{
+			cItem.GetType().GetMethod("OnActivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cItem, new object[] { EventArgs.Empty });
+		}
+
 		internal static INWN2Plugin Plugin(string sTypeName)
 		{
 			foreach (INWN2Plugin cPlugin in NWN2ToolsetMainForm.PluginHost.Plugins)
@@ -63,7 +69,17 @@ namespace NWN2Toolset.Tests
 		[Fact]
 		public void CampaignEditorAddsEditsSavesAndLinksACampaign()
 		{
+			using (WhenModal(f => { f.DialogResult = DialogResult.No; }))
+			{
+				m_cToolset.App.DoNewModule(true);
+			}
 			INWN2Plugin cPlugin = Plugin("CampaignEditorPlugin");
+			string sOpened = null;
+			using (WhenModal(f => { sOpened = f.GetType().Name + string.Concat(f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(c => c.GetValue(f) as string)); f.Close(); }))
+			{
+				Activate(cPlugin.PluginMenuItem);
+			}
+			Assert.Equal("CampaignEditorForm", sOpened);
 			Form cEditor = (Form)Activator.CreateInstance(cPlugin.GetType().Assembly.GetType("CampaignEditorPlugin.CampaignEditorForm"));
 			cEditor.Show();
 			try
@@ -96,6 +112,12 @@ namespace NWN2Toolset.Tests
 					Call(cEditor, "buttonSetModuleCampaign_Activate", null, EventArgs.Empty);
 				}
 				Assert.Equal(cCampaign.CampaignID, m_cToolset.App.Module.ModuleInfo.CampaignID);
+				Assert.Same(cCampaign, NWN2CampaignManager.Instance.ActiveCampaign);
+				Assert.NotNull(cCampaign.Journal.Resource);
+				Assert.Contains(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
+				m_cToolset.App.Module.ModuleInfo.CampaignID = Guid.Empty;
+				Assert.Null(NWN2CampaignManager.Instance.ActiveCampaign);
+				Assert.DoesNotContain(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
 
 				using (WhenModal(f => { f.DialogResult = DialogResult.Yes; }))
 				{
@@ -113,32 +135,11 @@ namespace NWN2Toolset.Tests
 		}
 
 		[Fact]
-		public void ActiveCampaignBringsItsJournalAndResources()
-		{
-			NWN2Campaign cCampaign = new NWN2Campaign();
-			cCampaign.Name = "Campaign " + Guid.NewGuid().ToString("N");
-			NWN2CampaignManager.Instance.Campaigns.Add(cCampaign);
-			try
-			{
-				NWN2CampaignManager.Instance.ActiveCampaign = cCampaign;
-				Assert.NotNull(cCampaign.Journal);
-				Assert.Contains(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
-				NWN2CampaignManager.Instance.ActiveCampaign = null;
-				Assert.DoesNotContain(cCampaign.Repository, OEIShared.IO.ResourceManager.Instance.Repositories.Cast<object>());
-			}
-			finally
-			{
-				NWN2CampaignManager.Instance.ActiveCampaign = null;
-				NWN2CampaignManager.Instance.Campaigns.Remove(cCampaign);
-			}
-		}
-
-		[Fact]
 		public void VFXEditorMakesAnEffectAndSavesIt()
 		{
 			INWN2Plugin cPlugin = Plugin("VFXEditorPlugin");
 			int iForms = Application.OpenForms.Count;
-			cPlugin.PluginMenuItem.GetType().GetMethod("OnActivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cPlugin.PluginMenuItem, new object[] { EventArgs.Empty });
+			Activate(cPlugin.PluginMenuItem);
 			Form cEditor = Application.OpenForms[iForms];
 			try
 			{

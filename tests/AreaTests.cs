@@ -288,32 +288,5 @@ namespace NWN2Toolset.Tests
 			Assert.False(cGraphics.DisplaySurfaceMeshBaked);
 		}
 
-		/// <summary>Answers every message box shown while it lives (they are modal) with one button.</summary>
-		private sealed class MessageBoxAnswer : IDisposable
-		{
-			private readonly System.Windows.Forms.Timer m_cTimer = new System.Windows.Forms.Timer();
-
-			public MessageBoxAnswer(DialogResult eAnswer)
-			{
-				m_cTimer.Interval = 50;
-				m_cTimer.Tick += delegate
-				{
-					foreach (Form cForm in Application.OpenForms)
-					{
-						if (cForm.Modal && !cForm.InvokeRequired && cForm.GetType().Name == "MessageBoxForm")
-						{
-							cForm.DialogResult = eAnswer;
-							return;
-						}
-					}
-				};
-				m_cTimer.Start();
-			}
-
-			public void Dispose()
-			{
-				m_cTimer.Dispose();
-			}
-		}
 	}
 }

@@ -25,34 +25,6 @@ namespace NWN2Toolset.Tests
 			m_cToolset = cToolset;
 		}
 
-		/// <summary>Answers Yes to the message boxes shown while it lives (saving a module without an entry area asks).</summary>
-		private sealed class AnswerYes : IDisposable
-		{
-			private readonly Timer m_cTimer = new Timer();
-
-			public AnswerYes()
-			{
-				m_cTimer.Interval = 50;
-				m_cTimer.Tick += delegate
-				{
-					foreach (Form cForm in Application.OpenForms)
-					{
-						if (cForm.Modal && cForm.GetType().Name == "MessageBoxForm")
-						{
-							cForm.DialogResult = DialogResult.Yes;
-							return;
-						}
-					}
-				};
-				m_cTimer.Start();
-			}
-
-			public void Dispose()
-			{
-				m_cTimer.Dispose();
-			}
-		}
-
 		/// <summary>What the palette's New menu items call: a blueprint of that kind in the module, campaign or global set, written to its repository.</summary>
 		private INWN2Blueprint NewBlueprint(NWN2ObjectType eType, NWN2BlueprintLocationType eLocation)
 		{
@@ -80,7 +52,7 @@ namespace NWN2Toolset.Tests
 			INWN2Blueprint cBlueprint = NewBlueprint(NWN2ObjectType.Item, NWN2BlueprintLocationType.Module);
 			TypeDescriptor.GetProperties(cBlueprint)["Tag"].SetValue(cBlueprint, "sword_j3");
 			string sName = "bp" + Guid.NewGuid().ToString("N");
-			using (new AnswerYes())
+			using (new MessageBoxAnswer(DialogResult.Yes))
 			{
 				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
 			}

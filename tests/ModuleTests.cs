@@ -26,34 +26,6 @@ namespace NWN2Toolset.Tests
 			m_cToolset = cToolset;
 		}
 
-		/// <summary>Answers every message box shown while it lives (they are modal) with one button.</summary>
-		private sealed class MessageBoxAnswer : IDisposable
-		{
-			private readonly System.Windows.Forms.Timer m_cTimer = new System.Windows.Forms.Timer();
-
-			public MessageBoxAnswer(DialogResult eAnswer)
-			{
-				m_cTimer.Interval = 50;
-				m_cTimer.Tick += delegate
-				{
-					foreach (Form cForm in Application.OpenForms)
-					{
-						if (cForm.Modal && !cForm.InvokeRequired && cForm.GetType().Name == "MessageBoxForm")
-						{
-							cForm.DialogResult = eAnswer;
-							return;
-						}
-					}
-				};
-				m_cTimer.Start();
-			}
-
-			public void Dispose()
-			{
-				m_cTimer.Dispose();
-			}
-		}
-
 		private static void Invoke(string sMethod)
 		{
 			typeof(NWN2ToolsetMainForm).GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic)

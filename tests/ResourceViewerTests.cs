@@ -64,39 +64,11 @@ namespace NWN2Toolset.Tests
 			return (T)oTarget.GetType().GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTarget);
 		}
 
-		/// <summary>Answers Yes to the message boxes shown while it lives (saving a module without an entry area asks).</summary>
-		private sealed class AnswerYes : IDisposable
-		{
-			private readonly Timer m_cTimer = new Timer();
-
-			public AnswerYes()
-			{
-				m_cTimer.Interval = 50;
-				m_cTimer.Tick += delegate
-				{
-					foreach (Form cForm in Application.OpenForms)
-					{
-						if (cForm.Modal && cForm.GetType().Name == "MessageBoxForm")
-						{
-							cForm.DialogResult = DialogResult.Yes;
-							return;
-						}
-					}
-				};
-				m_cTimer.Start();
-			}
-
-			public void Dispose()
-			{
-				m_cTimer.Dispose();
-			}
-		}
-
 		/// <summary>Saves the module as a directory (the viewers save with it) and opens that directory again.</summary>
 		private void SaveAndReopen()
 		{
 			string sName = "j3" + Guid.NewGuid().ToString("N");
-			using (new AnswerYes())
+			using (new MessageBoxAnswer(DialogResult.Yes))
 			{
 				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
 			}

@@ -40,4 +40,32 @@ namespace NWN2Toolset.Tests
 	public class ToolsetCollection : ICollectionFixture<ToolsetFixture>
 	{
 	}
+
+	/// <summary>Answers every message box shown on the test's thread while it lives (they are modal) with one button.</summary>
+	internal sealed class MessageBoxAnswer : IDisposable
+	{
+		private readonly System.Windows.Forms.Timer m_cTimer = new System.Windows.Forms.Timer();
+
+		public MessageBoxAnswer(DialogResult eAnswer)
+		{
+			m_cTimer.Interval = 50;
+			m_cTimer.Tick += delegate
+			{
+				foreach (Form cForm in Application.OpenForms)
+				{
+					if (cForm.Modal && !cForm.InvokeRequired && cForm.GetType().Name == "MessageBoxForm")
+					{
+						cForm.DialogResult = eAnswer;
+						return;
+					}
+				}
+			};
+			m_cTimer.Start();
+		}
+
+		public void Dispose()
+		{
+			m_cTimer.Dispose();
+		}
+	}
 }

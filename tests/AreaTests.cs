@@ -267,6 +267,29 @@ namespace NWN2Toolset.Tests
 		}
 
 		[Fact]
+		public void GroupExportedAsPrefabReadsBackWithItsKindsAtTheirPlaces()
+		{
+			NWN2GameArea cArea = NewArea("prefabarea", new Size(4, 4));
+			NWN2InstanceCollection cBoth = new NWN2InstanceCollection();
+			for (int i = 0; i < 2; i++)
+			{
+				NWN2TriggerInstance cTrigger = NWN2TriggerInstance.CreateFromBlueprint(new NWN2TriggerBlueprint());
+				cTrigger.Position = new Vector3(10 + 5 * i, 12, 0);
+				cArea.AddInstance(cTrigger);
+				cBoth.Add(cTrigger);
+			}
+			NWN2Group cGroup = NWN2GroupManager.Instance.GroupInstances(cBoth, "pair");
+			string sFile = Path.Combine(ToolsetFixture.NewFolder(), "pair.prefab");
+			using (AnswerFileDialog(sFile))
+				NWN2GroupManager.Instance.ExportGroup(cGroup);
+
+			NWN2Group cRead = new NWN2Group(new OEIShared.IO.GFF.GFFFile(sFile).TopLevelStruct);
+			Assert.Equal(2, cRead.GroupCollection.Count);
+			for (int i = 0; i < 2; i++)
+				Assert.Equal(((NWN2TriggerInstance)cBoth[i]).Position, Assert.IsType<NWN2TriggerInstance>(cRead.GroupCollection[i]).Position);
+		}
+
+		[Fact]
 		public void SnapAndGraphicsToolbarTogglesFollowThePreferences()
 		{
 			NWN2ToolsetMainForm cApp = m_cToolset.App;

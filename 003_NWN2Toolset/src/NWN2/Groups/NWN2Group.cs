@@ -458,16 +458,16 @@ namespace NWN2Toolset.NWN2.Groups
 			m_cTemplateData.LoadFromGFFStruct( cStruct, true, BWResourceTypes.GetResourceType( "prefab" ), "Prefab List" );
 			
 			// load instance list
-			Type[]						aInstanceConstructors = new Type[]	{	typeof(NWN2ItemInstance),
-																				typeof(NWN2CreatureInstance),
+			Type[]						aInstanceConstructors = new Type[]	{	typeof(NWN2CreatureInstance),
 																				typeof(NWN2DoorInstance),
-																				typeof(NWN2StoreInstance),
-																				typeof(NWN2PlaceableInstance),
-																				typeof(NWN2TriggerInstance),
 																				typeof(NWN2EncounterInstance),
+																				typeof(NWN2ItemInstance),
+																				typeof(NWN2PlaceableInstance),
 																				typeof(NWN2SoundInstance),
-																				typeof(NWN2WaypointInstance),
 																				typeof(NWN2StaticCameraInstance),
+																				typeof(NWN2StoreInstance),
+																				typeof(NWN2TriggerInstance),
+																				typeof(NWN2WaypointInstance),
 																				typeof(NWN2EnvironmentInstance),
 																				typeof(NWN2TreeInstance),
 																				typeof(NWN2LightInstance),

@@ -8,6 +8,7 @@ using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.IO;
+using NWN2Toolset.NWN2.UI;
 using NWN2Toolset.NWN2.Views;
 using OEIShared.IO;
 using Xunit;
@@ -23,6 +24,11 @@ namespace NWN2Toolset.Tests
 		public BlueprintTests(ToolsetFixture cToolset)
 		{
 			m_cToolset = cToolset;
+		}
+
+		private static object Field(object oTarget, string sField)
+		{
+			return oTarget.GetType().GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oTarget);
 		}
 
 		/// <summary>What the palette's New menu items call: a blueprint of that kind in the module, campaign or global set, written to its repository.</summary>
@@ -89,6 +95,38 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(cFirst.ResourceName.Value.TrimEnd('1') + "2", cSecond.ResourceName.Value);
 			m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Waypoint).Remove(cFirst);
 			Assert.Equal(cFirst.ResourceName.Value, NWN2GlobalBlueprintManager.GetTemporaryBlueprintName(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module));
+		}
+
+		/// <summary>The property panel's inventory page opens the store editor on a selected store, and an item added there is kept.</summary>
+		[Fact]
+		public void StoreItemsAreEditedFromThePropertyPanelsInventoryPage()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			cApp.DoNewModule(true);
+			INWN2Blueprint cStore = NewBlueprint(NWN2ObjectType.Store, NWN2BlueprintLocationType.Module);
+			INWN2Blueprint cItem = NewBlueprint(NWN2ObjectType.Item, NWN2BlueprintLocationType.Module);
+			cApp.CreateNewPropertyPanel(new object[] { cStore }, cApp.Module, false, "store");
+			object cGrid = ((Crownwood.DotNetMagic.Docking.Content)Field(cApp, "m_PropertyWindow")).Control;
+			TabControl cTabs = (TabControl)Field(cGrid, "m_cTabs");
+			cTabs.SelectedIndex = 1;
+			Timer cTimer = new Timer();
+			cTimer.Tick += delegate
+			{
+				foreach (Form cForm in Application.OpenForms)
+				{
+					if (cForm is NWN2StoreInventoryEditor && cForm.Modal)
+					{
+						((NWN2PaletteTreeView)Field(cForm, "m_Palette")).AddObjectToSelection((INWN2Object)cItem);
+						cForm.GetType().GetMethod("OnAddToInventoryClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cForm, new object[] { cForm, EventArgs.Empty });
+						((Button)Field(cForm, "m_Copy")).PerformClick();
+						return;
+					}
+				}
+			};
+			cTimer.Start();
+			((Button)Field(cTabs.SelectedTab.Controls[0], "editButton")).PerformClick();
+			cTimer.Dispose();
+			Assert.Equal(cItem.Resource.ResRef.Value, ((NWN2BlueprintStoreItemInfo)Assert.Single(((NWN2StoreBlueprint)cStore).ArmorItems)).Item.ResRef.Value);
 		}
 	}
 }

@@ -237,6 +237,14 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 		/// </summary>
 		private void OnEditClick( object sender, System.EventArgs e )
 		{
+			if (IsStoreSelected())
+			{
+				// The store editor works on the store's own item lists, so its edits are kept.
+				NWN2StoreInventoryEditor storeEditor = new NWN2StoreInventoryEditor();
+				storeEditor.EditedObject = m_SelectedObjects[0] as INWN2Template;
+				storeEditor.ShowDialog();
+				return;
+			}
 			byte[] resource = null; 
 			// A new editor is made for each edit; the editor works on serialized clones, so Cancel
 			// leaves the selected objects unchanged.
@@ -342,7 +350,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 		{
 			invTB.Text = GetInventoryText();
 			equipTB.Text = GetEquipmentText();
-			bool usable = AreSelectedObjectsValid() && AreInventoriesUniform() && AreEquipementsUniform() &&
+			bool usable = IsStoreSelected() || AreSelectedObjectsValid() && AreInventoriesUniform() && AreEquipementsUniform() &&
 				(m_SelectedObjects != null && m_SelectedObjects.Length > 0);
 			editButton.Enabled = m_readOnly ? false: usable;
 			IsTabVisible = usable;
@@ -405,6 +413,15 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 			return true;
 		}
 		
+		/// <summary>
+		/// One store, blueprint or instance, is edited in the store inventory editor.
+		/// </summary>
+		private bool IsStoreSelected()
+		{
+			return m_SelectedObjects != null && m_SelectedObjects.Length == 1 &&
+				(m_SelectedObjects[0] is NWN2StoreBlueprint || m_SelectedObjects[0] is NWN2StoreInstance);
+		}
+
 		private bool AreInventoriesUniform()
 		{
 			if (m_SelectedObjects == null || m_SelectedObjects.Length == 0)

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using NWN2Toolset.Data;
 using Microsoft.DirectX;
+using GlacialComponents.Controls.GlacialTreeList;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Instances;
@@ -286,6 +287,20 @@ namespace NWN2Toolset.Tests
 			cGraphics.DisplaySurfaceMeshBaked = true;
 			cBar.SurfaceMeshVisible = true;
 			Assert.False(cGraphics.DisplaySurfaceMeshBaked);
+		}
+
+		/// <summary>Job 16: the tile palette lists the tileset's tiles under their terrain groups and hands on the one selected.</summary>
+		[Fact]
+		public void TilePaletteListsTilesUnderTheirTerrainGroup()
+		{
+			NWN2TileView cView = m_cToolset.App.TileView;
+			GlacialTreeList cTree = (GlacialTreeList)Field(Field(cView, "m_UserTiles"), "glacialTreeList");
+			GTLTreeNode cGroup = cTree.Nodes[1];
+			Assert.Equal("Castle", cGroup.Text);
+			GTLTreeNode cTile = (GTLTreeNode)Assert.Single(cGroup.Nodes);
+			cTree.ClearSelection();
+			cTile.Selected = true;
+			Assert.Equal("Castle Floor (1)", cView.GetSelectedTile().ToString());
 		}
 
 	}

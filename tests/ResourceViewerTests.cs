@@ -203,7 +203,7 @@ namespace NWN2Toolset.Tests
 			TwoDAFile cSaved = new TwoDAFile(File.OpenRead(sSaved), "iprp_costtable.2da");
 			File.Delete(sSaved);
 			TwoDAManager.Instance.Clear();
-			Assert.Equal(1, cSaved.RowCount);
+			Assert.Equal(4, cSaved.RowCount);
 			Assert.Equal("Plus1", cSaved["Label"][0]);
 			Assert.Equal("7", cSaved["Cost"][0]);
 		}

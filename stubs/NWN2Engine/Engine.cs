@@ -13,9 +13,10 @@ namespace ManagedResourceInterface
 
 namespace ManagedNWScript
 {
-	public class ManagedScriptCompiler : OEIShared.Utils.IScriptCompiler
+	public class ManagedScriptCompiler : OEIShared.Utils.IScriptCompiler, System.IDisposable
 	{
 		public bool GenerateDebugInfo { get; set; }
+		public void Dispose() { }
 		public string CompileFile(string sName, string sDirectory) { return string.Empty; }
 		public OEIShared.Utils.NWN2ScriptParameterCollection GetParametersForScript(string sName, string sDirectory) { return null; }
 	}

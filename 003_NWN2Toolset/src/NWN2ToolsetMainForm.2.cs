@@ -190,6 +190,7 @@ namespace NWN2Toolset
                 Module = new NWN2GameModule();
 
                 // Let the sections know about each other
+                SetupHandlersForModule(Module);
                 SetupHandlersForGameResourceContainer(Module);
 
                 OnModuleChanged(this, new ModuleChangedEventArgs(null));

@@ -1283,7 +1283,7 @@ namespace NWN2Toolset.NWN2.Views
 					case NWN2ObjectType.Light:
 						NWN2Blueprint = new NWN2LightBlueprint();
 						CreateNewTempResource( NWN2Blueprint,
-							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Light, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("ulb") );
+							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Light, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("ulf") );
 						break;
 
 					case NWN2ObjectType.Placeable:
@@ -1301,7 +1301,7 @@ namespace NWN2Toolset.NWN2.Views
 					case NWN2ObjectType.StaticCamera:
 						NWN2Blueprint = new NWN2StaticCameraBlueprint();
 						CreateNewTempResource( NWN2Blueprint,
-							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.StaticCamera, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("utc") );
+							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.StaticCamera, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("utt") );
 						break;
 
 					case NWN2ObjectType.Store:
@@ -1313,13 +1313,13 @@ namespace NWN2Toolset.NWN2.Views
 					case NWN2ObjectType.Tree:
 						NWN2Blueprint = new NWN2TreeBlueprint();
 						CreateNewTempResource( NWN2Blueprint,
-							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Tree, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("utt") );
+							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Tree, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("utt-tree") );
 						break;
 
 					case NWN2ObjectType.Trigger:
 						NWN2Blueprint = new NWN2TriggerBlueprint();
 						CreateNewTempResource( NWN2Blueprint,
-							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Trigger, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("utt") );
+							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Trigger, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("utr") );
 						break;
 
 					case NWN2ObjectType.Waypoint:
@@ -1331,19 +1331,19 @@ namespace NWN2Toolset.NWN2.Views
 					case NWN2ObjectType.Environment:
 						NWN2Blueprint = new NWN2EnvironmentBlueprint();
 						CreateNewTempResource( NWN2Blueprint,
-							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Environment, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("ufe") );
+							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Environment, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("env") );
 						break;
 
 					case NWN2ObjectType.PlacedEffect:
 						NWN2Blueprint = new NWN2PlacedEffectBlueprint();
 						CreateNewTempResource( NWN2Blueprint,
-							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.PlacedEffect, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("upe") );
+							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.PlacedEffect, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("pfx") );
 						break;
 
 					case NWN2ObjectType.Prefab:
 						NWN2Blueprint = new NWN2Group();
 						CreateNewTempResource( NWN2Blueprint,
-							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Prefab, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("gfp") );
+							NWN2GlobalBlueprintManager.GetTemporaryBlueprintName( NWN2ObjectType.Prefab, BlueprintLocation ), ResourceRepository, BWResourceTypes.GetResourceType("prefab") );
 						break;
 
 

@@ -1,4 +1,5 @@
-// plain stand-in for the OEIShared.NetDisplay effect objects the effect editor opens and saves: only the display name goes to and from the XML file
+// plain stand-in for the OEIShared.NetDisplay effect objects the effect editor opens and saves: the properties the property grid shows go to and from the XML file
+using System.ComponentModel;
 using System.Xml;
 using OEIShared.IO;
 
@@ -10,7 +11,8 @@ namespace OEIShared.NetDisplay
 		{
 			XmlDocument cDocument = new XmlDocument();
 			XmlElement cRoot = cDocument.CreateElement(GetType().Name);
-			cRoot.SetAttribute("DisplayName", DisplayName ?? string.Empty);
+			foreach (PropertyDescriptor cProperty in TypeDescriptor.GetProperties(this))
+				cRoot.SetAttribute(cProperty.Name, cProperty.Converter.ConvertToInvariantString(cProperty.GetValue(this)));
 			cDocument.AppendChild(cRoot);
 			cDocument.Save(sFilename);
 		}
@@ -19,7 +21,9 @@ namespace OEIShared.NetDisplay
 		{
 			XmlDocument cDocument = new XmlDocument();
 			cDocument.Load(sFilename);
-			DisplayName = cDocument.DocumentElement.GetAttribute("DisplayName");
+			foreach (PropertyDescriptor cProperty in TypeDescriptor.GetProperties(this))
+				if (cDocument.DocumentElement.HasAttribute(cProperty.Name))
+					cProperty.SetValue(this, cProperty.Converter.ConvertFromInvariantString(cDocument.DocumentElement.GetAttribute(cProperty.Name)));
 		}
 	}
 

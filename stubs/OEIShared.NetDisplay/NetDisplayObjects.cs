@@ -1,7 +1,8 @@
-// plain stand-in for the OEIShared.NetDisplay scene model (objects, scenes, windows, slots): plain fields, nothing is drawn
+// plain stand-in for the OEIShared.NetDisplay scene model (objects, scenes, windows, slots): plain fields (an object's name, place and visibility are properties for the property grid), nothing is drawn
 using System;
 using System.Collections;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Drawing;
 using Microsoft.DirectX;
 using OEIShared.OEIMath;
@@ -18,13 +19,15 @@ namespace OEIShared.NetDisplay
 	{
 		public int ID;
 		public object Tag;
-		public Vector3 Position;
-		public RHQuaternion Orientation = RHQuaternion.Identity;
-		public bool Visible = true;
+		[TypeConverter(typeof(Vector3TypeConverter))]
+		public Vector3 Position { get; set; }
+		[TypeConverter(typeof(QuaternionTypeConverter))]
+		public RHQuaternion Orientation { get; set; } = RHQuaternion.Identity;
+		public bool Visible { get; set; } = true;
 		public bool Selectable = true;
 		public int UserIndex;
 		public int HookedToID;
-		public string DisplayName;
+		public string DisplayName { get; set; }
 		public NetDisplayScene Scene;
 
 		public virtual NetDisplayType GetDisplayType() { return NetDisplayType.Object; }

@@ -90,5 +90,30 @@ namespace NWN2Toolset.Tests
 			m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Waypoint).Remove(cFirst);
 			Assert.Equal(cFirst.ResourceName.Value, NWN2GlobalBlueprintManager.GetTemporaryBlueprintName(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module));
 		}
+
+		/// <summary>Each kind but creatures (reading one back needs the classes table, not among the stand-in game data) is written under the extension its set reads.</summary>
+		[Fact]
+		public void NewBlueprintOfEachKindComesBackAsItsKindAfterSaveAndReopen()
+		{
+			NWN2ObjectType[] aTypes = Array.FindAll((NWN2ObjectType[])Enum.GetValues(typeof(NWN2ObjectType)), e => e != NWN2ObjectType.Creature);
+			m_cToolset.App.DoNewModule(true);
+			foreach (NWN2ObjectType eType in aTypes)
+			{
+				NewBlueprint(eType, NWN2BlueprintLocationType.Module);
+			}
+			string sName = "bp" + Guid.NewGuid().ToString("N");
+			using (new MessageBoxAnswer(DialogResult.Yes))
+			{
+				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
+			}
+			Assert.True(m_cToolset.App.CloseModule(true));
+			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
+			cDialog.WorkerThread = new ThreadedOpenHelper(m_cToolset.App, sName, ModuleLocationType.Directory).Go;
+			cDialog.ShowDialog();
+			foreach (NWN2ObjectType eType in aTypes)
+			{
+				Assert.Equal(eType, ((INWN2Blueprint)Assert.Single(m_cToolset.App.Module.GetBlueprintCollectionForType(eType))).ObjectType);
+			}
+		}
 	}
 }

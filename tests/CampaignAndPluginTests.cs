@@ -162,5 +162,20 @@ namespace NWN2Toolset.Tests
 				}
 			}
 		}
+
+		/// <summary>The module the toolset makes at start, linked to a campaign as the editor links it, makes that campaign the active one (in a toolset of its own, as it needs the start module).</summary>
+		[Fact]
+		public void StartModuleLinkedToACampaignActivatesIt()
+		{
+			if (ToolsetFixture.RanInOwnProcess(this))
+			{
+				return;
+			}
+			NWN2Campaign cCampaign = new NWN2Campaign();
+			NWN2CampaignManager.Instance.Campaigns.Add(cCampaign);
+			m_cToolset.App.Module.ModuleInfo.CampaignID = cCampaign.CampaignID;
+			Assert.Same(cCampaign, NWN2CampaignManager.Instance.ActiveCampaign);
+			NWN2CampaignManager.Instance.Campaigns.Remove(cCampaign);
+		}
 	}
 }

@@ -176,5 +176,23 @@ namespace NWN2Toolset.Tests
 			Assert.Single(cAsked);
 			Assert.IsNotType<NWN2Toolset.NWN2.Dialogs.Autodownloader.NWN2StageClientContentDialog>(cAsked[0]);
 		}
+
+		/// <summary>File › Exit runs the exit handler, which unloads the plug-ins and shuts them down last, without a fault (in a toolset of its own, as exit ends it).</summary>
+		[Fact]
+		public void FileExitShutsThePluginsDown()
+		{
+			if (ToolsetFixture.RanInOwnProcess(this))
+			{
+				return;
+			}
+			Assert.Equal(3, NWN2ToolsetMainForm.PluginHost.Plugins.Count);
+			using (Timer cTimer = new Timer())
+			{
+				cTimer.Tick += delegate { cTimer.Stop(); Call(m_cToolset.App, "FileExit_Click", null, EventArgs.Empty); };
+				cTimer.Start();
+				Application.Run(m_cToolset.App);
+			}
+			Assert.Empty(NWN2ToolsetMainForm.PluginHost.Plugins);
+		}
 	}
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using NWN2Toolset;
 using NWN2Toolset.NWN2.UI;
@@ -25,6 +28,28 @@ namespace NWN2Toolset.Tests
 		public NWN2ToolsetMainForm App
 		{
 			get { return NWN2ToolsetMainForm.App; }
+		}
+
+		/// <summary>
+		/// Runs the calling test again, alone, in a process of its own (so with a toolset of its own) and asserts that it
+		/// passed there; false in that process, where the test's body runs. For tests of the start or the exit of the toolset.
+		/// </summary>
+		public static bool RanInOwnProcess(object oTest, [CallerMemberName] string sTest = null)
+		{
+			if (Environment.GetEnvironmentVariable("NWN2_TEST_OWN_PROCESS") != null)
+			{
+				return false;
+			}
+			ProcessStartInfo cStart = new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" -parallel none -noappdomain -method {2}.{3}",
+				Assembly.GetEntryAssembly().Location, typeof(ToolsetFixture).Assembly.Location, oTest.GetType().FullName, sTest));
+			cStart.UseShellExecute = false;
+			cStart.RedirectStandardOutput = true;
+			cStart.EnvironmentVariables["NWN2_TEST_OWN_PROCESS"] = "1";
+			using (Process cProcess = Process.Start(cStart))
+			{
+				Assert.Contains("Total: 1, Errors: 0, Failed: 0", cProcess.StandardOutput.ReadToEnd());
+			}
+			return true;
 		}
 
 		/// <summary>A fresh folder under the temporary folder, for files a test writes.</summary>

@@ -4,6 +4,7 @@ beside the file that declares the type. Texts come from Designer comments, else 
 import re, os, sys, html
 sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
 from imagestream import imagelist_blob
+from serialblob import blob, BLOBS
 from xml.sax.saxutils import escape
 ROOT = sys.argv[1] if len(sys.argv) > 1 else '/work/main'
 PARTS = ['001_CampaignEditorPlugin', '002_DefaultVerifier', '003_NWN2Toolset', '004_VFXEditorPlugin']
@@ -70,7 +71,8 @@ for f, t in src.items():
     for m in crm.finditer(t):
         tname = m.group(1).split('.')[-1]
         add(tname, '$this.Text', humanize(tname))
-        if re.search(r'class\s+' + tname + r'\s*:\s*(System\.Windows\.Forms\.)?Form\b', t) and not re.search(r'this\.(Client)?Size\s*=', t):
+        decl = ''.join(src[x] for x in typefiles.get(tname, ()))
+        if re.search(r'class\s+' + tname + r'\s*:\s*((System\.Windows\.Forms\.)?Form|WizardDialog)\b', decl) and not re.search(r'this\.(Client)?Size\s*=', decl):
             add(tname, '$this.ClientSize', '1024, 700' if tname.endswith('MainForm') else '640, 480', 'System.Drawing.Size, System.Drawing')
         ft = fieldtypes(tname)
         for a in re.finditer(r'\.ApplyResources\(\s*([\w.]+)\s*,\s*"([^"]+)"', t):
@@ -93,6 +95,9 @@ for f, t in src.items():
                 dock = 'Fill'
             if dock and not re.search(r'\.' + re.escape(fld) + r'\.Dock\s*=', t):
                 add(tname, key + '.Dock', dock, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
+            # wizard pages the designer leaves unnamed take their field's name, which the page events compare
+            if short == 'WizardPage' and not re.search(r'\.' + re.escape(fld) + r'\.Name\s*=', t):
+                add(tname, key + '.Name', fld)
         # controls the designer places nowhere: stacked down their parent, so a dialog is usable
         applied = dict((a.group(1).split('.')[-1], a.group(2)) for a in re.finditer(r'\.ApplyResources\(\s*([\w.]+)\s*,\s*"([^"]+)"', t))
         parents = {}
@@ -135,7 +140,7 @@ for f, t in src.items():
         for g in re.finditer(r'\.GetString\(\s*"([^"]+)"', t):
             k = g.group(1)
             add(tname, k, humanize(k.split('.')[0]) if k.endswith('.Text') else humanize(k))
-        for g in re.finditer(r'\(\(([\w.]+)\)\(\w+\.GetObject\(\s*"([^"]+)"', t):
+        for g in re.finditer(r'\(\s*([\w.]+)\s*\)\s*(?:\(\s*)?\w+\.GetObject\(\s*"([^"]+)"', t):
             ty, k = g.group(1).split('.')[-1], g.group(2)
             low = k.lower()
             if ty == 'bool': add(tname, k, 'True', 'System.Boolean, mscorlib')
@@ -147,6 +152,12 @@ for f, t in src.items():
                 idx = [int(x) for x in re.findall(r'\b' + re.escape(il) + r'\.Images\.SetKeyName\(\s*(\d+)', t)]
                 add(tname, k, imagelist_blob(max(idx) + 1 if idx else 0), 'BLOB')
             elif ty == 'Size': add(tname, k, '400, 60' if 'header' in low else '400, 40' if 'trailer' in low else '100, 100', 'System.Drawing.Size, System.Drawing')
+            elif ty in BLOBS:
+                # a list's groups take, in order, the names the code looks them up by
+                names = re.findall(r'\b' + re.escape(k.split('.')[0]) + r'\.Groups\["([^"]+)"\]', t)
+                names = sorted(set(names), key=names.index)
+                i = int(re.sub(r'\D', '', k.rsplit('.', 1)[1]) or 0)
+                add(tname, k, blob(BLOBS[ty](names[i] if i < len(names) else '')), 'BLOB')
 # 2. string lookups through RMManager with plain keys
 rm1 = re.compile(r'RMManager\.GetString\(\s*(typeof\s*\(\s*([\w.]+)\s*\)|(?:this\.|base\.)?GetType\s*\(\s*\))\s*,\s*"([^"]+)"')
 rm2 = re.compile(r'RMManager\.Instance\[\s*(typeof\s*\(\s*([\w.]+)\s*\)|(?:this\.)?GetType\s*\(\s*\))\s*\]\.GetString\(\s*"([^"]+)"')
@@ -188,6 +199,135 @@ for (ns, tname), d in entries.items():
     for k in d:
         if k in part_values.get(part, {}) and d[k][1] is None:
             d[k] = (part_values[part][k], None)
+# 6. a text the code puts before a file dialog's "(*.ext)|*.ext" is a plain description of those files
+FILEKINDS = {'sef': 'Special effect files', 'pfx': 'Particle system files', 'ifx': 'Line particle system files',
+             'lfx': 'Lightning files', 'bfx': 'Beam files', 'bbx': 'Billboard files', 'tfx': 'Trail files'}
+for f, t in src.items():
+    part = os.path.relpath(f, ROOT).split(os.sep)[0]
+    for m in re.finditer(r'GetString\([^;]*?"(\w+)"\)\s*\+\s*"\(\*\.(\w+)(;)?', t):
+        desc = 'Visual effect files' if m.group(3) else FILEKINDS.get(m.group(2))
+        for (ns, tname), d in entries.items():
+            if desc and m.group(1) in d and os.path.relpath(homes[(ns, tname)], ROOT).split(os.sep)[0] == part:
+                d[m.group(1)] = (desc + ' ', None)
+# 7. a text the code formats with values holds their placeholders {0}, {1}... as the call supplies them
+MESSAGES = {
+    'ES_VerifierPlugin_Verify_MessageBox': 'The verify stopped on an error: {0}',
+    'ES_VerifierPlugin_TestZeroByteGFFS_MessageBox': 'Empty (zero-byte) resource: {0}',
+    'ES_VerifierPlugin_TestStartLocation_MessageBox': 'Start location check failed: {0}',
+    'ES_VerifierPlugin_TestJournalUniqueEntryIDs_MessageBox': 'Journal entry ID {0} is used twice in its category: {1}',
+    'ES_VerifierPlugin_TestJournalUniqueEntryIDs_MessageBox2': 'Journal entry ID check failed: {0}',
+    'ES_VerifierPlugin_TestTriggerEncounterData_MessageBox': 'Trigger {0} ({1}) in area {2} has fewer than three points',
+    'ES_VerifierPlugin_TestTriggerEncounterData_MessageBox2': 'Encounter {0} ({1}) in area {2} has fewer than three points',
+    'ES_VerifierPlugin_TestTriggerEncounterData_MessageBox3': 'Trigger and encounter check failed: {0}',
+    'ES_VerifierPlugin_TestOrphanedCompiledScripts_MessageBox': 'Compiled script {0} has no script source',
+    'ES_VerifierPlugin_TestOrphanedCompiledScripts_MessageBox2': 'Script debug file {0} has no script source',
+    'ES_VerifierPlugin_TestOrphanedCompiledScripts_MessageBox3': 'Orphaned compiled script check failed: {0}',
+    'ES_VerifierPlugin_TestCompileAllScripts_MessageBox': 'Script {0} did not compile: ',
+    'ES_VerifierPlugin_TestCompileAllScripts_MessageBox2': 'Script compile check failed: {0}',
+    'ES_VerifierPlugin_TestAllConversationJournalEntries_MessageBox': 'Conversation journal check failed: {0}',
+    'ES_TestConversationNodeJournalEntry_NoEntry': 'Conversation {0}, line "{1}": quest {2} has no entry {3}',
+    'ES_TestConversationNodeJournalEntry_NoCategory': 'Conversation {0}, line "{1}": no journal category for quest {2} (entry {3})',
+    'ES_VerifierPlugin_TestAllConversationNodeParameters_MessageBox': 'Conversation parameter check failed: {0}',
+    'ES_VerifierPlugin_TestConversationParameterCollection_sResult': 'Conversation {0}: script {1} is given {2} parameters but takes {3}, on line "{4}"',
+    'ES_VerifierPlugin_TestConversationParameterCollection_sResult2': 'Parameter {0} in conversation {1}, script {2}, is {3} but the script takes {4}',
+    'ES_VerifierPlugin_TestValidSoundSet_MessageBox': 'Creature blueprint {0} has no valid sound set',
+    'ES_VerifierPlugin_TestValidSoundSet_MessageBox2': 'Creature {0} in area {1} has no valid sound set',
+    'ES_VerifierPlugin_TestValidSoundSet_MessageBox3': 'Sound set check failed: {0}',
+    'ES_VerifierPlugin_TestValidInstanceLocation_MessageBox': 'Creature {0} at {1} in area {2} is not on walkable ground',
+    '@toolset_too_many_areas_body': 'At most {0} areas can be open at once. Close one to open another.',
+    'UnableToInitializeDownloader': 'Unable to start the content downloader: {0}',
+    'MakeStaticInventoryWarning': 'Placeable {0} has an inventory. Make it static anyway?',
+    'MakeStaticInventoryWarningU': 'Placeable {0} is usable. Make it static anyway?',
+    'MakeStaticUsableWarning': 'Placeable {0} is static. Make it usable anyway?',
+    'MakeStaticHasInventoryWarning': 'Placeable {0} is static. Give it an inventory anyway?',
+    'MonoSoundWarning': 'Sound {0} is not mono.',
+    'BlueprintViewMoveError': 'The blueprint could not be moved: {0}',
+    'BlueprintViewDeleteQueryText': 'Delete the {0} selected blueprints?',
+    'AfterLabelEditMaxLength': 'A name can be at most {0} characters long.',
+    'ExportTemplatePrompt': '{0} exists already. Overwrite it?',
+    'FactionHostile': '{0} is hostile to {1}',
+    'FactionAllied': '{0} is friendly to {1}',
+    'FactionNeutral': '{0} is neutral to {1}',
+    'String_EndOfDialog': '{0} [end of conversation]',
+    'String_EmptyLine': '{0} [empty line]',
+    'cfunableToFindTerrainTexture': 'Terrain texture {0} was found neither in {1} nor in {2}',
+    'TargetFileIsReadOnly': 'The file {0} is read-only.',
+    'CompileCompleteNoErrors': 'Compiled without errors into {0}',
+    '_NWN2_UI_CONVERT_TO_PLACEABLE_OBJECTS_CONVERTED_': '{0} objects converted to placeables.',
+    '_NWN2_UI_CONVERT_TO_ENVIRONMENT_CONVERTED_': '{0} objects converted to environment objects.',
+    '_NWN2_UI_RUN_FROM_WAYPOINT_INVALID_TAG_': 'The waypoint tag {0} may not hold spaces, dots, tabs or line breaks.',
+    '_NWN2_UI_RUN_FROM_WAYPOINT_DUPLICATE_TAG_': 'Another waypoint has the tag {0}.',
+    'TransitionToMultiple': 'Link the {0} selected transitions to {1}?',
+    'STR_MSG_MEMORIZED_SPELL_QUESTION': 'Memorize the changed spells of {0}?',
+    'ReplaceDoneText': '{0} replacements made.',
+    'IDS_IMPORT_RESOURCE_DUP_NAME1': 'The module already holds {0}. Replace it?',
+    'Message_This_area_s_type_is_not_saveable': 'Script {0} has no file to be saved to.',
+    'Description_NWN2Toolset_NWN2Data_NWN2ModuleInformation_HakMessage2': 'Hak file not found in {0}',
+    'Error_TagAlreadyInUse': 'The tag {0} is already in use.',
+    'ERR_SOME_PLUGINS_DID_NOT_LOAD': 'Some plug-ins did not load:{0}',
+}
+def callargs(t, i):
+    """The top-level arguments of the call whose '(' is at t[i]."""
+    depth, cur, out, quote = 0, '', [], None
+    for c in t[i:]:
+        if quote:
+            quote = None if c == quote and cur[-1:] != '\\' else quote
+        elif c in '"\'':
+            quote = c
+        elif c in '([{':
+            depth += 1
+            if depth == 1: continue
+        elif c in ')]}':
+            depth -= 1
+            if depth == 0: return out + [cur.strip()]
+        elif c == ',' and depth == 1:
+            out.append(cur.strip()); cur = ''; continue
+        cur += c
+    return out
+lookup = r'RMManager\.GetString\(\s*(?:typeof\s*\(\s*([\w.]+)\s*\)|(?:this\.)?GetType\s*\(\s*\))\s*,\s*(@?)"((?:[^"]|"")+)"\s*\)'
+for f, t in src.items():
+    part = os.path.relpath(f, ROOT).split(os.sep)[0]
+    for m in re.finditer(r'\b[Ss]tring\.Format\s*\(', t):
+        a = callargs(t, m.end() - 1)
+        g = re.fullmatch(r'(?:OEILocalization\.)?' + lookup, a[0])
+        if not g and re.fullmatch(r'\w+', a[0]):
+            # a local that holds the text, looked up in the lines before the call
+            g = ([None] + list(re.finditer(r'\b' + a[0] + r'\s*=\s*(?:OEILocalization\.)?' + lookup, t[:m.start()])))[-1]
+        if not g: continue
+        key = g.group(3).replace('""', '"') if g.group(2) else g.group(3)
+        holes = ['{%d}' % i for i in range(len(a) - 1)]
+        if all(h in key for h in holes): continue  # the key is the text itself
+        text = MESSAGES[key]
+        assert all(h in text for h in holes), key
+        add(g.group(1).split('.')[-1] if g.group(1) else enclosing(t, m.start()), key, text)
+        for (ns, tname), d in entries.items():
+            if key in d and os.path.relpath(homes[(ns, tname)], ROOT).split(os.sep)[0] == part:
+                d[key] = (text, None)
+# 8. a property-grid category whose key is also the label of one of its object's rows gets a text of its own
+GROUPS = {'Appearance': 'Appearance settings', 'Autosave': 'Autosaving', 'Comments': 'Notes', 'Creature': 'Creature to spawn',
+          'OverlandMap': 'Overland map', 'Script': 'Script to run', 'Sound': 'Sound file'}
+category = re.compile(r'OEICategory(?:Attribute)?\s*\(\s*typeof\s*\(\s*([\w.]+)\s*\)\s*,\s*\(?\s*"([^"]+)"')
+bases, cats, rows = {}, {}, {}
+for f, t in src.items():
+    for m in re.finditer(classdecl.pattern + r'\s*:\s*([\w.]+)', t, re.M):
+        bases.setdefault(m.group(1), m.group(2).split('.')[-1])
+    # a public property and the attributes before it (rows the grid shows, unless not browsable)
+    for m in re.finditer(r'[;{}]([^;{}]*?)\bpublic\s+(?:(?:virtual|override|new|abstract)\s+)*[\w.<>\[\],]+\s+(\w+)\s*\{', t):
+        if re.search(r'Browsable(?:Attribute)?\s*\(\s*false', m.group(1)): continue
+        cls = enclosing(t, m.start(2))
+        rows.setdefault(cls, set()).add(m.group(2))
+        for g in category.finditer(m.group(1)):
+            cats.setdefault(cls, set()).add((g.group(1).split('.')[-1], g.group(2)))
+def lineage(cls):
+    while cls:
+        yield cls
+        cls = bases.get(cls)
+for cls in set(cats) | set(rows):
+    labels = set().union(*[rows.get(c, set()) for c in lineage(cls)])
+    for c in lineage(cls):
+        for tname, key in cats.get(c, ()):
+            if key in labels:
+                add(tname, key, GROUPS[key])
 HEAD = '''<?xml version="1.0" encoding="utf-8"?>
 <root>
   <resheader name="resmimetype"><value>text/microsoft-resx</value></resheader>

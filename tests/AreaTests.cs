@@ -288,5 +288,52 @@ namespace NWN2Toolset.Tests
 			Assert.False(cGraphics.DisplaySurfaceMeshBaked);
 		}
 
+		private static Button FindButton(Control cParent, string sText)
+		{
+			foreach (Control cChild in cParent.Controls)
+			{
+				Button cFound = cChild is Button && cChild.Text == sText ? (Button)cChild : FindButton(cChild, sText);
+				if (cFound != null)
+					return cFound;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void NewAreaWizardShowsFinishOnItsSizePageAndFinishMakesTheArea()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			cApp.DoNewModule(true);
+			bool bFinishShown = false;
+			System.Windows.Forms.Timer cTimer = new System.Windows.Forms.Timer();
+			cTimer.Interval = 100;
+			cTimer.Tick += delegate
+			{
+				foreach (Form cForm in Application.OpenForms)
+				{
+					if (!(cForm is NWN2Toolset.NWN2.Wizards.NWN2NewAreaWizard))
+						continue;
+					cTimer.Stop();
+					// A name, Next from the setup page to the size page, then Finish there.
+					((TextBox)Field(cForm, "m_AreaNameTB")).Text = "wizardarea";
+					FindButton(cForm, "Next >").PerformClick();
+					bFinishShown = FindButton(cForm, "Finish").Visible;
+					FindButton(cForm, "Finish").PerformClick();
+					if (cForm.Visible)
+						cForm.Close();
+					return;
+				}
+			};
+			// The new area's viewer throws in its Load (renderer stand-in), kept from the exception dialog.
+			ThreadExceptionEventHandler dHandler = (o, e) => { };
+			Application.ThreadException += dHandler;
+			cTimer.Start();
+			Call(cApp, "OnMenuFileNewArea", cApp, EventArgs.Empty);
+			Application.ThreadException -= dHandler;
+			cTimer.Dispose();
+			Assert.True(bFinishShown);
+			Assert.Equal(new Size(8, 8), cApp.Module.Areas["wizardarea"].Size);
+		}
+
 	}
 }

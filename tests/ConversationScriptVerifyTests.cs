@@ -182,7 +182,7 @@ namespace NWN2Toolset.Tests
 		}
 
 		[Fact]
-		public void VerifyWarnsOfACompiledScriptWithoutItsSource()
+		public void VerifyWarnsOfACompiledScriptWithoutItsSourceByName()
 		{
 			NWN2ToolsetMainForm cApp = m_cToolset.App;
 			cApp.DoNewModule(true);
@@ -193,7 +193,7 @@ namespace NWN2Toolset.Tests
 			try
 			{
 				cApp.RunVerification(NWN2ModuleVerificationType.Full);
-				Assert.Single(VerifyResults(NWN2VerifyOutputType.Warning));
+				Assert.Contains(sName, Assert.Single(VerifyResults(NWN2VerifyOutputType.Warning)).Text);
 			}
 			finally
 			{

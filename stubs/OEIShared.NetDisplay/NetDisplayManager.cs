@@ -101,8 +101,9 @@ namespace OEIShared.NetDisplay
 		{
 			if (cObject == null)
 				return NewRequest();
-			if (cObject.Scene != null)
-				lock (cObject.Scene.Objects.SyncRoot) { cObject.Scene.Objects.Remove(cObject); cObject.Scene.Selection.Remove(cObject); }
+			NetDisplayScene cScene = cObject.Scene;
+			if (cScene != null)
+				lock (cScene.Objects.SyncRoot) { cScene.Objects.Remove(cObject); cScene.Selection.Remove(cObject); }
 			lock (m_cObjects.SyncRoot) { m_cObjects.Remove(cObject); }
 			return NewRequest();
 		}

@@ -251,6 +251,9 @@ namespace OEIShared.NetDisplay
 		{
 			for (int i = 0; i < DayNightCycleStages.Length; i++)
 				DayNightCycleStages[i] = new DayNightStage();
+			// An object added to the scene's objects belongs to that scene until it is removed.
+			Objects.Inserted += delegate(OEICollectionWithEvents cList, int iIndex, object oValue) { ((NetDisplayObject)oValue).Scene = this; };
+			Objects.Removed += delegate(OEICollectionWithEvents cList, int iIndex, object oValue) { ((NetDisplayObject)oValue).Scene = null; };
 		}
 
 		public void SetSelection(object[] aTags)

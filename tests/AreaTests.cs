@@ -44,18 +44,19 @@ namespace NWN2Toolset.Tests
 			return oTarget.GetType().GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(oTarget, aArgs);
 		}
 
-		/// <summary>A new module and in it a new area as the wizard's Finish makes it (the viewer opens).</summary>
-		private NWN2GameArea NewArea(string sName, Size cSize)
+		/// <summary>A new module and in it a new area as the wizard's Finish makes it (the viewer opens without an error).</summary>
+		private NWN2GameArea NewArea(string sName, Size cSize, bool bInterior = false)
 		{
 			NWN2ToolsetMainForm cApp = m_cToolset.App;
 			cApp.DoNewModule(true);
-			// The viewer's scene set-up reads 2DAs named by hidden strings and throws in its Load
-			// (renderer stand-in); that error is kept from the modal exception dialog.
-			ThreadExceptionEventHandler dHandler = (o, e) => { };
+			// An error in the viewer's Load is taken from the modal exception dialog and fails the test.
+			Exception cError = null;
+			ThreadExceptionEventHandler dHandler = (o, e) => { cError = e.Exception; };
 			Application.ThreadException += dHandler;
-			Call(cApp, "OnCompleteWizardStep4", sName, cSize, false);
+			Call(cApp, "OnCompleteWizardStep4", sName, cSize, bInterior);
 			Application.DoEvents();
 			Application.ThreadException -= dHandler;
+			Assert.Null(cError);
 			return cApp.Module.Areas[sName];
 		}
 
@@ -288,5 +289,24 @@ namespace NWN2Toolset.Tests
 			Assert.False(cGraphics.DisplaySurfaceMeshBaked);
 		}
 
+		[Fact]
+		public void NewExteriorAndInteriorAreasOpenAndListAnAddedWaypointAndTrigger()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cOutside = NewArea("outside", new Size(4, 4));
+			Assert.Contains(cApp.GetAllAreaViewers(), v => v.Area == cOutside);
+			// Closed here: the next new module drops its tab without disposing the viewer.
+			Dispose();
+			NWN2GameArea cArea = NewArea("inside", new Size(4, 4), true);
+			Assert.Contains(cApp.GetAllAreaViewers(), v => v.Area == cArea);
+
+			NWN2WaypointInstance cWaypoint = NWN2WaypointInstance.CreateFromBlueprint(new NWN2WaypointBlueprint());
+			NWN2TriggerInstance cTrigger = NWN2TriggerInstance.CreateFromBlueprint(new NWN2TriggerBlueprint());
+			cArea.AddInstance(cWaypoint);
+			cArea.AddInstance(cTrigger);
+			Assert.Same(cArea, cApp.AreaContents.Area);
+			Assert.NotNull(Call(Field(cApp.AreaContents, "trlWaypointObject"), "FindNodeForObject", null, cWaypoint));
+			Assert.NotNull(Call(Field(cApp.AreaContents, "trlTriggerObject"), "FindNodeForObject", null, cTrigger));
+		}
 	}
 }

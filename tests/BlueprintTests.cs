@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NWN2Toolset.Data;
@@ -8,6 +9,7 @@ using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.IO;
+using NWN2Toolset.NWN2.UI.PropertyTabs;
 using NWN2Toolset.NWN2.Views;
 using OEIShared.IO;
 using Xunit;
@@ -89,6 +91,29 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(cFirst.ResourceName.Value.TrimEnd('1') + "2", cSecond.ResourceName.Value);
 			m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Waypoint).Remove(cFirst);
 			Assert.Equal(cFirst.ResourceName.Value, NWN2GlobalBlueprintManager.GetTemporaryBlueprintName(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module));
+		}
+
+		[Fact]
+		public void CreatureBlueprintShowsItsBasicsPageAndComesBackWithTheKindsAfterIt()
+		{
+			m_cToolset.App.DoNewModule(true);
+			INWN2Blueprint cCreature = NewBlueprint(NWN2ObjectType.Creature, NWN2BlueprintLocationType.Module);
+			NewBlueprint(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module);
+			m_cToolset.App.CreateNewPropertyPanel(new object[] { cCreature }, null, false, "creature");
+			TabControl cTabs = (TabControl)typeof(NWN2PropertyGrid).GetField("m_cTabs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_cToolset.App.PropertiesView.Control);
+			Assert.Contains(cTabs.TabPages.Cast<TabPage>(), p => p.Controls[0] is NWN2CreatureBasics);
+
+			string sName = "bp" + Guid.NewGuid().ToString("N");
+			using (new MessageBoxAnswer(DialogResult.Yes))
+			{
+				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
+			}
+			Assert.True(m_cToolset.App.CloseModule(true));
+			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
+			cDialog.WorkerThread = new ThreadedOpenHelper(m_cToolset.App, sName, ModuleLocationType.Directory).Go;
+			cDialog.ShowDialog();
+			Assert.Single(m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Creature));
+			Assert.Single(m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Waypoint));
 		}
 	}
 }

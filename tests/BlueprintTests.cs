@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NWN2Toolset.Data;
@@ -9,6 +10,7 @@ using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.IO;
 using NWN2Toolset.NWN2.UI;
+using NWN2Toolset.NWN2.UI.PropertyTabs;
 using NWN2Toolset.NWN2.Views;
 using OEIShared.IO;
 using Xunit;
@@ -129,15 +131,21 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(cItem.Resource.ResRef.Value, ((NWN2BlueprintStoreItemInfo)Assert.Single(((NWN2StoreBlueprint)cStore).ArmorItems)).Item.ResRef.Value);
 		}
 
-		/// <summary>Each kind but creatures (reading one back needs the classes table, not among the stand-in game data) is written under the extension its set reads.</summary>
+		/// <summary>Each kind is written under the extension its set reads and comes back as itself; a creature shows its Basics page.</summary>
 		[Fact]
 		public void NewBlueprintOfEachKindComesBackAsItsKindAfterSaveAndReopen()
 		{
-			NWN2ObjectType[] aTypes = Array.FindAll((NWN2ObjectType[])Enum.GetValues(typeof(NWN2ObjectType)), e => e != NWN2ObjectType.Creature);
+			NWN2ObjectType[] aTypes = (NWN2ObjectType[])Enum.GetValues(typeof(NWN2ObjectType));
 			m_cToolset.App.DoNewModule(true);
 			foreach (NWN2ObjectType eType in aTypes)
 			{
-				NewBlueprint(eType, NWN2BlueprintLocationType.Module);
+				INWN2Blueprint cBlueprint = NewBlueprint(eType, NWN2BlueprintLocationType.Module);
+				if (eType == NWN2ObjectType.Creature)
+				{
+					m_cToolset.App.CreateNewPropertyPanel(new object[] { cBlueprint }, null, false, "creature");
+					TabControl cTabs = (TabControl)Field(m_cToolset.App.PropertiesView.Control, "m_cTabs");
+					Assert.Contains(cTabs.TabPages.Cast<TabPage>(), p => p.Controls[0] is NWN2CreatureBasics);
+				}
 			}
 			string sName = "bp" + Guid.NewGuid().ToString("N");
 			using (new MessageBoxAnswer(DialogResult.Yes))

@@ -185,7 +185,7 @@ namespace NWN2Toolset.NWN2.Wizards
 			// 
 			// HeaderPanel
 			// 
-			resources.ApplyResources( this.WizardControlField, "HeaderPanel" );
+			resources.ApplyResources( this.WizardControlField.HeaderPanel, "HeaderPanel" );
 			this.WizardControlField.HeaderPanel.BackColor = System.Drawing.SystemColors.Window;
 			this.WizardControlField.HeaderPanel.Dock = (System.Windows.Forms.DockStyle)resources.GetObject( "HeaderPanel.Dock" );
 			this.WizardControlField.HeaderPanel.Location = (System.Drawing.Point)resources.GetObject( "HeaderPanel.Location" );

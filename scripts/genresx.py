@@ -65,6 +65,14 @@ def fieldtypes(tname):
         for m in re.finditer(r'^\s*(?:(?:private|protected|public|internal|readonly|new)\s+)*([\w.<>]+)\s+(\w+)\s*;', src[f], re.M):
             ft.setdefault(m.group(2), m.group(1))
     return ft
+def applies(t):
+    """Object, key and whether the key is hidden, for each ApplyResources: a plain key, a string constant of the file,
+    or a hidden key, kept exactly as it stands and given layout only."""
+    consts = dict(re.findall(r'\bconst\s+string\s+(\w+)\s*=\s*"([^"]*)"', t))
+    for a in re.finditer(r'\.ApplyResources\(\s*([\w.]+)\s*,\s*(?:"([^"]+)"|(?:Demeanor\.)?StringEncryptor\.\u1401\(\s*"([^"]+)"\s*\)|(\w+)\s*\))', t):
+        key = a.group(2) or a.group(3) or consts.get(a.group(4))
+        if key:
+            yield a.group(1), key, a.group(3) is not None
 # 1. forms: ComponentResourceManager(typeof(T)) + ApplyResources / GetString / GetObject in the same file
 crm = re.compile(r'ComponentResourceManager\(\s*typeof\s*\(\s*([\w.]+)\s*\)\s*\)')
 for f, t in src.items():
@@ -73,14 +81,15 @@ for f, t in src.items():
         add(tname, '$this.Text', humanize(tname))
         decl = ''.join(src[x] for x in typefiles.get(tname, ()))
         if re.search(r'class\s+' + tname + r'\s*:\s*((System\.Windows\.Forms\.)?Form|WizardDialog)\b', decl) and not re.search(r'this\.(Client)?Size\s*=', decl):
-            add(tname, '$this.ClientSize', '1024, 700' if tname.endswith('MainForm') else '640, 480', 'System.Drawing.Size, System.Drawing')
+            form = next((k for o, k, h in applies(t) if o == 'this'), '$this')
+            # a window that lays out tab groups (the main window, the editors beside it) opens larger
+            add(tname, form + '.ClientSize', '1024, 700' if re.search(r'\bTabbedGroups\(\)', decl) else '640, 480', 'System.Drawing.Size, System.Drawing')
         ft = fieldtypes(tname)
-        for a in re.finditer(r'\.ApplyResources\(\s*([\w.]+)\s*,\s*"([^"]+)"', t):
-            obj, key = a.group(1), a.group(2)
+        for obj, key, secret in applies(t):
             fld = obj.split('.')[-1]
             ty = ft.get(fld, '')
-            if key == '$this': continue
-            if TEXTTYPES.search(ty.split('.')[-1]) and not re.search(r'\.' + re.escape(fld) + r'\.Text\s*=', t):
+            if obj == 'this': continue
+            if not secret and TEXTTYPES.search(ty.split('.')[-1]) and not re.search(r'\.' + re.escape(fld) + r'\.Text\s*=', t):
                 add(tname, key + '.Text', humanize(key))
             # layout the designer leaves to the resources: bars at their edge, the tab area filling the rest
             short, low = ty.split('.')[-1], key.lower()
@@ -99,44 +108,77 @@ for f, t in src.items():
             if short == 'WizardPage' and not re.search(r'\.' + re.escape(fld) + r'\.Name\s*=', t):
                 add(tname, key + '.Name', fld)
         # controls the designer places nowhere: stacked down their parent, so a dialog is usable
-        applied = dict((a.group(1).split('.')[-1], a.group(2)) for a in re.finditer(r'\.ApplyResources\(\s*([\w.]+)\s*,\s*"([^"]+)"', t))
+        applied = dict((o.split('.')[-1], k) for o, k, h in applies(t))
+        secret = set(o.split('.')[-1] for o, k, h in applies(t) if h)
         parents = {}
         for a in re.finditer(r'this\.(?:(\w+)\.)?Controls\.Add\(\s*this\.(\w+)\s*\)', t):
             parents.setdefault(a.group(1) or '$this', []).append(a.group(2))
+        # a control the code hands to a tab page is laid out by the page
+        paged = set(re.findall(r'\bTabPage\([^;]*,\s*(?:this\.)?(\w+)\s*\)\s*;', t))
+        d = entries.get((typens[tname][0], tname), {})
         def placed(fld):
             key = applied.get(fld)
-            d = entries.get((typens[tname][0], tname), {})
             return key is None or key + '.Dock' in d or re.search(r'\.' + re.escape(fld) + r'\.(Dock|Location|Size|Bounds)\s*=', t)
+        def listlike(ty):
+            ty = ty.split('.')[-1]
+            return re.search(r'(List|Tree|Grid|View|Box)$', ty) and ty not in ('ComboBox', 'CheckBox', 'TextBox', 'PictureBox', 'GroupBox')
+        def view(ty):
+            ty = ty.split('.')[-1]
+            return listlike(ty) or any(re.search(r'class\s+' + ty + r'\s*:\s*(System\.Windows\.Forms\.)?UserControl\b', src[x]) for x in typefiles.get(ty, ()))
+        def dockto(fld, side, size=None):
+            add(tname, applied[fld] + '.Dock', side, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
+            if size:
+                add(tname, applied[fld] + '.Size', size, 'System.Drawing.Size, System.Drawing')
+        # a panel of buttons only is a button bar along its parent's bottom, its buttons side by side
+        bars = [p for p, kids in parents.items() if ft.get(p, '').split('.')[-1] == 'Panel' and not placed(p)
+                and all(ft.get(k, '').endswith('Button') and not placed(k) for k in kids)]
+        for p in bars:
+            dockto(p, 'Bottom', '400, 40')
+            for i, k in enumerate(parents[p]):
+                add(tname, applied[k] + '.Location', '%d, 8' % (12 + 100 * i), 'System.Drawing.Point, System.Drawing')
+                add(tname, applied[k] + '.Size', '88, 24', 'System.Drawing.Size, System.Drawing')
+        # a list in a table's cell fills the cell
+        for a in re.finditer(r'this\.\w+\.Controls\.Add\(\s*this\.(\w+)\s*,\s*\d+\s*,\s*\d+\s*\)', t):
+            if listlike(ft.get(a.group(1), '')) and not placed(a.group(1)):
+                dockto(a.group(1), 'Fill')
         def height(fld):
             ty = ft.get(fld, '').split('.')[-1]
             if ty in ('GroupBox', 'Panel', 'FlowPanel', 'TabControl', 'UserControl'):
                 return 40 + sum(height(c) + 4 for c in parents.get(fld, []) if not placed(c))
-            if re.search(r'(List|Tree|Grid|View|Box)$', ty) and ty not in ('ComboBox', 'CheckBox', 'TextBox', 'PictureBox', 'GroupBox'):
+            if listlike(ty):
                 return 120
             return 24
         for parent, kids in parents.items():
             if ft.get(parent, '').split('.')[-1] in ('TabControl', 'SplitContainer', 'TabbedGroups', 'ToolBarContainer'):
                 continue
-            free = [k for k in kids if not placed(k) and not re.search(r'(ToolBar|MenuBar|ToolBarContainer|StatusBar|Splitter)$', ft.get(k, ''))]
-            dock = {}
+            free = [k for k in kids if not placed(k) and k not in paged and not re.search(r'(ToolBar|MenuBar|ToolBarContainer|StatusBar|Splitter)$', ft.get(k, ''))]
+            sides = {}
             split = [i for i, k in enumerate(kids) if ft.get(k, '').endswith('Splitter')]
+            filled = [k for k in kids if d.get(applied.get(k, '') + '.Dock', ('',))[0] == 'Fill']
             if split and 0 < split[0] < len(kids) - 1:
-                dock = {kids[split[0] - 1]: 'Fill', kids[split[0] + 1]: 'Right'}
+                sides = {kids[split[0] - 1]: 'Fill', kids[split[0] + 1]: 'Right'}
+            elif len(free) == 1 and filled and listlike(ft.get(free[0], '')) and kids.index(free[0]) > kids.index(filled[0]):
+                # beside a control that fills the parent, docked first so that the fill takes the rest
+                sides = {free[0]: 'Right'}
             elif len(free) == 1:
-                dock = {free[0]: 'Fill'}
-            for k, v in dock.items():
+                sides = {free[0]: 'Fill'}
+            elif len(free) > 1 and view(ft.get(free[0], '')) and all(ft.get(k, '').endswith('Button') for k in free[1:]):
+                # one view with its buttons after it: the buttons along the bottom, the view filling the rest
+                sides = dict([(free[0], 'Fill')] + [(k, 'Bottom') for k in free[1:]])
+            for k, v in sides.items():
                 if k in free:
-                    add(tname, applied[k] + '.Dock', v, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
-                    if v == 'Right':
-                        add(tname, applied[k] + '.Size', '300, 300', 'System.Drawing.Size, System.Drawing')
+                    dockto(k, v, '300, 300' if v == 'Right' else None)
             y = 12 if parent == '$this' else 20
             for fld in kids:
-                if placed(fld) or re.search(r'(ToolBar|MenuBar|ToolBarContainer|StatusBar|Splitter)$', ft.get(fld, '')):
+                if placed(fld) or fld in secret or re.search(r'(ToolBar|MenuBar|ToolBarContainer|StatusBar|Splitter)$', ft.get(fld, '')):
                     continue
                 key, h = applied[fld], height(fld)
                 add(tname, key + '.Location', '12, %d' % y, 'System.Drawing.Point, System.Drawing')
                 add(tname, key + '.Size', '%d, %d' % (360 if parents.get(fld) else 240, h), 'System.Drawing.Size, System.Drawing')
                 y += h + 4
+            # a wizard page keeps its size, so what is stacked in it beyond its height is scrolled to
+            if y > 20 and ft.get(parent, '').endswith('WizardPage'):
+                add(tname, applied[parent] + '.AutoScroll', 'True', 'System.Boolean, mscorlib')
         for g in re.finditer(r'\.GetString\(\s*"([^"]+)"', t):
             k = g.group(1)
             add(tname, k, humanize(k.split('.')[0]) if k.endswith('.Text') else humanize(k))

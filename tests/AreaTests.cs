@@ -329,7 +329,7 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(NWN2Toolset.NWN2.Views.Input.TileInputReceiver.TileMode.Paint, NWN2Toolset.NWN2.Views.Input.TileInputReceiver.Mode);
 		}
 
-		private static Button FindButton(Control cParent, string sText)
+		internal static Button FindButton(Control cParent, string sText)
 		{
 			foreach (Control cChild in cParent.Controls)
 			{

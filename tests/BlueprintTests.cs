@@ -161,5 +161,36 @@ namespace NWN2Toolset.Tests
 				Assert.Equal(eType, ((INWN2Blueprint)Assert.Single(m_cToolset.App.Module.GetBlueprintCollectionForType(eType))).ObjectType);
 			}
 		}
+
+		/// <summary>The appearance wizard, opened from a creature's Basics page, is stepped through its pages, and Finish applies it to the creature.</summary>
+		[Fact]
+		public void AppearanceWizardStepsThroughItsPagesAndFinishAppliesToTheCreature()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2CreatureBlueprint cCreature = (NWN2CreatureBlueprint)NewBlueprint(NWN2ObjectType.Creature, NWN2BlueprintLocationType.Module);
+			m_cToolset.App.CreateNewPropertyPanel(new object[] { cCreature }, null, false, "creature");
+			TabControl cTabs = (TabControl)Field(m_cToolset.App.PropertiesView.Control, "m_cTabs");
+			cTabs.SelectedTab = cTabs.TabPages.Cast<TabPage>().First(p => p.Controls[0] is NWN2CreatureBasics);
+			Timer cTimer = new Timer();
+			cTimer.Tick += delegate
+			{
+				foreach (Form cForm in Application.OpenForms)
+				{
+					// The first page fills its lists when it is entered.
+					if (cForm.GetType().Name != "NWN2AppearanceWizard" || ((ComboBox)Field(cForm, "cmbWPGender")).Items.Count == 0)
+						continue;
+					cTimer.Stop();
+					((ComboBox)Field(cForm, "cmbWPGender")).SelectedIndex = 1;
+					AreaTests.FindButton(cForm, "Next >").PerformClick();
+					AreaTests.FindButton(cForm, "Next >").PerformClick();
+					AreaTests.FindButton(cForm, "Finish").PerformClick();
+					return;
+				}
+			};
+			cTimer.Start();
+			((Button)Field(cTabs.SelectedTab.Controls[0], "appearancebtn")).PerformClick();
+			cTimer.Dispose();
+			Assert.Equal(CreatureGender.Female, cCreature.Gender);
+		}
 	}
 }

@@ -103,15 +103,15 @@ namespace OEIShared.NetDisplay
 				return NewRequest();
 			NetDisplayScene cScene = cObject.Scene;
 			if (cScene != null)
-				lock (cScene.Objects.SyncRoot) { cScene.Objects.Remove(cObject); cScene.Selection.Remove(cObject); }
-			lock (m_cObjects.SyncRoot) { m_cObjects.Remove(cObject); }
+				lock (cScene.Objects.SyncRoot) { cScene.Selection.Remove(cObject); }
 			return NewRequest();
 		}
 
 		public virtual int RemoveObjects(NetDisplayObjectCollection cObjects)
 		{
 			foreach (NetDisplayObject cObject in new System.Collections.ArrayList(cObjects))
-				RemoveObject(cObject);
+				if (cObject.Scene != null)
+					cObject.Scene.Selection.Remove(cObject);
 			return NewRequest();
 		}
 

@@ -136,7 +136,7 @@ namespace Crownwood.DotNetMagic.Controls
 			{
 				if (value < 0 || value >= m_cPages.Count || value == m_nSelected)
 				{
-					m_nSelected = value;
+					m_nSelected = value < m_cPages.Count ? value : m_nSelected;
 					return;
 				}
 				if (m_nSelected >= 0 && m_nSelected < m_cPages.Count && WizardPageLeave != null)

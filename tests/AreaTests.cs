@@ -313,10 +313,11 @@ namespace NWN2Toolset.Tests
 			Assert.False(cGraphics.DisplaySurfaceMeshBaked);
 		}
 
-		/// <summary>Job 16: the tile palette lists the tileset's tiles under their terrain groups and hands on the one selected.</summary>
+		/// <summary>Job 16: the tile palette lists the tileset's tiles under their terrain groups and hands the one selected to the open interior area's viewer.</summary>
 		[Fact]
 		public void TilePaletteListsTilesUnderTheirTerrainGroup()
 		{
+			NewArea("tilearea", new Size(4, 4), true);
 			NWN2TileView cView = m_cToolset.App.TileView;
 			GlacialTreeList cTree = (GlacialTreeList)Field(Field(cView, "m_UserTiles"), "glacialTreeList");
 			GTLTreeNode cGroup = cTree.Nodes[1];
@@ -327,6 +328,14 @@ namespace NWN2Toolset.Tests
 			Assert.Equal("Castle Floor (1)", cView.GetSelectedTile().ToString());
 			Call(Field(cView, "m_UserTiles"), "TreeClick", cTree, EventArgs.Empty);
 			Assert.Equal(NWN2Toolset.NWN2.Views.Input.TileInputReceiver.TileMode.Paint, NWN2Toolset.NWN2.Views.Input.TileInputReceiver.Mode);
+			NWN2AreaViewer cViewer = (NWN2AreaViewer)m_cToolset.App.GetActiveViewer();
+			Assert.NotNull(cViewer.TileInput.MouseGhostTile);
+			// Leaving tile placing takes the ghost tile away without a message.
+			List<Form> aShown = new List<Form>();
+			using (CampaignAndPluginTests.WhenModal(f => { aShown.Add(f); f.DialogResult = DialogResult.OK; }))
+				NWN2AreaViewer.MouseMode = MouseMode.SelectObjects;
+			Assert.Empty(aShown);
+			Assert.Null(cViewer.TileInput.MouseGhostTile);
 		}
 
 		private static Button FindButton(Control cParent, string sText)

@@ -101,10 +101,10 @@ namespace OEIShared.NetDisplay
 		{
 			if (cObject == null)
 				return NewRequest();
+			// The caller takes the object out of the scene's and the manager's objects; the request only drops its selection.
 			NetDisplayScene cScene = cObject.Scene;
 			if (cScene != null)
-				lock (cScene.Objects.SyncRoot) { cScene.Objects.Remove(cObject); cScene.Selection.Remove(cObject); }
-			lock (m_cObjects.SyncRoot) { m_cObjects.Remove(cObject); }
+				lock (cScene.Objects.SyncRoot) { cScene.Selection.Remove(cObject); }
 			return NewRequest();
 		}
 

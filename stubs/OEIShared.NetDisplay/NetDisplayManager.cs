@@ -101,6 +101,7 @@ namespace OEIShared.NetDisplay
 		{
 			if (cObject == null)
 				return NewRequest();
+			// The caller takes the object out of the scene's and the manager's objects; the request only drops its selection.
 			NetDisplayScene cScene = cObject.Scene;
 			if (cScene != null)
 				lock (cScene.Objects.SyncRoot) { cScene.Selection.Remove(cObject); }

@@ -53,12 +53,9 @@ namespace NWN2Toolset.Tests
 			}
 		}
 	
-		[Fact]
-		public void ModuleBlueprintEditedInThePropertyGridStandsAfterSaveAndReopen()
+		/// <summary>Saves the module as a directory and opens that directory again.</summary>
+		private void SaveAndReopen()
 		{
-			m_cToolset.App.DoNewModule(true);
-			INWN2Blueprint cBlueprint = NewBlueprint(NWN2ObjectType.Item, NWN2BlueprintLocationType.Module);
-			TypeDescriptor.GetProperties(cBlueprint)["Tag"].SetValue(cBlueprint, "sword_j3");
 			string sName = "bp" + Guid.NewGuid().ToString("N");
 			using (new MessageBoxAnswer(DialogResult.Yes))
 			{
@@ -68,6 +65,15 @@ namespace NWN2Toolset.Tests
 			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
 			cDialog.WorkerThread = new ThreadedOpenHelper(m_cToolset.App, sName, ModuleLocationType.Directory).Go;
 			cDialog.ShowDialog();
+		}
+
+		[Fact]
+		public void ModuleBlueprintEditedInThePropertyGridStandsAfterSaveAndReopen()
+		{
+			m_cToolset.App.DoNewModule(true);
+			INWN2Blueprint cBlueprint = NewBlueprint(NWN2ObjectType.Item, NWN2BlueprintLocationType.Module);
+			TypeDescriptor.GetProperties(cBlueprint)["Tag"].SetValue(cBlueprint, "sword_j3");
+			SaveAndReopen();
 			INWN2Object cOpened = (INWN2Object)m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Item)[0];
 			Assert.Equal("sword_j3", cOpened.Tag);
 		}
@@ -147,15 +153,7 @@ namespace NWN2Toolset.Tests
 					Assert.Contains(cTabs.TabPages.Cast<TabPage>(), p => p.Controls[0] is NWN2CreatureBasics);
 				}
 			}
-			string sName = "bp" + Guid.NewGuid().ToString("N");
-			using (new MessageBoxAnswer(DialogResult.Yes))
-			{
-				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
-			}
-			Assert.True(m_cToolset.App.CloseModule(true));
-			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
-			cDialog.WorkerThread = new ThreadedOpenHelper(m_cToolset.App, sName, ModuleLocationType.Directory).Go;
-			cDialog.ShowDialog();
+			SaveAndReopen();
 			foreach (NWN2ObjectType eType in aTypes)
 			{
 				Assert.Equal(eType, ((INWN2Blueprint)Assert.Single(m_cToolset.App.Module.GetBlueprintCollectionForType(eType))).ObjectType);

@@ -88,8 +88,8 @@ namespace OEIShared.UI
 				m_aButtons[i] = new Button();
 				m_aButtons[i].FlatStyle = FlatStyle.Flat;
 				m_aButtons[i].Click += delegate { PickColor(iIndex); };
-				Controls.Add(m_aButtons[i]);
 			}
+			Controls.AddRange(m_aButtons);
 			ResetTintButtons();
 		}
 

@@ -110,7 +110,7 @@ namespace OEIShared.Utils
 		{
 			"are", "ifo", "bic", "git", "uti", "utc", "dlg", "itp", "utt", "uts", "gff", "fac", "ute", "utd", "utp", "gic",
 			"utm", "jrl", "utw", "ptm", "ptt", "cam", "upe", "ulb", "ulf", "ult", "utr", "utl", "utu", "usc", "ufe", "env",
-			"gfp", "cmt",
+			"gfp", "cmt", "pfx", "prefab", "utt-tree",
 		};
 
 		private static Dictionary<string, ushort> CreateTypes()

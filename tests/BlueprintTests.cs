@@ -53,27 +53,13 @@ namespace NWN2Toolset.Tests
 			}
 		}
 	
-		/// <summary>Saves the module as a directory and opens that directory again.</summary>
-		private void SaveAndReopen()
-		{
-			string sName = "bp" + Guid.NewGuid().ToString("N");
-			using (new MessageBoxAnswer(DialogResult.Yes))
-			{
-				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
-			}
-			Assert.True(m_cToolset.App.CloseModule(true));
-			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
-			cDialog.WorkerThread = new ThreadedOpenHelper(m_cToolset.App, sName, ModuleLocationType.Directory).Go;
-			cDialog.ShowDialog();
-		}
-
 		[Fact]
 		public void ModuleBlueprintEditedInThePropertyGridStandsAfterSaveAndReopen()
 		{
 			m_cToolset.App.DoNewModule(true);
 			INWN2Blueprint cBlueprint = NewBlueprint(NWN2ObjectType.Item, NWN2BlueprintLocationType.Module);
 			TypeDescriptor.GetProperties(cBlueprint)["Tag"].SetValue(cBlueprint, "sword_j3");
-			SaveAndReopen();
+			m_cToolset.SaveAndReopen();
 			INWN2Object cOpened = (INWN2Object)m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Item)[0];
 			Assert.Equal("sword_j3", cOpened.Tag);
 		}
@@ -153,7 +139,7 @@ namespace NWN2Toolset.Tests
 					Assert.Contains(cTabs.TabPages.Cast<TabPage>(), p => p.Controls[0] is NWN2CreatureBasics);
 				}
 			}
-			SaveAndReopen();
+			m_cToolset.SaveAndReopen();
 			foreach (NWN2ObjectType eType in aTypes)
 			{
 				Assert.Equal(eType, ((INWN2Blueprint)Assert.Single(m_cToolset.App.Module.GetBlueprintCollectionForType(eType))).ObjectType);

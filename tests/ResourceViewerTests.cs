@@ -64,20 +64,6 @@ namespace NWN2Toolset.Tests
 			return (T)oTarget.GetType().GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTarget);
 		}
 
-		/// <summary>Saves the module as a directory (the viewers save with it) and opens that directory again.</summary>
-		private void SaveAndReopen()
-		{
-			string sName = "j3" + Guid.NewGuid().ToString("N");
-			using (new MessageBoxAnswer(DialogResult.Yes))
-			{
-				m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
-			}
-			Assert.True(m_cToolset.App.CloseModule(true));
-			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
-			cDialog.WorkerThread = new ThreadedOpenHelper(m_cToolset.App, sName, ModuleLocationType.Directory).Go;
-			cDialog.ShowDialog();
-		}
-
 		[Fact]
 		public void JournalCategoryAndEntryAddedInTheViewerStandAfterSaveAndReopen()
 		{
@@ -89,7 +75,7 @@ namespace NWN2Toolset.Tests
 			NWN2JournalCategory cCategory = cViewer.Journal.Categories[0];
 			cCategory.Tag = "q_rescue";
 			cCategory.Entries[0].Comment = "found the girl";
-			SaveAndReopen();
+			m_cToolset.SaveAndReopen();
 			NWN2Journal cJournal = m_cToolset.App.Module.Journal;
 			Assert.Single(cJournal.Categories);
 			Assert.Equal("q_rescue", cJournal.Categories[0].Tag);
@@ -135,7 +121,7 @@ namespace NWN2Toolset.Tests
 			Position cPosition = new Position(iCount, 2);
 			cGrid[iCount, 2].Value = 42;
 			Call(cViewer, "OnGridUpdate", cGrid, new PositionCancelEventArgs(cPosition, cGrid[iCount, 2]));
-			SaveAndReopen();
+			m_cToolset.SaveAndReopen();
 			NWN2FactionData cOpened = m_cToolset.App.Module.FactionData;
 			Assert.NotSame(cFactions, cOpened);
 			Assert.Equal(iCount + 1, cOpened.Factions.Count);

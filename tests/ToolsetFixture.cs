@@ -52,6 +52,20 @@ namespace NWN2Toolset.Tests
 			return true;
 		}
 
+		/// <summary>Saves the module as a directory (the viewers save with it) and opens that directory again.</summary>
+		public void SaveAndReopen()
+		{
+			string sName = "j3" + Guid.NewGuid().ToString("N");
+			using (new MessageBoxAnswer(DialogResult.Yes))
+			{
+				App.SaveModule(sName, NWN2Toolset.NWN2.IO.ModuleLocationType.Directory, false);
+			}
+			Assert.True(App.CloseModule(true));
+			OEIShared.UI.ThreadedProgressDialog cDialog = new OEIShared.UI.ThreadedProgressDialog();
+			cDialog.WorkerThread = new ThreadedOpenHelper(App, sName, NWN2Toolset.NWN2.IO.ModuleLocationType.Directory).Go;
+			cDialog.ShowDialog();
+		}
+
 		/// <summary>A fresh folder under the temporary folder, for files a test writes.</summary>
 		public static string NewFolder()
 		{

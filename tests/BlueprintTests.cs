@@ -176,5 +176,19 @@ namespace NWN2Toolset.Tests
 			cTimer.Dispose();
 			Assert.Equal(CreatureGender.Female, cCreature.Gender);
 		}
+
+		/// <summary>Job 17: a positive item property (Enhancement) makes the item dearer, as the property grid reads its cost.</summary>
+		[Fact]
+		public void PositiveItemPropertyRaisesTheItemsCost()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2ItemBlueprint cItem = (NWN2ItemBlueprint)NewBlueprint(NWN2ObjectType.Item, NWN2BlueprintLocationType.Module);
+			PropertyDescriptor cCost = TypeDescriptor.GetProperties(cItem)["Cost"];
+			uint iPlain = (uint)cCost.GetValue(cItem);
+			NWN2ItemPropertyInfo cEnhancement = new NWN2ItemPropertyInfo();
+			cEnhancement.PropertyName.Row = 0;
+			cItem.Properties.Add(cEnhancement);
+			Assert.True((uint)cCost.GetValue(cItem) > iPlain);
+		}
 	}
 }

@@ -47,8 +47,8 @@ namespace NWN2Toolset.NWN2.Data
             fTotal += fUnitaryCost;
 
             // adding mults.
-            fTotal += 1000 * (fNegativeCost * fNegativeCost);
-            fTotal -= 1000 * (fPositiveCost * fPositiveCost);
+            fTotal += 1000 * (fPositiveCost * fPositiveCost);
+            fTotal -= 1000 * (fNegativeCost * fNegativeCost);
             fTotal *= GetBaseTypeAndMagicCastingLevelMultiplier(itemBlueprint);
             
            

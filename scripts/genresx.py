@@ -4,7 +4,7 @@ beside the file that declares the type. Texts come from Designer comments, else 
 import re, os, sys, html
 sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
 from imagestream import imagelist_blob
-from serialblob import blob, BLOBS
+from serialblob import blob, BLOBS, WF
 from xml.sax.saxutils import escape
 ROOT = sys.argv[1] if len(sys.argv) > 1 else '/work/main'
 PARTS = ['001_CampaignEditorPlugin', '002_DefaultVerifier', '003_NWN2Toolset', '004_VFXEditorPlugin']
@@ -44,7 +44,12 @@ def add(tname, key, value, tattr=None, ns=None):
         d[key] = (value, tattr)
 TEXTTYPES = re.compile(r'(MenuItem|MenuButtonItem|MenuBarItem|ButtonItem|Button|Label|CheckBox|RadioButton|GroupBox|TabPage|ColumnHeader|GTLColumn|Column|LinkLabel|ToolStripMenuItem|ToolStripButton|ToolStripLabel|ComboBoxItem|LabelItem|StatusBarItem|Content|ToolBar|ToolStripDropDownButton|WizardPage|Form)$')
 STRIP = ['MenuButtonItem', 'MenuBarItem', 'MenuItem', 'ButtonItem', 'Button', 'Menu', 'Item', 'Label', 'CheckBox',
-         'TabPage', 'Column', 'GroupBox', 'RadioButton', 'Btn', 'Lbl', 'Chk', 'Page', 'Tab', 'Header', 'Col', 'Radio', 'Check']
+         'TabPage', 'Column', 'GroupBox', 'RadioButton', 'RB', 'PaletteToolbar', 'Btn', 'Lbl', 'Chk', 'Page', 'Tab', 'Header', 'Col', 'Radio', 'Check']
+# controls whose names do not say what they show: the palette's filter buttons, its filter box's label, and the
+# contents panel's item button, whose name loses all to the endings humanize drops
+TEXTS = {('NWN2BlueprintView', 'typeall'): 'All', ('NWN2BlueprintView', 'typeresources'): 'Global',
+         ('NWN2BlueprintView', 'typemodule'): 'Module', ('NWN2BlueprintView', 'toolStripButtoncampaign'): 'Campaign',
+         ('NWN2PaletteTreeView', 'label1'): 'Filter', ('NWN2AreaContentsView', 'button_ItemPaletteToolbar'): 'Item'}
 def humanize(name):
     n = re.sub(r'\d+$', '', name).strip('_')
     n = re.sub(r'^(m_|menu|mi|btn|button|lbl|label|chk|checkBox|checkbox|cb|rb|radio|radioButton|tab|tabPage|col|column|group|groupBox|gb|tb|ts|tsb|tsmi)(?=[A-Z_])', '', n)
@@ -82,15 +87,17 @@ for f, t in src.items():
         decl = ''.join(src[x] for x in typefiles.get(tname, ()))
         if re.search(r'class\s+' + tname + r'\s*:\s*((System\.Windows\.Forms\.)?Form|WizardDialog)\b', decl) and not re.search(r'this\.(Client)?Size\s*=', decl):
             form = next((k for o, k, h in applies(t) if o == 'this'), '$this')
-            # a window that lays out tab groups (the main window, the editors beside it) opens larger
-            add(tname, form + '.ClientSize', '1024, 700' if re.search(r'\bTabbedGroups\(\)', decl) else '640, 480', 'System.Drawing.Size, System.Drawing')
+            # a window that lays out tab groups (the main window, the editors beside it) opens larger, and the one that
+            # docks panels on its sides larger still, so that a panel of buttons over a list keeps room for the list
+            size = '1200, 900' if re.search(r'\bnew DockingManager\(', decl) else '1024, 700' if re.search(r'\bTabbedGroups\(\)', decl) else '640, 480'
+            add(tname, form + '.ClientSize', size, 'System.Drawing.Size, System.Drawing')
         ft = fieldtypes(tname)
         for obj, key, secret in applies(t):
             fld = obj.split('.')[-1]
             ty = ft.get(fld, '')
             if obj == 'this': continue
             if not secret and TEXTTYPES.search(ty.split('.')[-1]) and not re.search(r'\.' + re.escape(fld) + r'\.Text\s*=', t):
-                add(tname, key + '.Text', humanize(key))
+                add(tname, key + '.Text', TEXTS.get((tname, key)) or humanize(key))
             # layout the designer leaves to the resources: bars at their edge, the tab area filling the rest
             short, low = ty.split('.')[-1], key.lower()
             dock = None
@@ -141,6 +148,34 @@ for f, t in src.items():
         for a in re.finditer(r'this\.\w+\.Controls\.Add\(\s*this\.(\w+)\s*,\s*\d+\s*,\s*\d+\s*\)', t):
             if listlike(ft.get(a.group(1), '')) and not placed(a.group(1)):
                 dockto(a.group(1), 'Fill')
+        # a table whose cells the designer fills, its rows and columns left to the resources: the rows and
+        # columns that hold a list share the room left, a column of labels alone is as wide as they are,
+        # the others share the width; each cell's place and span are written too, as the designer does
+        for tbl in sorted(set(re.findall(r'this\.(\w+)\.Controls\.Add\(\s*this\.\w+\s*,\s*\d+\s*,\s*\d+\s*\)', t))):
+            if ft.get(tbl, '').split('.')[-1] != 'TableLayoutPanel' or tbl not in applied:
+                continue
+            spans = dict(((k, w), int(n)) for w, k, n in re.findall(r'this\.' + tbl + r'\.Set(Column|Row)Span\(\s*this\.(\w+)\s*,\s*(\d+)\s*\)', t))
+            cells = [(k, int(c), int(r), spans.get((k, 'Column'), 1), spans.get((k, 'Row'), 1))
+                     for k, c, r in re.findall(r'this\.' + tbl + r'\.Controls\.Add\(\s*this\.(\w+)\s*,\s*(\d+)\s*,\s*(\d+)\s*\)', t)]
+            def styles(grows):
+                share = '%g' % round(100.0 / max(1, grows.count(True)), 2)
+                return ','.join('Percent,' + share if g else 'AutoSize,0' for g in grows)
+            ncols = max(c + cs for k, c, r, cs, rs in cells)
+            nrows = max(r + rs for k, c, r, cs, rs in cells)
+            cols = styles([any(ft.get(k, '').split('.')[-1] != 'Label' for k, c, r, cs, rs in cells if c == i and cs == 1) for i in range(ncols)])
+            rows = styles([any(listlike(ft.get(k, '')) for k, c, r, cs, rs in cells if r <= i < r + rs) for i in range(nrows)])
+            for k, c, r, cs, rs in cells:
+                # labels and option buttons as wide as their text, a text box across its cells, as the designer leaves them
+                short = ft.get(k, '').split('.')[-1]
+                if k in applied and short in ('Label', 'RadioButton', 'CheckBox') and not re.search(r'\.' + k + r'\.AutoSize\s*=', t):
+                    add(tname, applied[k] + '.AutoSize', 'True', 'System.Boolean, mscorlib')
+                elif k in applied and short == 'TextBox' and not placed(k):
+                    dockto(k, 'Fill')
+            controls = ''.join('<Control Name="%s" Row="%d" RowSpan="%d" Column="%d" ColumnSpan="%d" />' % (k, r, rs, c, cs) for k, c, r, cs, rs in cells)
+            xml = ('<?xml version="1.0" encoding="utf-16"?><TableLayoutSettings><Controls>%s</Controls>'
+                   '<Columns Styles="%s" /><Rows Styles="%s" /></TableLayoutSettings>' % (controls, cols, rows))
+            # binary-serialized, the one form of these settings that Mono's table takes from the resources
+            add(tname, applied[tbl] + '.LayoutSettings', blob(('System.Windows.Forms.TableLayoutSettings', WF, [('SerializedString', xml)])), 'BLOB')
         def height(fld):
             ty = ft.get(fld, '').split('.')[-1]
             if ty in ('GroupBox', 'Panel', 'FlowPanel', 'TabControl', 'UserControl'):
@@ -162,6 +197,10 @@ for f, t in src.items():
                 sides = {free[0]: 'Right'}
             elif len(free) == 1:
                 sides = {free[0]: 'Fill'}
+            elif len(free) > 1 and all(ft.get(k, '').split('.')[-1] == 'Panel' and len(parents.get(k, [])) == 1
+                                       and view(ft.get(parents[k][0], '')) for k in free):
+                # panels of one view each are pages the code shows one at a time: each fills the parent
+                sides = dict((k, 'Fill') for k in free)
             elif len(free) > 1 and view(ft.get(free[0], '')) and all(ft.get(k, '').endswith('Button') for k in free[1:]):
                 # one view with its buttons after it: the buttons along the bottom, the view filling the rest
                 sides = dict([(free[0], 'Fill')] + [(k, 'Bottom') for k in free[1:]])
@@ -203,11 +242,14 @@ for f, t in src.items():
 # 2. string lookups through RMManager with plain keys
 rm1 = re.compile(r'RMManager\.GetString\(\s*(typeof\s*\(\s*([\w.]+)\s*\)|(?:this\.|base\.)?GetType\s*\(\s*\))\s*,\s*"([^"]+)"')
 rm2 = re.compile(r'RMManager\.Instance\[\s*(typeof\s*\(\s*([\w.]+)\s*\)|(?:this\.)?GetType\s*\(\s*\))\s*\]\.GetString\(\s*"([^"]+)"')
+# a key named by an enum member's name (StringTable.eStrings.X.ToString()), with the text its name does not give
+rm3 = re.compile(r'RMManager\.GetString\(\s*(typeof\s*\(\s*([\w.]+)\s*\)|(?:this\.|base\.)?GetType\s*\(\s*\))\s*,\s*[\w.]*\beStrings\.(\w+)\.ToString\(\s*\)')
+NAMED = {'ColumnHeading_Name': 'Name', 'WindowTitle_OpenProperties': 'Properties'}
 for f, t in src.items():
-    for rx in (rm1, rm2):
+    for rx in (rm1, rm2, rm3):
         for m in rx.finditer(t):
             tname = m.group(2).split('.')[-1] if m.group(2) else enclosing(t, m.start())
-            if tname: add(tname, m.group(3), humanize(m.group(3)))
+            if tname: add(tname, m.group(3), NAMED.get(m.group(3)) or humanize(m.group(3)))
 # 3. strongly typed resource classes: values from the Designer comments
 for f, t in src.items():
     m = re.search(r'new global::System\.Resources\.ResourceManager\("([\w.]+)"', t)

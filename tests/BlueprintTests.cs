@@ -1,9 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using GlacialComponents.Controls.GlacialTreeList;
 using NWN2Toolset.Data;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
@@ -89,6 +91,47 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(cFirst.ResourceName.Value.TrimEnd('1') + "2", cSecond.ResourceName.Value);
 			m_cToolset.App.Module.GetBlueprintCollectionForType(NWN2ObjectType.Waypoint).Remove(cFirst);
 			Assert.Equal(cFirst.ResourceName.Value, NWN2GlobalBlueprintManager.GetTemporaryBlueprintName(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module));
+		}
+
+		/// <summary>Presses the left mouse button on the list at the middle of the row that shows oTag, found through the list's own hit test, and lets it go.</summary>
+		private static void ClickRow(GlacialTreeList cList, object oTag)
+		{
+			int iX = cList.ClientSize.Width / 4;
+			int[] aRow = Enumerable.Range(0, cList.ClientSize.Height).Where(y => cList.GetNodeAt(iX, y) != null && cList.GetNodeAt(iX, y).Tag == oTag).ToArray();
+			Assert.NotEmpty(aRow);
+			IntPtr pAt = (IntPtr)((aRow[aRow.Length / 2] << 16) | iX);
+			MethodInfo cWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+			cWndProc.Invoke(cList, new object[] { Message.Create(cList.Handle, 0x201, (IntPtr)1, pAt) });
+			cWndProc.Invoke(cList, new object[] { Message.Create(cList.Handle, 0x202, IntPtr.Zero, pAt) });
+		}
+
+		/// <summary>Jobs 15 and 17: in the palette the Waypoints button shows, a click on a row makes that row's blueprint the one the open area paints.</summary>
+		[Fact]
+		public void ClickOnAPaletteRowSelectsThatRowsBlueprintForPainting()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			cApp.DoNewModule(true);
+			typeof(NWN2ToolsetMainForm).GetMethod("OnCompleteWizardStep4", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cApp, new object[] { "paintarea", new Size(4, 4), false });
+			NWN2AreaViewer cViewer = (NWN2AreaViewer)cApp.GetActiveViewer();
+			try
+			{
+				NWN2BlueprintView cView = cApp.BlueprintView;
+				((ToolStrip)Field(cView, "paletteToolBar")).Items.Cast<ToolStripItem>().First(i => i.Text == "Waypoints").PerformClick();
+				INWN2Blueprint cFirst = NewBlueprint(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module);
+				INWN2Blueprint cSecond = NewBlueprint(NWN2ObjectType.Waypoint, NWN2BlueprintLocationType.Module);
+				GlacialTreeList cList = cView.GetFocusedList().Tree;
+				cList.ExpandAll();
+				Application.DoEvents();
+				ClickRow(cList, cFirst);
+				ClickRow(cList, cSecond);
+				Assert.Equal(MouseMode.PaintObjects, NWN2AreaViewer.MouseMode);
+				Assert.Same(cSecond, cViewer.PaintObjectInput.MouseGhostBlueprint);
+				Assert.Same(cSecond, Assert.Single(cList.SelectedNodes.Cast<GTLTreeNode>()).Tag);
+			}
+			finally
+			{
+				cApp.CloseViewer(cViewer, true);
+			}
 		}
 
 		/// <summary>The property panel's inventory page opens the store editor on a selected store, and an item added there is kept.</summary>

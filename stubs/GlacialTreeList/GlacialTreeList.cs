@@ -701,9 +701,18 @@ namespace GlacialComponents.Controls.GlacialTreeList
 
 		#region Mouse and keyboard
 
+		/// <summary>
+		/// The click takes effect (the row under the mouse selected, its box checked or its branch
+		/// toggled) before MouseDown is raised, so a handler of MouseDown reads the clicked row.
+		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
+			TakeMouseDown(e);
 			base.OnMouseDown(e);
+		}
+
+		private void TakeMouseDown(MouseEventArgs e)
+		{
 			Focus();
 			m_cMouseDown = e.Location;
 			Rectangle[] aColumns = ColumnBounds();

@@ -25,6 +25,8 @@ namespace TD.SandBar
 		public ToolBar()
 		{
 			m_cItems = new ToolbarItemBaseCollection(base.Items);
+			// SandBar's bars take the font of the controls; Mono's strips would take a larger menu font
+			Font = Control.DefaultFont;
 		}
 
 		public new ToolbarItemBaseCollection Items { get { return m_cItems; } }

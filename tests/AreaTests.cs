@@ -11,6 +11,7 @@ using GlacialComponents.Controls.GlacialTreeList;
 using NWN2Toolset.NWN2.Data;
 using NWN2Toolset.NWN2.Data.Blueprints;
 using NWN2Toolset.NWN2.Data.Instances;
+using NWN2Toolset.NWN2.Data.Templates;
 using NWN2Toolset.NWN2.Data.TypedCollections;
 using NWN2Toolset.NWN2.Groups;
 using NWN2Toolset.NWN2.IO;
@@ -399,6 +400,65 @@ namespace NWN2Toolset.Tests
 			Assert.Same(cArea, cApp.AreaContents.Area);
 			Assert.NotNull(Call(Field(cApp.AreaContents, "trlWaypointObject"), "FindNodeForObject", null, cWaypoint));
 			Assert.NotNull(Call(Field(cApp.AreaContents, "trlTriggerObject"), "FindNodeForObject", null, cTrigger));
+		}
+
+		/// <summary>Job 15: a module blueprint of each kind is picked in the palette and placed by the paint's own final calls; the contents panel lists each, shows the one selected there and leaves the property grid on a delete; the area's files read the rest back.</summary>
+		[Fact]
+		public void OneInstanceOfEachKindIsPlacedListedAndReadBack()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("kindsarea", new Size(4, 4));
+			NWN2BlueprintView cView = cApp.BlueprintView;
+			NWN2AreaViewer cViewer = (NWN2AreaViewer)cApp.GetActiveViewer();
+			// The palette's buttons and the contents panel's lists go in the same order of kinds.
+			string[] aButtons = { "items", "creatures", "doors", "stores", "placeables", "triggers", "encounters", "sounds", "waypoints", "statcams", "trees", "lights", "placedeffects", "environments" };
+			System.Collections.IList aLists = (System.Collections.IList)Field(cApp.AreaContents, "mPaletteList");
+			List<INWN2Instance> aPlaced = new List<INWN2Instance>();
+			for (int i = 0; i < aButtons.Length; i++)
+			{
+				Call(cView, "palettecontext_Popup2", Field(cView, aButtons[i]), EventArgs.Empty);
+				NWN2PaletteTreeView cPalette = cView.GetFocusedList();
+				INWN2Blueprint cBlueprint = (INWN2Blueprint)Call(cView, "CreateNewBlueprint", (NWN2ObjectType)cPalette.Tag, NWN2BlueprintLocationType.Module);
+				cPalette.AddObjectToSelection((INWN2Object)cBlueprint);
+				cPalette.UpdateSelection();
+				Assert.NotEmpty(cViewer.PaintObjectInput.MouseGhostObjects);
+
+				INWN2Instance cInstance = NWN2GlobalBlueprintManager.CreateInstanceFromBlueprint(cViewer.PaintObjectInput.MouseGhostBlueprint);
+				((INWN2SituatedInstance)cInstance).Position = new Vector3(10 + i, 12, 0);
+				cInstance.Area = ((NWN2AreaViewer)cApp.GetActiveViewer()).Area;
+				cInstance.Area.AddInstance(cInstance);
+				Assert.NotNull(Call(aLists[i], "FindNodeForObject", null, cInstance));
+				aPlaced.Add(cInstance);
+			}
+
+			// The placeable, clicked in its list and deleted there with the Delete key.
+			NWN2AreaContentsView cContents = cApp.AreaContents;
+			NWN2PaletteTreeView cList = (NWN2PaletteTreeView)aLists[4];
+			NWN2PropertyGrid cGrid = (NWN2PropertyGrid)cApp.PropertiesView.Control;
+			Call(cContents, "OnPaletteTab_Clicked", Field(cContents, "button_PlaceablePaletteToolbar"), EventArgs.Empty);
+			GTLTreeNode cNode = (GTLTreeNode)Call(cList, "FindNodeForObject", null, aPlaced[4]);
+			cNode.Selected = true;
+			Call(cContents, "handleSelectionChanged", cList, new GTSelectionChangedEventArgs(cNode, false, true));
+			Assert.Same(aPlaced[4], Assert.Single(cGrid.SelectedObjects));
+			Call(cContents, "AreaInstances_Tree_KeyUp", cList, new KeyEventArgs(Keys.Delete));
+			Assert.Null(Call(cList, "FindNodeForObject", null, aPlaced[4]));
+			Assert.Empty(cGrid.SelectedObjects);
+
+			// Saved as a folder; the area is read from there as in NewAreaWizardMakesAnAreaThatOpensSavesAndReopens.
+			string sName = "kinds" + Guid.NewGuid().ToString("N");
+			cApp.SaveModule(sName, ModuleLocationType.Directory, false);
+			NWN2GameModule cModule = new NWN2GameModule();
+			cModule.OpenModuleDirectory(Path.Combine(NWN2ToolsetMainForm.ModulesDirectory, sName));
+			NWN2GameArea cOpened = new NWN2GameArea("kindsarea", cModule.Repository.DirectoryName, cModule.Repository);
+			cOpened.Demand();
+			for (int i = 0; i < aPlaced.Count; i++)
+			{
+				NWN2InstanceCollection cRead = cOpened.GetInstancesForInstanceType(aPlaced[i]);
+				if (i == 4)
+					Assert.Empty(cRead);
+				else
+					Assert.Equal(((INWN2SituatedInstance)aPlaced[i]).Position, ((INWN2SituatedInstance)Assert.Single(cRead)).Position);
+			}
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// plain stand-in for the renderer panel (OEIShared.UI.ElectronPanel, MousePanel), its input receivers (OEIShared.UI.Input) and the device wrappers: a plain Panel, nothing is drawn
+// plain stand-in for the renderer panel (OEIShared.UI.ElectronPanel, MousePanel), its input receivers (OEIShared.UI.Input) and the device wrappers: a plain Panel, nothing is drawn; setting its scene's selection raises SelectionChanged
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -82,6 +82,14 @@ namespace OEIShared.UI
 			if (m_cScene == null)
 				NetDisplayManager.Instance.AddScene(out m_cScene);
 			NetDisplayManager.Instance.OpenWindow(Handle, m_cScene, out m_cWindow);
+			m_cScene.SelectionSet += OnSceneSelectionSet;
+		}
+
+		// A renderer reports a changed selection of the panel's scene back, and the panel raises SelectionChanged.
+		private void OnSceneSelectionSet(object oSender, EventArgs eArgs)
+		{
+			if (SelectionChanged != null)
+				SelectionChanged(this, EventArgs.Empty);
 		}
 
 		// A panel shown without an opened window gets one (on a scene of its own) before its Load handlers run.
@@ -95,7 +103,10 @@ namespace OEIShared.UI
 		public void CloseWindow()
 		{
 			if (m_cWindow != null)
+			{
+				m_cWindow.Scene.SelectionSet -= OnSceneSelectionSet;
 				NetDisplayManager.Instance.CloseWindow(m_cWindow);
+			}
 		}
 
 		public void AddInputReceiver(IElectronPanelInputReceiver cReceiver)

@@ -249,6 +249,7 @@ namespace OEIShared.NetDisplay
 		public int AmbientSoundDaytimeVolume, AmbientSoundNightVolume, EnvironmentalAudio, MusicDelay;
 		public SEFManager SpecialEffectsManager = new SEFManager();
 		public event EventHandler SceneOptionsChanged;
+		internal event EventHandler SelectionSet;
 
 		public NetDisplayScene()
 		{
@@ -264,6 +265,8 @@ namespace OEIShared.NetDisplay
 			Selection.Clear();
 			foreach (object oTag in aTags)
 				Selection.MergeCollection(Objects.GetObjectsByTag(oTag));
+			if (SelectionSet != null)
+				SelectionSet(this, EventArgs.Empty);
 		}
 
 		public void AddDayNightStageEventHandlers() { }

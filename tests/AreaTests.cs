@@ -459,6 +459,7 @@ namespace NWN2Toolset.Tests
 				else
 					Assert.Equal(((INWN2SituatedInstance)aPlaced[i]).Position, ((INWN2SituatedInstance)Assert.Single(cRead)).Position);
 			}
+			cApp.CloseViewer(cViewer, true);
 		}
 	}
 }

@@ -70,15 +70,20 @@ namespace NWN2Toolset.Tests
 			Assert.Contains(cApp.GetAllAreaViewers(), v => v.Area == cArea);
 			Assert.NotNull(cArea);
 			cApp.Module.ModuleInfo.EntryArea = cArea.AreaResource;
+			Assert.Equal(new Size(8, 12), SaveAndReadArea("testarea").Size);
+		}
+
+		/// <summary>Saves the module as a folder and reads the area from there. The module's scan names the area extension by a
+		/// hidden string, so the area is read the way that scan builds it.</summary>
+		private NWN2GameArea SaveAndReadArea(string sArea)
+		{
 			string sName = "area" + Guid.NewGuid().ToString("N");
-			cApp.SaveModule(sName, ModuleLocationType.Directory, false);
+			m_cToolset.App.SaveModule(sName, ModuleLocationType.Directory, false);
 			NWN2GameModule cModule = new NWN2GameModule();
 			cModule.OpenModuleDirectory(Path.Combine(NWN2ToolsetMainForm.ModulesDirectory, sName));
-			// The module's scan names the area extension by a hidden string, so the area is read
-			// the way that scan builds it.
-			NWN2GameArea cOpened = new NWN2GameArea("testarea", cModule.Repository.DirectoryName, cModule.Repository);
+			NWN2GameArea cOpened = new NWN2GameArea(sArea, cModule.Repository.DirectoryName, cModule.Repository);
 			cOpened.Demand();
-			Assert.Equal(new Size(8, 12), cOpened.Size);
+			return cOpened;
 		}
 
 		private static object Field(object oTarget, string sField)
@@ -444,13 +449,7 @@ namespace NWN2Toolset.Tests
 			Assert.Null(Call(cList, "FindNodeForObject", null, aPlaced[4]));
 			Assert.Empty(cGrid.SelectedObjects);
 
-			// Saved as a folder; the area is read from there as in NewAreaWizardMakesAnAreaThatOpensSavesAndReopens.
-			string sName = "kinds" + Guid.NewGuid().ToString("N");
-			cApp.SaveModule(sName, ModuleLocationType.Directory, false);
-			NWN2GameModule cModule = new NWN2GameModule();
-			cModule.OpenModuleDirectory(Path.Combine(NWN2ToolsetMainForm.ModulesDirectory, sName));
-			NWN2GameArea cOpened = new NWN2GameArea("kindsarea", cModule.Repository.DirectoryName, cModule.Repository);
-			cOpened.Demand();
+			NWN2GameArea cOpened = SaveAndReadArea("kindsarea");
 			for (int i = 0; i < aPlaced.Count; i++)
 			{
 				NWN2InstanceCollection cRead = cOpened.GetInstancesForInstanceType(aPlaced[i]);

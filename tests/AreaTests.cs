@@ -407,7 +407,7 @@ namespace NWN2Toolset.Tests
 			Assert.NotNull(Call(Field(cApp.AreaContents, "trlTriggerObject"), "FindNodeForObject", null, cTrigger));
 		}
 
-		/// <summary>Job 15: a module blueprint of each kind is picked in the palette and placed by the paint's own final calls; the contents panel lists each, shows the one selected there and leaves the property grid on a delete; the area's files read the rest back.</summary>
+		/// <summary>Job 15: a module blueprint of each kind is picked in the palette and placed by the paint's own final calls (hooked items included); the contents panel lists each, shows the one selected there once (a waypoint has several display objects) and leaves the property grid on a delete; the area's files read the rest back.</summary>
 		[Fact]
 		public void OneInstanceOfEachKindIsPlacedListedAndReadBack()
 		{
@@ -432,19 +432,28 @@ namespace NWN2Toolset.Tests
 				((INWN2SituatedInstance)cInstance).Position = new Vector3(10 + i, 12, 0);
 				cInstance.Area = ((NWN2AreaViewer)cApp.GetActiveViewer()).Area;
 				cInstance.Area.AddInstance(cInstance);
+				if (cInstance is INWN2HookPointContainer)
+				{
+					((INWN2HookPointContainer)cInstance).CreateDefaultHookedItems();
+				}
 				Assert.NotNull(Call(aLists[i], "FindNodeForObject", null, cInstance));
 				aPlaced.Add(cInstance);
 			}
 
-			// The placeable, clicked in its list and deleted there with the Delete key.
+			// The waypoint (shown by several display objects) is clicked in its list and shown once; the placeable is
+			// clicked in its list and deleted there with the Delete key.
 			NWN2AreaContentsView cContents = cApp.AreaContents;
-			NWN2PaletteTreeView cList = (NWN2PaletteTreeView)aLists[4];
 			NWN2PropertyGrid cGrid = (NWN2PropertyGrid)cApp.PropertiesView.Control;
-			Call(cContents, "OnPaletteTab_Clicked", Field(cContents, "button_PlaceablePaletteToolbar"), EventArgs.Empty);
-			GTLTreeNode cNode = (GTLTreeNode)Call(cList, "FindNodeForObject", null, aPlaced[4]);
-			cNode.Selected = true;
-			Call(cContents, "handleSelectionChanged", cList, new GTSelectionChangedEventArgs(cNode, false, true));
-			Assert.Same(aPlaced[4], Assert.Single(cGrid.SelectedObjects));
+			NWN2PaletteTreeView cList = null;
+			foreach (int i in new[] { 8, 4 })
+			{
+				cList = (NWN2PaletteTreeView)aLists[i];
+				Call(cContents, "OnPaletteTab_Clicked", Field(cContents, i == 8 ? "button_WaypointPaletteToolbar" : "button_PlaceablePaletteToolbar"), EventArgs.Empty);
+				GTLTreeNode cNode = (GTLTreeNode)Call(cList, "FindNodeForObject", null, aPlaced[i]);
+				cNode.Selected = true;
+				Call(cContents, "handleSelectionChanged", cList, new GTSelectionChangedEventArgs(cNode, false, true));
+				Assert.Same(aPlaced[i], Assert.Single(cGrid.SelectedObjects));
+			}
 			Call(cContents, "AreaInstances_Tree_KeyUp", cList, new KeyEventArgs(Keys.Delete));
 			Assert.Null(Call(cList, "FindNodeForObject", null, aPlaced[4]));
 			Assert.Empty(cGrid.SelectedObjects);

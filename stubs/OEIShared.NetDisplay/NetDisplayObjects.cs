@@ -263,8 +263,13 @@ namespace OEIShared.NetDisplay
 		public void SetSelection(object[] aTags)
 		{
 			Selection.Clear();
+			// One display object per selected tag, as the renderer reports a selected instance once.
 			foreach (object oTag in aTags)
-				Selection.MergeCollection(Objects.GetObjectsByTag(oTag));
+			{
+				NetDisplayObject cObject = Objects.GetObjectByTag(oTag);
+				if (cObject != null)
+					Selection.Add(cObject);
+			}
 			if (SelectionSet != null)
 				SelectionSet(this, EventArgs.Empty);
 		}

@@ -138,9 +138,8 @@ namespace NWN2Toolset.Tests
 		public void VFXEditorMakesAnEffectAndSavesIt()
 		{
 			INWN2Plugin cPlugin = Plugin("VFXEditorPlugin");
-			int iForms = Application.OpenForms.Count;
 			Activate(cPlugin.PluginMenuItem);
-			Form cEditor = Application.OpenForms[iForms];
+			Form cEditor = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "VFXEditorForm");
 			try
 			{
 				string sFolder = ToolsetFixture.NewFolder();

@@ -133,8 +133,11 @@ namespace XPExplorerBar
 			base.OnPaint(e);
 			Rectangle cHeader = new Rectangle(0, 0, Width, HeaderHeight);
 			e.Graphics.FillRectangle(SpecialGroup ? SystemBrushes.Highlight : SystemBrushes.ControlDark, cHeader);
-			TextRenderer.DrawText(e.Graphics, (CanCollapse ? (m_bCollapsed ? "+ " : "- ") : "") + Text, new Font(Font, FontStyle.Bold), cHeader,
-				SpecialGroup ? SystemColors.HighlightText : SystemColors.ControlLightLight, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+			using (Font cBold = new Font(Font, FontStyle.Bold))
+			{
+				TextRenderer.DrawText(e.Graphics, (CanCollapse ? (m_bCollapsed ? "+ " : "- ") : "") + Text, cBold, cHeader,
+					SpecialGroup ? SystemColors.HighlightText : SystemColors.ControlLightLight, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+			}
 		}
 
 		protected override void OnMouseClick(MouseEventArgs e)

@@ -1,7 +1,6 @@
-// OEIShared.UI.ThreadedProgressDialog: working replacement of the maker's shared library (runs a worker on its own thread while a progress window shows)
+// OEIShared.UI.ThreadedProgressDialog: working replacement of the maker's shared library (runs the worker while a progress window shows)
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace OEIShared.UI
@@ -67,9 +66,9 @@ namespace OEIShared.UI
 		{
 			base.OnShown(e);
 			s_cRunningInstance = this;
-			Thread cThread = new Thread(RunWorker);
-			cThread.IsBackground = true;
-			cThread.Start();
+			// Mono's WinForms and libgdiplus are not safe to use from two threads at once, and the workers change the
+			// toolset's controls: the worker runs on the dialog's thread, once the dialog is up.
+			BeginInvoke((MethodInvoker)RunWorker);
 		}
 
 		private void RunWorker()

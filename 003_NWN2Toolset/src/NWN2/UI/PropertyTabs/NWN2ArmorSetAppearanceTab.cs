@@ -33,6 +33,8 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 			m_cAccessoryPanel.Dock = DockStyle.Bottom;
 			m_cAccessoryPanel.Height = 200;
 			m_cAccessoryPanel.AutoScroll = true;
+			// room for the grid above the accessories until the editor docks the tab
+			Size = new System.Drawing.Size(300, 400);
 			Controls.Add(m_cPieceGrid);
 			Controls.Add(m_cAccessoryPanel);
 			Controls.Add(m_cArmorTypeCombo);

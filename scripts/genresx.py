@@ -212,6 +212,13 @@ for rnd in range(3):
                 for k, v in sides.items():
                     if k in free:
                         dockto(k, v, '300, 300' if v == 'Right' else None)
+            # a split container whose second panel holds tabs (messages under a text) lies across, the text taking the height
+            for split in set(p.split('.')[0] for p in parents if p.endswith('.Panel2')):
+                if [kind(k) for k in parents[split + '.Panel2']] == ['TabControl'] and split in applied \
+                        and not re.search(r'\.' + split + r'\.(Orientation|FixedPanel)\s*=', t):
+                    add(tname, applied[split] + '.Orientation', 'Horizontal', 'System.Windows.Forms.Orientation, System.Windows.Forms')
+                    add(tname, applied[split] + '.FixedPanel', 'Panel2', 'System.Windows.Forms.FixedPanel, System.Windows.Forms')
+                    add(tname, applied[split] + '.SplitterDistance', '25', 'System.Int32, mscorlib')
             # what is left is stacked down its parent in one column; a parent that the designer does not size is made as
             # large as what it holds, one that it docks or sizes scrolls; a key that two controls share keeps one place
             def point(key, prop):
@@ -224,39 +231,51 @@ for rnd in range(3):
                     return stack(fld)
                 if typesize.get(ty, (0, 0))[0]:
                     return typesize[ty]
+                if ty == 'TabControl':
+                    # as large as its largest page under the tabs
+                    pages = [stack(k) for k in parents.get(fld, [])]
+                    return (max([w for w, h in pages] + [264]) + 8, max([h for w, h in pages] + [200]) + 30)
                 # a list, or a container filled by the code, gets room for a few rows
-                return (240, 120 if listlike(ty) or view(ty) or ty in ('Panel', 'GroupBox', 'FlowLayoutPanel') else 45 if ty == 'TrackBar' else 24)
+                return (240, 240 if ty == 'TableLayoutPanel' else 120 if listlike(ty) or view(ty) or ty in ('Panel', 'GroupBox', 'FlowLayoutPanel')
+                        else 45 if ty == 'TrackBar' else 24)
             def stack(parent):
                 if parent in need:
                     return need[parent]
                 need[parent] = (0, 0)
                 own = kind(parent)
-                y = 12 if parent == '$this' else 33 if own == 'Expando' else 20
-                right, bottom = 0, 0
-                docked = [0, 0]
-                for fld in parents.get(parent, []):
-                    if placed(fld) or fld in paged or barlike(fld):
-                        # a docked control takes its room beside or above what is stacked
-                        coded = re.search(r'\.' + re.escape(fld) + r'\.Dock\s*=\s*[\w.]*\.(\w+)', t)
-                        side = d[applied[fld] + '.Dock'][0] if applied.get(fld, '') + '.Dock' in d else coded and coded.group(1)
-                        if side in ('Left', 'Right'):
-                            docked[0] += size(fld)[0]
-                        elif side in ('Top', 'Bottom', 'Fill'):
-                            docked[1] += 28 if barlike(fld) else size(fld)[1]
-                        elif fld in parents:
+                kids = parents.get(parent, [])
+                def side(fld):
+                    coded = re.search(r'\.' + re.escape(fld) + r'\.Dock\s*=\s*[\w.]*\.(\w+)', t)
+                    return d[applied[fld] + '.Dock'][0] if applied.get(fld, '') + '.Dock' in d else coded and coded.group(1)
+                # a docked control takes its room beside, above or below what is stacked; the stack starts under those on top
+                docked = [k for k in kids if placed(k) or k in paged or barlike(k)]
+                room = dict((k, (28, 28) if barlike(k) else size(k)) for k in docked if side(k) in ('Left', 'Right', 'Top', 'Bottom', 'Fill'))
+                besides = sum(room[k][0] for k in room if side(k) in ('Left', 'Right'))
+                across = max([room[k][0] for k in room if side(k) not in ('Left', 'Right')] + [0])
+                tops = sum(room[k][1] for k in room if side(k) == 'Top')
+                others = sum(room[k][1] for k in room if side(k) in ('Bottom', 'Fill'))
+                y = (12 if parent == '$this' else 33 if own == 'Expando' else 20) + tops
+                top, right, bottom = y, 0, 0
+                for fld in kids:
+                    if fld in docked:
+                        if fld in parents:
                             stack(fld)
                         continue
                     key, (w, h) = applied[fld], size(fld)
                     if own == 'TaskPane':
                         # the pane stacks its groups itself, each across the pane and as high as it is made
-                        add(tname, key + '.ExpandedHeight', str(h), 'System.Int32, mscorlib')
+                        if not re.search(r'\.' + re.escape(fld) + r'\.ExpandedHeight\s*=', t):
+                            add(tname, key + '.ExpandedHeight', str(h), 'System.Int32, mscorlib')
                         add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
                         continue
                     add(tname, key + '.Location', '12, %d' % y, 'System.Drawing.Point, System.Drawing')
                     add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
+                    # as wide as the parent turns out to be
+                    add(tname, key + '.Anchor', 'Top, Left, Right', 'System.Windows.Forms.AnchorStyles, System.Windows.Forms')
                     (x0, y0), (w, h) = point(key, 'Location'), point(key, 'Size')
                     right, bottom, y = max(right, x0 + w), max(bottom, y0 + h), max(y, y0 + h + 4)
-                need[parent] = (max(right + 12, 264) + docked[0], bottom + 12 + docked[1]) if right else (0, 0)
+                if right or room:
+                    need[parent] = (max(right + 12, across + 8, 264) + besides, max(bottom + 12, top) + others)
                 key = applied.get('this' if parent == '$this' else parent)
                 designed = key is None or (parent == '$this' and re.search(r'this\.(Client)?Size\s*=', decl)) or \
                     (parent != '$this' and (placed(parent) or re.search(r'\.' + re.escape(parent) + r'\.ExpandedHeight\s*=', t)))
@@ -268,8 +287,7 @@ for rnd in range(3):
             if '$this' in parents and 'this' in applied and need['$this'][0] and not re.search(r'this\.(Client)?Size\s*=', decl):
                 w, h = need['$this']
                 prop = applied['this'] + ('.ClientSize' if isform else '.Size')
-                if isform:
-                    w, h = [max(n, o) for n, o in zip((w, h), point(applied['this'], 'ClientSize') or (640, 480))]
+                w, h = [max(n, o) for n, o in zip((w, h), (point(applied['this'], 'ClientSize') or (640, 480)) if isform else (150, 150))]
                 d[prop] = ('%d, %d' % (min(w, 1200), min(h, 900)), 'System.Drawing.Size, System.Drawing')
                 if not isform or w > 1200 or h > 900:
                     add(tname, applied['this'] + '.AutoScroll', 'True', 'System.Boolean, mscorlib')

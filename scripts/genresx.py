@@ -224,7 +224,13 @@ for rnd in range(3):
             def point(key, prop):
                 v = d.get(key + '.' + prop)
                 return tuple(int(n) for n in v[0].split(',')) if v else None
-            need = {}
+            need, stacked = {}, set()
+            # a column is 200 pixels wide; narrower in the groups of a task pane, which sits beside the main area
+            above = dict((k, p) for p, ks in parents.items() for k in ks)
+            def column(fld):
+                while fld in above and kind(fld) != 'Expando':
+                    fld = above[fld]
+                return 150 if kind(fld) == 'Expando' else 200
             def size(fld):
                 ty = kind(fld)
                 if fld in parents and ty not in ('TabControl', 'SplitContainer', 'TabbedGroups', 'ToolBarContainer') and stack(fld)[0]:
@@ -234,9 +240,9 @@ for rnd in range(3):
                 if ty == 'TabControl':
                     # as large as its largest page under the tabs
                     pages = [stack(k) for k in parents.get(fld, [])]
-                    return (max([w for w, h in pages] + [264]) + 8, max([h for w, h in pages] + [200]) + 30)
+                    return (max([w for w, h in pages] + [column(fld) + 24]) + 8, max([h for w, h in pages] + [200]) + 30)
                 # a list, or a container filled by the code, gets room for a few rows
-                return (240, 240 if ty == 'TableLayoutPanel' else 120 if listlike(ty) or view(ty) or ty in ('Panel', 'GroupBox', 'FlowLayoutPanel')
+                return (column(fld), 240 if ty == 'TableLayoutPanel' else 120 if listlike(ty) or view(ty) or ty in ('Panel', 'GroupBox', 'FlowLayoutPanel')
                         else 45 if ty == 'TrackBar' else 24)
             def stack(parent):
                 if parent in need:
@@ -270,12 +276,12 @@ for rnd in range(3):
                         continue
                     add(tname, key + '.Location', '12, %d' % y, 'System.Drawing.Point, System.Drawing')
                     add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
-                    # as wide as the parent turns out to be
-                    add(tname, key + '.Anchor', 'Top, Left, Right', 'System.Windows.Forms.AnchorStyles, System.Windows.Forms')
                     (x0, y0), (w, h) = point(key, 'Location'), point(key, 'Size')
                     right, bottom, y = max(right, x0 + w), max(bottom, y0 + h), max(y, y0 + h + 4)
+                if right:
+                    stacked.add(parent)
                 if right or room:
-                    need[parent] = (max(right + 12, across + 8, 264) + besides, max(bottom + 12, top) + others)
+                    need[parent] = (max(right + 12, across + 8, column(parent) + 24) + besides, max(bottom + 12, top) + others)
                 key = applied.get('this' if parent == '$this' else parent)
                 designed = key is None or (parent == '$this' and re.search(r'this\.(Client)?Size\s*=', decl)) or \
                     (parent != '$this' and (placed(parent) or re.search(r'\.' + re.escape(parent) + r'\.ExpandedHeight\s*=', t)))
@@ -289,7 +295,7 @@ for rnd in range(3):
                 prop = applied['this'] + ('.ClientSize' if isform else '.Size')
                 w, h = [max(n, o) for n, o in zip((w, h), (point(applied['this'], 'ClientSize') or (640, 480)) if isform else (150, 150))]
                 d[prop] = ('%d, %d' % (min(w, 1200), min(h, 900)), 'System.Drawing.Size, System.Drawing')
-                if not isform or w > 1200 or h > 900:
+                if (not isform and '$this' in stacked) or w > 1200 or h > 900:
                     add(tname, applied['this'] + '.AutoScroll', 'True', 'System.Boolean, mscorlib')
             typesize[tname] = need.get('$this', (0, 0))
             for g in re.finditer(r'\.GetString\(\s*"([^"]+)"', t):

@@ -261,7 +261,10 @@ for rnd in range(3):
                 tops = sum(room[k][1] for k in room if side(k) == 'Top')
                 others = sum(room[k][1] for k in room if side(k) in ('Bottom', 'Fill'))
                 y = (12 if parent == '$this' else 33 if own == 'Expando' else 20) + tops
-                top, right, bottom = y, 0, 0
+                top, right, bottom, x, width = y, 0, 0, 12, 0
+                # in a window's own parts (not in a docked panel or a task pane, whose width is not the window's) a stack
+                # taller than 400 pixels goes on in a new column beside it
+                wrap = isform and column(parent) == 200 and (parent == '$this' or own.endswith('WizardPage') or not placed(parent))
                 for fld in kids:
                     if fld in docked:
                         if fld in parents:
@@ -274,10 +277,12 @@ for rnd in range(3):
                             add(tname, key + '.ExpandedHeight', str(h), 'System.Int32, mscorlib')
                         add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
                         continue
-                    add(tname, key + '.Location', '12, %d' % y, 'System.Drawing.Point, System.Drawing')
+                    if wrap and y > top and y + h > top + 400:
+                        x, y, width = x + width + 12, top, 0
+                    add(tname, key + '.Location', '%d, %d' % (x, y), 'System.Drawing.Point, System.Drawing')
                     add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
                     (x0, y0), (w, h) = point(key, 'Location'), point(key, 'Size')
-                    right, bottom, y = max(right, x0 + w), max(bottom, y0 + h), max(y, y0 + h + 4)
+                    right, bottom, y, width = max(right, x0 + w), max(bottom, y0 + h), max(y, y0 + h + 4), max(width, w)
                 if right:
                     stacked.add(parent)
                 if right or room:
@@ -290,7 +295,11 @@ for rnd in range(3):
                 return need[parent]
             for parent in list(parents):
                 stack(parent)
-            if '$this' in parents and 'this' in applied and need['$this'][0] and not re.search(r'this\.(Client)?Size\s*=', decl):
+            # a wizard holds its largest page under its header (60) and over its buttons (40)
+            pages = [need[k] for k in parents if kind(k) == 'WizardPage' and need.get(k, (0, 0))[0]]
+            if pages:
+                need['$this'] = (max(w for w, h in pages) + 8, max(h for w, h in pages) + 108)
+            if '$this' in need and 'this' in applied and need['$this'][0] and not re.search(r'this\.(Client)?Size\s*=', decl):
                 w, h = need['$this']
                 prop = applied['this'] + ('.ClientSize' if isform else '.Size')
                 w, h = [max(n, o) for n, o in zip((w, h), (point(applied['this'], 'ClientSize') or (640, 480)) if isform else (150, 150))]

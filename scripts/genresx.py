@@ -265,7 +265,12 @@ for rnd in range(3):
                 # in a window's own parts (not in a docked panel or a task pane, whose width is not the window's) a stack
                 # taller than 400 pixels goes on in a new column beside it
                 wrap = isform and column(parent) == 200 and (parent == '$this' or own.endswith('WizardPage') or not placed(parent))
-                for fld in kids:
+                # controls whose key another parent has placed already keep that place; the rest go round them
+                held = [k for k in kids if k not in docked and point(applied[k], 'Location') and point(applied[k], 'Size')]
+                taken = [point(applied[k], 'Location') + point(applied[k], 'Size') for k in held]
+                # and the others of their kind come next to them, in the order of their keys
+                alike = sorted((k for k in kids if k not in held and k not in docked and kind(k) in set(map(kind, held))), key=lambda k: applied[k])
+                for fld in alike + [k for k in kids if k not in alike]:
                     if fld in docked:
                         if fld in parents:
                             stack(fld)
@@ -279,6 +284,8 @@ for rnd in range(3):
                         continue
                     if wrap and y > top and y + h > top + 400:
                         x, y, width = x + width + 12, top, 0
+                    while point(key, 'Location') is None and any(x < tx + tw and tx < x + w and y < ty + th and ty < y + h for tx, ty, tw, th in taken):
+                        y = max(ty + th + 4 for tx, ty, tw, th in taken if x < tx + tw and tx < x + w and y < ty + th and ty < y + h)
                     add(tname, key + '.Location', '%d, %d' % (x, y), 'System.Drawing.Point, System.Drawing')
                     add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
                     (x0, y0), (w, h) = point(key, 'Location'), point(key, 'Size')

@@ -121,7 +121,6 @@ for rnd in range(3):
                     add(tname, key + '.Name', fld)
             # controls the designer places nowhere: stacked down their parent, so a dialog is usable
             applied = dict((o.split('.')[-1], k) for o, k, h in applies(t))
-            secret = set(o.split('.')[-1] for o, k, h in applies(t) if h)
             # a parent's children: added to its controls (a split container's to one of its panels), its items or its groups
             parents = {}
             for a in re.finditer(r'this\.(?:(\w+(?:\.Panel[12])?)\.)?Controls\.Add\(\s*(?:\(\s*Control\s*\)\s*)?this\.(\w+)\s*\)', t):

@@ -80,260 +80,276 @@ def applies(t):
             yield a.group(1), key, a.group(3) is not None
 # 1. forms: ComponentResourceManager(typeof(T)) + ApplyResources / GetString / GetObject in the same file
 crm = re.compile(r'ComponentResourceManager\(\s*typeof\s*\(\s*([\w.]+)\s*\)\s*\)')
-# run until the sizes of the user controls that others hold are known
+# the files in an order where a user control comes before the types that hold it, so that its size is known to them
+crmfile = {}
+for f, t in src.items():
+    for m in crm.finditer(t):
+        crmfile.setdefault(m.group(1).split('.')[-1], f)
+order, seen = [], set()
+def visit(f):
+    if f not in seen:
+        seen.add(f)
+        for m in crm.finditer(src[f]):
+            for ty in fieldtypes(m.group(1).split('.')[-1]).values():
+                if ty.split('.')[-1] in crmfile:
+                    visit(crmfile[ty.split('.')[-1]])
+        order.append(f)
+for f in src:
+    visit(f)
 typesize = {}
-for rnd in range(3):
-    entries.clear(); homes.clear()
-    for f, t in src.items():
-        for m in crm.finditer(t):
-            tname = m.group(1).split('.')[-1]
-            add(tname, '$this.Text', humanize(tname))
-            decl = ''.join(src[x] for x in typefiles.get(tname, ()))
-            isform = re.search(r'class\s+' + tname + r'\s*:\s*((System\.Windows\.Forms\.)?Form|WizardDialog)\b', decl)
-            if isform and not re.search(r'this\.(Client)?Size\s*=', decl):
-                form = next((k for o, k, h in applies(t) if o == 'this'), '$this')
-                # a window that lays out tab groups (the main window, the editors beside it) opens larger, and the one that
-                # docks panels on its sides larger still, so that a panel of buttons over a list keeps room for the list
-                size = '1200, 900' if re.search(r'\bnew DockingManager\(', decl) else '1024, 700' if re.search(r'\bTabbedGroups\(\)', decl) else '640, 480'
-                add(tname, form + '.ClientSize', size, 'System.Drawing.Size, System.Drawing')
-            ft = fieldtypes(tname)
-            for obj, key, secret in applies(t):
-                fld = obj.split('.')[-1]
-                ty = ft.get(fld, '')
-                if obj == 'this': continue
-                if not secret and TEXTTYPES.search(ty.split('.')[-1]) and not re.search(r'\.' + re.escape(fld) + r'\.Text\s*=', t):
-                    add(tname, key + '.Text', TEXTS.get((tname, key)) or humanize(key))
-                # layout the designer leaves to the resources: bars at their edge, the tab area filling the rest
-                short, low = ty.split('.')[-1], key.lower()
-                dock = None
-                if short == 'ToolBarContainer':
-                    # a container that holds the menu bar and toolbars sits on top, whatever its name says
-                    holds = re.search(r'\.' + re.escape(fld) + r'\.Controls\.Add\(', t)
-                    dock = 'Top' if holds else next((s.capitalize() for s in ('top', 'bottom', 'left', 'right') if s in low or low == 'dock' + s[0]), None)
-                elif short == 'StatusBar':
-                    dock = 'Bottom'
-                elif short == 'TabbedGroups':
-                    dock = 'Fill'
-                if dock and not re.search(r'\.' + re.escape(fld) + r'\.Dock\s*=', t):
-                    add(tname, key + '.Dock', dock, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
-                # wizard pages the designer leaves unnamed take their field's name, which the page events compare
-                if short == 'WizardPage' and not re.search(r'\.' + re.escape(fld) + r'\.Name\s*=', t):
-                    add(tname, key + '.Name', fld)
-            # controls the designer places nowhere: stacked down their parent, so a dialog is usable
-            applied = dict((o.split('.')[-1], k) for o, k, h in applies(t))
-            # a parent's children: added to its controls (a split container's to one of its panels), its items or its groups
-            parents = {}
-            for a in re.finditer(r'this\.(?:(\w+(?:\.Panel[12])?)\.)?Controls\.Add\(\s*(?:\(\s*Control\s*\)\s*)?this\.(\w+)\s*\)', t):
-                parents.setdefault(a.group(1) or '$this', []).append(a.group(2))
-            for a in re.finditer(r'this\.(\w+)\.(?:Items|Expandos)\.AddRange\(\s*new\s+[\w.]*\b(?:Control|Expando)\[\]\s*\{([^}]*)\}', t):
-                parents.setdefault(a.group(1), []).extend(re.findall(r'this\.(\w+)', a.group(2)))
-            # a control the code hands to a tab page is laid out by the page
-            paged = set(re.findall(r'\bTabPage\([^;]*,\s*(?:this\.)?(\w+)\s*\)\s*;', t))
-            d = entries.get((typens[tname][0], tname), {})
-            def placed(fld):
-                key = applied.get(fld)
-                return key is None or key + '.Dock' in d or re.search(r'\.' + re.escape(fld) + r'\.(Dock|Location|Size|Bounds)\s*=', t)
-            def listlike(ty):
-                ty = ty.split('.')[-1]
-                return re.search(r'(List|Tree|Grid|View|Box)$', ty) and ty not in ('ComboBox', 'CheckBox', 'TextBox', 'PictureBox', 'GroupBox')
-            def view(ty):
-                ty = ty.split('.')[-1]
-                return listlike(ty) or any(re.search(r'class\s+' + ty + r'\s*:\s*(System\.Windows\.Forms\.)?UserControl\b', src[x]) for x in typefiles.get(ty, ()))
-            def dockto(fld, side, size=None):
-                add(tname, applied[fld] + '.Dock', side, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
-                if size:
-                    add(tname, applied[fld] + '.Size', size, 'System.Drawing.Size, System.Drawing')
-            # a panel of buttons only is a button bar along its parent's bottom, its buttons side by side
-            bars = [p for p, kids in parents.items() if ft.get(p, '').split('.')[-1] == 'Panel' and not placed(p)
-                    and all(ft.get(k, '').endswith('Button') and not placed(k) for k in kids)]
-            for p in bars:
-                dockto(p, 'Bottom', '400, 40')
-                for i, k in enumerate(parents[p]):
-                    add(tname, applied[k] + '.Location', '%d, 8' % (12 + 100 * i), 'System.Drawing.Point, System.Drawing')
-                    add(tname, applied[k] + '.Size', '88, 24', 'System.Drawing.Size, System.Drawing')
-            # a list in a table's cell fills the cell
-            for a in re.finditer(r'this\.\w+\.Controls\.Add\(\s*this\.(\w+)\s*,\s*\d+\s*,\s*\d+\s*\)', t):
-                if listlike(ft.get(a.group(1), '')) and not placed(a.group(1)):
-                    dockto(a.group(1), 'Fill')
-            # a table whose cells the designer fills, its rows and columns left to the resources: the rows and
-            # columns that hold a list share the room left, a column of labels alone is as wide as they are,
-            # the others share the width; each cell's place and span are written too, as the designer does
-            for tbl in sorted(set(re.findall(r'this\.(\w+)\.Controls\.Add\(\s*this\.\w+\s*,\s*\d+\s*,\s*\d+\s*\)', t))):
-                if ft.get(tbl, '').split('.')[-1] != 'TableLayoutPanel' or tbl not in applied:
-                    continue
-                spans = dict(((k, w), int(n)) for w, k, n in re.findall(r'this\.' + tbl + r'\.Set(Column|Row)Span\(\s*this\.(\w+)\s*,\s*(\d+)\s*\)', t))
-                cells = [(k, int(c), int(r), spans.get((k, 'Column'), 1), spans.get((k, 'Row'), 1))
-                         for k, c, r in re.findall(r'this\.' + tbl + r'\.Controls\.Add\(\s*this\.(\w+)\s*,\s*(\d+)\s*,\s*(\d+)\s*\)', t)]
-                def styles(grows):
-                    share = '%g' % round(100.0 / max(1, grows.count(True)), 2)
-                    return ','.join('Percent,' + share if g else 'AutoSize,0' for g in grows)
-                ncols = max(c + cs for k, c, r, cs, rs in cells)
-                nrows = max(r + rs for k, c, r, cs, rs in cells)
-                cols = styles([any(ft.get(k, '').split('.')[-1] != 'Label' for k, c, r, cs, rs in cells if c == i and cs == 1) for i in range(ncols)])
-                rows = styles([any(listlike(ft.get(k, '')) for k, c, r, cs, rs in cells if r <= i < r + rs) for i in range(nrows)])
-                for k, c, r, cs, rs in cells:
-                    # labels and option buttons as wide as their text, a text box across its cells, as the designer leaves them
-                    short = ft.get(k, '').split('.')[-1]
-                    if k in applied and short in ('Label', 'RadioButton', 'CheckBox') and not re.search(r'\.' + k + r'\.AutoSize\s*=', t):
-                        add(tname, applied[k] + '.AutoSize', 'True', 'System.Boolean, mscorlib')
-                    elif k in applied and short == 'TextBox' and not placed(k):
-                        dockto(k, 'Fill')
-                controls = ''.join('<Control Name="%s" Row="%d" RowSpan="%d" Column="%d" ColumnSpan="%d" />' % (k, r, rs, c, cs) for k, c, r, cs, rs in cells)
-                xml = ('<?xml version="1.0" encoding="utf-16"?><TableLayoutSettings><Controls>%s</Controls>'
-                       '<Columns Styles="%s" /><Rows Styles="%s" /></TableLayoutSettings>' % (controls, cols, rows))
-                # binary-serialized, the one form of these settings that Mono's table takes from the resources
-                add(tname, applied[tbl] + '.LayoutSettings', blob(('System.Windows.Forms.TableLayoutSettings', WF, [('SerializedString', xml)])), 'BLOB')
-            def kind(fld):
-                return 'SplitterPanel' if '.Panel' in fld else ft.get(fld, '').split('.')[-1]
-            barlike = lambda fld: re.search(r'(ToolBar|MenuBar|ToolBarContainer|StatusBar|Splitter)$', ft.get(fld, ''))
-            for parent, kids in parents.items():
-                if ft.get(parent, '').split('.')[-1] in ('TabControl', 'SplitContainer', 'TabbedGroups', 'ToolBarContainer', 'TaskPane'):
-                    continue
-                free = [k for k in kids if not placed(k) and k not in paged and not barlike(k)]
-                sides = {}
-                split = [i for i, k in enumerate(kids) if ft.get(k, '').endswith('Splitter')]
-                filled = [k for k in kids if d.get(applied.get(k, '') + '.Dock', ('',))[0] == 'Fill']
-                if split and 0 < split[0] < len(kids) - 1:
-                    sides = {kids[split[0] - 1]: 'Fill', kids[split[0] + 1]: 'Right'}
-                elif len(free) == 1 and filled and listlike(ft.get(free[0], '')) and kids.index(free[0]) > kids.index(filled[0]):
-                    # beside a control that fills the parent, docked first so that the fill takes the rest
-                    sides = {free[0]: 'Right'}
-                elif len(free) == 1 and not (kind(free[0]) == 'GroupBox' and free[0] in parents):
-                    # one control fills its parent, but a group of controls, which cannot scroll, keeps its size
-                    sides = {free[0]: 'Fill'}
-                elif len(free) > 1 and all(ft.get(k, '').split('.')[-1] == 'Panel' and len(parents.get(k, [])) == 1
-                                           and view(ft.get(parents[k][0], '')) for k in free):
-                    # panels of one view each are pages the code shows one at a time: each fills the parent
-                    sides = dict((k, 'Fill') for k in free)
-                elif len(free) > 1 and view(ft.get(free[0], '')) and all(ft.get(k, '').endswith('Button') for k in free[1:]):
-                    # one view with its buttons after it: the buttons along the bottom, the view filling the rest
-                    sides = dict([(free[0], 'Fill')] + [(k, 'Bottom') for k in free[1:]])
-                for k, v in sides.items():
-                    if k in free:
-                        dockto(k, v, '300, 300' if v == 'Right' else None)
-            # a split container whose second panel holds tabs (messages under a text) lies across, the text taking the height
-            for split in set(p.split('.')[0] for p in parents if p.endswith('.Panel2')):
-                if [kind(k) for k in parents[split + '.Panel2']] == ['TabControl'] and split in applied \
-                        and not re.search(r'\.' + split + r'\.(Orientation|FixedPanel)\s*=', t):
-                    add(tname, applied[split] + '.Orientation', 'Horizontal', 'System.Windows.Forms.Orientation, System.Windows.Forms')
-                    add(tname, applied[split] + '.FixedPanel', 'Panel2', 'System.Windows.Forms.FixedPanel, System.Windows.Forms')
-                    add(tname, applied[split] + '.SplitterDistance', '25', 'System.Int32, mscorlib')
-            # what is left is stacked down its parent in one column; a parent that the designer does not size is made as
-            # large as what it holds, one that it docks or sizes scrolls; a key that two controls share keeps one place
-            def point(key, prop):
-                v = d.get(key + '.' + prop)
-                return tuple(int(n) for n in v[0].split(',')) if v else None
-            need, stacked = {}, set()
-            # a column is 200 pixels wide; narrower in the groups of a task pane, which sits beside the main area
-            above = dict((k, p) for p, ks in parents.items() for k in ks)
-            def column(fld):
-                while fld in above and kind(fld) != 'Expando':
-                    fld = above[fld]
-                return 150 if kind(fld) == 'Expando' else 200
-            def size(fld):
-                ty = kind(fld)
-                if fld in parents and ty not in ('TabControl', 'SplitContainer', 'TabbedGroups', 'ToolBarContainer') and stack(fld)[0]:
-                    return stack(fld)
-                if typesize.get(ty, (0, 0))[0]:
-                    return typesize[ty]
-                if ty == 'TabControl':
-                    # as large as its largest page under the tabs
-                    pages = [stack(k) for k in parents.get(fld, [])]
-                    return (max([w for w, h in pages] + [column(fld) + 24]) + 8, max([h for w, h in pages] + [200]) + 30)
-                # a list, or a container filled by the code, gets room for a few rows
-                return (column(fld), 240 if ty == 'TableLayoutPanel' else 120 if listlike(ty) or view(ty) or ty in ('Panel', 'GroupBox', 'FlowLayoutPanel')
-                        else 45 if ty == 'TrackBar' else 24)
-            def stack(parent):
-                if parent in need:
-                    return need[parent]
-                need[parent] = (0, 0)
-                own = kind(parent)
-                kids = parents.get(parent, [])
-                def side(fld):
-                    coded = re.search(r'\.' + re.escape(fld) + r'\.Dock\s*=\s*[\w.]*\.(\w+)', t)
-                    return d[applied[fld] + '.Dock'][0] if applied.get(fld, '') + '.Dock' in d else coded and coded.group(1)
-                # a docked control takes its room beside, above or below what is stacked; the stack starts under those on top
-                docked = [k for k in kids if placed(k) or k in paged or barlike(k)]
-                room = dict((k, (28, 28) if barlike(k) else size(k)) for k in docked if side(k) in ('Left', 'Right', 'Top', 'Bottom', 'Fill'))
-                besides = sum(room[k][0] for k in room if side(k) in ('Left', 'Right'))
-                across = max([room[k][0] for k in room if side(k) not in ('Left', 'Right')] + [0])
-                tops = sum(room[k][1] for k in room if side(k) == 'Top')
-                others = sum(room[k][1] for k in room if side(k) in ('Bottom', 'Fill'))
-                y = (12 if parent == '$this' else 33 if own == 'Expando' else 20) + tops
-                top, right, bottom, x, width = y, 0, 0, 12, 0
-                # in a window's own parts (not in a docked panel or a task pane, whose width is not the window's) a stack
-                # taller than 400 pixels goes on in a new column beside it
-                wrap = isform and column(parent) == 200 and (parent == '$this' or own.endswith('WizardPage') or not placed(parent))
-                # controls whose key another parent has placed already keep that place; the rest go round them
-                held = [k for k in kids if k not in docked and point(applied[k], 'Location') and point(applied[k], 'Size')]
-                taken = [point(applied[k], 'Location') + point(applied[k], 'Size') for k in held]
-                # and the others of their kind come next to them, in the order of their keys
-                alike = sorted((k for k in kids if k not in held and k not in docked and kind(k) in set(map(kind, held))), key=lambda k: applied[k])
-                for fld in alike + [k for k in kids if k not in alike]:
-                    if fld in docked:
-                        if fld in parents:
-                            stack(fld)
-                        continue
-                    key, (w, h) = applied[fld], size(fld)
-                    if own == 'TaskPane':
-                        # the pane stacks its groups itself, each across the pane and as high as it is made
-                        if not re.search(r'\.' + re.escape(fld) + r'\.ExpandedHeight\s*=', t):
-                            add(tname, key + '.ExpandedHeight', str(h), 'System.Int32, mscorlib')
-                        add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
-                        continue
-                    if wrap and y > top and y + h > top + 400:
-                        x, y, width = x + width + 12, top, 0
-                    while point(key, 'Location') is None and any(x < tx + tw and tx < x + w and y < ty + th and ty < y + h for tx, ty, tw, th in taken):
-                        y = max(ty + th + 4 for tx, ty, tw, th in taken if x < tx + tw and tx < x + w and y < ty + th and ty < y + h)
-                    add(tname, key + '.Location', '%d, %d' % (x, y), 'System.Drawing.Point, System.Drawing')
-                    add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
-                    (x0, y0), (w, h) = point(key, 'Location'), point(key, 'Size')
-                    right, bottom, y, width = max(right, x0 + w), max(bottom, y0 + h), max(y, y0 + h + 4), max(width, w)
-                if right:
-                    stacked.add(parent)
-                if right or room:
-                    need[parent] = (max(right + 12, across + 8, column(parent) + 24) + besides, max(bottom + 12, top) + others)
-                key = applied.get('this' if parent == '$this' else parent)
-                designed = key is None or (parent == '$this' and re.search(r'this\.(Client)?Size\s*=', decl)) or \
-                    (parent != '$this' and (placed(parent) or re.search(r'\.' + re.escape(parent) + r'\.ExpandedHeight\s*=', t)))
-                if right and key and (designed or own.endswith('WizardPage')) and own not in ('GroupBox', 'TabControl'):
-                    add(tname, key + '.AutoScroll', 'True', 'System.Boolean, mscorlib')
+for f in order:
+    t = src[f]
+    for m in crm.finditer(t):
+        tname = m.group(1).split('.')[-1]
+        add(tname, '$this.Text', humanize(tname))
+        decl = ''.join(src[x] for x in typefiles.get(tname, ()))
+        isform = re.search(r'class\s+' + tname + r'\s*:\s*((System\.Windows\.Forms\.)?Form|WizardDialog)\b', decl)
+        if isform and not re.search(r'this\.(Client)?Size\s*=', decl):
+            form = next((k for o, k, h in applies(t) if o == 'this'), '$this')
+            # a window that lays out tab groups (the main window, the editors beside it) opens larger, and the one that
+            # docks panels on its sides larger still, so that a panel of buttons over a list keeps room for the list
+            size = '1200, 900' if re.search(r'\bnew DockingManager\(', decl) else '1024, 700' if re.search(r'\bTabbedGroups\(\)', decl) else '640, 480'
+            add(tname, form + '.ClientSize', size, 'System.Drawing.Size, System.Drawing')
+        ft = fieldtypes(tname)
+        for obj, key, secret in applies(t):
+            fld = obj.split('.')[-1]
+            ty = ft.get(fld, '')
+            if obj == 'this': continue
+            if not secret and TEXTTYPES.search(ty.split('.')[-1]) and not re.search(r'\.' + re.escape(fld) + r'\.Text\s*=', t):
+                add(tname, key + '.Text', TEXTS.get((tname, key)) or humanize(key))
+            # layout the designer leaves to the resources: bars at their edge, the tab area filling the rest
+            short, low = ty.split('.')[-1], key.lower()
+            dock = None
+            if short == 'ToolBarContainer':
+                # a container that holds the menu bar and toolbars sits on top, whatever its name says
+                holds = re.search(r'\.' + re.escape(fld) + r'\.Controls\.Add\(', t)
+                dock = 'Top' if holds else next((s.capitalize() for s in ('top', 'bottom', 'left', 'right') if s in low or low == 'dock' + s[0]), None)
+            elif short == 'StatusBar':
+                dock = 'Bottom'
+            elif short == 'TabbedGroups':
+                dock = 'Fill'
+            if dock and not re.search(r'\.' + re.escape(fld) + r'\.Dock\s*=', t):
+                add(tname, key + '.Dock', dock, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
+            # wizard pages the designer leaves unnamed take their field's name, which the page events compare
+            if short == 'WizardPage' and not re.search(r'\.' + re.escape(fld) + r'\.Name\s*=', t):
+                add(tname, key + '.Name', fld)
+        # controls the designer places nowhere: stacked down their parent, so a dialog is usable
+        applied = dict((o.split('.')[-1], k) for o, k, h in applies(t))
+        # a parent's children: added to its controls (a split container's to one of its panels), its items or its groups
+        parents = {}
+        for a in re.finditer(r'this\.(?:(\w+(?:\.Panel[12])?)\.)?Controls\.Add\(\s*(?:\(\s*Control\s*\)\s*)?this\.(\w+)\s*\)', t):
+            parents.setdefault(a.group(1) or '$this', []).append(a.group(2))
+        for a in re.finditer(r'this\.(\w+)\.(?:Items|Expandos)\.AddRange\(\s*new\s+[\w.]*\b(?:Control|Expando)\[\]\s*\{([^}]*)\}', t):
+            parents.setdefault(a.group(1), []).extend(re.findall(r'this\.(\w+)', a.group(2)))
+        # a control the code hands to a tab page is laid out by the page
+        paged = set(re.findall(r'\bTabPage\([^;]*,\s*(?:this\.)?(\w+)\s*\)\s*;', t))
+        d = entries.get((typens[tname][0], tname), {})
+        def placed(fld):
+            key = applied.get(fld)
+            return key is None or key + '.Dock' in d or re.search(r'\.' + re.escape(fld) + r'\.(Dock|Location|Size|Bounds)\s*=', t)
+        def listlike(ty):
+            ty = ty.split('.')[-1]
+            return re.search(r'(List|Tree|Grid|View|Box)$', ty) and ty not in ('ComboBox', 'CheckBox', 'TextBox', 'PictureBox', 'GroupBox')
+        def view(ty):
+            ty = ty.split('.')[-1]
+            return listlike(ty) or any(re.search(r'class\s+' + ty + r'\s*:\s*(System\.Windows\.Forms\.)?UserControl\b', src[x]) for x in typefiles.get(ty, ()))
+        def dockto(fld, side, size=None):
+            add(tname, applied[fld] + '.Dock', side, 'System.Windows.Forms.DockStyle, System.Windows.Forms')
+            if size:
+                add(tname, applied[fld] + '.Size', size, 'System.Drawing.Size, System.Drawing')
+        # a panel of buttons only is a button bar along its parent's bottom, its buttons side by side
+        bars = [p for p, kids in parents.items() if ft.get(p, '').split('.')[-1] == 'Panel' and not placed(p)
+                and all(ft.get(k, '').endswith('Button') and not placed(k) for k in kids)]
+        for p in bars:
+            dockto(p, 'Bottom', '400, 40')
+            for i, k in enumerate(parents[p]):
+                add(tname, applied[k] + '.Location', '%d, 8' % (12 + 100 * i), 'System.Drawing.Point, System.Drawing')
+                add(tname, applied[k] + '.Size', '88, 24', 'System.Drawing.Size, System.Drawing')
+        # a list in a table's cell fills the cell
+        for a in re.finditer(r'this\.\w+\.Controls\.Add\(\s*this\.(\w+)\s*,\s*\d+\s*,\s*\d+\s*\)', t):
+            if listlike(ft.get(a.group(1), '')) and not placed(a.group(1)):
+                dockto(a.group(1), 'Fill')
+        # a table whose cells the designer fills, its rows and columns left to the resources: the rows and
+        # columns that hold a list share the room left, a column of labels alone is as wide as they are,
+        # the others share the width; each cell's place and span are written too, as the designer does
+        for tbl in sorted(set(re.findall(r'this\.(\w+)\.Controls\.Add\(\s*this\.\w+\s*,\s*\d+\s*,\s*\d+\s*\)', t))):
+            if ft.get(tbl, '').split('.')[-1] != 'TableLayoutPanel' or tbl not in applied:
+                continue
+            spans = dict(((k, w), int(n)) for w, k, n in re.findall(r'this\.' + tbl + r'\.Set(Column|Row)Span\(\s*this\.(\w+)\s*,\s*(\d+)\s*\)', t))
+            cells = [(k, int(c), int(r), spans.get((k, 'Column'), 1), spans.get((k, 'Row'), 1))
+                     for k, c, r in re.findall(r'this\.' + tbl + r'\.Controls\.Add\(\s*this\.(\w+)\s*,\s*(\d+)\s*,\s*(\d+)\s*\)', t)]
+            def styles(grows):
+                share = '%g' % round(100.0 / max(1, grows.count(True)), 2)
+                return ','.join('Percent,' + share if g else 'AutoSize,0' for g in grows)
+            ncols = max(c + cs for k, c, r, cs, rs in cells)
+            nrows = max(r + rs for k, c, r, cs, rs in cells)
+            cols = styles([any(ft.get(k, '').split('.')[-1] != 'Label' for k, c, r, cs, rs in cells if c == i and cs == 1) for i in range(ncols)])
+            rows = styles([any(listlike(ft.get(k, '')) for k, c, r, cs, rs in cells if r <= i < r + rs) for i in range(nrows)])
+            for k, c, r, cs, rs in cells:
+                # labels and option buttons as wide as their text, a text box across its cells, as the designer leaves them
+                short = ft.get(k, '').split('.')[-1]
+                if k in applied and short in ('Label', 'RadioButton', 'CheckBox') and not re.search(r'\.' + k + r'\.AutoSize\s*=', t):
+                    add(tname, applied[k] + '.AutoSize', 'True', 'System.Boolean, mscorlib')
+                elif k in applied and short == 'TextBox' and not placed(k):
+                    dockto(k, 'Fill')
+            controls = ''.join('<Control Name="%s" Row="%d" RowSpan="%d" Column="%d" ColumnSpan="%d" />' % (k, r, rs, c, cs) for k, c, r, cs, rs in cells)
+            xml = ('<?xml version="1.0" encoding="utf-16"?><TableLayoutSettings><Controls>%s</Controls>'
+                   '<Columns Styles="%s" /><Rows Styles="%s" /></TableLayoutSettings>' % (controls, cols, rows))
+            # binary-serialized, the one form of these settings that Mono's table takes from the resources
+            add(tname, applied[tbl] + '.LayoutSettings', blob(('System.Windows.Forms.TableLayoutSettings', WF, [('SerializedString', xml)])), 'BLOB')
+        def kind(fld):
+            return 'SplitterPanel' if '.Panel' in fld else ft.get(fld, '').split('.')[-1]
+        barlike = lambda fld: re.search(r'(ToolBar|MenuBar|ToolBarContainer|StatusBar|Splitter)$', ft.get(fld, ''))
+        for parent, kids in parents.items():
+            if ft.get(parent, '').split('.')[-1] in ('TabControl', 'SplitContainer', 'TabbedGroups', 'ToolBarContainer', 'TaskPane'):
+                continue
+            free = [k for k in kids if not placed(k) and k not in paged and not barlike(k)]
+            sides = {}
+            split = [i for i, k in enumerate(kids) if ft.get(k, '').endswith('Splitter')]
+            filled = [k for k in kids if d.get(applied.get(k, '') + '.Dock', ('',))[0] == 'Fill']
+            if split and 0 < split[0] < len(kids) - 1:
+                sides = {kids[split[0] - 1]: 'Fill', kids[split[0] + 1]: 'Right'}
+            elif len(free) == 1 and filled and listlike(ft.get(free[0], '')) and kids.index(free[0]) > kids.index(filled[0]):
+                # beside a control that fills the parent, docked first so that the fill takes the rest
+                sides = {free[0]: 'Right'}
+            elif len(free) == 1 and not (kind(free[0]) == 'GroupBox' and free[0] in parents):
+                # one control fills its parent, but a group of controls, which cannot scroll, keeps its size
+                sides = {free[0]: 'Fill'}
+            elif len(free) > 1 and all(ft.get(k, '').split('.')[-1] == 'Panel' and len(parents.get(k, [])) == 1
+                                       and view(ft.get(parents[k][0], '')) for k in free):
+                # panels of one view each are pages the code shows one at a time: each fills the parent
+                sides = dict((k, 'Fill') for k in free)
+            elif len(free) > 1 and view(ft.get(free[0], '')) and all(ft.get(k, '').endswith('Button') for k in free[1:]):
+                # one view with its buttons after it: the buttons along the bottom, the view filling the rest
+                sides = dict([(free[0], 'Fill')] + [(k, 'Bottom') for k in free[1:]])
+            for k, v in sides.items():
+                if k in free:
+                    dockto(k, v, '300, 300' if v == 'Right' else None)
+        # a split container whose second panel holds tabs (messages under a text) lies across, the text taking the height
+        for split in set(p.split('.')[0] for p in parents if p.endswith('.Panel2')):
+            if [kind(k) for k in parents[split + '.Panel2']] == ['TabControl'] and split in applied \
+                    and not re.search(r'\.' + split + r'\.(Orientation|FixedPanel)\s*=', t):
+                add(tname, applied[split] + '.Orientation', 'Horizontal', 'System.Windows.Forms.Orientation, System.Windows.Forms')
+                add(tname, applied[split] + '.FixedPanel', 'Panel2', 'System.Windows.Forms.FixedPanel, System.Windows.Forms')
+                add(tname, applied[split] + '.SplitterDistance', '25', 'System.Int32, mscorlib')
+        # what is left is stacked down its parent in one column; a parent that the designer does not size is made as
+        # large as what it holds, one that it docks or sizes scrolls; a key that two controls share keeps one place
+        def point(key, prop):
+            v = d.get(key + '.' + prop)
+            return tuple(int(n) for n in v[0].split(',')) if v else None
+        need, stacked = {}, set()
+        # a column is 200 pixels wide; narrower in the groups of a task pane, which sits beside the main area
+        above = dict((k, p) for p, ks in parents.items() for k in ks)
+        def column(fld):
+            while fld in above and kind(fld) != 'Expando':
+                fld = above[fld]
+            return 150 if kind(fld) == 'Expando' else 200
+        def size(fld):
+            ty = kind(fld)
+            if fld in parents and ty not in ('TabControl', 'SplitContainer', 'TabbedGroups', 'ToolBarContainer') and stack(fld)[0]:
+                return stack(fld)
+            if typesize.get(ty, (0, 0))[0]:
+                return typesize[ty]
+            if ty == 'TabControl':
+                # as large as its largest page under the tabs
+                pages = [stack(k) for k in parents.get(fld, [])]
+                return (max([w for w, h in pages] + [column(fld) + 24]) + 8, max([h for w, h in pages] + [200]) + 30)
+            # a list, or a container filled by the code, gets room for a few rows
+            return (column(fld), 240 if ty == 'TableLayoutPanel' else 120 if listlike(ty) or view(ty) or ty in ('Panel', 'GroupBox', 'FlowLayoutPanel')
+                    else 45 if ty == 'TrackBar' else 24)
+        def stack(parent):
+            if parent in need:
                 return need[parent]
-            for parent in list(parents):
-                stack(parent)
-            # a wizard holds its largest page under its header (60) and over its buttons (40)
-            pages = [need[k] for k in parents if kind(k) == 'WizardPage' and need.get(k, (0, 0))[0]]
-            if pages:
-                need['$this'] = (max(w for w, h in pages) + 8, max(h for w, h in pages) + 108)
-            if '$this' in need and 'this' in applied and need['$this'][0] and not re.search(r'this\.(Client)?Size\s*=', decl):
-                w, h = need['$this']
-                prop = applied['this'] + ('.ClientSize' if isform else '.Size')
-                w, h = [max(n, o) for n, o in zip((w, h), (point(applied['this'], 'ClientSize') or (640, 480)) if isform else (150, 150))]
-                d[prop] = ('%d, %d' % (min(w, 1200), min(h, 900)), 'System.Drawing.Size, System.Drawing')
-                if (not isform and '$this' in stacked) or w > 1200 or h > 900:
-                    add(tname, applied['this'] + '.AutoScroll', 'True', 'System.Boolean, mscorlib')
-            typesize[tname] = need.get('$this', (0, 0))
-            for g in re.finditer(r'\.GetString\(\s*"([^"]+)"', t):
-                k = g.group(1)
-                add(tname, k, humanize(k.split('.')[0]) if k.endswith('.Text') else humanize(k))
-            for g in re.finditer(r'\(\s*([\w.]+)\s*\)\s*(?:\(\s*)?\w+\.GetObject\(\s*"([^"]+)"', t):
-                ty, k = g.group(1).split('.')[-1], g.group(2)
-                low = k.lower()
-                if ty == 'bool': add(tname, k, 'True', 'System.Boolean, mscorlib')
-                elif ty == 'int': add(tname, k, '0', 'System.Int32, mscorlib')
-                elif ty == 'DockStyle': add(tname, k, 'Top' if 'header' in low else 'Bottom' if ('trailer' in low or 'footer' in low) else 'Fill', 'System.Windows.Forms.DockStyle, System.Windows.Forms')
-                elif ty == 'Point': add(tname, k, '0, 0', 'System.Drawing.Point, System.Drawing')
-                elif ty == 'ImageListStreamer':
-                    il = k.rsplit('.', 1)[0]
-                    idx = [int(x) for x in re.findall(r'\b' + re.escape(il) + r'\.Images\.SetKeyName\(\s*(\d+)', t)]
-                    add(tname, k, imagelist_blob(max(idx) + 1 if idx else 0), 'BLOB')
-                elif ty == 'Size': add(tname, k, '400, 60' if 'header' in low else '400, 40' if 'trailer' in low else '100, 100', 'System.Drawing.Size, System.Drawing')
-                elif ty in BLOBS:
-                    # a list's groups take, in order, the names the code looks them up by
-                    names = re.findall(r'\b' + re.escape(k.split('.')[0]) + r'\.Groups\["([^"]+)"\]', t)
-                    names = sorted(set(names), key=names.index)
-                    i = int(re.sub(r'\D', '', k.rsplit('.', 1)[1]) or 0)
-                    add(tname, k, blob(BLOBS[ty](names[i] if i < len(names) else '')), 'BLOB')
+            need[parent] = (0, 0)
+            own = kind(parent)
+            kids = parents.get(parent, [])
+            def side(fld):
+                coded = re.search(r'\.' + re.escape(fld) + r'\.Dock\s*=\s*[\w.]*\.(\w+)', t)
+                return d[applied[fld] + '.Dock'][0] if applied.get(fld, '') + '.Dock' in d else coded and coded.group(1)
+            # a docked control takes its room beside, above or below what is stacked; the stack starts under those on top
+            docked = [k for k in kids if placed(k) or k in paged or barlike(k)]
+            room = dict((k, (28, 28) if barlike(k) else size(k)) for k in docked if side(k) in ('Left', 'Right', 'Top', 'Bottom', 'Fill'))
+            besides = sum(room[k][0] for k in room if side(k) in ('Left', 'Right'))
+            across = max([room[k][0] for k in room if side(k) not in ('Left', 'Right')] + [0])
+            tops = sum(room[k][1] for k in room if side(k) == 'Top')
+            others = sum(room[k][1] for k in room if side(k) in ('Bottom', 'Fill'))
+            y = (12 if parent == '$this' else 33 if own == 'Expando' else 20) + tops
+            top, right, bottom, x, width = y, 0, 0, 12, 0
+            # in a window's own parts (not in a docked panel or a task pane, whose width is not the window's) a stack
+            # taller than 400 pixels goes on in a new column beside it
+            wrap = isform and column(parent) == 200 and (parent == '$this' or own.endswith('WizardPage') or not placed(parent))
+            # controls whose key another parent has placed already keep that place; the rest go round them
+            held = [k for k in kids if k not in docked and point(applied[k], 'Location') and point(applied[k], 'Size')]
+            taken = [point(applied[k], 'Location') + point(applied[k], 'Size') for k in held]
+            # and the others of their kind come next to them, in the order of their keys
+            alike = sorted((k for k in kids if k not in held and k not in docked and kind(k) in set(map(kind, held))), key=lambda k: applied[k])
+            for fld in alike + [k for k in kids if k not in alike]:
+                if fld in docked:
+                    if fld in parents:
+                        stack(fld)
+                    continue
+                key, (w, h) = applied[fld], size(fld)
+                if own == 'TaskPane':
+                    # the pane stacks its groups itself, each across the pane and as high as it is made
+                    if not re.search(r'\.' + re.escape(fld) + r'\.ExpandedHeight\s*=', t):
+                        add(tname, key + '.ExpandedHeight', str(h), 'System.Int32, mscorlib')
+                    add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
+                    continue
+                if wrap and y > top and y + h > top + 400:
+                    x, y, width = x + width + 12, top, 0
+                while point(key, 'Location') is None:
+                    hit = [ty + th + 4 for tx, ty, tw, th in taken if x < tx + tw and tx < x + w and y < ty + th and ty < y + h]
+                    if not hit:
+                        break
+                    y = max(hit)
+                add(tname, key + '.Location', '%d, %d' % (x, y), 'System.Drawing.Point, System.Drawing')
+                add(tname, key + '.Size', '%d, %d' % (w, h), 'System.Drawing.Size, System.Drawing')
+                (x0, y0), (w, h) = point(key, 'Location'), point(key, 'Size')
+                right, bottom, y, width = max(right, x0 + w), max(bottom, y0 + h), max(y, y0 + h + 4), max(width, w)
+            if right:
+                stacked.add(parent)
+            if right or room:
+                need[parent] = (max(right + 12, across + 8, column(parent) + 24) + besides, max(bottom + 12, top) + others)
+            key = applied.get('this' if parent == '$this' else parent)
+            designed = key is None or (parent == '$this' and re.search(r'this\.(Client)?Size\s*=', decl)) or \
+                (parent != '$this' and (placed(parent) or re.search(r'\.' + re.escape(parent) + r'\.ExpandedHeight\s*=', t)))
+            if right and key and (designed or own.endswith('WizardPage')) and own not in ('GroupBox', 'TabControl'):
+                add(tname, key + '.AutoScroll', 'True', 'System.Boolean, mscorlib')
+            return need[parent]
+        for parent in list(parents):
+            stack(parent)
+        # a wizard holds its largest page under its header (60) and over its buttons (40)
+        pages = [need[k] for k in parents if kind(k) == 'WizardPage' and need.get(k, (0, 0))[0]]
+        if pages:
+            need['$this'] = (max(w for w, h in pages) + 8, max(h for w, h in pages) + 108)
+        if '$this' in need and 'this' in applied and need['$this'][0] and not re.search(r'this\.(Client)?Size\s*=', decl):
+            least = (point(applied['this'], 'ClientSize') or (640, 480)) if isform else (150, 150)
+            w, h = max(need['$this'][0], least[0]), max(need['$this'][1], least[1])
+            d[applied['this'] + ('.ClientSize' if isform else '.Size')] = ('%d, %d' % (min(w, 1200), min(h, 900)), 'System.Drawing.Size, System.Drawing')
+            if (not isform and '$this' in stacked) or w > 1200 or h > 900:
+                add(tname, applied['this'] + '.AutoScroll', 'True', 'System.Boolean, mscorlib')
+        typesize[tname] = need.get('$this', (0, 0))
+        for g in re.finditer(r'\.GetString\(\s*"([^"]+)"', t):
+            k = g.group(1)
+            add(tname, k, humanize(k.split('.')[0]) if k.endswith('.Text') else humanize(k))
+        for g in re.finditer(r'\(\s*([\w.]+)\s*\)\s*(?:\(\s*)?\w+\.GetObject\(\s*"([^"]+)"', t):
+            ty, k = g.group(1).split('.')[-1], g.group(2)
+            low = k.lower()
+            if ty == 'bool': add(tname, k, 'True', 'System.Boolean, mscorlib')
+            elif ty == 'int': add(tname, k, '0', 'System.Int32, mscorlib')
+            elif ty == 'DockStyle': add(tname, k, 'Top' if 'header' in low else 'Bottom' if ('trailer' in low or 'footer' in low) else 'Fill', 'System.Windows.Forms.DockStyle, System.Windows.Forms')
+            elif ty == 'Point': add(tname, k, '0, 0', 'System.Drawing.Point, System.Drawing')
+            elif ty == 'ImageListStreamer':
+                il = k.rsplit('.', 1)[0]
+                idx = [int(x) for x in re.findall(r'\b' + re.escape(il) + r'\.Images\.SetKeyName\(\s*(\d+)', t)]
+                add(tname, k, imagelist_blob(max(idx) + 1 if idx else 0), 'BLOB')
+            elif ty == 'Size': add(tname, k, '400, 60' if 'header' in low else '400, 40' if 'trailer' in low else '100, 100', 'System.Drawing.Size, System.Drawing')
+            elif ty in BLOBS:
+                # a list's groups take, in order, the names the code looks them up by
+                names = re.findall(r'\b' + re.escape(k.split('.')[0]) + r'\.Groups\["([^"]+)"\]', t)
+                names = sorted(set(names), key=names.index)
+                i = int(re.sub(r'\D', '', k.rsplit('.', 1)[1]) or 0)
+                add(tname, k, blob(BLOBS[ty](names[i] if i < len(names) else '')), 'BLOB')
 # 2. string lookups through RMManager with plain keys
 rm1 = re.compile(r'RMManager\.GetString\(\s*(typeof\s*\(\s*([\w.]+)\s*\)|(?:this\.|base\.)?GetType\s*\(\s*\))\s*,\s*"([^"]+)"')
 rm2 = re.compile(r'RMManager\.Instance\[\s*(typeof\s*\(\s*([\w.]+)\s*\)|(?:this\.)?GetType\s*\(\s*\))\s*\]\.GetString\(\s*"([^"]+)"')

@@ -52,6 +52,8 @@ TEXTS = {('NWN2BlueprintView', 'typeall'): 'All', ('NWN2BlueprintView', 'typeres
          ('NWN2PaletteTreeView', 'label1'): 'Filter', ('NWN2AreaContentsView', 'button_ItemPaletteToolbar'): 'Item'}
 def humanize(name):
     n = re.sub(r'\d+$', '', name).strip('_')
+    # a member's prefix and its kind's letter (m_cLblFrom) go, then what the name says it is
+    n = re.sub(r'^m_c([A-Z])', lambda m: m.group(1).lower(), n)
     n = re.sub(r'^(m_|menu|mi|btn|button|lbl|label|chk|checkBox|checkbox|cb|rb|radio|radioButton|tab|tabPage|col|column|group|groupBox|gb|tb|ts|tsb|tsmi)(?=[A-Z_])', '', n)
     changed = True
     while changed:
@@ -97,6 +99,15 @@ def visit(f):
 for f in src:
     visit(f)
 typesize = {}
+# an outside control (its stand-in in stubs/) is as large as its stand-in's constructor makes it
+for d, _, fs in os.walk(os.path.join(ROOT, 'stubs')):
+    for f in fs:
+        if f.endswith('.cs'):
+            t = open(os.path.join(d, f), encoding='utf-8-sig').read()
+            for c, body in zip(classdecl.finditer(t), re.split(classdecl, t)[2::2]):
+                m = re.search(r'^\s*Size = new Size\((\d+), (\d+)\);', body, re.M)
+                if m:
+                    typesize.setdefault(c.group(1), (int(m.group(1)), int(m.group(2))))
 for f in order:
     t = src[f]
     for m in crm.finditer(t):
@@ -111,10 +122,17 @@ for f in order:
             size = '1200, 900' if re.search(r'\bnew DockingManager\(', decl) else '1024, 700' if re.search(r'\bTabbedGroups\(\)', decl) else '640, 480'
             add(tname, form + '.ClientSize', size, 'System.Drawing.Size, System.Drawing')
         ft = fieldtypes(tname)
+        rowh = {}
         for obj, key, secret in applies(t):
             fld = obj.split('.')[-1]
             ty = ft.get(fld, '')
             if obj == 'this': continue
+            # an owner-drawn list's rows are as high as the image that its drawing code puts in each, with its margins
+            drawer = re.search(r'\.' + re.escape(fld) + r'\.DrawItem\s*\+=\s*new\s+[\w.]*DrawItemEventHandler\(\s*this\.(\w+)\s*\)', t)
+            image = drawer and re.search(r'void\s+' + drawer.group(1) + r'\s*\((?:(?!\bvoid\b).)*?Bounds\.Top\s*\+\s*(\d+)\s*,\s*\d+\s*,\s*(\d+)\s*\)', decl, re.S)
+            if image and re.search(r'\.' + re.escape(fld) + r'\.DrawMode\s*=\s*[\w.]*OwnerDrawFixed', t):
+                rowh[fld] = 2 * int(image.group(1)) + int(image.group(2))
+                add(tname, key + '.ItemHeight', str(rowh[fld]), 'System.Int32, mscorlib')
             if not secret and TEXTTYPES.search(ty.split('.')[-1]) and not re.search(r'\.' + re.escape(fld) + r'\.Text\s*=', t):
                 add(tname, key + '.Text', TEXTS.get((tname, key)) or humanize(key))
             # layout the designer leaves to the resources: bars at their edge, the tab area filling the rest
@@ -137,8 +155,12 @@ for f in order:
         applied = dict((o.split('.')[-1], k) for o, k, h in applies(t))
         # a parent's children: added to its controls (a split container's to one of its panels), its items or its groups
         parents = {}
-        for a in re.finditer(r'this\.(?:(\w+(?:\.Panel[12])?)\.)?Controls\.Add\(\s*(?:\(\s*Control\s*\)\s*)?this\.(\w+)\s*\)', t):
-            parents.setdefault(a.group(1) or '$this', []).append(a.group(2))
+        # (also where the designer leaves out "this.", and where the code moves a control into a panel, which counts in its size)
+        for a in re.finditer(r'(?:\b(?:this\.)?(\w+(?:\.Panel[12])?)\.)?\bControls\.Add\(\s*(?:\(\s*Control\s*\)\s*)?(?:this\.)?(\w+)\s*\)',
+                             t + ''.join(src[x] for x in typefiles.get(tname, ()) if x != f)):
+            p = '$this' if a.group(1) in (None, 'this') else a.group(1)
+            if a.group(2) in applied and (p == '$this' or p.split('.')[0] in applied) and a.group(2) not in parents.get(p, []):
+                parents.setdefault(p, []).append(a.group(2))
         for a in re.finditer(r'this\.(\w+)\.(?:Items|Expandos)\.AddRange\(\s*new\s+[\w.]*\b(?:Control|Expando)\[\]\s*\{([^}]*)\}', t):
             parents.setdefault(a.group(1), []).extend(re.findall(r'this\.(\w+)', a.group(2)))
         # a control the code hands to a tab page is laid out by the page
@@ -254,8 +276,9 @@ for f in order:
                 # as large as its largest page under the tabs
                 pages = [stack(k) for k in parents.get(fld, [])]
                 return (max([w for w, h in pages] + [column(fld) + 24]) + 8, max([h for w, h in pages] + [200]) + 30)
-            # a list, or a container filled by the code, gets room for a few rows
-            return (column(fld), 240 if ty == 'TableLayoutPanel' else 120 if listlike(ty) or view(ty) or ty in ('Panel', 'GroupBox', 'FlowLayoutPanel')
+            # a list, or a container filled by the code, gets room for a few rows (three of an owner-drawn list)
+            return (column(fld), 240 if ty == 'TableLayoutPanel' else 3 * rowh[fld] + 4 if fld in rowh
+                    else 120 if listlike(ty) or view(ty) or ty in ('Panel', 'GroupBox', 'FlowLayoutPanel')
                     else 45 if ty == 'TrackBar' else 24)
         def stack(parent):
             if parent in need:
@@ -308,7 +331,10 @@ for f in order:
                 right, bottom, y, width = max(right, x0 + w), max(bottom, y0 + h), max(y, y0 + h + 4), max(width, w)
             if right:
                 stacked.add(parent)
-            if right or room:
+            if not right and room and set(map(side, room)) == {'Fill'} and own == 'Panel':
+                # a plain panel that one control fills is as large as that control
+                need[parent] = tuple(map(max, zip(*room.values())))
+            elif right or room:
                 need[parent] = (max(right + 12, across + 8, column(parent) + 24) + besides, max(bottom + 12, top) + others)
             key = applied.get('this' if parent == '$this' else parent)
             designed = key is None or (parent == '$this' and re.search(r'this\.(Client)?Size\s*=', decl)) or \

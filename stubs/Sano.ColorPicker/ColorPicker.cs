@@ -47,7 +47,8 @@ namespace Sano.PersonalProjects.ColorPicker.Controls
 			m_cMore.Click += OnMoreClick;
 			Controls.Add(m_cSwatch);
 			Controls.Add(m_cMore);
-			Size = new Size(244, 124);
+			// the sliders stand 45 pixels high (the least height a track bar keeps)
+			Size = new Size(244, 129);
 			SelectedColor = Color.Black;
 		}
 

@@ -100,11 +100,11 @@ for f in src:
     visit(f)
 typesize = {}
 # an outside control (its stand-in in stubs/) is as large as its stand-in's constructor makes it
-for d, _, fs in os.walk(os.path.join(ROOT, 'stubs')):
-    for f in fs:
-        if f.endswith('.cs'):
-            t = open(os.path.join(d, f), encoding='utf-8-sig').read()
-            for c, body in zip(classdecl.finditer(t), re.split(classdecl, t)[2::2]):
+for folder, _, names in os.walk(os.path.join(ROOT, 'stubs')):
+    for name in names:
+        if name.endswith('.cs'):
+            text = open(os.path.join(folder, name), encoding='utf-8-sig').read()
+            for c, body in zip(classdecl.finditer(text), re.split(classdecl, text)[2::2]):
                 m = re.search(r'^\s*Size = new Size\((\d+), (\d+)\);', body, re.M)
                 if m:
                     typesize.setdefault(c.group(1), (int(m.group(1)), int(m.group(2))))

@@ -101,8 +101,7 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 		#region OEIStreamableBase Members
 
 		/// <summary>
-		/// Any failure while writing is swallowed, so callers get no indication that the save
-		/// failed.
+		/// Any failure while writing is shown in a message box, as the other blueprints do.
 		/// </summary>
 		public void OEISerialize()
 		{
@@ -117,7 +116,7 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 			}
 			catch (Exception e)
 			{
-				e.GetType();
+				System.Windows.Forms.MessageBox.Show(e.ToString());
 			}
 
 		}

@@ -29,6 +29,8 @@ namespace NWN2Toolset.NWN2.Data.Campaign
 
         FileSystemWatcher m_cMonitor = new FileSystemWatcher();
 
+        FileSystemWatcher m_cSecondMonitor = new FileSystemWatcher();
+
         NWN2Campaign m_cActiveCampaign = null;
 		
 #endregion
@@ -79,15 +81,16 @@ namespace NWN2Toolset.NWN2.Data.Campaign
                 // Add a directory watcher to watch for new campaigns getting added, or removed
                 if( Directory.Exists( searchDirs[i] ) )
                 {
-                    // One watcher serves both folders; the second existing folder replaces the
-                    // path and adds the handlers again, so only the last folder is watched.
-                    m_cMonitor.Path = searchDirs[i];
-                    m_cMonitor.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite;
-                    m_cMonitor.Created += new FileSystemEventHandler( control_Created );
-                     m_cMonitor.Deleted += new FileSystemEventHandler( control_Deleted );
-                    m_cMonitor.Renamed += new RenamedEventHandler( control_Renamed );
-                    m_cMonitor.IncludeSubdirectories = true;
-                    m_cMonitor.EnableRaisingEvents = true;
+                    // The first existing folder uses m_cMonitor and the second existing folder
+                    // uses its own watcher, so each folder is watched once.
+                    FileSystemWatcher cMonitor = (m_cMonitor.Path.Length == 0) ? m_cMonitor : m_cSecondMonitor;
+                    cMonitor.Path = searchDirs[i];
+                    cMonitor.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite;
+                    cMonitor.Created += new FileSystemEventHandler( control_Created );
+                     cMonitor.Deleted += new FileSystemEventHandler( control_Deleted );
+                    cMonitor.Renamed += new RenamedEventHandler( control_Renamed );
+                    cMonitor.IncludeSubdirectories = true;
+                    cMonitor.EnableRaisingEvents = true;
                 }
             }
 			
@@ -137,6 +140,7 @@ namespace NWN2Toolset.NWN2.Data.Campaign
                 // Watcher events are paused while this code changes the disk itself, so its own
                 // changes are not fed back as campaign changes.
                 m_cMonitor.EnableRaisingEvents = false;
+                m_cSecondMonitor.EnableRaisingEvents = false;
 
                 NWN2Campaign cCampaign = cNewValue as NWN2Campaign;
 
@@ -167,6 +171,7 @@ namespace NWN2Toolset.NWN2.Data.Campaign
             }
             finally {
                 m_cMonitor.EnableRaisingEvents = true;
+                m_cSecondMonitor.EnableRaisingEvents = m_cSecondMonitor.Path.Length > 0;
             }
         }
 
@@ -177,6 +182,7 @@ namespace NWN2Toolset.NWN2.Data.Campaign
         {
             try {
                 m_cMonitor.EnableRaisingEvents = false;
+                m_cSecondMonitor.EnableRaisingEvents = false;
 
                 NWN2Campaign cCampaign = cOldValue as NWN2Campaign;
                 
@@ -196,6 +202,7 @@ namespace NWN2Toolset.NWN2.Data.Campaign
             }
             finally {
                 m_cMonitor.EnableRaisingEvents = true;
+                m_cSecondMonitor.EnableRaisingEvents = m_cSecondMonitor.Path.Length > 0;
             }
         }
 
@@ -207,6 +214,7 @@ namespace NWN2Toolset.NWN2.Data.Campaign
         {
             try {
                 m_cMonitor.EnableRaisingEvents = false;
+                m_cSecondMonitor.EnableRaisingEvents = false;
 
                 // Handle campaigns being removed by deleting their directories.
                 foreach(NWN2Campaign cCampaign in cCollection)
@@ -221,12 +229,14 @@ namespace NWN2Toolset.NWN2.Data.Campaign
             }
             finally {
                 m_cMonitor.EnableRaisingEvents = true;
+                m_cSecondMonitor.EnableRaisingEvents = m_cSecondMonitor.Path.Length > 0;
             }
         }
         void campaign_NameChanged(object sender, NWN2Toolset.Data.NameChangedEventArgs args)
         {
             try {
                 m_cMonitor.EnableRaisingEvents = false;
+                m_cSecondMonitor.EnableRaisingEvents = false;
 
                 // Events from anything other than a campaign are ignored.
                 NWN2Campaign cCamp = sender as NWN2Campaign;
@@ -259,6 +269,7 @@ namespace NWN2Toolset.NWN2.Data.Campaign
             }
             finally {
                 m_cMonitor.EnableRaisingEvents = true;
+                m_cSecondMonitor.EnableRaisingEvents = m_cSecondMonitor.Path.Length > 0;
             }
         }
         /// <summary>
@@ -266,15 +277,14 @@ namespace NWN2Toolset.NWN2.Data.Campaign
         /// </summary>
         void control_Created(object sender, FileSystemEventArgs e)
         {
-            if(Directory.Exists(e.FullPath))
+            if(Directory.Exists(e.FullPath) && e.Name.IndexOf(Path.DirectorySeparatorChar) < 0)
             {
                 // Collection events are detached so adding this campaign neither creates a user
                 // folder nor reloads it; its campaign file is not read.
                 DetachEventDelegates();
 
                 NWN2Campaign cCampaign = new NWN2Campaign();
-                // e.Name is relative to the watched folder, so with subfolders watched a nested
-                // folder becomes a campaign named by its relative path.
+                // e.Name is relative to the watched folder, so nested folders are skipped above.
                 cCampaign.Name = e.Name;
                 cCampaign.Repository = new DirectoryResourceRepository(e.FullPath);
                 m_cCampaigns.Add(cCampaign);
@@ -287,9 +297,9 @@ namespace NWN2Toolset.NWN2.Data.Campaign
             NWN2Campaign cCampaignToRemove = null;
             foreach(NWN2Campaign c in Campaigns)
             {
-                // Case-insensitive match on name; removing the campaign goes through
-                // Campigns_Removed, which deletes its folder if it still exists.
-                if( String.Compare(c.Name, e.Name, true) == 0 )
+                // Case-insensitive match on name of a campaign whose folder is gone; removing the
+                // campaign goes through Campigns_Removed, which deletes its folder if it still exists.
+                if( String.Compare(c.Name, e.Name, true) == 0 && !Directory.Exists(c.Repository.DirectoryName) )
                 {
                     cCampaignToRemove = c;
                     break;
@@ -392,13 +402,15 @@ namespace NWN2Toolset.NWN2.Data.Campaign
                 
                 if( !NWN2ToolsetMainForm.VersionControlManager.OnCampaignLoading() )
                 {
-                    // On a vetoed load the old campaign is reactivated, but content is not
-                    // reinitialized, OnCampaignClosed has already run and no change event is
-                    // raised.
+                    // On a vetoed load the old campaign is reactivated, signalled loaded again
+                    // (OnCampaignClosed has already run) and its content reloaded; no change
+                    // event is raised.
                     m_cActiveCampaign =  cCurrent;
                     if( m_cActiveCampaign != null )
                     {
                         m_cActiveCampaign.Activate();
+                        NWN2ToolsetMainForm.VersionControlManager.OnCampaignLoaded();
+                        NWN2ToolsetMainForm.App.ContentManager.InitializeCampaign( m_cActiveCampaign.Repository );
                     }
                     return;
                 }

@@ -39,12 +39,11 @@ namespace NWN2Toolset.NWN2.Data.ConversationData
         }
 
         /// <summary>
-        /// Uses reference identity, so two IDs that are Equal can still hash differently in hashed
-        /// collections.
+        /// Combines the conversation hash and ID, so IDs that are Equal hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked((m_iConversationHash * 397) ^ m_cnGUID);
         }
 
         public int ConversationHash

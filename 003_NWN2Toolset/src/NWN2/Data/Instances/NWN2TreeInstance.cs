@@ -608,8 +608,9 @@ namespace NWN2Toolset.NWN2.Data.Instances
 
 		public void LoadEverythingFromGFFStruct( GFFStruct cStruct, bool bIsBlueprint, ushort usResourceType)
 		{
-			// The comment is read from the "Tag" field, while saving writes no comment field here.
-			Comment = cStruct.GetStringSafe("Tag");
+			// The comment is read from its own "Comment" field; the save above writes none, as the
+			// area keeps comments apart.
+			Comment = cStruct.GetStringSafe("Comment");
 
 			OEIResRef resRef = cStruct.GetResRefSafe( "TemplateResRef" );
 

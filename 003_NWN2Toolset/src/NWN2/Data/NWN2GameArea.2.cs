@@ -2214,17 +2214,16 @@ namespace NWN2Toolset.NWN2.Data
 				{
 					INWN2Instance cHookableTo = cHookable.HookedTo as INWN2Instance;
 
-					// The lookup uses the hooked target's current ID in a table keyed by the old
-					// IDs. When the target was in this batch, its ID has just been replaced, so
-					// the lookup misses and the hook is cleared.
-					if( !cOldIBOs.Contains( cHookableTo.ObjectID ) )
+					// The hooked target is looked up by instance, since its ID may have just been
+					// replaced when it was in this batch.
+					if( !cOldIBOs.ContainsValue( cHookableTo ) )
 					{
 						// We saw a hook to something that doesn't exist, we don't want to leave this hooked to something that doesn't exist
 						cHookable.HookedTo = null;
 					}
 					else
 					{
-						INWN2Instance cNewHookableTo = cOldIBOs[ cHookableTo.ObjectID ] as INWN2Instance;
+						INWN2Instance cNewHookableTo = cHookableTo;
 						cHookable.HookedTo = cNewHookableTo as INWN2HookPointContainer;
 					}
 				}

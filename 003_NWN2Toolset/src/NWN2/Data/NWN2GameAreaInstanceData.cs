@@ -82,13 +82,13 @@ namespace NWN2Toolset.NWN2.Data
 			// the table loader.
 			Variables.LoadFromGFFList( git.TopLevelStruct.GetListSafe( "VarTable" ) );
 
-			NWN2InstanceCollection[] cols = new NWN2InstanceCollection[] { this.Items, this.Creatures, this.Doors, this.Stores, this.Placeables
+			NWN2InstanceCollection[] cols = new NWN2InstanceCollection[] { this.Items, this.Creatures, this.Doors, this.Stores, this.Placeables, this.Treasures
 			, this.Triggers, this.Encounters, this.Sounds, this.Waypoints, this.StaticCameras, this.EnvironmentObjects, this.Trees, this.Lights, this.PlacedEffects };
 
-			string[] fieldNames = new string[] { "ITP", "Creature List", "DLT", "Merchant List", "PTT", "TrigGer List", "GTG", "SIT", "WPT"
+			string[] fieldNames = new string[] { "ITP", "Creature List", "DLT", "Merchant List", "PTT", "TreasureGer List", "TrigGer List", "GTG", "SIT", "WPT"
 			, "CameraList", "EnvironmentList", "VST", "STT", "PET" };
 
-			Type[] instTypes = new Type[]{ typeof( NWN2ItemInstance ), typeof( NWN2CreatureInstance ), typeof( NWN2DoorInstance ), typeof( NWN2StoreInstance ), typeof( NWN2PlaceableInstance )
+			Type[] instTypes = new Type[]{ typeof( NWN2ItemInstance ), typeof( NWN2CreatureInstance ), typeof( NWN2DoorInstance ), typeof( NWN2StoreInstance ), typeof( NWN2PlaceableInstance ), typeof( NWN2TriggerInstance )
 			, typeof( NWN2TriggerInstance ), typeof( NWN2EncounterInstance ), typeof( NWN2SoundInstance ), typeof( NWN2WaypointInstance ), typeof( NWN2StaticCameraInstance )
 			, typeof( NWN2EnvironmentInstance ), typeof( NWN2TreeInstance ), typeof( NWN2LightInstance ), typeof( NWN2PlacedEffectInstance ) };
 

@@ -614,7 +614,7 @@ namespace NWN2Toolset.NWN2.Data
 		/// <param name="bCreateDoors"></param>
 		public void UpdateHookPoints(bool bCreateDoors)
 		{
-			TwoDAFile cModelsTable = TwoDAManager.Instance.Get(StringEncryptor.ᐁ("ᓝᓒᓕᓎᓜ"));
+			TwoDAFile cModelsTable = TwoDAManager.Instance.Get(m_bMetaTile ? StringEncryptor.ᐁ("ᓖᓎᓝᓊᓝᓒᓕᓎᓜ") : StringEncryptor.ᐁ("ᓝᓒᓕᓎᓜ"));
 			string sTileModel = TileModelName;
 
 			// The hook points are cleared first, so a tile with no model name ends up with none.

@@ -127,10 +127,11 @@ namespace NWN2Toolset.NWN2.Data
                         case NWN2ScriptVariableType.Unsigned:
                             m_oValue = Convert.ToUInt32(m_oValue);
                             break;
-                        // Location always discards the old value and starts from a new empty
-                        // location, even if it already held one.
+                        // Location keeps the value if it already holds a location, and otherwise
+                        // starts from a new empty location.
                         case NWN2ScriptVariableType.Location:
-                            m_oValue = new NWN2ScriptVarLocation();
+                            if (!(m_oValue is NWN2ScriptVarLocation))
+                                m_oValue = new NWN2ScriptVarLocation();
                             break;
 
                     }

@@ -1799,9 +1799,8 @@ namespace NWN2Toolset.NWN2.Data.Templates
                     return false;
 
                 NWN2ItemTemplate kWeaponRight = this.GetItemTemplateAtSlot(InventorySlot.RIGHT);
-                // Both weapon variables read the RIGHT slot, so the left-hand check repeats the
-                // right-hand one.
-                NWN2ItemTemplate kWeaponLeft = this.GetItemTemplateAtSlot(InventorySlot.RIGHT);
+                // Each hand's weapon is read from its own slot.
+                NWN2ItemTemplate kWeaponLeft = this.GetItemTemplateAtSlot(InventorySlot.LeftHand);
                 NWN2ItemTemplate kChestArmor = this.GetItemTemplateAtSlot(InventorySlot.CHEST);
 
                 // Verify if we have body armor
@@ -2066,7 +2065,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
                         pkReturnInfo = cSpellInfo;
                         pkReturnInfo.Tag = true;
                     }
-                    else if (cSpellInfo.Tag != null && cSpellInfo.SpellFlags == pkReturnInfo.SpellFlags &&
+                    else if (pkReturnInfo != null && cSpellInfo.Tag == null && cSpellInfo.SpellFlags == pkReturnInfo.SpellFlags &&
                         cSpellInfo.CasterLevel == pkReturnInfo.CasterLevel)
                     {
                         nMemorizations++;

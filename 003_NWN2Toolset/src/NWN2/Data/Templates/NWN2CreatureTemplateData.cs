@@ -439,7 +439,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
             PerceptionRange.RowByte = cStruct.GetByteSafe(Demeanor.StringEncryptor.ᐁ("ᒹᓎᓛᓌᓎᓙᓝᓒᓘᓗᒻᓊᓗᓐᓎ"), 0);
             Plot = cStruct.GetByteSafe(Demeanor.StringEncryptor.ᐁ("ᒹᓕᓘᓝ"), 0) != 0;
             Race.RowByte = cStruct.GetByteSafe(Demeanor.StringEncryptor.ᐁ("ᒻᓊᓌᓎ"), 0);
-            IsSpirit = cStruct.GetByteSafe(Demeanor.StringEncryptor.ᐁ("ᒼᓙᓒᓛᓒᓝᒸᓟᓎᓛᓛᓒᓍᓎ"), 0) != 0;
+            IsSpirit = cStruct.GetIntSafe(Demeanor.StringEncryptor.ᐁ("ᒼᓙᓒᓛᓒᓝᒸᓟᓎᓛᓛᓒᓍᓎ"), 0) != 0;
             ReflexSaveBonus = cStruct.GetShortSafe(Demeanor.StringEncryptor.ᐁ("ᓛᓎᓏᓋᓘᓗᓞᓜ"), 0);
 			// A fixed resource name is used when the attacked-script field is missing. It is
 			// replaced only when the field exists. The other script fields fall back to an empty

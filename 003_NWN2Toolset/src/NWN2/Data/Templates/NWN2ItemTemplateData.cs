@@ -126,9 +126,10 @@ namespace NWN2Toolset.NWN2.Data.Templates
             ForceIntoPreferedContainer = ( cStruct.GetByteSafe( "ForceIntoPreferedContainer", 0 ) == 1 );
             GMaterialType.Row = (int)cStruct.GetShortSafe( "MaterialUsed", 0);
 
-            // The list is appended to without clearing first, so loading twice into the same
-            // object duplicates the damage reductions.
+            // The list is cleared before it is rebuilt from the struct, so loading twice into the
+            // same object does not duplicate the damage reductions.
             GFFList clDmgReductionList = cStruct.GetListSafe( "DmgReductions" );
+            DmgReductions.Clear();
             foreach( GFFStruct cDmgReductionStruct in clDmgReductionList.StructList )
             {
                 DmgReductions.Add( NWN2DmgReduction.CreateFromStruct( cDmgReductionStruct ) );

@@ -26,12 +26,14 @@ namespace NWN2Toolset.NWN2.Data.Templates
         
         public override bool Equals(Object obj)
         {
-            // The base returns false for anything that is not this hierarchy, so the cast below is
-            // non-null for subclass instances reaching it.
+            // The base returns false for anything that is not this hierarchy, but a plain spell
+            // info can still reach the cast below, so its result may be null.
             if (!base.Equals (obj))
                 return false;
 
             NWN2SpecialAbilityInfo cInfo = obj as NWN2SpecialAbilityInfo;
+            if (cInfo == null)
+                return false;
 
             // CasterLevel
             if (this.CasterLevel != cInfo.CasterLevel)

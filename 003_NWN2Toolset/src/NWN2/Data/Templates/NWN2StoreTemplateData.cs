@@ -91,8 +91,8 @@ namespace NWN2Toolset.NWN2.Data.Templates
 			this.SellMarkdown = cStruct.GetIntSafe("MarkDown", 100);
 			this.BuyMarkup = cStruct.GetIntSafe("MarkUp", 100);
 			this.MaximumBuyPrice = cStruct.GetIntSafe("MaxBuyPrice", -1);
-			this.OnOpenStore = ResourceManager.Instance.GetEntry(cStruct.GetResRefSafe("OnOpenStore"), BWResourceTypes.GetResourceType("uti"));
-			this.OnCloseStore = ResourceManager.Instance.GetEntry(cStruct.GetResRefSafe("OnStoreClosed"), BWResourceTypes.GetResourceType("uti"));
+			this.OnOpenStore = ResourceManager.Instance.GetEntry(cStruct.GetResRefSafe("OnOpenStore"), BWResourceTypes.GetResourceType("nss"));
+			this.OnCloseStore = ResourceManager.Instance.GetEntry(cStruct.GetResRefSafe("OnStoreClosed"), BWResourceTypes.GetResourceType("nss"));
 			this.StoreGold = cStruct.GetIntSafe("StoreGold", -1);
 
 			this.WillNotBuyList.Clear();

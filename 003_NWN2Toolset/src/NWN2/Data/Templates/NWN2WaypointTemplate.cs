@@ -161,11 +161,14 @@ namespace NWN2Toolset.NWN2.Data.Templates
             m_cTemplateData = (NWN2ObjectTemplateData)OEIShared.Utils.CommonUtils.SerializationClone(
                                         cSource.m_cTemplateData);
 
-            // This replaces m_cThisData together with its tint object. The TintChanged hook set in
-            // the constructor stays on the old tint, so tint edits made through the new object
-            // raise no event until Tint is assigned again.
+            // This replaces m_cThisData together with its tint object. The TintChanged hook is
+            // moved from the old tint to the new one.
+            if (m_cThisData.m_cTintData.Tint != null)
+                m_cThisData.m_cTintData.Tint.TintChanged -= new EventHandler(OnTintChanged);
             m_cThisData = (NWN2WaypointTemplateData)OEIShared.Utils.CommonUtils.SerializationClone(
                                         cSource.m_cThisData);
+            if (m_cThisData.m_cTintData.Tint != null)
+                m_cThisData.m_cTintData.Tint.TintChanged += new EventHandler(OnTintChanged);
         }
 
         /// <summary>

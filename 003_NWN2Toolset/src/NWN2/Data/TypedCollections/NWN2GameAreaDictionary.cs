@@ -52,11 +52,18 @@ namespace NWN2Toolset.NWN2.Data.TypedCollections
 		/// <returns>A reference to the removed area.</returns>
 		public NWN2GameArea Remove( String sName )
 		{
-			// Finds the area by name, ignoring case. The removal then uses sName exactly as given.
+			// Finds the area by name, ignoring case. The removal then uses the stored key that matched.
 			NWN2GameArea	cArea = this[ sName ];
 			if( cArea != null )
 			{
-				Dictionary.Remove( sName );
+				foreach ( string sAreaName in Keys )
+				{
+					if ( String.Compare( sAreaName, sName, true ) == 0 )
+					{
+						Dictionary.Remove( sAreaName );
+						break;
+					}
+				}
 			}
 			return ( cArea );
 		}

@@ -346,7 +346,7 @@ namespace NWN2Toolset.NWN2.Data.TypedCollections
 			//south: add or delete
 			if (iSouth > 0)
 			{
-				for (int x = Math.Abs(iWest); x < m_iWidth; x++)
+				for (int x = Math.Abs(iWest); x < m_iWidth - Math.Min(iWest, 0); x++)
 				{
 					for (int y = 0; y < iSouth; y++)
 					{

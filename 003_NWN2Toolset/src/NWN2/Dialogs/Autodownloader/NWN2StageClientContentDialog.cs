@@ -635,12 +635,15 @@ namespace NWN2Toolset.NWN2.Dialogs.Autodownloader
 				if (m_bLoadAfterwards == true)
 				{
 					// Compression writes into the staging folder, so the check happens before the
-					// thread starts. The buttons disabled above stay disabled on this early
+					// thread starts. The buttons disabled above are enabled again on this early
 					// return.
 					if (!Directory.Exists(NWN2ToolsetPreferences.Instance.General.ClientContentStagingPath))
 					{
 						MessageBox.Show(RMManager.GetString(GetType(), "Dialogs.ContentStagingDialog.OutputDirectoryDoesNotExistMessage"),
 							RMManager.GetString(GetType(), "Dialogs.ContentStagingDialog"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+						buttonChangeModules.Enabled = true;
+						buttonServers.Enabled = true;
+						buttonLoad.Enabled = true;
 						return;
 					}
 
@@ -747,7 +750,6 @@ namespace NWN2Toolset.NWN2.Dialogs.Autodownloader
 			// 
 			// buttonServers
 			// 
-			this.buttonServers.DialogResult = System.Windows.Forms.DialogResult.OK;
 			resources.ApplyResources(this.buttonServers, "buttonServers");
 			this.buttonServers.Name = "buttonServers";
 			this.buttonServers.Click += new System.EventHandler(this.OnButtonOkClick);

@@ -183,7 +183,9 @@ namespace NWN2Toolset.NWN2.Dialogs
 		//-----------------------------------------------------------------
 		private void OnFormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Closing only hides the form, so the same instance can be reused by BeginSearch.
+			// Closing by the user only hides the form, so the same instance can be reused by BeginSearch.
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
 			e.Cancel = true;
 			this.Hide();
 		}

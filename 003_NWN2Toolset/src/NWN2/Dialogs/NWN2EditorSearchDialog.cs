@@ -591,22 +591,22 @@ namespace NWN2Toolset.NWN2.Dialogs
 				}
 				SelectedEditor.Source.Insert(tbReplace.Text);
 				SelectedEditor.Source.EndUpdate();
+
+				// offset position accordingly
+				if (cbRegEx.Checked)
+				{
+					// After the replacement, the text offset moves by the change in length. With "ab"
+					// replaced by "xyz" it moves by 1.
+					initialPosition += tbReplace.Text.Length - matchLength;
+				}
+				else
+				{
+					initialPosition += tbReplace.Text.Length - tbFind.Text.Length;
+				}
 			}
 
 			// find next
 			bool result = FindNext();
-
-			// offset position accordingly
-			if (cbRegEx.Checked)
-			{
-				// After the replacement, the text offset moves by the change in length. With "ab"
-				// replaced by "xyz" it moves by 1.
-				initialPosition += tbReplace.Text.Length - matchLength;
-			}
-			else
-			{
-				initialPosition += tbReplace.Text.Length - tbFind.Text.Length;
-			}
 
 			return result;
 		}
@@ -762,7 +762,14 @@ namespace NWN2Toolset.NWN2.Dialogs
 			// clears it.
 			if (regExSearcher == null)
 			{
-				regExSearcher = new System.Text.RegularExpressions.Regex(tbFind.Text);
+				try
+				{
+					regExSearcher = new System.Text.RegularExpressions.Regex(tbFind.Text);
+				}
+				catch (ArgumentException)
+				{
+					return -1;
+				}
 			}
 			System.Text.RegularExpressions.Match match = regExSearcher.Match(toSearch);
 			if (match.Success)
@@ -830,7 +837,7 @@ namespace NWN2Toolset.NWN2.Dialogs
 				string element = GetElement(toSearch, index);
 				if (element == foundString)
 				{
-					return index;
+					return toSearch[index] == ' ' ? index + 1 : index;
 				}
 				// Moves past the word and one separator. The element skips one leading space, so
 				// index can fall behind a word after a double space.

@@ -173,7 +173,7 @@ namespace NWN2Toolset.NWN2.Groups
 		#region IOEIExportable Methods
 		/// <summary>
 		/// Writes the group to its own resource stream. Any exception from opening, writing or
-		/// releasing is caught here, so callers get no signal that the save failed.
+		/// releasing is shown in a message box, as the other blueprints do.
 		/// </summary>
 		public void OEISerialize()
 		{
@@ -185,7 +185,10 @@ namespace NWN2Toolset.NWN2.Groups
 					Resource.Release();
 				}
 			}
-			catch( Exception ) {}
+			catch( Exception ex )
+			{
+				System.Windows.Forms.MessageBox.Show( ex.ToString() );
+			}
 		}
 		
 		/// <summary>
@@ -1113,15 +1116,16 @@ namespace NWN2Toolset.NWN2.Groups
 		public static NWN2Group CreateBlueprintFromInstance( NWN2Group cInstance, IResourceRepository cRepository, bool bNewName )
 		{
 			NWN2Group cNewBlueprint = new NWN2Group();
-			// Same steps as CreateFromBlueprint. The source instance needs a non-null Resource,
-			// because its resref is read for the new name.
+			// Follows CreateFromBlueprint, but also copies the members and template data. The
+			// source instance needs a non-null Resource, because its resref is read for the new name.
 			cNewBlueprint.m_cBlueprintData = CommonUtils.SerializationClone( cInstance.m_cBlueprintData ) as NWN2BlueprintData;
 			OEIResRef		oNewName = bNewName == true ? cRepository.GetTempResRef( cInstance.Resource.ResRef, cNewBlueprint.ResourceType ) : cInstance.Resource.ResRef;
 			cNewBlueprint.Resource = cRepository.CreateResource( oNewName, cNewBlueprint.ResourceType );
 			
 			GFFFile cNewFile = new GFFFile();
 			cNewFile.FileHeader.FileType = BWResourceTypes.GetFileExtension( cNewBlueprint.ResourceType );
-			cNewBlueprint.SaveEverythingIntoGFFStruct( cNewFile.TopLevelStruct, true );
+			cInstance.SaveEverythingIntoGFFStruct( cNewFile.TopLevelStruct, true );
+			cNewBlueprint.LoadEverythingFromGFFStruct( cNewFile.TopLevelStruct, true );
 			using ( Stream cStream = cNewBlueprint.Resource.GetStream( true ) )
 			{
 				cNewFile.Save( cStream );

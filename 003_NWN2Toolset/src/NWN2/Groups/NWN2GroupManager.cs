@@ -97,11 +97,12 @@ namespace NWN2Toolset.NWN2.Groups
 		{
 			if (cCollection.Count > 0 && cCollection[0] is INWN2SituatedInstance)
 			{
-				foreach (INWN2SituatedInstance sinst in cCollection)
+				foreach (INWN2Instance inst in cCollection)
 				{
+					INWN2SituatedInstance sinst = inst as INWN2SituatedInstance;
 					// False as soon as any instance has no group or a group other than the first
 					// one's; a non-situated first element also gives false.
-					if (sinst.Group != (cCollection[0] as INWN2SituatedInstance).Group || sinst.Group == null)
+					if (sinst == null || sinst.Group != (cCollection[0] as INWN2SituatedInstance).Group || sinst.Group == null)
 					{
 						return false;
 					}
@@ -147,8 +148,8 @@ namespace NWN2Toolset.NWN2.Groups
 						// already hold at least one prefab resource.
 						if (entries.Count != 0)
 						{
-							string newresref = System.IO.Path.GetFileName(sfd.FileName);
-							// The group is renamed to the chosen file name, extension included.
+							string newresref = System.IO.Path.GetFileNameWithoutExtension(sfd.FileName);
+							// The group is renamed to the chosen file name, without its extension.
 							cGroup.Name = newresref;
 							cGroup.Resource = repository.CreateResource(new OEIShared.Utils.OEIResRef(newresref), OEIShared.Utils.BWResourceTypes.GetResourceType("prefab"));
 							NWN2Toolset.NWN2.Data.Blueprints.NWN2GlobalBlueprintManager.Instance.Prefabs.Add(cGroup);

@@ -405,9 +405,10 @@ namespace NWN2Toolset.NWN2.IO
                 {
                     Rename(sfileName);
                 }
-                // This is assigned even when Rename caught an IOException and did not move the
-                // folder, so the field can then point to a folder that does not exist.
-                mDirectoryName = sfileName;
+                // This is assigned only when the folder now lies at the new path, so a failed move
+                // leaves the field naming the folder that still exists.
+                if (string.Compare(mDirectoryName, sfileName, true) == 0)
+                    mDirectoryName = sfileName;
                 mFileName = Path.GetFileNameWithoutExtension(sFilename);
             }
         }
@@ -446,10 +447,10 @@ namespace NWN2Toolset.NWN2.IO
 
                     try
                     {
-                        // mDirectoryName is changed before the move, so if Move throws, the field
-                        // names the new path while the files stay at the old one.
-                        mDirectoryName = dstLocation;
+                        // mDirectoryName is changed only after the move, so if Move throws, the field
+                        // still names the old path where the files stay.
                         Directory.Move(srcLocation, dstLocation);
+                        mDirectoryName = dstLocation;
 
                         ((DirectoryResourceRepository)Repository).DirectoryName = dstLocation;
                     }
@@ -481,9 +482,10 @@ namespace NWN2Toolset.NWN2.IO
                     ((DirectoryResourceRepository)Repository).DirectoryName = newDirName;
                     mDirectoryName = newDirName;
                 }
-                catch (IOException)
+                catch (IOException e)
                 {
-
+                    MessageBox.Show(RMManager.GetString(GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒷᓀᒷᒛᒽᓘᓘᓕᓜᓎᓝᓈᒪᓞᓝᓘᒼᓊᓟᓎᒽᓑᓛᓎᓊᓍᒯᓞᓗᓌᓈᒶᓎᓜᓜᓊᓐᓎᒫᓘᓡ")) + e.ToString(),
+                        RMManager.GetString(GetType(), StringEncryptor.ᐁ("ᒮᒼᓈᒰᓎᓗᓎᓛᓒᓌᓈᒶᓎᓜᓜᓊᓐᓎᒫᓘᓡᓈᒬᓊᓙᓝᓒᓘᓗ")), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }

@@ -258,7 +258,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 				}
 
 				// Consider the depth infomation.
-				if (Vector3.Dot(hpPos - lastPickLoc, pickLoc - lastPickLoc) < 0)
+				if (Vector3.Dot((hpPos + foundTile.Position) - lastPickLoc, pickLoc - lastPickLoc) < 0)
 					continue;
 
 				Vector3 offset = situated.Position - (hpPos + foundTile.Position);

@@ -292,11 +292,11 @@ namespace NWN2Toolset.NWN2.NetDisplay
                 string.Empty
                 );
             string skeleton = skeletonslots[ 0 ].SkeletonName;
-            // The check ignores case but removes five characters, one more than the length of
-            // ".bsk". For example "plc_bx.bsk" becomes "plc_b".
+            // The check ignores case and removes the four characters of ".bsk". For example
+            // "plc_bx.bsk" becomes "plc_bx".
             if( skeleton.ToLower().EndsWith(".bsk" ) )
             {
-                skeleton = skeleton.Remove( skeleton.Length - 5, 5 );
+                skeleton = skeleton.Remove( skeleton.Length - 4, 4 );
             }
 
             using( MDBFile file = new MDBFile( new OEIResRef( ResRefCol[ row ] ), MDBFileLoadFlags.NoAnimations, FourCC.RigidType ))

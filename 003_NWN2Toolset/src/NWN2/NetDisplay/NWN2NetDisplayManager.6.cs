@@ -341,9 +341,9 @@ namespace NWN2Toolset.NWN2.NetDisplay
 		
 		void OnObjectRemoved(OEIShared.Utils.OEICollectionWithEvents oSender, int index, object item)
 		{
-			// The index is advanced only when an entry is skipped; Objects.Remove is expected to
-			// shrink this same list through the RemoveObject override, otherwise the loop never
-			// ends. The key must already be present or the lookup throws.
+			// The index is advanced only when an entry is skipped; each removed entry is taken
+			// out of this same list so the loop moves on. The key must already be present or the
+			// lookup throws.
 			List<NetDisplayObject> ndoList = m_Dependencies[item];
 			int i = 0;
 			while (ndoList.Count > i)
@@ -357,6 +357,8 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 					lock (Objects.SyncRoot)
 						Objects.Remove(ndo);
+
+					ndoList.RemoveAt(i);
 
 					// if we've removed a gameobject sef, we need to clean it out of the SEF library so that the memory isn't still in use
 					// if it's in use, it doesn't really matter so long as we don't un-load the library

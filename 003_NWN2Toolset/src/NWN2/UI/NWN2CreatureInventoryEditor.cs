@@ -226,6 +226,16 @@ namespace NWN2Toolset.NWN2.UI
                 if (pLayout != null)
                 {
                     m_oTabbedGroups.LoadConfigFromArray(pLayout);
+
+                    m_oLeftFirstLeaf = m_oTabbedGroups.FirstLeaf();
+                    m_oLeftSecondLeaf = (m_oLeftFirstLeaf != null) ? m_oTabbedGroups.NextLeaf(m_oLeftFirstLeaf) : null;
+                    m_oRightLeaf = (m_oLeftSecondLeaf != null) ? m_oTabbedGroups.NextLeaf(m_oLeftSecondLeaf) : null;
+
+                    if (m_oRightLeaf == null)
+                    {
+                        // The saved layout has too few leaves, so build the default one.
+                        m_oTabbedGroups_FirstShown();
+                    }
                 }
                 else
                 {

@@ -261,6 +261,7 @@ namespace NWN2Toolset.NWN2.UI
       try
       {
         this.m_TreeView.BeginUpdate();
+        this.m_TreeView.Nodes.Clear();
         for (int index = 0; index < 18; ++index)
         {
           GTLTreeNode node = new GTLTreeNode();
@@ -353,7 +354,7 @@ namespace NWN2Toolset.NWN2.UI
       this.GetSelectedItems(out collectionWithEvents, out clipboardFormat);
       ArrayList arrayList = new ArrayList();
       // Slot indices are captured before DoDragDrop, which does not return until the drag ends.
-      // Once it returns, those slots are emptied whichever effect the target chose.
+      // Once it returns, those slots are emptied only if the target chose Move.
       for (int index = 0; index < this.Equipment.Count; ++index)
       {
         // Only slots whose item object is in the dragged collection are recorded, matched by
@@ -361,9 +362,10 @@ namespace NWN2Toolset.NWN2.UI
         if (this.Equipment[index].Item != null && collectionWithEvents.IndexOf((object) this.Equipment[index].Item) >= 0)
           arrayList.Add((object) index);
       }
-      this.m_TreeView.DoDragDrop((object) collectionWithEvents, DragDropEffects.Copy | DragDropEffects.Move);
-      foreach (int index in arrayList)
-        this.Equipment[index].Item = (NWN2InventoryItem) null;
+      DragDropEffects dropEffect = this.m_TreeView.DoDragDrop((object) collectionWithEvents, DragDropEffects.Copy | DragDropEffects.Move);
+      if (dropEffect == DragDropEffects.Move)
+        foreach (int index in arrayList)
+          this.Equipment[index].Item = (NWN2InventoryItem) null;
       this.UpdateEquipmentList();
     }
 
@@ -486,6 +488,8 @@ namespace NWN2Toolset.NWN2.UI
         return;
       // Rows built without Equipment have no slot in Tag.
       NWN2EquipmentSlot tag = gtlCoords.Node.Tag as NWN2EquipmentSlot;
+      if (tag == null)
+        return;
       if (e.Data.GetDataPresent(NWN2BlueprintInventoryItemCollection.ClipboardFormat.Name) || e.Data.GetDataPresent(NWN2InstanceInventoryItemCollection.ClipboardFormat.Name))
       {
         OEICollectionWithEvents collectionWithEvents = (OEICollectionWithEvents) null;

@@ -679,6 +679,9 @@ namespace NWN2Toolset.NWN2.UI
 			}
 			else if (_oDragEvent.Data.GetDataPresent(NWN2BlueprintInventoryItemCollection.ClipboardFormat.Name))
 			{
+				if (Items as NWN2BlueprintInventoryItemCollection == null)
+					return;
+
 				// Holding Ctrl copies the inventory items, and a plain drag moves them.
 				if( ( ( _oDragEvent.KeyState & /*control*/ 0x8) != 0 ) &&
 					( ( _oDragEvent.AllowedEffect & DragDropEffects.Copy) != 0 ) )
@@ -692,6 +695,9 @@ namespace NWN2Toolset.NWN2.UI
 			}
 			else if (_oDragEvent.Data.GetDataPresent(NWN2InstanceInventoryItemCollection.ClipboardFormat.Name))
 			{
+				if (Items as NWN2InstanceInventoryItemCollection == null)
+					return;
+
 				if( ( ( _oDragEvent.KeyState & /*control*/ 0x8) != 0 ) &&
 					( ( _oDragEvent.AllowedEffect & DragDropEffects.Copy) != 0 ) )
 				{
@@ -745,9 +751,9 @@ namespace NWN2Toolset.NWN2.UI
 				m_oCollectionWithEvents = value;
 				HookCollectionEvents();
 
-				// Before Load, the refresh is left to the Load handler. A null value leaves the
-				// old nodes in place until the next refresh.
-				if (m_LoadFlag && value != null)
+				// Before Load, the refresh is left to the Load handler. A null value clears the
+				// old nodes.
+				if (m_LoadFlag)
 					RefreshFromItems();
 			}
 		}

@@ -232,9 +232,8 @@ namespace NWN2Toolset.NWN2.UI
 
 				NWN2ItemPropertyCollection coll = iData.GetData( NWN2ItemPropertyCollection.ClipboardFormat.Name ) as NWN2ItemPropertyCollection;
 				
-				// Also returns true when no collection is attached, though Paste would then fail
-				// on the null Properties.
-				if ( ( coll != null ) || ( this.Properties == null ) )
+				// Returns true only when a collection is attached for Paste to add to.
+				if ( ( coll != null ) && ( this.Properties != null ) )
 				{
 					return true;
 				}

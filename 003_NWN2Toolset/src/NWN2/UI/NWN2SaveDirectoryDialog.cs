@@ -85,6 +85,7 @@ namespace NWN2Toolset.NWN2.UI
 			// 
 			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			resources.ApplyResources(this.OKButton, "OKButton");
+			this.OKButton.Enabled = false;
 			this.OKButton.Name = "OKButton";
 			this.OKButton.Click += new System.EventHandler(this.OKButton_Click);
 			// 
@@ -193,9 +194,8 @@ namespace NWN2Toolset.NWN2.UI
 
 		private void directoryName_KeyUp(object sender, KeyEventArgs e)
 		{
-			// Enter accepts the name even when OK is disabled, because this path does not check
-			// the text rules.
-			if(e.KeyCode == Keys.Enter && !ShouldClose())
+			// Enter accepts the name only when OK is enabled, so the same text rules apply.
+			if(e.KeyCode == Keys.Enter && OKButton.Enabled && !ShouldClose())
 			{
 				this.DialogResult = DialogResult.OK;
 			}

@@ -485,8 +485,13 @@ namespace NWN2Toolset.NWN2.UI
 			if (m_Collection == null)
 				return;
 
-            if (e.Data.GetDataPresent(NWN2ScriptFunctorCollection.ClipboardFormat.Name) || 
-                e.Data.GetDataPresent(NWN2ConditionalFunctorCollection.ClipboardFormat.Name))
+            bool canDrop = false;
+            if (e.Data.GetDataPresent(NWN2ScriptFunctorCollection.ClipboardFormat.Name))
+                canDrop = m_Collection is NWN2ScriptFunctorCollection;
+            else if (e.Data.GetDataPresent(NWN2ConditionalFunctorCollection.ClipboardFormat.Name))
+                canDrop = m_Collection is NWN2ConditionalFunctorCollection;
+
+            if (canDrop)
             {
             	//Is the CTRL key pressed
 				if ( (e.KeyState & 8) != 0 && (e.AllowedEffect & DragDropEffects.Copy) != 0 )

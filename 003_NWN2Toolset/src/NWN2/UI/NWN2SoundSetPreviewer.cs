@@ -162,7 +162,15 @@ namespace NWN2Toolset.NWN2.UI
 			GetSoundTempFile( entry );
 
 			// Created without autostart; Play is called below.
-			m_PreviewSound = new Audio( m_WaveName, false );
+			try
+			{
+				m_PreviewSound = new Audio( m_WaveName, false );
+			}
+			catch( Exception )
+			{
+				CleanSound();
+				return;
+			}
 
 			if ( m_PreviewSound != null ) 
 			{

@@ -406,7 +406,7 @@ namespace NWN2Toolset.NWN2.UI
 			try
 			{
 				m_gtlTree.BeginUpdate();
-				ArrayList lstSelected = m_gtlTree.SelectedNodes;
+				ArrayList lstSelected = new ArrayList(m_gtlTree.SelectedNodes);
 				foreach (GTLTreeNode gtlSelectedNode in lstSelected)
 				{
 					// Each removal goes through the collection, whose Removed event removes the
@@ -528,9 +528,8 @@ namespace NWN2Toolset.NWN2.UI
 				{
 					if(this.Items is NWN2BlueprintStoreItemCollection)
 					{
-                        // Thrown from inside a drop handler; instances have no place in a
-                        // blueprint store.
-                        throw new Exception("Cannot add instances to a blueprint Store!\n");
+                        // Instances have no place in a blueprint store, so nothing is added.
+                        return;
 					}
 					else
 					{
@@ -552,6 +551,11 @@ namespace NWN2Toolset.NWN2.UI
 					storeItems = CommonUtils.SerializationClone(storeItems) as NWN2BlueprintStoreItemCollection;
 				}
 
+				if(!(this.Items is NWN2BlueprintStoreItemCollection))
+				{
+					e.Effect = DragDropEffects.None;
+					return;
+				}
 				foreach(NWN2BlueprintStoreItemInfo storeItem in storeItems)
 				{
 					(this.Items as NWN2BlueprintStoreItemCollection).Add(storeItem);
@@ -567,6 +571,11 @@ namespace NWN2Toolset.NWN2.UI
 					instanceItems = CommonUtils.SerializationClone(instanceItems) as NWN2InstanceStoreItemCollection;
 				}
 
+				if(!(this.Items is NWN2InstanceStoreItemCollection))
+				{
+					e.Effect = DragDropEffects.None;
+					return;
+				}
 				foreach(NWN2InstanceStoreItemInfo instanceItem in instanceItems)
 				{
 					(this.Items as NWN2InstanceStoreItemCollection).Add(instanceItem);

@@ -107,7 +107,7 @@ namespace NWN2Toolset.NWN2.UI
 			this.Controls.Add(this.KeepCurrentSetButton);
 			this.Name = "NWN2WaypointSetDialog";
 			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-			this.Validating += new System.ComponentModel.CancelEventHandler(this.NWN2WaypointSetDialog_Validating);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.NWN2WaypointSetDialog_Validating);
 			this.Load += new System.EventHandler(this.NWN2WaypointSetDialog_Load);
 			this.ResumeLayout(false);
 			this.PerformLayout();

@@ -275,7 +275,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 			// Stash the outgoing class's rows, first copying live counts from any open
 			// NumericUpDown into SubItems[0].Tag. Otherwise an edit still in the control would be
 			// lost when the tree is cleared.
-			if(tLSpells.Nodes.Count > 0)
+			if(tLSpells.Nodes.Count > 0 || m_tablePackages.ContainsKey(nLast))
 			{
 				GTLTreeNodeCollection nodes = new GTLTreeNodeCollection((GTLTreeNode)null);
 				// create a copy of the node collection
@@ -1147,7 +1147,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 
 		private void tLSpells_KeyDown(object sender, KeyEventArgs e)
 		{
-			if(e.KeyCode == Keys.Delete)
+			if(e.KeyCode == Keys.Delete && !m_bReadOnly)
 			{
 				if(tLSpells.SelectedNodes.Count == 0)
 				{
@@ -1179,6 +1179,8 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 				while (sReturn.Contains("<") && sReturn.Contains(">"))
 				{
 					int iStart = sReturn.IndexOf("<");
+					if (sReturn.IndexOf(">") < iStart)
+						throw new ArgumentOutOfRangeException("sText");
 					string sNew = sReturn.Remove(iStart, sReturn.IndexOf(">") - (iStart - 1));
 					sReturn = sNew;
 				}

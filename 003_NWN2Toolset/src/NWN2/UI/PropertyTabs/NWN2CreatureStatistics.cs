@@ -215,8 +215,8 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 				}
 			}
 
-			// Group boxes are enabled whenever the tab is visible, whatever the selection count.
-			SetContentsEnabled(m_bTabVisible);
+			// Group boxes are enabled whenever the tab is visible and the page is not read-only, whatever the selection count.
+			SetContentsEnabled(m_bTabVisible && !m_bReadOnly);
 		}
 
 		/// <summary>
@@ -638,7 +638,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 				// The setter stores the flag before changing the controls' enabled state.
 				m_bReadOnly = value;
 				// Enables or disables the group boxes as the read-only state changes.
-				// UpdateControlContents later re-enables them from the tab visibility.
+				// UpdateControlContents later re-enables them from the tab visibility and read-only state.
 				SetContentsEnabled( !m_bReadOnly );
 			}
 		}
@@ -1794,8 +1794,8 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 				Template.CurrentHitPoints = (short)newHit;
 				Template.CharsheetHitPoints = (short)newHit;
 
-				// This reload sets control values. Those controls' change handlers are still
-				// subscribed and enabled, so they may store the same values again.
+				// This reload sets control values. The change handlers ignore these loads while
+				// m_bInUpdate is set.
 				SetDataFromCreatureTemplate(Template);
 			}
 		}
@@ -1817,7 +1817,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 		/// </summary>
 		private void GenericControl_ChangedEvent(object sender, System.EventArgs e)
 		{
-			if (CommonUtils.DesignMode || (!Visible) || (!m_bLoaded))
+			if (CommonUtils.DesignMode || (!Visible) || (!m_bLoaded) || m_bInUpdate)
 				return;
 
 			NumericUpDown control = sender as NumericUpDown;
@@ -1840,7 +1840,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 
 		private void GenericControl_ChangedEvent_FortRefWill(object sender, System.EventArgs e)
 		{
-			if (CommonUtils.DesignMode || (!Visible) || (!m_bLoaded))
+			if (CommonUtils.DesignMode || (!Visible) || (!m_bLoaded) || m_bInUpdate)
 				return;
 
 			NumericUpDown control = sender as NumericUpDown;
@@ -1867,7 +1867,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 
 		private void GenericControl_CompletedChange(object sender, EventArgs e)
 		{
-			if (CommonUtils.DesignMode || (!Visible) || (!m_bLoaded))
+			if (CommonUtils.DesignMode || (!Visible) || (!m_bLoaded) || m_bInUpdate)
 				return;
 
 			// Changing base hit points also resets current hit points to the new maximum. A manual
@@ -1882,7 +1882,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 
 		private void GenericControl_CompletedChange_CurrentHitpoints(object sender, System.EventArgs e)
 		{
-			if (CommonUtils.DesignMode || (!Visible) || (!m_bLoaded))
+			if (CommonUtils.DesignMode || (!Visible) || (!m_bLoaded) || m_bInUpdate)
 				return;
 
 			// Only ValueChanged is wired here, with no Leave. The current-HP value is stored on
@@ -1893,7 +1893,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 
 		private void GenericControl_CompletedChange_NaturalAC(object sender, System.EventArgs e)
 		{
-			if (CommonUtils.DesignMode || !Visible || !m_bLoaded)
+			if (CommonUtils.DesignMode || !Visible || !m_bLoaded || m_bInUpdate)
 				return;
 
 			if (sender == m_numNaturalAC && m_numNaturalAC.Enabled)

@@ -561,7 +561,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
                 }
             }
 
-            EnableControls(IsTabVisible);
+            EnableControls(IsTabVisible && !_readOnly);
         }
 
         private void NeutralDisplay()

@@ -270,38 +270,44 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 			m_editor.Bounds = NWN2ToolsetPreferences.Instance.Windows.InventoryEditBounds;
 			if (m_editor.Run(resource) == DialogResult.OK)
 			{					
-				OEICollectionWithEvents invCollection = GetInventory(m_SelectedObjects[0]);
-				// The live collection is cleared and refilled in place rather than replaced, so
-				// the object keeps the same collection instance.
-				invCollection.Clear();
-				if (invCollection is NWN2BlueprintInventoryItemCollection)
+				OEICollectionWithEvents invCollection = null;
+				foreach (object selected in m_SelectedObjects)
 				{
-					foreach(NWN2BlueprintInventoryItem item in m_editor.Inventory as NWN2BlueprintInventoryItemCollection)
+					OEICollectionWithEvents editedInv = CommonUtils.SerializationClone(m_editor.Inventory) as OEICollectionWithEvents;
+					invCollection = GetInventory(selected);
+					// The live collection is cleared and refilled in place rather than replaced, so
+					// the object keeps the same collection instance.
+					invCollection.Clear();
+					if (invCollection is NWN2BlueprintInventoryItemCollection)
 					{
-						(invCollection as NWN2BlueprintInventoryItemCollection).Add(item);
+						foreach(NWN2BlueprintInventoryItem item in editedInv as NWN2BlueprintInventoryItemCollection)
+						{
+							(invCollection as NWN2BlueprintInventoryItemCollection).Add(item);
+						}
 					}
-				}
-				else if (invCollection is NWN2InstanceInventoryItemCollection)
-				{
-					foreach(NWN2InstanceInventoryItem item in m_editor.Inventory as NWN2InstanceInventoryItemCollection)
+					else if (invCollection is NWN2InstanceInventoryItemCollection)
 					{
-						(invCollection as NWN2InstanceInventoryItemCollection).Add(item);
+						foreach(NWN2InstanceInventoryItem item in editedInv as NWN2InstanceInventoryItemCollection)
+						{
+							(invCollection as NWN2InstanceInventoryItemCollection).Add(item);
+						}
 					}
-				}
-				// Equipment is copied slot by slot by index; this needs the edited collection to
-				// have at least as many slots as the live one.
-				OEICollectionWithEvents equipcollection = GetEquipped(m_SelectedObjects[0]);
-				if (equipcollection != null)
-				{
-					for (int i=0 ; i < equipcollection.Count ; i++)
+					// Equipment is copied slot by slot by index; this needs the edited collection to
+					// have at least as many slots as the live one.
+					OEICollectionWithEvents equipcollection = GetEquipped(selected);
+					if (equipcollection != null)
 					{
-						(equipcollection as NWN2EquipmentSlotCollection)[i] = m_editor.Equipment[i];
-					}					
+						NWN2EquipmentSlotCollection editedEquip = CommonUtils.SerializationClone(m_editor.Equipment) as NWN2EquipmentSlotCollection;
+						for (int i=0 ; i < equipcollection.Count ; i++)
+						{
+							(equipcollection as NWN2EquipmentSlotCollection)[i] = editedEquip[i];
+						}					
 					
+					}
 				}
 				 ControlsUpdate();
 
-				// Only the first object's collections were refilled, but change events are raised
+				// Every selected object's collections were refilled, and change events are raised
 				// for every selected template.
 				foreach(INWN2Template template in m_SelectedObjects)
 				{

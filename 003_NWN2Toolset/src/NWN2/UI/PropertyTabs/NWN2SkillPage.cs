@@ -210,6 +210,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 			    this.Controls.Add(mo_skillCollection);
 
                 m_bLoaded = true;
+                ControlsUpdate();
 			}
 		}
         #endregion

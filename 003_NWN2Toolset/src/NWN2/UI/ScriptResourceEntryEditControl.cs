@@ -169,6 +169,7 @@ namespace NWN2Toolset.NWN2.UI
 			this.buttonOpen.TabIndex = 0;
 			this.buttonOpen.Text = "Open";
 			this.buttonOpen.UseVisualStyleBackColor = true;
+			this.buttonOpen.Click += new System.EventHandler( this.buttonOpen_Click );
 			// 
 			// listBoxResources
 			// 

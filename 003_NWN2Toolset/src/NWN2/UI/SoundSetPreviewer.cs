@@ -46,6 +46,7 @@ namespace NWN2Toolset.NWN2.UI
                 // The previous preview's audio and temp file are released before the new target is
                 // looked up. A null target only releases them.
                 Cleanup();
+                cCurrentSSF = null;
                 if (value != null)
                 {
                     PreviewSoundSet(value);

@@ -81,9 +81,9 @@ namespace NWN2Toolset.NWN2.Views.Input
 
 				ResetGhostObject();
 
-				MouseGhostBlueprint = blueprint;
+				MouseGhostObject = (INWN2Object)NWN2GlobalBlueprintManager.CreateInstanceFromBlueprint(blueprint);
 
-				MouseGhostObject = (INWN2Object)NWN2GlobalBlueprintManager.CreateInstanceFromBlueprint(MouseGhostBlueprint);
+				MouseGhostBlueprint = blueprint;
 			}
 		}
 
@@ -648,7 +648,7 @@ namespace NWN2Toolset.NWN2.Views.Input
 			set
 			{	
 				//Clear object
-				MouseGhostObjects.Clear();
+				ResetGhostObject();
 				MouseGhostBlueprints.Clear();
 
 				if (value != null)

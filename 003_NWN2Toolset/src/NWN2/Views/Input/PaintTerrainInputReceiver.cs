@@ -73,7 +73,7 @@ namespace NWN2Toolset.NWN2.Views.Input
         /// <param name="eArgs"></param>
         public void OnMouseDown(object oSender, EPMouseEventArgs eArgs)
         {
-            if (eArgs.Button == MouseButtons.Right && eArgs.Button == MouseButtons.Left
+            if (eArgs.Button == MouseButtons.Left
                 && ((Control.ModifierKeys & Keys.Control) == 0))
             {
                 eArgs.Handled = true;

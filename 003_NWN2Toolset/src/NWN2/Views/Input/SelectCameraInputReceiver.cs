@@ -257,6 +257,10 @@ namespace NWN2Toolset.NWN2.Views.Input
 				// selection keeps its offsets.
 				cDelta.Z = 0.0f;
 				NetDisplayManager.Instance.MoveSelection(m_panel.NDWindow.Scene, ChangeType.Throttle, false, cDelta);
+				foreach (NetDisplayObject object2 in m_panel.NDWindow.Scene.Selection)
+					object2.Position = object2.Position + cDelta;
+				if (m_panel.ObjectTransformChanged != null)
+					m_panel.ObjectTransformChanged(m_panel.NDWindow.Scene.Selection);
 			}
 			else
 				NetDisplayManager.Instance.MoveSelection(m_panel.NDWindow.Scene, ChangeType.Set, true, cDelta);

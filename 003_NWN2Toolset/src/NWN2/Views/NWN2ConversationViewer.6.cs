@@ -309,6 +309,13 @@ namespace NWN2Toolset.NWN2.Views
 							destParent.Line.GenerateNewGUIDsRecursive( assignedGUIDs );
 						}
 						Conversation.UpdateMainQuestionNodeDependents();
+
+						act.RecordModifiedState();
+
+						act.OnRedo += new EventHandler(OnActionRedone);
+						act.OnUndo += new EventHandler(OnActionAcitivity);
+
+						ActionManager.Manager.AddAction(act);
 						return;
 					}
 					else
@@ -397,16 +404,19 @@ namespace NWN2Toolset.NWN2.Views
 				// only allow drops that make sense
 				bool bValidDrop = true;
 
-				// cannot drop on anything underneath the start of the drag operation
-				foreach (GTLTreeNode node in DraggingTreeNodes)
+				// cannot drop on anything underneath the start of the drag operation; nodes dragged in
+				// from another viewer have no tree nodes here, so only their connectors are checked
+				IEnumerable dragged = DraggingTreeNodes != null ? (IEnumerable)DraggingTreeNodes : (IEnumerable)e.Data.GetData( NWN2ConversationConnectorCollection.ClipboardFormat.Name );
+				foreach (object oDragged in dragged)
 				{
-					if (coords.Node == node || CommonUtils.IsTreeNodeUnderneath(coords.Node, node) == true)
+					GTLTreeNode node = oDragged as GTLTreeNode;
+					if (node != null && (coords.Node == node || CommonUtils.IsTreeNodeUnderneath(coords.Node, node) == true))
 					{
 						bValidDrop = false;
 						break;
 					}
 
-					NWN2ConversationConnector connSrc = node.Tag as NWN2ConversationConnector;
+					NWN2ConversationConnector connSrc = node != null ? node.Tag as NWN2ConversationConnector : oDragged as NWN2ConversationConnector;
 					if (conn != null)
 					{
 						if (conn.IsCompatibleChild(connSrc) == false)
@@ -868,6 +878,10 @@ namespace NWN2Toolset.NWN2.Views
 						{
 							Conversation.RemoveAnimTag( item.Name );
 							AnimTagList.Items.Remove( item );
+						}
+						else
+						{
+							item.Selected = false;
 						}
 					}
 

@@ -494,7 +494,7 @@ namespace NWN2Toolset.NWN2.Views
 
 				treeView.BeginUpdate();
 				// Remove each node
-				foreach (GTLTreeNode t in treeView.SelectedNodes)
+				foreach (GTLTreeNode t in new System.Collections.ArrayList(treeView.SelectedNodes))
 				{
 					// Remove from our data structure
 					if (t.Tag is NWN2JournalCategory)
@@ -607,14 +607,18 @@ namespace NWN2Toolset.NWN2.Views
 		void OnDoPasteEntries(NWN2JournalEntryCollection entries)
 		{
 			// Each selected node receives the whole clip. Two selected entries in one category add
-			// the clip twice, and the same entry objects are reused.
-			foreach (GTLTreeNode ti in treeView.SelectedNodes)
+			// the clip twice, and each node receives its own copy of the entries.
+			System.Collections.ArrayList selNodes = new System.Collections.ArrayList();
+			foreach (GTLTreeNode sel in treeView.SelectedNodes)
+				selNodes.Add(sel);
+			foreach (GTLTreeNode ti in selNodes)
 			{
+				NWN2JournalEntryCollection clip = CommonUtils.SerializationClone( entries ) as NWN2JournalEntryCollection;
 				// If the selected item is a category, add all entries to it
 				if (ti.Tag is NWN2JournalCategory)
 				{
 					NWN2JournalCategory cat = ti.Tag as NWN2JournalCategory;
-					foreach (NWN2JournalEntry ent in entries)
+					foreach (NWN2JournalEntry ent in clip)
 					{
 						cat.Entries.Add(ent);
 						AddEntryUI(ent, cat);
@@ -625,7 +629,7 @@ namespace NWN2Toolset.NWN2.Views
 				if (ti.Tag is NWN2JournalEntry)
 				{
 					NWN2JournalEntry ent = ti.Tag as NWN2JournalEntry;
-					foreach (NWN2JournalEntry newEnt in entries)
+					foreach (NWN2JournalEntry newEnt in clip)
 					{
 						ent.ParentCategory.Entries.Add(newEnt);
 						AddEntryUI(newEnt, ent.ParentCategory);
@@ -1164,13 +1168,17 @@ namespace NWN2Toolset.NWN2.Views
 
 			NWN2JournalRecordStateAction journalAction = new NWN2JournalRecordStateAction( Journal );
 
+			System.Collections.ArrayList objs = new System.Collections.ArrayList();
 			foreach (GTLTreeNode ti in treeView.SelectedNodes)
 			{
-				// Remove each selected category or entry
 				if (ti.Tag != null)
-				{
-					DeleteUIElement(ti.Tag);
-				}
+					objs.Add(ti.Tag);
+			}
+
+			// Remove each selected category or entry
+			foreach (object tagO in objs)
+			{
+				DeleteUIElement(tagO);
 			}
 
 			journalAction.RecordModifiedState();

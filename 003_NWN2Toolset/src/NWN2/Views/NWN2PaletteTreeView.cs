@@ -265,9 +265,15 @@ namespace NWN2Toolset.NWN2.Views
 				if (node.Tag == null)
 					continue;
 				if (node.Tag is INWN2Blueprint)
-					blueprints.Add(node.Tag as INWN2Blueprint);
+				{
+					if (blueprints != null)
+						blueprints.Add(node.Tag as INWN2Blueprint);
+				}
 				else if (node.Tag is INWN2Instance)
-					instances.Add(node.Tag as INWN2Instance);
+				{
+					if (instances != null)
+						instances.Add(node.Tag as INWN2Instance);
+				}
 				else if (node.Tag is NWN2InstanceInventoryItem)
 					items.Add(node.Tag as NWN2InstanceInventoryItem);
 			}
@@ -542,7 +548,7 @@ namespace NWN2Toolset.NWN2.Views
 
 		/// <summary>
 		/// Removes the node, then walks up and removes any classification branch left without
-		/// children. Dictionary entries are dropped only for the node passed in.
+		/// children. Dictionary entries are dropped for the node passed in and the inventory items under it.
 		/// </summary>
 		private void RemoveNode(GTLTreeNode cNode)
 		{
@@ -559,6 +565,7 @@ namespace NWN2Toolset.NWN2.Views
 				m_TreeList.Nodes.Remove(cNode);
 			}
 			
+			RecursivelyRemoveInventory(cNode);
 			if (cNode.Tag != null)
 			{
 				if (cNode.Tag is INWN2Object)
@@ -759,8 +766,9 @@ namespace NWN2Toolset.NWN2.Views
 						GTLTreeNode itemTreeNode = new GTLTreeNode();
 						itemTreeNode.Text = item.ToString();
 						itemTreeNode.Tag = item;
-						for(int i = 0; i < index; ++i)
+						for(int i = 0; i <= index; ++i)
 							itemTreeNode.SubItems.Add("");
+						itemTreeNode.SubItems[index].Checked = item.Droppable;
 							
 						inventoryNode.Nodes.Add(itemTreeNode);
 					}
@@ -1108,7 +1116,7 @@ namespace NWN2Toolset.NWN2.Views
 					
 					// The inventory node is only added when the inventory is not empty, so
 					// Nodes[0] is the equipped node for a creature that has no inventory.
-					if (kvp.Value.Nodes.Count > 0)
+					if (creature.Inventory.Count > 0 && kvp.Value.Nodes.Count > 0)
 						kvp.Value.Nodes[0].SubItems[checkboxIndex].CheckState = inventoryState;
 
 					numDroppable = 0;
@@ -1129,9 +1137,9 @@ namespace NWN2Toolset.NWN2.Views
 					else if (numDroppable == 0 && numUndroppable >= 0)
 						equippedState = CheckState.Unchecked;
 					
-					// Nodes[1] exists only when both the inventory and equipped nodes were added.
-					if (kvp.Value.Nodes.Count > 1)
-						kvp.Value.Nodes[1].SubItems[checkboxIndex].CheckState = equippedState;
+					// The equipped node, when added, is always the last child.
+					if (creature.EquippedItems.Count > 0 && kvp.Value.Nodes.Count > 0)
+						kvp.Value.Nodes[kvp.Value.Nodes.Count - 1].SubItems[checkboxIndex].CheckState = equippedState;
 
 					// The creature is checked only if both groups are checked, and unchecked only
 					// if both are unchecked. A creature with nothing in either group therefore

@@ -76,7 +76,7 @@ namespace NWN2Toolset.NWN2.Views
 		private System.Windows.Forms.Label lbSearch;
 		private TD.SandBar.ButtonItem btScriptAssist;
 		private NWN2EditorSearchDialog searchDialog = null ;
-		Regex regNWScriptFunctions = new Regex("^[a-zA-Z].*\\([^\\(\\)]*\\)\\s*;$\\/\\/" ) ;
+		Regex regNWScriptFunctions = new Regex("^[a-zA-Z].*\\([^\\(\\)]*\\)\\s*;\\s*$" ) ;
 		Regex regNWScriptConstants = new Regex("^const\\s.+=.*;" ) ;
 		List<SCRIPTASSISTITEM> lProvidedComps = new List<SCRIPTASSISTITEM>() ;
 		/// <summary>
@@ -209,6 +209,9 @@ namespace NWN2Toolset.NWN2.Views
 				// The state is read only after waking, so the last value written before the Set
 				// wins.
 				parseRequired.WaitOne();
+				// The event is manual-reset, so it is cleared here before the state is read. A Set
+				// made during the pass that follows then starts another pass.
+				parseRequired.Reset() ;
 				if (ScriptState == ScriptAssistState.PARSE) 
 				{
 					// The state is set back to WAIT before parsing because
@@ -225,10 +228,6 @@ namespace NWN2Toolset.NWN2.Views
 					ParseFileForFunctionsAndTasks(true);
 					RefreshList(true);
 				}
-				// The event is manual-reset, so it stays signalled until this point. It is cleared
-				// only after a whole pass, and a Set made before this Reset does not start another
-				// pass.
-				parseRequired.Reset() ;
 			}
 			ScriptState = ScriptAssistState.TERMINATED;
 			parseFinished.Set();
@@ -1098,7 +1097,7 @@ namespace NWN2Toolset.NWN2.Views
 			if (matchFileInfo.Success)
 			{
 				string scriptFileName = matchFileInfo.Groups[1].Value ;
-				string lineNumberString = matchFileInfo.Groups[3].Value;
+				string lineNumberString = matchFileInfo.Groups[2].Value;
 
 				int iLineNumber = 0 ;
 
@@ -1133,7 +1132,7 @@ namespace NWN2Toolset.NWN2.Views
 			if (matchFileInfo.Success)
 			{
 				string scriptFileName = matchFileInfo.Groups[1].Value ;
-				string lineNumberString = matchFileInfo.Groups[3].Value;
+				string lineNumberString = matchFileInfo.Groups[2].Value;
 
 				try
 				{
@@ -1655,7 +1654,7 @@ namespace NWN2Toolset.NWN2.Views
 						}
 						else if (regNWScriptConstants.IsMatch(line))
 						{
-							AddScriptAssistItem(RemoveParams(line), false, string.Empty, SCRIPTASSISTTYPE.TYPECONSTANT, trimmedLine, new Point(0, 0)); 
+							AddScriptAssistItem(RemoveParams(line.Substring(ExtractNonAlpha(line, 0).Length).Trim()), false, string.Empty, SCRIPTASSISTTYPE.TYPECONSTANT, trimmedLine, new Point(0, 0)); 
 	                    
 							description = new StringBuilder(1024);
 						}
@@ -1853,7 +1852,7 @@ namespace NWN2Toolset.NWN2.Views
 			{
 				Control focused = FindFocusedChildControl(this);
 				tcMisc.SelectedTab = tpClassInfo;
-				if (ControlFocused != null)
+				if (focused != null)
 				{
 					focused.Focus();
 				}
@@ -1876,7 +1875,7 @@ namespace NWN2Toolset.NWN2.Views
 			{
 				Control focused = FindFocusedChildControl(this);
 				tcMisc.SelectedTab = tpClassInfo;
-				if (ControlFocused != null)
+				if (focused != null)
 				{
 					focused.Focus();
 				}

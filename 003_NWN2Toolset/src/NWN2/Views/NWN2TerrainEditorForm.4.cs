@@ -456,6 +456,10 @@ namespace NWN2Toolset.NWN2.Views
         {
             e.DrawBackground();
 
+            if (e.Index < 0)
+            {
+                return;
+            }
             TextureListItem item = waterNormalMap_cb2.Items[e.Index] as TextureListItem;
             if (item.Image != null)
             {
@@ -485,6 +489,10 @@ namespace NWN2Toolset.NWN2.Views
         {
             e.DrawBackground();
 
+            if (e.Index < 0)
+            {
+                return;
+            }
             TextureListItem item = comboBox1.Items[e.Index] as TextureListItem;
             if (item.Image != null)
             {
@@ -515,6 +523,10 @@ namespace NWN2Toolset.NWN2.Views
         {
             e.DrawBackground();
 
+            if (e.Index < 0)
+            {
+                return;
+            }
             TextureListItem item = comboBox2.Items[e.Index] as TextureListItem;
             if (item.Image != null)
             {
@@ -728,6 +740,8 @@ namespace NWN2Toolset.NWN2.Views
                 // The flag stops each slider change from sending partial properties. The single
                 // UpdateWaterSliders call at the end sends the loaded state once.
                 m_bDontUpdate = true;
+                try
+                {
 
                 XmlDocument xdoc = new XmlDocument();
                 // With no resolver, external DTDs and entities referenced by the file are not
@@ -781,7 +795,11 @@ namespace NWN2Toolset.NWN2.Views
                     xreader.ExitGroup();
                 }
 
-                m_bDontUpdate = false;
+                }
+                finally
+                {
+                    m_bDontUpdate = false;
+                }
 
                 UpdateWaterSliders();
             }

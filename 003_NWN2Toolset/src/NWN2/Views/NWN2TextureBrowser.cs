@@ -80,6 +80,10 @@ namespace NWN2Toolset.NWN2.Views
 			if (OEIShared.Utils.CommonUtils.DesignMode)
 				return;
 
+			// An empty list that has focus paints with index -1.
+			if (e.Index < 0)
+				return;
+
 			TextureListItem item = this.lstTextures.Items[e.Index] as TextureListItem;
 
 			if (item.Image != null)
@@ -102,8 +106,7 @@ namespace NWN2Toolset.NWN2.Views
 			for (int count = 0; count < column.Count; count++)
 			{
 				// Icon lookup falls back in order: the named icon, then a NO_ICON variant, then a
-				// WALLS variant. Only the last attempt is not guarded, so if all three fail the
-				// exception leaves the method.
+				// WALLS variant. If all three fail the item is added without an icon.
 				Bitmap image = null;
 
 				if (column.IsPopulatedValue(count))
@@ -137,9 +140,15 @@ namespace NWN2Toolset.NWN2.Views
 
 					if (image == null)
 					{
-						Bitmap imageTGA	= new Bitmap(Path.Combine(ResourceManager.Instance.BaseDirectory, @"nwn2toolset\\icons\\toolset_NO_ICON_WALLS" + column[count] + @".tga"));
-						image = imageTGA.Clone() as Bitmap;
-						imageTGA.Dispose();
+						try
+						{
+							Bitmap imageTGA	= new Bitmap(Path.Combine(ResourceManager.Instance.BaseDirectory, @"nwn2toolset\\icons\\toolset_NO_ICON_WALLS" + column[count] + @".tga"));
+							image = imageTGA.Clone() as Bitmap;
+							imageTGA.Dispose();
+						}
+						catch (Exception)
+						{
+						}
 					}
 
 					TextureListItem item = new TextureListItem(image, column[count], new TwoDAReference("walls2da", "row_index", true, count));

@@ -38,6 +38,8 @@ namespace NWN2Toolset.NWN2.Wizards
 		NWN2InstanceFilter m_oldFilter;
 		NWN2InstanceFilter m_oldSelectFilter;
 		NWN2ToolsetGraphicsPreferences m_oldPrefs;
+		bool m_oldShowHookPoints, m_oldShowLightSpheres, m_oldWater, m_oldDisplayOBBs, m_oldDisplayAABBs;
+		bool m_oldDisplayC2, m_oldDisplayC3, m_oldDisplayFrusta, m_oldDisplayOcclusionGrid, m_oldFog;
 		bool m_rotateLeft;
 		bool m_moveDown;
 		bool m_zoomIn;
@@ -88,6 +90,16 @@ namespace NWN2Toolset.NWN2.Wizards
 			m_oldFilter = NWN2NetDisplayManager.Instance.InstanceFilter;
 			m_oldSelectFilter = NWN2NetDisplayManager.Instance.SelectionFilter;
 			m_oldPrefs = NWN2ToolsetPreferences.Instance.Graphics;
+			m_oldShowHookPoints = m_oldPrefs.ShowHookPoints;
+			m_oldShowLightSpheres = m_oldPrefs.ShowLightSpheres;
+			m_oldWater = m_oldPrefs.Water;
+			m_oldDisplayOBBs = m_oldPrefs.DisplayOBBs;
+			m_oldDisplayAABBs = m_oldPrefs.DisplayAABBs;
+			m_oldDisplayC2 = m_oldPrefs.DisplayC2;
+			m_oldDisplayC3 = m_oldPrefs.DisplayC3;
+			m_oldDisplayFrusta = m_oldPrefs.DisplayFrusta;
+			m_oldDisplayOcclusionGrid = m_oldPrefs.DisplayOcclusionGrid;
+			m_oldFog = m_oldPrefs.Fog;
 
 			NWN2ToolsetPreferences.Instance.Graphics.ShowHookPoints = false;
 			NWN2ToolsetPreferences.Instance.Graphics.ShowLightSpheres = false;
@@ -2464,6 +2476,9 @@ namespace NWN2Toolset.NWN2.Wizards
 		/// </summary>
 		private void WP_FinishWizard(object sender, EventArgs e)
 		{
+			// The hand items may have been hidden for the preview; the remembered ones are kept.
+			m_WizardPreviewBp.EquippedItems[InventorySlot.RightHand].Item = m_rightHandItem;
+			m_WizardPreviewBp.EquippedItems[InventorySlot.LeftHand].Item = m_leftHandItem;
 			if( m_incomingTemplate is NWN2CreatureInstance )
 			{
 				// For an instance, the blueprint becomes a fresh instance before copying back.
@@ -2497,6 +2512,16 @@ namespace NWN2Toolset.NWN2.Wizards
 			NWN2Toolset.NWN2.NetDisplay.NWN2NetDisplayManager.Instance.SelectionFilter = m_oldSelectFilter;
 
 			NWN2ToolsetPreferences.Instance.Graphics = m_oldPrefs;
+			m_oldPrefs.ShowHookPoints = m_oldShowHookPoints;
+			m_oldPrefs.ShowLightSpheres = m_oldShowLightSpheres;
+			m_oldPrefs.Water = m_oldWater;
+			m_oldPrefs.DisplayOBBs = m_oldDisplayOBBs;
+			m_oldPrefs.DisplayAABBs = m_oldDisplayAABBs;
+			m_oldPrefs.DisplayC2 = m_oldDisplayC2;
+			m_oldPrefs.DisplayC3 = m_oldDisplayC3;
+			m_oldPrefs.DisplayFrusta = m_oldDisplayFrusta;
+			m_oldPrefs.DisplayOcclusionGrid = m_oldDisplayOcclusionGrid;
+			m_oldPrefs.Fog = m_oldFog;
 
 			NWN2ToolsetGraphicsPreferences.GraphicsPreferencesChanged( NWN2ToolsetPreferences.Instance.Graphics, EventArgs.Empty );
 		}

@@ -233,7 +233,7 @@ namespace NWN2Toolset.NWN2.Wizards
 			{
 				owner.ShowFinishButton = Crownwood.DotNetMagic.Controls.Status.No;
 				owner.ShowNextButton   = Crownwood.DotNetMagic.Controls.Status.Yes;
-				owner.EnableNextButton = Crownwood.DotNetMagic.Controls.Status.No;
+				owner.EnableNextButton = CanProceed() ? Crownwood.DotNetMagic.Controls.Status.Yes : Crownwood.DotNetMagic.Controls.Status.No;
 			}
 			else if (wizardPage.Name == "m_AreaSizePage")
 			{
@@ -271,6 +271,8 @@ namespace NWN2Toolset.NWN2.Wizards
 				m_XScrollBar.SmallChange = 4;
 				m_YScrollBar.LargeChange = 4;
 				m_XScrollBar.LargeChange = 4;
+				m_XScrollBar_Scroll(m_XScrollBar, EventArgs.Empty);
+				m_YScrollBar_Scroll(m_YScrollBar, EventArgs.Empty);
 			}
 			else
 			{

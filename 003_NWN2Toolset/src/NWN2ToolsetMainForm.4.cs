@@ -59,9 +59,11 @@ namespace NWN2Toolset
 
                 if (DialogResult.Yes == eDialogResult)
                 {
-                    // Saving here does not stop the new module if the save fails; DoNewModule
-                    // still runs.
-                    OnMenuFileSave(oSender, e);
+                    // Saving here stops the new module if the save fails or is cancelled.
+                    if (false == DoMenuFileSave())
+                    {
+                        return;
+                    }
                 }
                 else if (DialogResult.Cancel == eDialogResult)
                 {
@@ -222,7 +224,7 @@ namespace NWN2Toolset
                         DialogResult eDialogResult = MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(), "DoYouWantToSaveChanges2"), OEILocalization.RMManager.GetString(this.GetType(), "SaveChanges"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
                         if (DialogResult.Yes == eDialogResult)
                         {
-                            DoMenuFileSave();
+                            bContinue = DoMenuFileSave();
                         }
                         else if (DialogResult.Cancel == eDialogResult)
                         {
@@ -316,7 +318,7 @@ namespace NWN2Toolset
                         DialogResult eDialogResult = MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(), "DoYouWantToSaveChanges3"), OEILocalization.RMManager.GetString(this.GetType(), "SaveChanges"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
                         if (DialogResult.Yes == eDialogResult)
                         {
-                            this.OnMenuFileSave(oSender, e);
+                            bContinue = DoMenuFileSave();
                         }
                         else if (DialogResult.Cancel == eDialogResult)
                         {

@@ -103,12 +103,13 @@ namespace NWN2Toolset
 			}
 			// Load other window stuff
 			String cNWN2ToolsetWindowPreferencesPath = Path.Combine(cPreferencesPath, StringEncryptor.ᐁ("ᒪᓙᓙᓀᓒᓗᓍᓘᓠᒗᓡᓖᓕ"));
+			FileStream cFile = null;
 			if(File.Exists(cNWN2ToolsetWindowPreferencesPath))
 			{
 				try
 				{
 					XmlSerializer cSerializer = new XmlSerializer(typeof(NWN2ToolsetWindowPreferences));
-					FileStream cFile = new FileStream(cNWN2ToolsetWindowPreferencesPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+					cFile = new FileStream(cNWN2ToolsetWindowPreferencesPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlTextReader pReader = new XmlTextReader(cFile);
 					// A null resolver stops the reader from fetching external DTDs or entities
 					// referenced by the file.
@@ -138,6 +139,7 @@ namespace NWN2Toolset
 				}
 				catch (Exception)
 				{
+					if(cFile != null) cFile.Close();
 					// there was an error, overwrite the bad file
 					try
 					{
@@ -151,10 +153,11 @@ namespace NWN2Toolset
 
 		private void LoadGeneralPreferences() {
 			String path = Path.Combine(AppFolder, StringEncryptor.ᐁ("ᒰᓎᓗᓎᓛᓊᓕᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎᓜᒗᓡᓖᓕ"));
+			FileStream		fs		= null;
 			if (File.Exists(path)) {
 				try {
 					XmlSerializer	ser		= new XmlSerializer(typeof(NWN2ToolsetGeneralPreferences));
-					FileStream		fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlTextReader	reader	= new XmlTextReader(fs);
 					reader.XmlResolver = null;
 					if (ser.CanDeserialize(reader))
@@ -163,6 +166,7 @@ namespace NWN2Toolset
 				}
 				catch (Exception)
 				{
+					if (fs != null) fs.Close();
 					// there was an error, overwrite the bad file
 					try { SaveGeneralPreferences(); } catch (Exception) {}
 				}
@@ -171,10 +175,11 @@ namespace NWN2Toolset
 
 		private void LoadConversationPreferences() {
 			String path = Path.Combine(AppFolder, StringEncryptor.ᐁ("ᒬᓘᓗᓟᓎᓛᓜᓊᓝᓒᓘᓗᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎᓜᒗᓡᓖᓕ"));
+			FileStream		fs		= null;
 			if (File.Exists(path)) {
 				try {
 					XmlSerializer	ser		= new XmlSerializer(typeof(NWN2ToolsetConversationPreferences));
-					FileStream		fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlTextReader	reader	= new XmlTextReader(fs);
 					reader.XmlResolver = null;
 					if (ser.CanDeserialize(reader))
@@ -187,6 +192,7 @@ namespace NWN2Toolset
 				}
 				catch (Exception)
 				{
+					if (fs != null) fs.Close();
 					// there was an error, overwrite the bad file
 					try { SaveConversationPreferences(); } catch (Exception) {}
 				}
@@ -195,10 +201,11 @@ namespace NWN2Toolset
 
 		private void LoadJournalPreferences() {
 			String path = Path.Combine(AppFolder, StringEncryptor.ᐁ("ᒳᓘᓞᓛᓗᓊᓕᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎᓜᒗᓡᓖᓕ"));
+			FileStream		fs		= null;
 			if (File.Exists(path)) {
 				try {
 					XmlSerializer	ser		= new XmlSerializer(typeof(NWN2ToolsetJournalPreferences));
-					FileStream		fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlTextReader	reader	= new XmlTextReader(fs);
 					reader.XmlResolver = null;
 					if (ser.CanDeserialize(reader))
@@ -208,6 +215,7 @@ namespace NWN2Toolset
 				}
 				catch (Exception)
 				{
+					if (fs != null) fs.Close();
 					// there was an error, overwrite the bad file
 					try { SaveJournalPreferences(); } catch (Exception) {}
 				}
@@ -216,10 +224,11 @@ namespace NWN2Toolset
 
 		private void LoadScriptPreferences() {
 			String path = Path.Combine(AppFolder, StringEncryptor.ᐁ("ᒼᓌᓛᓒᓙᓝᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎᓜᒗᓡᓖᓕ"));
+			FileStream		fs		= null;
 			if (File.Exists(path)) {
 				try {
 					XmlSerializer	ser		= new XmlSerializer(typeof(NWN2ToolsetScriptPreferences));
-					FileStream		fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlTextReader	reader	= new XmlTextReader(fs);
 					reader.XmlResolver = null;
 					if (ser.CanDeserialize(reader))
@@ -229,6 +238,7 @@ namespace NWN2Toolset
 				}
 				catch (Exception)
 				{
+					if (fs != null) fs.Close();
 					// there was an error, overwrite the bad file
 					try { SaveScriptPreferences(); } catch (Exception) {}
 				}
@@ -237,10 +247,11 @@ namespace NWN2Toolset
 
 		private void LoadGraphicsPreferences() {
 			String path = Path.Combine(AppFolder, StringEncryptor.ᐁ("ᒰᓛᓊᓙᓑᓒᓌᓜᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎᓜᒗᓡᓖᓕ"));
+			FileStream		fs		= null;
 			if (File.Exists(path)) {
 				try {
 					XmlSerializer	ser		= new XmlSerializer(typeof(NWN2ToolsetGraphicsPreferences));
-					FileStream		fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlTextReader	reader	= new XmlTextReader(fs);
 					reader.XmlResolver = null;
 					if (ser.CanDeserialize(reader))
@@ -249,6 +260,7 @@ namespace NWN2Toolset
 				}
 				catch (Exception)
 				{
+					if (fs != null) fs.Close();
 					// there was an error, overwrite the bad file
 					try { SaveGraphicsPreferences(); } catch (Exception) {}
 				}
@@ -257,10 +269,11 @@ namespace NWN2Toolset
 
 		private void LoadPropertyGridPreferences() {
 			String path = Path.Combine(AppFolder, StringEncryptor.ᐁ("ᒹᓛᓘᓙᓎᓛᓝᓢᒰᓛᓒᓍᒹᓛᓎᓏᓎᓛᓎᓗᓌᓎᓜᒗᓡᓖᓕ"));
+			FileStream		fs		= null;
 			if (File.Exists(path)) {
 				try {
 					XmlSerializer	ser		= new XmlSerializer(typeof(NWN2ToolsetPropertyGridPreferences));
-					FileStream		fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fs		= new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlTextReader	reader	= new XmlTextReader(fs);
 					reader.XmlResolver = null;
 					if (ser.CanDeserialize(reader))
@@ -269,6 +282,7 @@ namespace NWN2Toolset
 				}
 				catch (Exception)
 				{
+					if (fs != null) fs.Close();
 					// there was an error, overwrite the bad file
 					try { SavePropertyGridPreferences(); } catch (Exception) {}
 				}
@@ -310,6 +324,7 @@ namespace NWN2Toolset
 			// The file name comes from the plugin's Name, so two plugins with the same Name share
 			// one file.
 			String cPluginFilePath = Path.Combine(PluginsFolder, cPlugin.Name + StringEncryptor.ᐁ("ᒗᓡᓖᓕ"));
+			FileStream cFile = null;
 			if(File.Exists(cPluginFilePath) && cPlugin.Preferences != null)
 			{
 				try
@@ -318,7 +333,7 @@ namespace NWN2Toolset
 					// Preferences object. A file written from a different type fails
 					// CanDeserialize and is left alone.
 					XmlSerializer cSerializer = new XmlSerializer(cPlugin.Preferences.GetType());
-					FileStream cFile = new FileStream(cPluginFilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
+					cFile = new FileStream(cPluginFilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlTextReader pReader = new XmlTextReader(cFile);
 					pReader.XmlResolver = null;
 					if(cSerializer.CanDeserialize(pReader))
@@ -329,6 +344,7 @@ namespace NWN2Toolset
 				}
 				catch (Exception)
 				{
+					if(cFile != null) cFile.Close();
 					// there was an error, destroy the bad file
 					try
 					{
@@ -392,9 +408,9 @@ namespace NWN2Toolset
 			try
 			{
 				_WindowPreferences.FormState = NWN2ToolsetMainForm.App.WindowState;
-				// When maximized, Size is the maximized size, so RestoreBounds is stored instead.
+				// When maximized or minimized, Size is not the normal size, so RestoreBounds is stored instead.
 				// Reopening then unmaximizes to the size the user last chose.
-				if(_WindowPreferences.FormState != FormWindowState.Maximized)
+				if(_WindowPreferences.FormState == FormWindowState.Normal)
 				{
 					_WindowPreferences.WindowSize = NWN2ToolsetMainForm.App.Size;
 				}
@@ -620,8 +636,13 @@ namespace NWN2Toolset
 
 		private void DestroyWindowPreferencesFiles()
 		{
-			DestroyFileInAppFolder(StringEncryptor.ᐁ("ᓀᓒᓗᓍᓘᓠᒬᓘᓗᓏᓒᓐᒗᓡᓖᓕ"));
-			DestroyFileInAppFolder(StringEncryptor.ᐁ("ᒪᓙᓙᓀᓒᓗᓍᓘᓠᒗᓡᓖᓕ"));
+			String cCultureFolder = String.Empty;
+			if(Thread.CurrentThread.CurrentUICulture.Name != StringEncryptor.ᐁ("ᓎᓗᒖᒾᒼ"))
+			{
+				cCultureFolder = Thread.CurrentThread.CurrentUICulture.Name;
+			}
+			DestroyFileInAppFolder(Path.Combine(cCultureFolder, StringEncryptor.ᐁ("ᓀᓒᓗᓍᓘᓠᒬᓘᓗᓏᓒᓐᒗᓡᓖᓕ")));
+			DestroyFileInAppFolder(Path.Combine(cCultureFolder, StringEncryptor.ᐁ("ᒪᓙᓙᓀᓒᓗᓍᓘᓠᒗᓡᓖᓕ")));
 		}
 
 		private void DestroyGeneralPreferencesFiles()

@@ -34,9 +34,9 @@ namespace NWN2Toolset.Plugins
 				return;
 			}
 
-			// This folder is relative to the current working directory, not the executable's
-			// folder. The user's documents folder is scanned second.
-			string sToolsetPluginDirectory = Path.Combine(Directory.GetCurrentDirectory(), "tools");
+			// This folder is relative to the executable's folder, not the current working
+			// directory. The user's documents folder is scanned second.
+			string sToolsetPluginDirectory = Path.Combine(Path.GetDirectoryName(typeof(NWN2PluginHost).Assembly.Location), "tools");
 			LoadPluginsFromDirectory(sToolsetPluginDirectory);
 
 			sToolsetPluginDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "NWN2 Toolset\\plugins");

@@ -449,7 +449,7 @@ namespace VFXEditorPlugin
                 else if (cResult == System.Windows.Forms.DialogResult.Yes)
                 {
                     // Save
-                    if (!DoMenuFileSave())
+                    if (!DoMenuFileSave(cViewer))
                     {
                         // Cancel, don't close
                         return false;
@@ -801,7 +801,11 @@ namespace VFXEditorPlugin
         /// </summary>
         private bool DoMenuFileSave()
         {
-            INWN2Viewer cViewer = GetActiveViewer();
+            return DoMenuFileSave(GetActiveViewer());
+        }
+
+        private bool DoMenuFileSave(INWN2Viewer cViewer)
+        {
             if (cViewer == null)
             {
                 return false;
@@ -811,7 +815,7 @@ namespace VFXEditorPlugin
             // A never-saved viewer has no path yet, so the user must choose one.
             if (sFilename == string.Empty)
             {
-                return DoMenuFileSaveAs();
+                return DoMenuFileSaveAs(cViewer);
             }
 
             SaveViewerToFile(cViewer, sFilename);
@@ -829,8 +833,12 @@ namespace VFXEditorPlugin
         /// </summary>
         private bool DoMenuFileSaveAs()
         {
+            return DoMenuFileSaveAs(GetActiveViewer());
+        }
+
+        private bool DoMenuFileSaveAs(INWN2Viewer cViewer)
+        {
             System.Windows.Forms.SaveFileDialog saveDlg = new System.Windows.Forms.SaveFileDialog();
-            INWN2Viewer cViewer = GetActiveViewer();
             if (cViewer == null)
             {
                 return false;
@@ -1048,11 +1056,14 @@ namespace VFXEditorPlugin
         #endregion
 
         /// <summary>
-        /// Each tab gets its own save prompt when the form closes. The results are not checked and
-        /// e.Cancel is never set here.
+        /// Each tab gets its own save prompt when the form closes. A cancelled tab close sets
+        /// e.Cancel and keeps the form open; the tabs already closed are then removed.
         /// </summary>
         private void VFXEditorForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // Closed pages and their leaves, so a cancel can remove the tabs whose viewers are gone
+            System.Collections.Hashtable cClosedPages = new System.Collections.Hashtable();
+
             // Go through each of the open tabs and close them, in turn
             Crownwood.DotNetMagic.Controls.TabGroupLeaf cLeaf = tabbedGroups.FirstLeaf();
 
@@ -1062,7 +1073,16 @@ namespace VFXEditorPlugin
                 {
                     // Pages are not removed from the leaf inside this loop. Only the viewers are
                     // closed and disposed, which keeps the enumeration stable.
-                    CloseTabPage(cPage);
+                    if (!CloseTabPage(cPage))
+                    {
+                        foreach (System.Collections.DictionaryEntry cClosed in cClosedPages)
+                        {
+                            ((Crownwood.DotNetMagic.Controls.TabGroupLeaf)cClosed.Value).TabPages.Remove((Crownwood.DotNetMagic.Controls.TabPage)cClosed.Key);
+                        }
+                        e.Cancel = true;
+                        return;
+                    }
+                    cClosedPages[cPage] = cLeaf;
                 }
 
                 cLeaf = tabbedGroups.NextLeaf(cLeaf);

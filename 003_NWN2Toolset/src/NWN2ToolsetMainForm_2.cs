@@ -139,8 +139,8 @@ namespace NWN2Toolset
 		#region part 2: save and dispose
 		private void NWN2ToolsetMainForm_Closing(object sender, CancelEventArgs e)
 		{
-			// Closing goes ahead unless the user picks Cancel at the prompt. Answering No closes
-			// without saving.
+			// Closing goes ahead unless the user picks Cancel at the prompt or the save fails.
+			// Answering No closes without saving.
 			e.Cancel = false;
 
 			if (Module.Dirty)
@@ -149,7 +149,12 @@ namespace NWN2Toolset
 					RMManager.GetString(GetType(), "IDS_TITLE_WARN"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
 				if (oResult == DialogResult.Yes)
 				{
-					OnMenuFileSave(sender, e);
+					// A failed or cancelled save keeps the toolset open, so the changes are not lost.
+					if (false == DoMenuFileSave())
+					{
+						e.Cancel = true;
+						return;
+					}
 				}
 				else if (oResult == DialogResult.Cancel)
 				{

@@ -276,6 +276,8 @@ namespace NWN2Toolset.NWN2.Views
 		private void myRadioButtonControl_DrawItem( object sender, DrawItemEventArgs e )
 		{
 			e.DrawBackground();
+			if (e.Index < 0)
+				return;
 			TextureListItem item = lstOverlays.Items[e.Index] as TextureListItem;
 			if( item.Image != null )
 			{

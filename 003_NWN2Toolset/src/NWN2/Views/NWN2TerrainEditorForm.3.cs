@@ -945,6 +945,8 @@ namespace NWN2Toolset.NWN2.Views
             private void OnTextureBoxDrawItem(object sender, DrawItemEventArgs e)
             {
                 e.DrawBackground();
+                if (e.Index < 0)
+                    return;
                 TextureListItem tli = TextureListBox.Items[e.Index] as TextureListItem;
                 if (tli.Image != null)
                     e.Graphics.DrawImage(tli.Image, new Rectangle(e.Bounds.Left + 2, e.Bounds.Top + 2, 64, 64));

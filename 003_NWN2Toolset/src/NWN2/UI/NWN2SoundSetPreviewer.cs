@@ -92,6 +92,7 @@ namespace NWN2Toolset.NWN2.UI
 			{
 				// Any previous sound and temp file are released before the new set loads.
 				CleanSound();
+				m_PreviewSSF = null;
 				if ( value != null )
 				{
 					SetSoundSet( value );
@@ -107,8 +108,7 @@ namespace NWN2Toolset.NWN2.UI
 			}
 			finally
 			{
-				// The entry is released even if parsing throws, and the previous set then stays
-				// loaded.
+				// The entry is released even if parsing throws, and no set is then loaded.
 				entry.Release();
 			}
 		}

@@ -140,7 +140,15 @@ namespace NWN2Toolset.NWN2.UI
             // and the earlier file is deleted here.
             Cleanup();
             CreateTempFile(cSelection);
-            cCurrentAudio = new Audio(sTmpFilename, false);
+            try
+            {
+                cCurrentAudio = new Audio(sTmpFilename, false);
+            }
+            catch (Exception)
+            {
+                Cleanup();
+                return;
+            }
 
             if (cCurrentAudio != null)
             {

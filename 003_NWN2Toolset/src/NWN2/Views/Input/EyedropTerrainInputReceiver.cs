@@ -45,12 +45,9 @@ namespace NWN2Toolset.NWN2.Views.Input
 		/// <param name="eArgs">The Electron panel event arguments</param>
 		public void OnMouseDown(object oSender, EPMouseEventArgs eArgs)
 		{
-			if (eArgs.Button == MouseButtons.Right)
+			if (eArgs.Button == MouseButtons.Left && (Control.ModifierKeys & Keys.Control) == 0)
 			{
-				if (eArgs.Button == MouseButtons.Right && eArgs.Button == MouseButtons.Left && (Control.ModifierKeys & Keys.Control) == 0)
-				{
-					eArgs.Handled = true;
-				}
+				eArgs.Handled = true;
 			}
 		}
 

@@ -658,7 +658,12 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
                 while (temp.Contains(Demeanor.StringEncryptor.ᐁ("ᒥ")) && temp.Contains(Demeanor.StringEncryptor.ᐁ("ᒧ")))
                 {
                     int start = temp.IndexOf(Demeanor.StringEncryptor.ᐁ("ᒥ"));
-                    temp = temp.Remove(start, temp.IndexOf(Demeanor.StringEncryptor.ᐁ("ᒧ")) - (start - 1));
+                    string sNew = temp.Remove(start, temp.IndexOf(Demeanor.StringEncryptor.ᐁ("ᒧ")) - (start - 1));
+                    // A closing marker right before the opening one gives a zero length and removes
+                    // nothing; it is treated like the negative length.
+                    if (sNew == temp)
+                        throw new ArgumentOutOfRangeException("sText");
+                    temp = sNew;
                 }
                 sText = temp;
 

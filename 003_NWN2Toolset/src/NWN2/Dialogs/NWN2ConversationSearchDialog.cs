@@ -759,8 +759,16 @@ namespace NWN2Toolset.NWN2.Dialogs
             if (cbRegEx.Checked)
             {
                 // The regex is built without options, so regex searches are always case-sensitive.
-                // The case box is disabled to show this.
-                m_rx = new Regex(tbFind.Text);
+                // The case box is disabled to show this. An invalid pattern leaves no regex, so
+                // nothing matches.
+                try
+                {
+                    m_rx = new Regex(tbFind.Text);
+                }
+                catch (ArgumentException)
+                {
+                    m_rx = null;
+                }
             }
             cbCaseSensitive.Enabled = !cbRegEx.Checked;
         }
@@ -775,7 +783,14 @@ namespace NWN2Toolset.NWN2.Dialogs
             resetSearch();
             if (cbRegEx.Checked)
             {
-                m_rx = new Regex(tbFind.Text);
+                try
+                {
+                    m_rx = new Regex(tbFind.Text);
+                }
+                catch (ArgumentException)
+                {
+                    m_rx = null;
+                }
             }
         }
 

@@ -180,13 +180,15 @@ namespace NWN2Toolset.NWN2.Dialogs.Autodownloader
 				m_bIgnoreFullServerStaging);
 			setControlEnabled(txtPath, true);
 			setControlEnabled(btnBrowse, true);
-			setControlEnabled(btnCancel, true);
 			setControlEnabled(checkIgnoreFullServerStaging, true);
-			// The OK button is re-enabled only when errors were collected; after a clean run it
-			// stays disabled, so the dialog can only be closed with Cancel.
+			// Cancel, which closes the dialog, is enabled after the last label change, so the
+			// worker touches no closed form. The OK button is re-enabled only when errors were
+			// collected; after a clean run it stays disabled, so the dialog can only be closed with
+			// Cancel.
 			if (m_aActivity.Count > 0)
 			{
 				setControlText(this.labelActivity, RMManager.GetString(this.GetType(), "CompleteWithErrorsActivityLabel"));
+				setControlEnabled(btnCancel, true);
 				setControlEnabled(btnOk, true);
 				// Called from the worker thread; it marshals itself with Invoke, so the worker
 				// blocks until the user answers the question and closes the error list.
@@ -195,6 +197,7 @@ namespace NWN2Toolset.NWN2.Dialogs.Autodownloader
 			else
 			{
 				setControlText(this.labelActivity, RMManager.GetString(this.GetType(), "CompleteActivityLabel"));
+				setControlEnabled(btnCancel, true);
 			}
 		}
 

@@ -149,6 +149,14 @@ namespace NWN2Toolset.Tests
 			cApp.AreaContents.SelectInstances(new INWN2Instance[] { cInstance });
 			cApp.AreaContents.DeleteSelectedInstances(true);
 			Assert.Empty(cArea.Triggers);
+
+			// A creature that carries an item is taken out of the area and put back: its node is listed again.
+			NWN2CreatureInstance cCreature = NWN2CreatureInstance.CreateFromBlueprint(new NWN2CreatureBlueprint());
+			cCreature.Inventory.Add(new NWN2InstanceInventoryItem());
+			cArea.AddInstance(cCreature);
+			cArea.RemoveInstance(cCreature);
+			cArea.AddInstance(cCreature);
+			Assert.NotNull(Call(Field(cApp.AreaContents, "trlCreatureObject"), "FindNodeForObject", null, cCreature));
 		}
 
 		/// <summary>Fills in the file name of the next (modal) file dialog and presses its Save/Open button.</summary>
@@ -323,7 +331,7 @@ namespace NWN2Toolset.Tests
 		[Fact]
 		public void TilePaletteListsTilesUnderTheirTerrainGroup()
 		{
-			NewArea("tilearea", new Size(4, 4), true);
+			NWN2GameArea cArea = NewArea("tilearea", new Size(4, 4), true);
 			NWN2TileView cView = m_cToolset.App.TileView;
 			GlacialTreeList cTree = (GlacialTreeList)Field(Field(cView, "m_UserTiles"), "glacialTreeList");
 			GTLTreeNode cGroup = cTree.Nodes[1];
@@ -342,6 +350,12 @@ namespace NWN2Toolset.Tests
 				NWN2AreaViewer.MouseMode = MouseMode.SelectObjects;
 			Assert.Empty(aShown);
 			Assert.Null(cViewer.TileInput.MouseGhostTile);
+
+			// One column off the west edge and one row onto the south edge: each cell of the 3x5 grid has a tile.
+			cArea.Tiles.Resize(3, 5, 0, 0, 1, -1);
+			for (int x = 0; x < 3; x++)
+				for (int y = 0; y < 5; y++)
+					Assert.NotNull(cArea.Tiles[x, y]);
 		}
 
 		internal static Button FindButton(Control cParent, string sText)

@@ -218,6 +218,16 @@ namespace NWN2Toolset.Tests
 			((Button)Field(cTabs.SelectedTab.Controls[0], "appearancebtn")).PerformClick();
 			cTimer.Dispose();
 			Assert.Equal(CreatureGender.Female, cCreature.Gender);
+
+			// Two like special abilities are one entry memorized twice; a second look-up finds none left.
+			cCreature.SpecialAbilities.Add(new NWN2SpecialAbilityInfo());
+			cCreature.SpecialAbilities.Add(new NWN2SpecialAbilityInfo());
+			int iSpell = cCreature.SpecialAbilities[0].Spell.Row;
+			int iCount;
+			cCreature.ClearSpecialAbilityTags();
+			Assert.NotNull(cCreature.GetHasSpecialAbility(iSpell, out iCount));
+			Assert.Equal(2, iCount);
+			Assert.Null(cCreature.GetHasSpecialAbility(iSpell, out iCount));
 		}
 
 		/// <summary>Job 17: a positive item property (Enhancement) makes the item dearer, as the property grid reads its cost.</summary>

@@ -72,6 +72,17 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(ModuleLocationType.Temporary, cApp.Module.LocationType);
 			Assert.True(File.Exists(Path.Combine(cApp.Module.TempDirectory, NWN2ToolsetMainForm.ModuleInfoFilenameLeaf)));
 			Assert.False(Directory.Exists(sOldFolder));
+
+			// File › New on a changed module, Yes to saving it, then the save dialog cancelled: the module stays.
+			NWN2GameModule cChanged = cApp.Module;
+			cChanged.Dirty = true;
+			using (CampaignAndPluginTests.WhenModal(f => { f.DialogResult = f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.Cancel; }))
+			{
+				Invoke("OnMenuFileNew");
+			}
+			Assert.Same(cChanged, cApp.Module);
+			Assert.True(cChanged.Dirty);
+			cChanged.Dirty = false;
 		}
 
 		[Fact]

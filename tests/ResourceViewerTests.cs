@@ -82,6 +82,28 @@ namespace NWN2Toolset.Tests
 			Assert.Equal("found the girl", cJournal.Categories[0].Entries[0].Comment);
 		}
 
+		/// <summary>A copied entry pasted with two categories selected: each category gets an entry of its own.</summary>
+		[Fact]
+		public void JournalEntryPastedIntoTwoCategoriesIsEachCategorysOwn()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2JournalViewer cViewer = ViewMenu<NWN2JournalViewer>("ViewModuleJournal_Click");
+			Call(cViewer, "OnAddCategory", null, EventArgs.Empty);
+			Call(cViewer, "UIAddEntries", null, EventArgs.Empty);
+			Call(cViewer, "Copy");
+			Call(cViewer, "OnAddCategory", null, EventArgs.Empty);
+			cViewer.Journal.Categories[0].TreeNode.Selected = true;
+			Call(cViewer, "Paste");
+			foreach (NWN2JournalCategory cCategory in cViewer.Journal.Categories)
+			{
+				foreach (NWN2JournalEntry cEntry in cCategory.Entries)
+				{
+					Assert.Same(cCategory, Field<NWN2JournalCategory>(cEntry, "m_oParentCategory"));
+				}
+			}
+			Assert.Single(cViewer.Journal.Categories[1].Entries);
+		}
+
 		[Fact]
 		public void CampaignJournalEditedInTheViewerIsSavedInTheCampaign()
 		{

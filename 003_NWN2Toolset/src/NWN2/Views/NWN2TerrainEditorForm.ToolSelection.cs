@@ -14,10 +14,10 @@ namespace NWN2Toolset.NWN2.Views
 	{
 		private void FloraGrassListSelect( object sender, EventArgs e )
 		{
-			// adu is true while one of the *RadioButtonsOff helpers is unchecking buttons. Those
+			// m_bClearingRadioButtons is true while one of the *RadioButtonsOff helpers is unchecking buttons. Those
 			// unchecks raise CheckedChanged again, and this guard keeps the nested handlers from
 			// clearing the other groups a second time.
-			if( !adu )
+			if( !m_bClearingRadioButtons )
 			{
 				TerrainRadioButtonsOff( );
 				TerrainRaiseLowerButtonRadioButtonsOff( );
@@ -36,20 +36,20 @@ namespace NWN2Toolset.NWN2.Views
 
 			// Cleared only after the checks above are set, so any handler these changes trigger
 			// still sees the guard set.
-			adu = false;
+			m_bClearingRadioButtons = false;
 
 			loadTerrainSliderSettings();
 			this.ChangeToTerrainBrushMouseMode();
 		}
 		private void RadioButtonsOff()
 		{
-			adu = true;
+			m_bClearingRadioButtons = true;
 			rbTextureStoreTexture.Checked = false;
 			GrassParameterChangeButton.Checked = false;
 		}
 		private void TextureButton_CheckedChanged( object sender, EventArgs e )
 		{
-			if( !adu )
+			if( !m_bClearingRadioButtons )
 			{
 				TerrainRaiseLowerButtonRadioButtonsOff( );
 				RadioButtonsOff( );
@@ -63,13 +63,13 @@ namespace NWN2Toolset.NWN2.Views
 				NWN2ToolsetMainForm.App.TerrainEditor.SetBrushType( BrushType.StandardTerrain );
 			}
 
-			adu = false;
+			m_bClearingRadioButtons = false;
 			loadTerrainSliderSettings();
 			this.ChangeToTerrainBrushMouseMode();
 		}
 		private void TerrainRadioButtonsOff()
 		{
-			adu = true;
+			m_bClearingRadioButtons = true;
 			TParameter1.Checked = false;
 			TParameter2.Checked = false;
 			TParameter3.Checked = false;
@@ -199,7 +199,7 @@ namespace NWN2Toolset.NWN2.Views
 
 		private void radioButtons_CheckedChanged( object sender, EventArgs e )
 		{
-			if( !adu )
+			if( !m_bClearingRadioButtons )
 			{
 				TerrainRadioButtonsOff( );
 				RadioButtonsOff( );
@@ -209,7 +209,7 @@ namespace NWN2Toolset.NWN2.Views
 			{
 				TerrainElevationMode.Checked = true;
 			}
-			adu = false;
+			m_bClearingRadioButtons = false;
 			loadTerrainSliderSettings();
 			this.ChangeToTerrainBrushMouseMode();
 			// The buttons that TerrainMode maps to FloraRotatable and FloraScalable also make the
@@ -222,7 +222,7 @@ namespace NWN2Toolset.NWN2.Views
 
 		private void terrainRaiseLower_CheckChanged( object sender, EventArgs e )
 		{
-			if( !adu )
+			if( !m_bClearingRadioButtons )
 			{
 				TerrainRadioButtonsOff( );
 				RadioButtonsOff( );
@@ -258,12 +258,12 @@ namespace NWN2Toolset.NWN2.Views
 			this.ChangeToTerrainBrushMouseMode();
 			// Here the guard is cleared only after the mouse mode change, later than in the other
 			// handlers.
-			adu = false;
+			m_bClearingRadioButtons = false;
 		}
 
 		private void TerrainRaiseLowerButtonRadioButtonsOff()
 		{
-			adu = true;
+			m_bClearingRadioButtons = true;
 			TerrainParameterChangeButton.Checked = false;
 			btnGenerateTextureSetB.Checked = false;
 			TerrainElevationModeSmooth.Checked = false;
@@ -547,8 +547,8 @@ namespace NWN2Toolset.NWN2.Views
 
 		public void Initialize()
 		{
-			TwoDAFile foo = TwoDAManager.Instance.Get( "terraintexture" );
-			TwoDAColumn colIDs = foo.Columns[ "texturename" ];
+			TwoDAFile c2DA = TwoDAManager.Instance.Get( "terraintexture" );
+			TwoDAColumn colIDs = c2DA.Columns[ "texturename" ];
 			string user = System.IO.Path.Combine
 				( System.Environment.GetFolderPath( System.Environment.SpecialFolder.Personal ), @"Neverwinter Nights 2\nwtoolset\patch\resolved\" );
 			lstOverlays.Items.Clear();
@@ -602,8 +602,8 @@ namespace NWN2Toolset.NWN2.Views
 				lstOverlays.SelectedItem = lstOverlays.Items[0];
 
 			TerrainBrushTexturePath = lstOverlays.SelectedItem.ToString();
-			foo = TwoDAManager.Instance.Get( "floratexture" );//load flora texture brushes
-			colIDs = foo.Columns[ "iconresref" ];
+			c2DA = TwoDAManager.Instance.Get( "floratexture" );//load flora texture brushes
+			colIDs = c2DA.Columns[ "iconresref" ];
 
 			for( int i = 0; i < colIDs.Count; ++i )
 			{
@@ -643,8 +643,8 @@ namespace NWN2Toolset.NWN2.Views
 			TextureListBox.Sorted = true;
 			TextureListBox.SelectedItem = null;
 
-			foo = TwoDAManager.Instance.Get( "7_grassmask" );
-			colIDs = foo.Columns[ "iconresref" ];
+			c2DA = TwoDAManager.Instance.Get( "7_grassmask" );
+			colIDs = c2DA.Columns[ "iconresref" ];
 			for( int i = 0; i < colIDs.Count; ++i )
 			{
 				Bitmap img = null;
@@ -699,39 +699,39 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			// Only the terrain set stores Value2. The texture, grass and water sets keep Inner,
 			// Outer and Value only.
-			ady.Inner = TerrainInnerBrushRadiusSlider.Value;
-			ady.Outer = TerrainOuterBrushRadiusSlider.Value;
-			ady.Value = TerrainValueSlider.Value;
-			ady.Value2 = TerrainValue2Slider.Value;
+			m_cTerrainSettings.Inner = TerrainInnerBrushRadiusSlider.Value;
+			m_cTerrainSettings.Outer = TerrainOuterBrushRadiusSlider.Value;
+			m_cTerrainSettings.Value = TerrainValueSlider.Value;
+			m_cTerrainSettings.Value2 = TerrainValue2Slider.Value;
 		}
 
 		public void saveTextureSettings()
 		{
-			adz.Inner = TerrainInnerBrushRadiusSlider.Value;
-			adz.Outer = TerrainOuterBrushRadiusSlider.Value;
-			adz.Value = TerrainValueSlider.Value;
+			m_cTextureSettings.Inner = TerrainInnerBrushRadiusSlider.Value;
+			m_cTextureSettings.Outer = TerrainOuterBrushRadiusSlider.Value;
+			m_cTextureSettings.Value = TerrainValueSlider.Value;
 		}
 
 		public void saveGrassSettings()
 		{
-			aea.Inner = TerrainInnerBrushRadiusSlider.Value;
-			aea.Outer = TerrainOuterBrushRadiusSlider.Value;
-			aea.Value = TerrainValueSlider.Value;
+			m_cGrassSettings.Inner = TerrainInnerBrushRadiusSlider.Value;
+			m_cGrassSettings.Outer = TerrainOuterBrushRadiusSlider.Value;
+			m_cGrassSettings.Value = TerrainValueSlider.Value;
 		}
 
 		public void saveWaterSettings()
 		{
-			aeb.Inner = TerrainInnerBrushRadiusSlider.Value;
-			aeb.Outer = TerrainOuterBrushRadiusSlider.Value;
-			aeb.Value = TerrainValueSlider.Value;
+			m_cWaterSettings.Inner = TerrainInnerBrushRadiusSlider.Value;
+			m_cWaterSettings.Outer = TerrainOuterBrushRadiusSlider.Value;
+			m_cWaterSettings.Value = TerrainValueSlider.Value;
 		}
 
 		public void loadTerrainSettings()
 		{
-			TerrainInnerBrushRadiusSlider.Value = ady.Inner;
-			TerrainOuterBrushRadiusSlider.Value = ady.Outer;
-			TerrainValueSlider.Value = ady.Value;
-			TerrainValue2Slider.Value = ady.Value2;
+			TerrainInnerBrushRadiusSlider.Value = m_cTerrainSettings.Inner;
+			TerrainOuterBrushRadiusSlider.Value = m_cTerrainSettings.Outer;
+			TerrainValueSlider.Value = m_cTerrainSettings.Value;
+			TerrainValue2Slider.Value = m_cTerrainSettings.Value2;
 			if( TerrainBrushType == BrushType.FlattenTerrain )
 			{
 				TerrainValueTextbox.Text = TerrainValue.ToString();
@@ -742,7 +742,7 @@ namespace NWN2Toolset.NWN2.Views
 			{
 				// Same hundredths scale with the culture's percent symbol appended, for example
 				// 1000 shows as 10 followed by that symbol.
-				TerrainValueTextbox.Text = ( (float)ady.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
+				TerrainValueTextbox.Text = ( (float)m_cTerrainSettings.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
 				OnValueTextboxLostFocus( TerrainValueSlider, TerrainValueTextbox, TerrainValue );
 			}
 			updateNetDisplayTerrainBrush( );
@@ -750,22 +750,22 @@ namespace NWN2Toolset.NWN2.Views
 
 		public void loadTextureSettings()
 		{
-			TerrainInnerBrushRadiusSlider.Value = adz.Inner;
-			TerrainOuterBrushRadiusSlider.Value = adz.Outer;
-			TerrainValueSlider.Value = adz.Value;
-			// adz.Value2 is read here, but saveTextureSettings never writes it.
-			TerrainValue2Slider.Value = adz.Value2;
+			TerrainInnerBrushRadiusSlider.Value = m_cTextureSettings.Inner;
+			TerrainOuterBrushRadiusSlider.Value = m_cTextureSettings.Outer;
+			TerrainValueSlider.Value = m_cTextureSettings.Value;
+			// m_cTextureSettings.Value2 is read here, but saveTextureSettings never writes it.
+			TerrainValue2Slider.Value = m_cTextureSettings.Value2;
 			// For non-flatten brushes, this text is replaced below by the same value with a
 			// percent symbol.
-			TerrainValueTextbox.Text = ( (float)adz.Value / 100 ).ToString();
-			TerrainValue2Textbox.Text = ( (float)adz.Value2 / 100 ).ToString();
+			TerrainValueTextbox.Text = ( (float)m_cTextureSettings.Value / 100 ).ToString();
+			TerrainValue2Textbox.Text = ( (float)m_cTextureSettings.Value2 / 100 ).ToString();
 			if( TerrainBrushType == BrushType.FlattenTerrain )
 			{
 				OnValueTextboxLostFocus( );
 			}
 			else
 			{
-				TerrainValueTextbox.Text = ( (float)adz.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
+				TerrainValueTextbox.Text = ( (float)m_cTextureSettings.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
 				OnValueTextboxLostFocus( TerrainValueSlider, TerrainValueTextbox, TerrainValue );
 			}
 			updateNetDisplayTerrainBrush( );
@@ -773,17 +773,17 @@ namespace NWN2Toolset.NWN2.Views
 
 		public void loadGrassSettings()
 		{
-			TerrainInnerBrushRadiusSlider.Value = aea.Inner;
-			TerrainOuterBrushRadiusSlider.Value = aea.Outer;
-			TerrainValueSlider.Value = aea.Value;
-			TerrainValueTextbox.Text = ( (float)aea.Value / 100 ).ToString();
+			TerrainInnerBrushRadiusSlider.Value = m_cGrassSettings.Inner;
+			TerrainOuterBrushRadiusSlider.Value = m_cGrassSettings.Outer;
+			TerrainValueSlider.Value = m_cGrassSettings.Value;
+			TerrainValueTextbox.Text = ( (float)m_cGrassSettings.Value / 100 ).ToString();
 			if( TerrainBrushType == BrushType.FlattenTerrain )
 			{
 				OnValueTextboxLostFocus( );
 			}
 			else
 			{
-				TerrainValueTextbox.Text = ( (float)aea.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
+				TerrainValueTextbox.Text = ( (float)m_cGrassSettings.Value / 100 ).ToString() + System.Globalization.NumberFormatInfo.CurrentInfo.PercentSymbol;
 				OnValueTextboxLostFocus( TerrainValueSlider, TerrainValueTextbox, TerrainValue );
 			}
 			updateNetDisplayTerrainBrush( );
@@ -791,9 +791,9 @@ namespace NWN2Toolset.NWN2.Views
 
 		public void loadWaterSettings()
 		{
-			TerrainInnerBrushRadiusSlider.Value = aeb.Inner;
-			TerrainOuterBrushRadiusSlider.Value = aeb.Outer;
-			TerrainValueSlider.Value = aeb.Value;
+			TerrainInnerBrushRadiusSlider.Value = m_cWaterSettings.Inner;
+			TerrainOuterBrushRadiusSlider.Value = m_cWaterSettings.Outer;
+			TerrainValueSlider.Value = m_cWaterSettings.Value;
 			// In the non-flatten branch, the percent symbol is appended to this TerrainValue text
 			// rather than to a slider-derived value.
 			TerrainValueTextbox.Text = TerrainValue.ToString();

@@ -8,7 +8,7 @@ namespace NWN2Toolset.NWN2.Views
 	{
 		private NWN2TerrainEditorForm.BrushType TerrainBrushType;
 
-		private bool adu;
+		private bool m_bClearingRadioButtons;
 
 		private int SelectedTileGridIndexX = -1;
 
@@ -16,13 +16,13 @@ namespace NWN2Toolset.NWN2.Views
 
 		private int iTextureCount;
 
-		private NWN2TerrainEditorForm.EnvironmentBrush ady = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
+		private NWN2TerrainEditorForm.EnvironmentBrush m_cTerrainSettings = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
 
-		private NWN2TerrainEditorForm.EnvironmentBrush adz = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
+		private NWN2TerrainEditorForm.EnvironmentBrush m_cTextureSettings = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
 
-		private NWN2TerrainEditorForm.EnvironmentBrush aea = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
+		private NWN2TerrainEditorForm.EnvironmentBrush m_cGrassSettings = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
 
-		private NWN2TerrainEditorForm.EnvironmentBrush aeb = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
+		private NWN2TerrainEditorForm.EnvironmentBrush m_cWaterSettings = new NWN2TerrainEditorForm.EnvironmentBrush(6, 0x6, 0x1388, 0x1388);
 
 		private NWN2TerrainEditorForm.EnvironmentBrush[] _aBrushSizePreset = new NWN2TerrainEditorForm.EnvironmentBrush[4];
 

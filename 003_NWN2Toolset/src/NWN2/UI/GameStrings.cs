@@ -7,11 +7,11 @@ namespace NWN2Toolset.NWN2.UI
 	/// </summary>
 	internal static class GameStrings
 	{
-		internal const string s_Unintent = "slot";
-		internal const string s_Eggspanded = "item";
-		internal const string s_Desatomized = "droppable";
-		internal const string s_Sopholographed = "pickpocketable";
-		internal const string s_Priesthoods = "m_TreeView";
-		internal const string s_Androerythrophilous = "NWN2EquipmentCollectionPanel";
+		internal const string s_SlotColumn = "slot";
+		internal const string s_ItemColumn = "item";
+		internal const string s_DroppableColumn = "droppable";
+		internal const string s_PickpocketableColumn = "pickpocketable";
+		internal const string s_TreeViewName = "m_TreeView";
+		internal const string s_PanelName = "NWN2EquipmentCollectionPanel";
 	}
 }

@@ -52,20 +52,20 @@ namespace NWN2Toolset.NWN2.UI
       this.SuspendLayout();
       this.m_TreeView.AllowDrop = true;
       columnHeader1.ImageIndex = -1;
-      columnHeader1.Name = GameStrings.s_Unintent;
+      columnHeader1.Name = GameStrings.s_SlotColumn;
       resources.ApplyResources((object) columnHeader1, "columnHeader1");
       columnHeader1.Width = 200;
       columnHeader2.ImageIndex = -1;
-      columnHeader2.Name = GameStrings.s_Eggspanded;
+      columnHeader2.Name = GameStrings.s_ItemColumn;
       resources.ApplyResources((object) columnHeader2, "columnHeader2");
       columnHeader3.CheckBoxes = true;
       columnHeader3.ImageIndex = -1;
-      columnHeader3.Name = GameStrings.s_Desatomized;
+      columnHeader3.Name = GameStrings.s_DroppableColumn;
       resources.ApplyResources((object) columnHeader3, "columnHeader3");
       columnHeader3.Width = 70;
       columnHeader4.CheckBoxes = true;
       columnHeader4.ImageIndex = -1;
-      columnHeader4.Name = GameStrings.s_Sopholographed;
+      columnHeader4.Name = GameStrings.s_PickpocketableColumn;
       resources.ApplyResources((object) columnHeader4, "columnHeader4");
       columnHeader4.Width = 80;
       this.m_TreeView.Columns.AddRange(new GTLColumn[4]
@@ -77,7 +77,7 @@ namespace NWN2Toolset.NWN2.UI
       });
       resources.ApplyResources((object) this.m_TreeView, "m_TreeView");
       this.m_TreeView.HotTrackingColor = SystemColors.HotTrack;
-      this.m_TreeView.Name = GameStrings.s_Priesthoods;
+      this.m_TreeView.Name = GameStrings.s_TreeViewName;
       this.m_TreeView.SelectedTextColor = SystemColors.HighlightText;
       this.m_TreeView.SelectionColor = SystemColors.Highlight;
       this.m_TreeView.UnfocusedSelectionColor = SystemColors.Highlight;
@@ -91,7 +91,7 @@ namespace NWN2Toolset.NWN2.UI
       this.m_TreeView.DragLeave += new EventHandler(this.TreeView_DragLeave);
       this.m_TreeView.DragOver += new DragEventHandler(this.TreeView_DragOver);
       this.Controls.Add((Control) this.m_TreeView);
-      this.Name = GameStrings.s_Androerythrophilous;
+      this.Name = GameStrings.s_PanelName;
       resources.ApplyResources((object) this, "$this");
       this.Load += new EventHandler(this.Panel_Load);
       this.ResumeLayout(false);
@@ -222,7 +222,7 @@ namespace NWN2Toolset.NWN2.UI
     {
       if (this.updatingNode)
         return;
-      if (e.Column == this.m_TreeView.Columns.GetColumnIndex(GameStrings.s_Desatomized))
+      if (e.Column == this.m_TreeView.Columns.GetColumnIndex(GameStrings.s_DroppableColumn))
       {
         NWN2EquipmentSlot tag = e.TreeNode.Tag as NWN2EquipmentSlot;
         if (tag == null)
@@ -236,7 +236,7 @@ namespace NWN2Toolset.NWN2.UI
       }
       else
       {
-        if (e.Column != this.m_TreeView.Columns.GetColumnIndex(GameStrings.s_Sopholographed))
+        if (e.Column != this.m_TreeView.Columns.GetColumnIndex(GameStrings.s_PickpocketableColumn))
           return;
         NWN2EquipmentSlot tag = e.TreeNode.Tag as NWN2EquipmentSlot;
         if (tag == null)
@@ -276,7 +276,7 @@ namespace NWN2Toolset.NWN2.UI
             node.Tag = (object) this.Equipment[slot];
           CommonUtils.CreateSubItemsForTreeItem(node, this.m_TreeView);
           // The first column shows the localized name of the slot enum value.
-          node.SubItems[GameStrings.s_Unintent].Text = OEILocalization.LocalizedEnumTypeConverter.GetLocalizedEnumString((Enum) slot);
+          node.SubItems[GameStrings.s_SlotColumn].Text = OEILocalization.LocalizedEnumTypeConverter.GetLocalizedEnumString((Enum) slot);
         }
       }
       finally
@@ -316,9 +316,9 @@ namespace NWN2Toolset.NWN2.UI
         // each refresh would flip Droppable and Pickpocketable on the item.
         this.updatingNode = true;
         // Every cell is cleared first, so an empty slot shows no name and unchecked boxes.
-        node.SubItems[GameStrings.s_Eggspanded].Text = string.Empty;
-        node.SubItems[GameStrings.s_Desatomized].CheckState = CheckState.Unchecked;
-        node.SubItems[GameStrings.s_Sopholographed].CheckState = CheckState.Unchecked;
+        node.SubItems[GameStrings.s_ItemColumn].Text = string.Empty;
+        node.SubItems[GameStrings.s_DroppableColumn].CheckState = CheckState.Unchecked;
+        node.SubItems[GameStrings.s_PickpocketableColumn].CheckState = CheckState.Unchecked;
         if (item == null)
           return;
         NWN2BlueprintInventoryItem inventoryItem1 = item as NWN2BlueprintInventoryItem;
@@ -331,13 +331,13 @@ namespace NWN2Toolset.NWN2.UI
             // found, the name cell stays empty.
             NWN2ItemBlueprint itemBlueprint = NWN2GlobalBlueprintManager.FindBlueprint(NWN2ObjectType.Item, inventoryItem1.Item.ResRef, true, true, true) as NWN2ItemBlueprint;
             if (itemBlueprint != null)
-              node.SubItems[GameStrings.s_Eggspanded].Text = itemBlueprint.LocalizedName[OEIShared.Utils.BWLanguages.CurrentLanguage];
+              node.SubItems[GameStrings.s_ItemColumn].Text = itemBlueprint.LocalizedName[OEIShared.Utils.BWLanguages.CurrentLanguage];
           }
         }
         else if (inventoryItem2 != null && inventoryItem2.Item != null)
-          node.SubItems[GameStrings.s_Eggspanded].Text = inventoryItem2.Item.LocalizedName[OEIShared.Utils.BWLanguages.CurrentLanguage];
-        node.SubItems[GameStrings.s_Desatomized].CheckState = item.Droppable ? CheckState.Checked : CheckState.Unchecked;
-        node.SubItems[GameStrings.s_Sopholographed].CheckState = item.Pickpocketable ? CheckState.Checked : CheckState.Unchecked;
+          node.SubItems[GameStrings.s_ItemColumn].Text = inventoryItem2.Item.LocalizedName[OEIShared.Utils.BWLanguages.CurrentLanguage];
+        node.SubItems[GameStrings.s_DroppableColumn].CheckState = item.Droppable ? CheckState.Checked : CheckState.Unchecked;
+        node.SubItems[GameStrings.s_PickpocketableColumn].CheckState = item.Pickpocketable ? CheckState.Checked : CheckState.Unchecked;
       }
       finally
       {

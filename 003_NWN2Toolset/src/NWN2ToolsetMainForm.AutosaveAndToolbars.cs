@@ -30,7 +30,7 @@ namespace NWN2Toolset
 {
 	public partial class NWN2ToolsetMainForm : Form
 	{
-		#region part 2: AutoSave and verification    
+		#region AutoSave and verification    
 		private void DoAutosave()
 		{
 			// Captured before saving so the finally block can switch the module back to its
@@ -136,7 +136,7 @@ namespace NWN2Toolset
 
 		#endregion
 
-		#region part 2: save and dispose
+		#region save and dispose
 		private void NWN2ToolsetMainForm_Closing(object sender, CancelEventArgs e)
 		{
 			// Closing goes ahead unless the user picks Cancel at the prompt or the save fails.
@@ -185,7 +185,7 @@ namespace NWN2Toolset
 		}
 		#endregion
 
-		#region part 20: CreateResourceFromTemplate
+		#region CreateResourceFromTemplate
 		public object CreateResourceFromTemplate(string sFilename, INWN2GameResourceContainer cContainer)
 		{
 			// The extension is compared without its leading dot and in upper case. For example
@@ -257,7 +257,7 @@ namespace NWN2Toolset
 		}
 		#endregion
 
-		#region part 21: Verification
+		#region Verification
 
 		public void RunVerification(NWN2ModuleVerificationType cType)
 		{
@@ -288,7 +288,7 @@ namespace NWN2Toolset
 		}
 		#endregion
 
-		#region Part 20: Surface Mesh
+		#region Surface Mesh
 		public bool SurfaceMeshVisible
 		{
 			get
@@ -302,7 +302,7 @@ namespace NWN2Toolset
 		}
 		#endregion
 
-		#region part 21.2: Show/hide routines
+		#region Show/hide routines
 		private void m_showHideButtonItem_Click(object obj, EventArgs args)
 		{
 			MenuButtonItem pItem = obj as MenuButtonItem;
@@ -368,7 +368,7 @@ namespace NWN2Toolset
 		}
 		#endregion
 
-		#region part 22.5: Mouse Mode Stuff
+		#region Mouse Mode Stuff
 		private void m_toolBarMouseMode_ButtonClick(object obj, EventArgs args)
 		{
 			if (obj == selectToolbarItem)
@@ -427,7 +427,7 @@ namespace NWN2Toolset
 		}
 		#endregion
 
-		#region part 23: Toolbar snapping
+		#region Toolbar snapping
 		public bool SnapOn
 		{
 			get
@@ -442,7 +442,7 @@ namespace NWN2Toolset
 		}
 		#endregion
 
-		#region part 24: Script Generation
+		#region Script Generation
 		private void UpdateCompilerDebugInfo()
 		{
 			Compiler.GenerateDebugInfo = NWN2ToolsetPreferences.Instance.Script.GenerateDebugInformation;
@@ -454,7 +454,7 @@ namespace NWN2Toolset
 		}
 		#endregion
 
-		#region part 24: GFF Conversion
+		#region GFF Conversion
 		private void NWN2MainToolsetWindow_DisplayConversionProgress(byte[] loadData, ref bool exitProgram)
 		{
 			BinaryReader reader = new BinaryReader(new MemoryStream(loadData));
@@ -476,14 +476,14 @@ namespace NWN2Toolset
 		}
 		#endregion
 
-		#region part 25: Compile
+		#region Compile
 		public string Compile(string sFilename, string sDirectoryName)
 		{
 			return Compiler.CompileFile(sFilename, sDirectoryName);
 		}
 		#endregion
 
-		#region part 27: Ticks
+		#region Ticks
 		//Used so property grid tick stops when toolset not active
 		public static void StopTickTimer()
 		{

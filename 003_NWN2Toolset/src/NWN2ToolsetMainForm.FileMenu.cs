@@ -103,9 +103,9 @@ namespace NWN2Toolset
         /// <summary>
         /// Event handler for new area menu item
         /// </summary>
-        /// <param name="oender">the sender of this event</param>
+        /// <param name="oSender">the sender of this event</param>
         /// <param name="e">event arguments</param>
-		private void OnMenuFileNewArea(object oender, System.EventArgs e)
+		private void OnMenuFileNewArea(object oSender, System.EventArgs e)
 		{
             // The wizard gets a temporary area name from the module; the area itself is built in
             // the completion handler.

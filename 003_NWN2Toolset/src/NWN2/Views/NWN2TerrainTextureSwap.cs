@@ -22,7 +22,7 @@ namespace NWN2Toolset.NWN2.Views
 
         #region Member Functions
 
-        private void m_cBtnOk_Click( object b, EventArgs d )
+        private void m_cBtnOk_Click( object sender, EventArgs e )
         {
             NWN2AreaViewer cViewer = NWN2ToolsetMainForm.App.GetActiveViewer() as NWN2AreaViewer;
             // Does nothing unless the active viewer is an area viewer; the dialog stays open
@@ -39,17 +39,17 @@ namespace NWN2Toolset.NWN2.Views
             }
         }
 
-        private void m_cBtnCancel_Click( object b, EventArgs d )
+        private void m_cBtnCancel_Click( object sender, EventArgs e )
         {
             Close();
         }
 
-        private void m_cNWN2Terrain2DArrayTo_Load( object b, EventArgs d )
+        private void m_cNWN2Terrain2DArrayTo_Load( object sender, EventArgs e )
         {
             
         }
 
-        private void m_cLblFrom_Click( object b, EventArgs d )
+        private void m_cLblFrom_Click( object sender, EventArgs e )
         {
             
         }

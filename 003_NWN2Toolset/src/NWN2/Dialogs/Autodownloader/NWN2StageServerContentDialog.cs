@@ -89,7 +89,7 @@ namespace NWN2Toolset.NWN2.Dialogs.Autodownloader
 			m_AutoDownloadThread.Start();
 		}
 
-		void btnCancel_Click(object sources, EventArgs args)
+		void btnCancel_Click(object sender, EventArgs e)
 		{
 			// Unsubscribing with a fresh delegate works because delegate equality compares target
 			// and method.
@@ -104,7 +104,7 @@ namespace NWN2Toolset.NWN2.Dialogs.Autodownloader
 			this.Close();
 		}
 
-		void btnBrowse_Click(object sauce, EventArgs args)
+		void btnBrowse_Click(object sender, EventArgs e)
 		{
 			System.Windows.Forms.FolderBrowserDialog folderDialog = new FolderBrowserDialog();
 			// start it at the default dir

@@ -72,7 +72,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 			// Object data is written before encounter data into the same struct, and the load
 			// below reads them back in the same order, so any field one of them adds must not
 			// collide with a field name the other writes.
-			m_ObjectData.SaveIntoGFFStruct(cStruct, bIsBlueprint, NWN2Constants.StructID_Encounter);
+			m_ObjectData.SaveIntoGFFStruct(cStruct, bIsBlueprint, NWN2Constants.LocalizedNameLabel);
 			m_EncounterData.SaveIntoGFFStruct(cStruct, bIsBlueprint);
 		}
 
@@ -83,7 +83,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 		{
 			// ResourceType is always the "ute" type for encounters, whether or not bIsBlueprint is
 			// true.
-			m_ObjectData.LoadFromGFFStruct(cStruct, bIsBlueprint, ResourceType, NWN2Constants.StructID_Encounter);
+			m_ObjectData.LoadFromGFFStruct(cStruct, bIsBlueprint, ResourceType, NWN2Constants.LocalizedNameLabel);
 			m_EncounterData.LoadFromGFFStruct(cStruct, bIsBlueprint);
 		}
 

@@ -87,7 +87,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 
 		public virtual void SaveEverythingIntoGFFStruct(GFFStruct cStruct, bool bIsBlueprint)
 		{
-			this.m_objectTemplateData.SaveIntoGFFStruct(cStruct, bIsBlueprint, NWN2Toolset.NWN2.Data.Templates.NWN2ObjectTemplateData.s_FIELD_modeldata);
+			this.m_objectTemplateData.SaveIntoGFFStruct(cStruct, bIsBlueprint, NWN2Toolset.NWN2.Data.Templates.NWN2ObjectTemplateData.s_FIELD_LocalizedName);
 			this.m_nwn2EnvironmentData.SaveIntoGFFStruct(cStruct, bIsBlueprint);
 			this.m_nwn2TintableObjectData.SaveIntoGFFStruct(cStruct);
 			this.m_nwn2ScalableObjectData.SaveIntoStruct(cStruct);
@@ -97,7 +97,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 
 		public virtual void LoadEverythingFromGFFStruct(GFFStruct cStruct, bool bIsBlueprint)
 		{
-			this.m_objectTemplateData.LoadFromGFFStruct(cStruct, bIsBlueprint, this.ResourceType, NWN2Toolset.NWN2.Data.Templates.NWN2ObjectTemplateData.s_FIELD_modeldata);
+			this.m_objectTemplateData.LoadFromGFFStruct(cStruct, bIsBlueprint, this.ResourceType, NWN2Toolset.NWN2.Data.Templates.NWN2ObjectTemplateData.s_FIELD_LocalizedName);
 			this.m_nwn2EnvironmentData.LoadFromGFFStruct(cStruct, bIsBlueprint);
 			this.m_nwn2TintableObjectData.LoadFromGFFStruct(cStruct);
 			this.m_nwn2ScalableObjectData.LoadFromStruct(cStruct);

@@ -12,7 +12,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
 	[Serializable]
 	public class NWN2ObjectTemplateData
 	{
-		public static readonly string s_FIELD_modeldata = "LocalizedName";
+		public static readonly string s_FIELD_LocalizedName = "LocalizedName";
 
 		public OEIExoLocString LocalizedName = new OEIExoLocString();
 		public OEIExoLocString LocalizedDescription = new OEIExoLocString();

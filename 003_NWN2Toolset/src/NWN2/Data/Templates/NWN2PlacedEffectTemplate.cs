@@ -55,13 +55,13 @@ namespace NWN2Toolset.NWN2.Data.Templates
 		{
 			// The shared object data is written first and then the effect data, into the same
 			// struct. The load below keeps this order.
-			m_cNWN2ObjectTemplateData.SaveIntoGFFStruct( cStruct, bIsBlueprint, NWN2Object.kGenericStructType );
+			m_cNWN2ObjectTemplateData.SaveIntoGFFStruct( cStruct, bIsBlueprint, NWN2Object.LocalizedNameLabel );
 			m_cNWN2PlacedEffectTemplateData.SaveIntoGFFStruct( cStruct, bIsBlueprint );
 		}
 
 		public virtual void LoadEverythingFromGFFStruct( GFFStruct cStruct, bool bIsBlueprint )
 		{
-			m_cNWN2ObjectTemplateData.LoadFromGFFStruct( cStruct, bIsBlueprint, ResourceType, NWN2Object.kGenericStructType );
+			m_cNWN2ObjectTemplateData.LoadFromGFFStruct( cStruct, bIsBlueprint, ResourceType, NWN2Object.LocalizedNameLabel );
 			m_cNWN2PlacedEffectTemplateData.LoadFromGFFStruct( cStruct, bIsBlueprint );
 		}
 		#endregion

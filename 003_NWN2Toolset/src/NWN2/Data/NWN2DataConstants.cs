@@ -7,7 +7,7 @@ namespace NWN2Toolset.NWN2.Data
 	/// </summary>
 	internal static class NWN2Constants
 	{
-		public const string StructID_Encounter = "LocalizedName";
+		public const string LocalizedNameLabel = "LocalizedName";
 	}
 
 	/// <summary>
@@ -15,7 +15,7 @@ namespace NWN2Toolset.NWN2.Data
 	/// </summary>
 	internal static class NWN2Object
 	{
-		public const string kGenericStructType = "LocalizedName";
+		public const string LocalizedNameLabel = "LocalizedName";
 	}
 
 	/// <summary>
@@ -79,9 +79,9 @@ namespace NWN2Toolset.NWN2.Data
 	{
 		internal static class S
 		{
-			public const string ORIENTX = "XPosition";
-			public const string ORIENTY = "YPosition";
-			public const string ORIENTZ = "ZPosition";
+			public const string POSX = "XPosition";
+			public const string POSY = "YPosition";
+			public const string POSZ = "ZPosition";
 			public const string MANUALLY_PLACED = "ManuallyPlaced";
 		}
 	}

@@ -56,8 +56,8 @@ namespace NWN2Toolset.NWN2.Data
         {
             GFFFile kGFF = new GFFFile( cStream );
 
-            int nNx1 = kGFF.TopLevelStruct.GetWordSafe( Type3.EXPANSIONPACK_NWN1, (ushort)0 );
-            int nNx2 = kGFF.TopLevelStruct.GetWordSafe( Type3.EXPANSIONPACK_NWN2, (ushort)0 );
+            int nNx1 = kGFF.TopLevelStruct.GetWordSafe( NWN2ModuleInformationLabels.EXPANSIONPACK_NWN1, (ushort)0 );
+            int nNx2 = kGFF.TopLevelStruct.GetWordSafe( NWN2ModuleInformationLabels.EXPANSIONPACK_NWN2, (ushort)0 );
 
             // A stored value of 3 counts as not required. Any other non-zero value counts as
             // required, and 0 as not required. Save writes only 0 or 1, so a 3 comes back as 0
@@ -72,7 +72,7 @@ namespace NWN2Toolset.NWN2.Data
             }
             m_bNX2Required = ( nNx2.CompareTo( (ushort)0 ) == 0 ) ? false : true;
             
-            GFFList kList = kGFF.TopLevelStruct.GetListSafe(Type3.CACHEDSCRIPTS);
+            GFFList kList = kGFF.TopLevelStruct.GetListSafe(NWN2ModuleInformationLabels.CACHEDSCRIPTS);
 
             // Each entry is resolved as an NSS resource through ResourceManager. Add appends to
             // the current collection, so loading twice into the same instance gives both sets of
@@ -80,24 +80,24 @@ namespace NWN2Toolset.NWN2.Data
             foreach ( GFFStruct kAreaListStruct in kList.StructList )
             {
                 m_kCachedScripts.Add( ResourceManager.Instance.GetEntry( kAreaListStruct.GetResRefSafe( 
-                    Type3.CACHEDSCRIPTS_SCRIPT ), BWResourceTypes.GetResourceType( Type3.NSS ) ) );
+                    NWN2ModuleInformationLabels.CACHEDSCRIPTS_SCRIPT ), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ) ) );
             }
 
             // This goes through the property, not the field, so the custom talk table is reopened
             // and the 2DA cache cleared as part of loading. The setter also reaches the main
             // form's property grid, so that form must exist at this point.
-            this.CustomTalkFile = kGFF.TopLevelStruct.GetStringSafe(Type3.MODULEINFORMATION_CUSTOMTLK_STR_REF);
+            this.CustomTalkFile = kGFF.TopLevelStruct.GetStringSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_CUSTOMTLK_STR_REF);
 
-            m_nDawnHour = kGFF.TopLevelStruct.GetByteSafe(Type3.MODULEINFORMATION_DAWNHOUR, (byte) 0 );
+            m_nDawnHour = kGFF.TopLevelStruct.GetByteSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_DAWNHOUR, (byte) 0 );
             
-            m_kDescription = kGFF.TopLevelStruct.GetExoLocStringSafe(Type3.MODULEINFORMATION_DESCRIPTION);
+            m_kDescription = kGFF.TopLevelStruct.GetExoLocStringSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_DESCRIPTION);
 
-            m_nDuskHour = kGFF.TopLevelStruct.GetByteSafe(Type3.MODULEINFORMATION_DUSKHOUR, (byte) 0 );
+            m_nDuskHour = kGFF.TopLevelStruct.GetByteSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_DUSKHOUR, (byte) 0 );
 
             m_kEntryArea = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_ENTRY_AREA), BWResourceTypes.GetResourceType( Type3.ARE ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_AREA), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.ARE ));
 
-            m_kEntryOrientation = GFFStruct.GetFlatOrientation(kGFF.TopLevelStruct, Type3.MODULEINFORMATION_ENTRY_DIR_X, Type3.MODULEINFORMATION_ENTRY_DIR_Y);
+            m_kEntryOrientation = GFFStruct.GetFlatOrientation(kGFF.TopLevelStruct, NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_DIR_X, NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_DIR_Y);
 
             // The stored facing is turned half a turn about Z on load, and OEISerialize turns it
             // half a turn again on save. Two half turns cancel, so a load and save round trip
@@ -105,19 +105,19 @@ namespace NWN2Toolset.NWN2.Data
             // back. Change both places together or the saved facing flips on every save.
             m_kEntryOrientation.Multiply( RHQuaternion.RotationZ( 3.1415927f ) );
             
-            m_kEntryPosition = GFFStruct.GetVector3(kGFF.TopLevelStruct, Type3.MODULEINFORMATION_ENTRY_X, Type3.MODULEINFORMATION_ENTRY_Y, Type3.MODULEINFORMATION_ENTRY_Z);
+            m_kEntryPosition = GFFStruct.GetVector3(kGFF.TopLevelStruct, NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_X, NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_Y, NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_Z);
 
             // Names from the list are read first, then an optional single top-level name. Only the
             // single name is skipped when empty; list entries are added as they are. AddHakPak
             // appends, so any paks already in the collection stay and are loaded again below.
-            GFFList kHakPakListList = kGFF.TopLevelStruct.GetListSafe( Type3.MODULEINFORMATION_HAKLIST );
+            GFFList kHakPakListList = kGFF.TopLevelStruct.GetListSafe( NWN2ModuleInformationLabels.MODULEINFORMATION_HAKLIST );
             foreach ( GFFStruct kListStruct in kHakPakListList.StructList )
             {
-                AddHakPak( kListStruct.GetStringSafe( Type3.MODULEINFORMATION_HAK ) );
+                AddHakPak( kListStruct.GetStringSafe( NWN2ModuleInformationLabels.MODULEINFORMATION_HAK ) );
             }
-            if (kGFF.TopLevelStruct.Contains(Type3.MODULEINFORMATION_HAK))
+            if (kGFF.TopLevelStruct.Contains(NWN2ModuleInformationLabels.MODULEINFORMATION_HAK))
             {
-                string sHakPakName = kGFF.TopLevelStruct.GetStringSafe(Type3.MODULEINFORMATION_HAK);
+                string sHakPakName = kGFF.TopLevelStruct.GetStringSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_HAK);
                 if ( sHakPakName != string.Empty )
                 {
                     this.AddHakPak(sHakPakName);
@@ -129,93 +129,93 @@ namespace NWN2Toolset.NWN2.Data
 
             // The 16-byte fallback matches what Guid(byte[]) needs; an array of any other length
             // makes that constructor throw.
-            m_kModuleID = new Guid(kGFF.TopLevelStruct.GetVoidDataSafe(Type3.MODULEINFORMATION_MODID, new byte[16]));
+            m_kModuleID = new Guid(kGFF.TopLevelStruct.GetVoidDataSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_MODID, new byte[16]));
             // Set through the property so CampaignIDChanged fires for listeners during load.
-            this.CampaignID = new Guid(kGFF.TopLevelStruct.GetVoidDataSafe(Type3.MODULEINFORMATION_CAMPAIGNID, new byte[16]));
+            this.CampaignID = new Guid(kGFF.TopLevelStruct.GetVoidDataSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_CAMPAIGNID, new byte[16]));
 
             // The fallback 2 matches the field default m_nMinutesPerGameHour.
-            m_nMinutesPerGameHour = kGFF.TopLevelStruct.GetByteSafe(Type3.MODULEINFORMATION_MINGAMEVERSION, (byte) 2 );
+            m_nMinutesPerGameHour = kGFF.TopLevelStruct.GetByteSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_MINGAMEVERSION, (byte) 2 );
             
-            m_kMinimumGameVersionStr = kGFF.TopLevelStruct.GetStringSafe(Type3.MODULEINFORMATION_MINGAMEVERSIONSTR);
+            m_kMinimumGameVersionStr = kGFF.TopLevelStruct.GetStringSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_MINGAMEVERSIONSTR);
 
-            m_kName = kGFF.TopLevelStruct.GetExoLocStringSafe(Type3.MODULEINFORMATION_NAME);
+            m_kName = kGFF.TopLevelStruct.GetExoLocStringSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_NAME);
 
             m_kOnAcquireScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_ACQUIRESCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_ACQUIRESCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnActivateScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_ACTIVATEITEMSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_ACTIVATEITEMSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnClientEnterScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_CLIENTENTERSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_CLIENTENTERSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnClientLeaveScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_CLIENTLEAVESCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_CLIENTLEAVESCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnCutsceneAbortScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_CUTSCENEABORTSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_CUTSCENEABORTSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnHeartbeatScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_HEARTBEATSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_HEARTBEATSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnUserDefinedScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_USERDEFINEDEVENTSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_USERDEFINEDEVENTSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnModuleLoadScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_MODLOADSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_MODLOADSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnModuleStartScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_MODSTARTSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_MODSTARTSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnPCLoadedScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_PCLOADINGSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_PCLOADINGSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnPlayerDeathScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_PLAYERDIEINGSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERDIEINGSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnPlayerDyingScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_PLAYERDYINGSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERDYINGSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnPlayerEquipItemScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_EQUIPSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_EQUIPSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnPlayerLevelUpScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_PLAYERLEVELSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERLEVELSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnPlayerRestScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_PLAYERRESTSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERRESTSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnPlayerUnEquipItemScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_UNEQUIPSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_UNEQUIPSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnPlayerRespawnScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_PLAYERUNEQUIPSCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERUNEQUIPSCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnUnacquireScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_UNACQUIRESCRIPT), BWResourceTypes.GetResourceType( Type3.NSS ));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_UNACQUIRESCRIPT), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.NSS ));
 
             m_kOnChatScript = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_SCRIPTCHAT ), BWResourceTypes.GetResourceType(Type3.NSS));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_SCRIPTCHAT ), BWResourceTypes.GetResourceType(NWN2ModuleInformationLabels.NSS));
 
-            m_nStartDay = kGFF.TopLevelStruct.GetByteSafe(Type3.MODULEINFORMATION_STARTDAY, (byte) 0 );
+            m_nStartDay = kGFF.TopLevelStruct.GetByteSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_STARTDAY, (byte) 0 );
             
-            m_nStartHour = kGFF.TopLevelStruct.GetByteSafe(Type3.MODULEINFORMATION_STARTTIME, (byte) 0 );
+            m_nStartHour = kGFF.TopLevelStruct.GetByteSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_STARTTIME, (byte) 0 );
             
-            m_nStartMonth = kGFF.TopLevelStruct.GetByteSafe(Type3.MODULEINFORMATION_STARTMONTH, (byte) 0 );
+            m_nStartMonth = kGFF.TopLevelStruct.GetByteSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_STARTMONTH, (byte) 0 );
             
             m_kStartMovie = ResourceManager.Instance.GetEntry(kGFF.TopLevelStruct.GetResRefSafe(
-                Type3.MODULEINFORMATION_STARTMOVIE), BWResourceTypes.GetResourceType( Type3.BIK));
+                NWN2ModuleInformationLabels.MODULEINFORMATION_STARTMOVIE), BWResourceTypes.GetResourceType( NWN2ModuleInformationLabels.BIK));
 
-            m_nStartYear = kGFF.TopLevelStruct.GetDwordSafe(Type3.MODULEINFORMATION_STARTYEAR, 0u);
+            m_nStartYear = kGFF.TopLevelStruct.GetDwordSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_STARTYEAR, 0u);
             
-            m_sTag = kGFF.TopLevelStruct.GetStringSafe(Type3.MODULEINFORMATION_TAG);
+            m_sTag = kGFF.TopLevelStruct.GetStringSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_TAG);
 
             // Loads into the existing variable table instead of replacing it.
-            m_kVariables.LoadFromGFFList( kGFF.TopLevelStruct.GetListSafe(Type3.NSS_VARIABLES) );
+            m_kVariables.LoadFromGFFList( kGFF.TopLevelStruct.GetListSafe(NWN2ModuleInformationLabels.NSS_VARIABLES) );
 
             // An absent field reads as 100 here, while a new instance starts at the field default
             // of 10.
-            m_nXPScale = kGFF.TopLevelStruct.GetByteSafe(Type3.MODULEINFORMATION_XPSCALE, (byte) 100 );
+            m_nXPScale = kGFF.TopLevelStruct.GetByteSafe(NWN2ModuleInformationLabels.MODULEINFORMATION_XPSCALE, (byte) 100 );
 
         }
         
@@ -240,14 +240,14 @@ namespace NWN2Toolset.NWN2.Data
         {
             GFFFile kGffFile = new GFFFile();
             // Marks the header as a module information file.
-            kGffFile.FileHeader.FileType = Type2.FILE_TYPE_IFO;
+            kGffFile.FileHeader.FileType = NWN2ModuleInformationFileType.FILE_TYPE_IFO;
 
             // The flags are stored as 16-bit words holding only 0 or 1.
             ushort nNX1 = ( m_bNX1Required ) ? (ushort)1 : (ushort)0;
             ushort nNX2 = ( m_bNX2Required ) ? (ushort)1 : (ushort)0;
 
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.EXPANSIONPACK_NWN1, nNX1 ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.EXPANSIONPACK_NWN2, nNX2 ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.EXPANSIONPACK_NWN1, nNX1 ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.EXPANSIONPACK_NWN2, nNX2 ) );
 
             GFFList pkAreaList = new GFFList();
             // One struct per area, holding that area's name as a resref. The order follows
@@ -256,10 +256,10 @@ namespace NWN2Toolset.NWN2.Data
             {
                 GFFStruct kListStruct = new GFFStruct();
                 kListStruct.StructType = 6; 
-                kListStruct.Fields.Add( GFFField.CreateGFFField( Type3.RESREF, new OEIResRef( kArea.Name ) ) );
+                kListStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.RESREF, new OEIResRef( kArea.Name ) ) );
                 pkAreaList.StructList.Add( kListStruct );
             }
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.EXPANSIONPACK_NWN3, pkAreaList ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_AREALIST, pkAreaList ) );
 
 			{
 				GFFList pkCachedModuleList = new GFFList();
@@ -267,37 +267,37 @@ namespace NWN2Toolset.NWN2.Data
 				{
 					GFFStruct kListStruct = new GFFStruct();
 					kListStruct.StructType = 9; 
-					kListStruct.Fields.Add( GFFField.CreateGFFField( Type3.CACHEDSCRIPTS_SCRIPT,  ResourceEntry.SafeResRef(kEntry) ) );
+					kListStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.CACHEDSCRIPTS_SCRIPT,  ResourceEntry.SafeResRef(kEntry) ) );
 					pkCachedModuleList.StructList.Add( kListStruct );
 				}
-				kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.CACHEDSCRIPTS, pkCachedModuleList) );
+				kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.CACHEDSCRIPTS, pkCachedModuleList) );
 
 				// The minor version is written as the constant 2 on every save, whatever was read.
-				kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_MINORVERSION, 2) );
+				kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_MINORVERSION, 2) );
 			}
 
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_CUSTOMTLK_STR_REF,  m_sCustomTalkFile ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_CUSTOMTLK_STR_REF,  m_sCustomTalkFile ) );
             // Empty lists are written so the fields always exist in the file.
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_CUTSCENEENVUSED,  new GFFList() ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_CUTSCENEENVUSED,  new GFFList() ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_DAWNHOUR, m_nDawnHour ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_DAWNHOUR, m_nDawnHour ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_DESCRIPTION, m_kDescription ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_DESCRIPTION, m_kDescription ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_DUSKHOUR, m_nDuskHour ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_DUSKHOUR, m_nDuskHour ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_ENTRY_AREA, ResourceEntry.SafeResRef(this.m_kEntryArea) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_AREA, ResourceEntry.SafeResRef(this.m_kEntryArea) ) );
             
             // See the load step: this half turn undoes the one applied there.
             RHQuaternion kOrientation = RHQuaternion.Multiply( m_kEntryOrientation, RHQuaternion.RotationZ( 3.1415927f ) );
-            GFFStruct.SaveFlatOrientation( kOrientation, kGffFile.TopLevelStruct, Type3.MODULEINFORMATION_ENTRY_DIR_X, Type3.MODULEINFORMATION_ENTRY_DIR_Y );
+            GFFStruct.SaveFlatOrientation( kOrientation, kGffFile.TopLevelStruct, NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_DIR_X, NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_DIR_Y );
 			
-			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_ENTRY_X, m_kEntryPosition.X ) );
-			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_ENTRY_Y, m_kEntryPosition.Y ) );
-			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_ENTRY_Z, m_kEntryPosition.Z ) );
+			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_X, m_kEntryPosition.X ) );
+			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_Y, m_kEntryPosition.Y ) );
+			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_ENTRY_Z, m_kEntryPosition.Z ) );
             // These lists are always written empty.
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_EXPANSIONLIST,  new GFFList() ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_EXPANSIONSSELECTED,  new GFFList() ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_EXPANSIONLIST,  new GFFList() ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_EXPANSIONSSELECTED,  new GFFList() ) );
 
             GFFList kHakPakList = new GFFList();
             // The list order is saved as held, and LoadHakPaks walks it from the end.
@@ -305,59 +305,59 @@ namespace NWN2Toolset.NWN2.Data
             {
                 GFFStruct kHakPakChild = new GFFStruct();
                 kHakPakChild.StructType = 8; 
-                kHakPakChild.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_HAK, kHakPak.FileName ) );
+                kHakPakChild.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_HAK, kHakPak.FileName ) );
                 kHakPakList.StructList.Add( kHakPakChild );
             }
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_HAKLIST, kHakPakList ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_HAKLIST, kHakPakList ) );
             // ToByteArray gives 16 bytes, the length the load path passes back to the Guid
             // constructor.
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_MODID, this.m_kModuleID.ToByteArray() ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_CAMPAIGNID, this.m_kCampaignID.ToByteArray() ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_MODID, this.m_kModuleID.ToByteArray() ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_CAMPAIGNID, this.m_kCampaignID.ToByteArray() ) );
             // These fields are written with fixed values that do not depend on any state of this
             // instance.
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_FORCEPAUSE_TRAP, (byte)0 ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_MINGAMEVERSIONSTR, m_kMinimumGameVersionStr ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_FORCEPAUSE_TRAP, (byte)0 ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_MINGAMEVERSIONSTR, m_kMinimumGameVersionStr ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_MINGAMEVERSION, this.m_nMinutesPerGameHour ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_MINGAMEVERSION, this.m_nMinutesPerGameHour ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_NAME, m_kName ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_NAME, m_kName ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_ACQUIRESCRIPT, ResourceEntry.SafeResRef(m_kOnAcquireScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_ACQUIRESCRIPT, ResourceEntry.SafeResRef(m_kOnAcquireScript) ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_ACTIVATEITEMSCRIPT, ResourceEntry.SafeResRef(m_kOnActivateScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_CLIENTENTERSCRIPT, ResourceEntry.SafeResRef(m_kOnClientEnterScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_CLIENTLEAVESCRIPT, ResourceEntry.SafeResRef(m_kOnClientLeaveScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_CUTSCENEABORTSCRIPT, ResourceEntry.SafeResRef(m_kOnCutsceneAbortScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_HEARTBEATSCRIPT, ResourceEntry.SafeResRef(m_kOnHeartbeatScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_MODLOADSCRIPT, ResourceEntry.SafeResRef(m_kOnModuleLoadScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_MODSTARTSCRIPT, ResourceEntry.SafeResRef(m_kOnModuleStartScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_PCLOADINGSCRIPT, ResourceEntry.SafeResRef(m_kOnPCLoadedScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_PLAYERDIEINGSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerDeathScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_PLAYERDYINGSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerDyingScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_EQUIPSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerEquipItemScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_PLAYERLEVELSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerLevelUpScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_PLAYERRESTSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerRestScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_UNEQUIPSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerUnEquipItemScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_PLAYERUNEQUIPSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerRespawnScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_UNACQUIRESCRIPT,   ResourceEntry.SafeResRef(m_kOnUnacquireScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_USERDEFINEDEVENTSCRIPT, ResourceEntry.SafeResRef(m_kOnUserDefinedScript) ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_SCRIPTCHAT,   ResourceEntry.SafeResRef(m_kOnChatScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_ACTIVATEITEMSCRIPT, ResourceEntry.SafeResRef(m_kOnActivateScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_CLIENTENTERSCRIPT, ResourceEntry.SafeResRef(m_kOnClientEnterScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_CLIENTLEAVESCRIPT, ResourceEntry.SafeResRef(m_kOnClientLeaveScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_CUTSCENEABORTSCRIPT, ResourceEntry.SafeResRef(m_kOnCutsceneAbortScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_HEARTBEATSCRIPT, ResourceEntry.SafeResRef(m_kOnHeartbeatScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_MODLOADSCRIPT, ResourceEntry.SafeResRef(m_kOnModuleLoadScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_MODSTARTSCRIPT, ResourceEntry.SafeResRef(m_kOnModuleStartScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_PCLOADINGSCRIPT, ResourceEntry.SafeResRef(m_kOnPCLoadedScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERDIEINGSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerDeathScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERDYINGSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerDyingScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_EQUIPSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerEquipItemScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERLEVELSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerLevelUpScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERRESTSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerRestScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_UNEQUIPSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerUnEquipItemScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_PLAYERUNEQUIPSCRIPT,   ResourceEntry.SafeResRef(m_kOnPlayerRespawnScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_UNACQUIRESCRIPT,   ResourceEntry.SafeResRef(m_kOnUnacquireScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_USERDEFINEDEVENTSCRIPT, ResourceEntry.SafeResRef(m_kOnUserDefinedScript) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_SCRIPTCHAT,   ResourceEntry.SafeResRef(m_kOnChatScript) ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_STARTDAY,   m_nStartDay ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_STARTDAY,   m_nStartDay ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_STARTTIME,   m_nStartHour ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_STARTTIME,   m_nStartHour ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_STARTMONTH,   m_nStartMonth ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_STARTMONTH,   m_nStartMonth ) );
 
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_STARTMOVIE,   ResourceEntry.SafeResRef(m_kStartMovie) ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_STARTMOVIE,   ResourceEntry.SafeResRef(m_kStartMovie) ) );
 
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_STARTYEAR,   m_nStartYear ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_STARTYEAR,   m_nStartYear ) );
             
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_TAG,   m_sTag ) );
-            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.NSS_VARIABLES,  m_kVariables.SaveToGFFList() ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_TAG,   m_sTag ) );
+            kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.NSS_VARIABLES,  m_kVariables.SaveToGFFList() ) );
 
-			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_WEBSITE,  3u ) );
-			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( Type3.MODULEINFORMATION_XPSCALE,  m_nXPScale) );
+			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_WEBSITE,  3u ) );
+			kGffFile.TopLevelStruct.Fields.Add( GFFField.CreateGFFField( NWN2ModuleInformationLabels.MODULEINFORMATION_XPSCALE,  m_nXPScale) );
 
             // The stream is not closed here; the filename overload closes its own stream.
             kGffFile.Save(cStream);

@@ -5,7 +5,7 @@ namespace NWN2Toolset.NWN2.Data
 	/// <summary>
 	/// File type of the module information file.
 	/// </summary>
-	internal static class Type2
+	internal static class NWN2ModuleInformationFileType
 	{
 		public const string FILE_TYPE_IFO = "IFO ";
 	}
@@ -14,7 +14,7 @@ namespace NWN2Toolset.NWN2.Data
 	/// Field labels of the module information file, and the resource type names it looks scripts,
 	/// areas and movies up by.
 	/// </summary>
-	internal static class Type3
+	internal static class NWN2ModuleInformationLabels
 	{
 		public const string ARE = "ARE";
 		public const string BIK = "BIK";
@@ -22,7 +22,7 @@ namespace NWN2Toolset.NWN2.Data
 		public const string CACHEDSCRIPTS_SCRIPT = "CachedScript";
 		public const string EXPANSIONPACK_NWN1 = "ExpansionPack1";
 		public const string EXPANSIONPACK_NWN2 = "ExpansionPack2";
-		public const string EXPANSIONPACK_NWN3 = "AreaList";
+		public const string MODULEINFORMATION_AREALIST = "AreaList";
 		public const string MODULEINFORMATION_ACQUIRESCRIPT = "OnAcquireItem";
 		public const string MODULEINFORMATION_ACTIVATEITEMSCRIPT = "OnActivateItem";
 		public const string MODULEINFORMATION_CAMPAIGNID = "ModCampaignid";

@@ -473,7 +473,7 @@ namespace NWN2Toolset.NWN2.Data.Instances
 			m_InstanceData.SaveEverythingIntoGFFStruct(cStruct, bIsBlueprint);
 			
 			m_SituatedData.SaveIntoGFFStruct
-				(cStruct, bIsBlueprint, NWN2SoundInstanceFile.S.ORIENTX, NWN2SoundInstanceFile.S.ORIENTY, NWN2SoundInstanceFile.S.ORIENTZ, false);
+				(cStruct, bIsBlueprint, NWN2SoundInstanceFile.S.POSX, NWN2SoundInstanceFile.S.POSY, NWN2SoundInstanceFile.S.POSZ, false);
 
 			// Stored as a 0/1 DWORD; on load any nonzero value reads as true, and a missing field
 			// reads as false.
@@ -488,7 +488,7 @@ namespace NWN2Toolset.NWN2.Data.Instances
 
 			m_InstanceData.LoadEverythingFromGFFStruct(cStruct, bIsBlueprint, this.ResourceType);
 
-			m_SituatedData.LoadFromGFFStruct(cStruct, bIsBlueprint, NWN2SoundInstanceFile.S.ORIENTX, NWN2SoundInstanceFile.S.ORIENTY, NWN2SoundInstanceFile.S.ORIENTZ, false);
+			m_SituatedData.LoadFromGFFStruct(cStruct, bIsBlueprint, NWN2SoundInstanceFile.S.POSX, NWN2SoundInstanceFile.S.POSY, NWN2SoundInstanceFile.S.POSZ, false);
 		
 			m_bManuallyPlaced = ((0 == cStruct.GetDwordSafe(NWN2SoundInstanceFile.S.MANUALLY_PLACED, 0)) ? false : true);
 		

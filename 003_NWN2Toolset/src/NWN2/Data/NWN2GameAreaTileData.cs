@@ -46,7 +46,7 @@ namespace NWN2Toolset.NWN2.Data
 		private TwoDAReference				m_cAppearance			= new TwoDAReference(StringEncryptor.ᐁ("ᓝᓒᓕᓎᓜ"), StringEncryptor.ᐁ("ᒼᒽᒻᒲᒷᒰᓈᒻᒮᒯ"), true);
 		private int							m_nNumVariations		= 1;
 
-		private NWN2HookPointContainerData	m_od					= new NWN2HookPointContainerData();	///< Hook points defined on this tile.
+		private NWN2HookPointContainerData	m_cHookPointData		= new NWN2HookPointContainerData();	///< Hook points defined on this tile.
 		private NWN2InstanceCollection		m_clHookedObjects		= new NWN2InstanceCollection();
 
 		private NWN2UVScrollableObjectData	m_UVScrollFloor			= new NWN2UVScrollableObjectData();
@@ -343,8 +343,8 @@ namespace NWN2Toolset.NWN2.Data
 		#region INWN2HookPointContainer Members
 		public OEIShared.Utils.HookPointCollection HookPoints
 		{
-			get { return m_od.HookPoints; }
-			set { m_od.HookPoints = value; }
+			get { return m_cHookPointData.HookPoints; }
+			set { m_cHookPointData.HookPoints = value; }
 		}
 		public OEIShared.OEIMath.PositionChangedHandler HookContainerMoved
 		{

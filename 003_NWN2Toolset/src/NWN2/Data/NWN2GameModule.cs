@@ -803,7 +803,7 @@ namespace NWN2Toolset.NWN2.Data
 			int iNumCameras = 0;
 
 			OEIGenericCollectionWithEvents<IResourceEntry> cCopyCollection = new OEIGenericCollectionWithEvents<IResourceEntry>();
-			OEIGenericCollectionWithEvents<IResourceEntry> cReplamationList = new OEIGenericCollectionWithEvents<IResourceEntry>();
+			OEIGenericCollectionWithEvents<IResourceEntry> cReplacedEntries = new OEIGenericCollectionWithEvents<IResourceEntry>();
 
 			// Each entry goes through three phases: check for a duplicate and ask the user, copy
 			// into this module's repository, then, in later passes, register it with the module's
@@ -839,7 +839,7 @@ namespace NWN2Toolset.NWN2.Data
 						// This list records resources that already had a live object in the
 						// module. The second pass reads it so it does not add a second area,
 						// conversation or script object under a name that is already present.
-						cReplamationList.Add(cEntry);
+						cReplacedEntries.Add(cEntry);
 						boolAcceptReplacement = true;
 					}
 				}
@@ -881,7 +881,7 @@ namespace NWN2Toolset.NWN2.Data
 				{
 					bool boolFound = false;
 
-					foreach( IResourceEntry cTestEntry in cReplamationList)
+					foreach( IResourceEntry cTestEntry in cReplacedEntries)
 					{
 						if( cTestEntry.ResourceType == cCopyEntry.ResourceType && cTestEntry.ResRef.Equals( cCopyEntry.ResRef ) )
 						{
@@ -902,7 +902,7 @@ namespace NWN2Toolset.NWN2.Data
 				{
 					bool boolFound = false;
 
-					foreach( IResourceEntry cTestEntry in cReplamationList)
+					foreach( IResourceEntry cTestEntry in cReplacedEntries)
 					{
 						if( cTestEntry.ResourceType == cCopyEntry.ResourceType && cTestEntry.ResRef.Equals( cCopyEntry.ResRef ) )
 						{
@@ -932,7 +932,7 @@ namespace NWN2Toolset.NWN2.Data
 				{
 					bool boolFound = false;
 
-					foreach( IResourceEntry cTestEntry in cReplamationList)
+					foreach( IResourceEntry cTestEntry in cReplacedEntries)
 					{
 						if( cTestEntry.ResourceType == cCopyEntry.ResourceType && cTestEntry.ResRef.Equals( cCopyEntry.ResRef ) )
 						{

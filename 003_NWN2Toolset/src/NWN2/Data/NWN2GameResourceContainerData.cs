@@ -32,12 +32,12 @@ namespace NWN2Toolset.NWN2.Data
 		public NWN2GameResourceContainerData()
 		{
 			// Hook 'n' rock.
-			OEIDictionaryWithEvents[] cNasties = { this.Areas, this.Conversations, this.Scripts };
-			foreach (OEIDictionaryWithEvents cNasty in cNasties)
+			OEIDictionaryWithEvents[] cDictionaries = { this.Areas, this.Conversations, this.Scripts };
+			foreach (OEIDictionaryWithEvents cDictionary in cDictionaries)
 			{
-				cNasty.Inserted += OnResourceAdded;
-				cNasty.Removed += this.OnResourceRemoved;
-				cNasty.Clearing += OnResourcesClearing;
+				cDictionary.Inserted += OnResourceAdded;
+				cDictionary.Removed += this.OnResourceRemoved;
+				cDictionary.Clearing += OnResourcesClearing;
 			}
 		}
 

@@ -172,7 +172,7 @@ namespace NWN2Toolset.NWN2.UI
 		{
 			// Items are gathered first and moved afterwards, because the source may be the list
 			// view's own Items or SelectedItems, which cannot change while being enumerated.
-			ArrayList sDoom = new System.Collections.ArrayList();
+			ArrayList sItemsToMove = new System.Collections.ArrayList();
 			INWN2Exportable cNWN2WrapperData;
 			foreach(ListViewItem cItem in sItems)
 			{
@@ -181,10 +181,10 @@ namespace NWN2Toolset.NWN2.UI
 				if(cNWN2WrapperData != null)
 				{
 					this.Exportables.Add( cNWN2WrapperData );
-					sDoom.Add( cItem );
+					sItemsToMove.Add( cItem );
 				}
 			}
-			foreach(ListViewItem cItem in sDoom)
+			foreach(ListViewItem cItem in sItemsToMove)
 			{
 				AvailableListView.Items.Remove( cItem );
 				ExportablesListview.Items.Add( cItem );
@@ -203,7 +203,7 @@ namespace NWN2Toolset.NWN2.UI
 
 		private void RemoveExportables(ICollection sItems)
 		{
-			ArrayList sDoom = new System.Collections.ArrayList();
+			ArrayList sItemsToRemove = new System.Collections.ArrayList();
 			INWN2Exportable cNWN2WrapperData;
 			foreach(ListViewItem cItem in sItems)
 			{
@@ -211,10 +211,10 @@ namespace NWN2Toolset.NWN2.UI
 				if(cNWN2WrapperData != null)
 				{
 					Exportables.Remove( cNWN2WrapperData );
-					sDoom.Add( cItem );
+					sItemsToRemove.Add( cItem );
 				}
 			}
-			foreach(ListViewItem cItem in sDoom)
+			foreach(ListViewItem cItem in sItemsToRemove)
 			{
 				// Removed items are dropped rather than moved back; the rebuild below adds them to
 				// the available list only if they match the current filter.

@@ -126,11 +126,11 @@ namespace NWN2Toolset.NWN2.Views
 					{
 						// Example: two tags with body anims 5 and 5 keep iBodyAnim at 5. A third
 						// tag with 7, or one with no data (-1), stops the scan.
-						foreach( ListViewItem iWank in AnimTagList.SelectedItems )
+						foreach( ListViewItem cItem in AnimTagList.SelectedItems )
 						{
-							if( cLine.HasAnimDataForTag( iWank.Name ) )
+							if( cLine.HasAnimDataForTag( cItem.Name ) )
 							{
-								cData = cLine.GetAnimDataCopy  (iWank.Name);
+								cData = cLine.GetAnimDataCopy  (cItem.Name);
 								if( iBodyAnim == -2 )
 									iBodyAnim = cData.nBodyAnim;
 								else if( iBodyAnim != cData.nBodyAnim )

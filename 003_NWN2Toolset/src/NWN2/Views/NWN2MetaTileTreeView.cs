@@ -157,8 +157,8 @@ namespace NWN2Toolset.NWN2.Views
 			for( int i = 0; i < mettilelist.RowCount; i++ )
 			{
 				// Rows with an empty TERRAIN get no node.
-				string listjunk = terrain[i].ToString();
-				if( listjunk.Length == 0 )
+				string terrainvalue = terrain[i].ToString();
+				if( terrainvalue.Length == 0 )
 					continue;
 
 				string terrainname = string.Empty;
@@ -167,7 +167,7 @@ namespace NWN2Toolset.NWN2.Views
 				// terrainname stays empty and the row goes under a group with empty text.
 				for( index = 0; index < gentilelist.RowCount; index++ )
 				{
-					if( genterrain[index].ToString() == listjunk.ToString() )
+					if( genterrain[index].ToString() == terrainvalue )
 						break;
 				}
 				try

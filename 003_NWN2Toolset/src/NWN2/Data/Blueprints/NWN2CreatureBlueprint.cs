@@ -35,12 +35,12 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 
         public NWN2CreatureBlueprint()
         {
-            InitEveryitDoes();
+            InitEquippedItems();
         }
 
         public NWN2CreatureBlueprint(GFFStruct cStruct)
         {
-            InitEveryitDoes();
+            InitEquippedItems();
             LoadEverythingFromGFFStruct(cStruct, true);
         }
 
@@ -48,7 +48,7 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
         /// Marks the equipment collection as holding blueprints and gives every slot an empty
         /// blueprint item, so later code can cast each slot's item to a blueprint item.
         /// </summary>
-        private void InitEveryitDoes()
+        private void InitEquippedItems()
         {
             EquippedItems.IsBlueprints = true;
 

@@ -223,26 +223,26 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 		/// </summary>
 		public static NWN2DoorBlueprint CreateFromBlueprint( NWN2DoorBlueprint cBlueprint, OEIShared.IO.IResourceRepository cRepository, bool bNewName )
 		{
-			NWN2DoorBlueprint vol = new NWN2DoorBlueprint();
-			vol.CopyFromTemplate( cBlueprint );
-			vol.mData = (NWN2BlueprintData)CommonUtils.SerializationClone( cBlueprint.mData );
+			NWN2DoorBlueprint cNewBlueprint = new NWN2DoorBlueprint();
+			cNewBlueprint.CopyFromTemplate( cBlueprint );
+			cNewBlueprint.mData = (NWN2BlueprintData)CommonUtils.SerializationClone( cBlueprint.mData );
 
-			OEIResRef cResRef = bNewName ? cRepository.GetTempResRef( cBlueprint.Resource.ResRef, vol.ResourceType ) : cBlueprint.Resource.ResRef;
-			vol.Resource = cRepository.CreateResource( cResRef, vol.ResourceType );
+			OEIResRef cResRef = bNewName ? cRepository.GetTempResRef( cBlueprint.Resource.ResRef, cNewBlueprint.ResourceType ) : cBlueprint.Resource.ResRef;
+			cNewBlueprint.Resource = cRepository.CreateResource( cResRef, cNewBlueprint.ResourceType );
 
 			GFFFile gffFile = new GFFFile();
-			gffFile.FileHeader.FileType = BWResourceTypes.GetFileExtension( vol.ResourceType );
+			gffFile.FileHeader.FileType = BWResourceTypes.GetFileExtension( cNewBlueprint.ResourceType );
 			// The copy is written out at once, so the new resource holds data before it is
 			// returned.
-			vol.SaveEverythingIntoGFFStruct( gffFile.TopLevelStruct, true );
+			cNewBlueprint.SaveEverythingIntoGFFStruct( gffFile.TopLevelStruct, true );
 
-			using (Stream cStream = vol.Resource.GetStream( true ))
+			using (Stream cStream = cNewBlueprint.Resource.GetStream( true ))
 			{
 				gffFile.Save( cStream );
-				vol.Resource.Release();
+				cNewBlueprint.Resource.Release();
 			}
 
-			return vol;
+			return cNewBlueprint;
 		}
 		#endregion
 	}

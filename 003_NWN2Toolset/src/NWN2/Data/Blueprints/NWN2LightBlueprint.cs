@@ -218,25 +218,25 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 		/// </summary>
 		public static NWN2LightBlueprint CreateFromBlueprint(NWN2LightBlueprint cBlueprint, IResourceRepository cRepository, bool bNewName)
 		{
-			NWN2LightBlueprint bpRoomMarker = new NWN2LightBlueprint();
+			NWN2LightBlueprint cNewBlueprint = new NWN2LightBlueprint();
 
-			bpRoomMarker.CopyFromTemplate(cBlueprint);
-			bpRoomMarker.m_oNWN2BlueprintData = (NWN2BlueprintData)CommonUtils.SerializationClone(cBlueprint.m_oNWN2BlueprintData);
+			cNewBlueprint.CopyFromTemplate(cBlueprint);
+			cNewBlueprint.m_oNWN2BlueprintData = (NWN2BlueprintData)CommonUtils.SerializationClone(cBlueprint.m_oNWN2BlueprintData);
 
-			OEIResRef ResRef = (bNewName) ? cRepository.GetTempResRef(cBlueprint.Resource.ResRef, bpRoomMarker.ResourceType) : cBlueprint.Resource.ResRef;
-			bpRoomMarker.Resource = cRepository.CreateResource(ResRef, bpRoomMarker.ResourceType);
+			OEIResRef ResRef = (bNewName) ? cRepository.GetTempResRef(cBlueprint.Resource.ResRef, cNewBlueprint.ResourceType) : cBlueprint.Resource.ResRef;
+			cNewBlueprint.Resource = cRepository.CreateResource(ResRef, cNewBlueprint.ResourceType);
 
-			GFFFile gffRoomMarkerFile = new GFFFile();
-			gffRoomMarkerFile.FileHeader.FileType = BWResourceTypes.GetFileExtension(bpRoomMarker.ResourceType);
-			bpRoomMarker.SaveEverythingIntoGFFStruct(gffRoomMarkerFile.TopLevelStruct, true);
+			GFFFile gffFile = new GFFFile();
+			gffFile.FileHeader.FileType = BWResourceTypes.GetFileExtension(cNewBlueprint.ResourceType);
+			cNewBlueprint.SaveEverythingIntoGFFStruct(gffFile.TopLevelStruct, true);
 
-			using (System.IO.Stream dataStream = bpRoomMarker.Resource.GetStream(true))
+			using (System.IO.Stream dataStream = cNewBlueprint.Resource.GetStream(true))
 			{
-				gffRoomMarkerFile.Save(dataStream);
-				bpRoomMarker.Resource.Release();
+				gffFile.Save(dataStream);
+				cNewBlueprint.Resource.Release();
 			}
 
-			return bpRoomMarker;
+			return cNewBlueprint;
 		}
 	}
 }

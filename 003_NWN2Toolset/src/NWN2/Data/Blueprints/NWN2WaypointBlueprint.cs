@@ -220,28 +220,28 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 		/// </summary>
 		public static NWN2WaypointBlueprint CreateFromBlueprint( NWN2WaypointBlueprint cBlueprint, OEIShared.IO.IResourceRepository cRepository, bool bNewName )
 		{
-			NWN2WaypointBlueprint vol = new NWN2WaypointBlueprint();
-			vol.CopyFromTemplate( cBlueprint );
-			vol.mData = (NWN2BlueprintData)CommonUtils.SerializationClone( cBlueprint.mData );
+			NWN2WaypointBlueprint cNewBlueprint = new NWN2WaypointBlueprint();
+			cNewBlueprint.CopyFromTemplate( cBlueprint );
+			cNewBlueprint.mData = (NWN2BlueprintData)CommonUtils.SerializationClone( cBlueprint.mData );
 
 			// bNewName asks the repository for a temporary resref based on the source's; otherwise
 			// the copy reuses the same resref.
-			OEIResRef cResRef = bNewName ? cRepository.GetTempResRef( cBlueprint.Resource.ResRef, vol.ResourceType ) : cBlueprint.Resource.ResRef;
-			vol.Resource = cRepository.CreateResource( cResRef, vol.ResourceType );
+			OEIResRef cResRef = bNewName ? cRepository.GetTempResRef( cBlueprint.Resource.ResRef, cNewBlueprint.ResourceType ) : cBlueprint.Resource.ResRef;
+			cNewBlueprint.Resource = cRepository.CreateResource( cResRef, cNewBlueprint.ResourceType );
 
 			GFFFile gffFile = new GFFFile();
-			gffFile.FileHeader.FileType = BWResourceTypes.GetFileExtension( vol.ResourceType );
+			gffFile.FileHeader.FileType = BWResourceTypes.GetFileExtension( cNewBlueprint.ResourceType );
 			// The copy is written out at once, so the new resource holds data before it is
 			// returned.
-			vol.SaveEverythingIntoGFFStruct( gffFile.TopLevelStruct, true );
+			cNewBlueprint.SaveEverythingIntoGFFStruct( gffFile.TopLevelStruct, true );
 
-			using (Stream cStream = vol.Resource.GetStream( true ))
+			using (Stream cStream = cNewBlueprint.Resource.GetStream( true ))
 			{
 				gffFile.Save( cStream );
-				vol.Resource.Release();
+				cNewBlueprint.Resource.Release();
 			}
 
-			return vol;
+			return cNewBlueprint;
 		}
 		#endregion
 	}

@@ -924,10 +924,10 @@ namespace NWN2Toolset.NWN2.Data.ConversationData
             }
             foreach (NWN2ConversationConnector cChild in this.Line.Children)
             {
-                NWN2ConversationConnector cFool = cChild.FindChildByConnectorID(cID);
-                if (cFool != null)
+                NWN2ConversationConnector cFound = cChild.FindChildByConnectorID(cID);
+                if (cFound != null)
                 {
-                    return cFool;
+                    return cFound;
                 }
             }
             return null;

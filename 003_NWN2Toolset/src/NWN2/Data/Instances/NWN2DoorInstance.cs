@@ -102,14 +102,14 @@ namespace NWN2Toolset.NWN2.Data.Instances
 		{
 			System.Collections.ArrayList alList = new System.Collections.ArrayList();
 
-			NWN2DoorBlueprint bpBlah = cBlueprint as NWN2DoorBlueprint;
+			NWN2DoorBlueprint cDoorBlueprint = cBlueprint as NWN2DoorBlueprint;
 
-			if (bpBlah == null)
+			if (cDoorBlueprint == null)
 				return alList;
 
-			CommonUtils.ReflectionPropertyEquals( this.m_cDoorTemplateData, bpBlah.m_cDoorTemplateData, ref alList );
-			CommonUtils.ReflectionPropertyEquals( this.m_cSituatedTemplateData, bpBlah.m_cSituatedTemplateData, ref alList );
-			CommonUtils.ReflectionPropertyEquals( this.m_cBaseTemplateData, bpBlah.m_cBaseTemplateData, ref alList );
+			CommonUtils.ReflectionPropertyEquals( this.m_cDoorTemplateData, cDoorBlueprint.m_cDoorTemplateData, ref alList );
+			CommonUtils.ReflectionPropertyEquals( this.m_cSituatedTemplateData, cDoorBlueprint.m_cSituatedTemplateData, ref alList );
+			CommonUtils.ReflectionPropertyEquals( this.m_cBaseTemplateData, cDoorBlueprint.m_cBaseTemplateData, ref alList );
 
 
 			return alList;

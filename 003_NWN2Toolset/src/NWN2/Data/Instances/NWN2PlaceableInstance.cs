@@ -426,15 +426,15 @@ namespace NWN2Toolset.NWN2.Data.Instances
 		{
 			get
 			{
-				Vector3 vCrap = Vector3.Empty;
+				Vector3 vAxis = Vector3.Empty;
 				float fAngle = 0.0f;
 
-				RHQuaternion.ToAxisAngle(m_SituatedData.Orientation, ref vCrap, ref fAngle);
+				RHQuaternion.ToAxisAngle(m_SituatedData.Orientation, ref vAxis, ref fAngle);
 
 				// The axis-angle angle is non-negative, so a Z axis pointing down is treated as a
 				// negative turn. A -90 degree turn about Z comes back as axis (0,0,-1) with angle
 				// 90, and is reported as -90.
-				if (vCrap.Z < 0.0f)
+				if (vAxis.Z < 0.0f)
 				{
 					fAngle = -fAngle;
 				}

@@ -882,7 +882,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 
                 
             if(
-                !setstuffupdowntowhatever( 
+                !FillComboBoxFrom2DA( 
                 racecmbbox, 
                 "racialtypes2da",
                 "ID",
@@ -895,7 +895,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 
 
             if(
-                !setstuffupdowntowhatever( 
+                !FillComboBoxFrom2DA( 
                 typecmbbox,
                 "appearance2da",
                 "LABEL",
@@ -908,7 +908,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
 
 
             if(
-                !setstuffupdowntowhatever( 
+                !FillComboBoxFrom2DA( 
                 gendercmbbox,
                 "gender2da",
                 "NAME",
@@ -934,7 +934,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
                 // Every class slot gets its own full list of the classes table, so each combo box
                 // holds its own items.
                 if(
-                    !setstuffupdowntowhatever( 
+                    !FillComboBoxFrom2DA( 
                     cbox,
                     "classesn2da",
                     "NAME",
@@ -970,7 +970,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
         /// whose text is empty. It returns false if the table or the column is missing. In that
         /// case EndUpdate is never called after BeginUpdate.
         /// </summary>
-        private bool setstuffupdowntowhatever( 
+        private bool FillComboBoxFrom2DA( 
                 ComboBox combobox, 
                 string strtfilename, 
                 string columnname, 

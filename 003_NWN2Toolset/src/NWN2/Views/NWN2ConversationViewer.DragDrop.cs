@@ -27,7 +27,7 @@ using OEILocalization;
 
 using Demeanor;
 
-using ExpressoBlocks = QWhale.Syntax;
+using QWhale.Syntax;
 
 using Microsoft.DirectX.AudioVideoPlayback;
 

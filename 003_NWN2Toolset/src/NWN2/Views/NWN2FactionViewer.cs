@@ -359,11 +359,11 @@ namespace NWN2Toolset.NWN2.Views
 				NWN2Faction Fact2 = m_Faction.Factions[e.Range.Start.Column - 1];
 				// A standing of 10 or below reads as hostile and 90 or above as allied. Anything
 				// between, such as 50, reads as neutral.
-				if (currentRelation <= 10)
+				if (currentRelation <= NWN2Faction.FACTION_STANDING_HOSTILE_THRESHDHOLD)
 				{
 					statusPanelCell.Text = string.Format(OEILocalization.RMManager.GetString(GetType(), "FactionHostile"), Fact1.Name, Fact2.Name);
 				}
-				else if (currentRelation >= 90)
+				else if (currentRelation >= NWN2Faction.FACTION_STANDING_FRIENDLY_THRESHOLD)
 				{
 					statusPanelCell.Text = string.Format(OEILocalization.RMManager.GetString(GetType(), "FactionAllied"), Fact1.Name, Fact2.Name);
 				}

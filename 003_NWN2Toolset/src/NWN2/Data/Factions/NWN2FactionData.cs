@@ -182,10 +182,10 @@ namespace NWN2Toolset.NWN2.Data.Factions
 						switch (i)
 						{
 							case 0: break;
-							case 1: m_StandingGrid[i, j] = 0; continue;
+							case 1: m_StandingGrid[i, j] = NWN2Faction.FACTION_STANDING_HOSTILE_ABSOLUTE; continue;
 						}
 
-						m_StandingGrid[i, j] = 100;
+						m_StandingGrid[i, j] = NWN2Faction.FACTION_STANDING_FRIENDLY_ABSOLUTE;
 					}
 					else
 						m_StandingGrid[i, j] = Int32.Parse(arrColumn[i][j], System.Globalization.NumberFormatInfo.InvariantInfo);

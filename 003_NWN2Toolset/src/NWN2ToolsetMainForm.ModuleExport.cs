@@ -246,8 +246,8 @@ namespace NWN2Toolset
 					// tile). With border adjustment, 8 tiles' worth (80 units) is added to the
 					// denominator. For example, a width of 8 without adjustment gives 72/80 = 0.9;
 					// with adjustment it gives 72/160 = 0.45.
-					float fAreaTileIndexScale = cViewer.Area.Size.Width * (float) 9.0f / ( ( bAdjustForBorderTiles ? 10.0f * 8 : 0 ) + ( cViewer.Area.Size.Width * 10.0f ) );
-					float fAreaColIndexScale = cViewer.Area.Size.Height * (float) 9.0f / ( ( bAdjustForBorderTiles ? 10.0f * 8 : 0 ) + ( cViewer.Area.Size.Height * 10.0f ) );
+					float fAreaTileIndexScale = cViewer.Area.Size.Width * 9.0f / ( ( bAdjustForBorderTiles ? 10.0f * 8 : 0 ) + ( cViewer.Area.Size.Width * 10.0f ) );
+					float fAreaColIndexScale = cViewer.Area.Size.Height * 9.0f / ( ( bAdjustForBorderTiles ? 10.0f * 8 : 0 ) + ( cViewer.Area.Size.Height * 10.0f ) );
 
 					foreach ( NWN2InstanceCollection cCollection in cViewer.Area.AllInstances )
 					{

@@ -414,14 +414,14 @@ namespace NWN2Toolset.NWN2.Data
 			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("DayNightCycle", (m_Data.DayNightCycle ? (byte)1 : (byte)0)));
 			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("Comments", m_Data.Comments));
 			// DynamicAreaMap and ID are always written as -1.
-			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("DynamicAreaMap", (int)-1));
+			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("DynamicAreaMap", -1));
 			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("DirectionalLightCastsShadows", (m_Data.DirectionalLightCastsShadows ? (byte)1 : (byte)0)));
 			// An empty DayNightStages list is added here, and the filled list is added again under
 			// the same name further down. Both fields end up in the top-level struct.
 			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("DayNightStages", new GFFList()));
 			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("Flags", (uint)m_Data.TerrainFlags));
 			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("Height", m_Data.Size.Height));
-			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("ID", (int)-1));
+			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("ID", -1));
 			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("IsAlwaysNight", (m_Data.IsAlwaysNight ? (byte)1 : (byte)0)));
 
 			cFile.TopLevelStruct.Fields.Add(GFFField.CreateGFFField("OverlandMap", (m_Data.OverlandMap ? (byte)1 : (byte)0)));

@@ -101,7 +101,7 @@ namespace NWN2Toolset.NWN2.Data
 			set 
 			{ 
 				m_cModule = (value as NWN2GameModule); 
-				this.GameResourceContainer = m_cModule as NWN2GameModule;			
+				this.GameResourceContainer = m_cModule;			
 			}
 		}
 

@@ -258,7 +258,7 @@ namespace NWN2Toolset.NWN2.Data
 			{
                 try
                 {
-                    return (string)m_oValue.ToString();
+                    return m_oValue.ToString();
                 }
                 catch (Exception)
                 {

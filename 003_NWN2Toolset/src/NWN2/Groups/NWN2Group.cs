@@ -265,8 +265,7 @@ namespace NWN2Toolset.NWN2.Groups
 		/// </summary>
 		public ResourceEntryCollection GetResourceDependencies()
 		{
-			ResourceEntryCollection cEntryCollection = new ResourceEntryCollection();
-			return (cEntryCollection);
+			return new ResourceEntryCollection();
 		}
 		[ Browsable( false ) ]
 		public string VersionControlName

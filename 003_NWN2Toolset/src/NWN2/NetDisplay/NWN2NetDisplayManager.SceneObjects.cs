@@ -121,7 +121,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 
 				// the hookpoint orientation isn't rotated around, so we need to do that.  
 				// rotate the quaternion given original model orientation
-				if ((int)cInstance.Orientation == 0)
+				if (cInstance.Orientation == TileOrientation.Normal)
 					cHookPoint.Orientation = cInstance.HookPoints[i].Orientation;
 				else
 				{
@@ -239,7 +239,7 @@ namespace NWN2Toolset.NWN2.NetDisplay
 			{
 				NetDisplayTile tile = ndo as NetDisplayTile;
 				if (tile != null)
-					UpdateAppearanceForTile((NWN2GameAreaTileData)cTile, tile, bUpdateMesh, bUpdateWalkmesh, bUpdateWalkmesh);
+					UpdateAppearanceForTile(cTile, tile, bUpdateMesh, bUpdateWalkmesh, bUpdateWalkmesh);
 			}
 		}
 

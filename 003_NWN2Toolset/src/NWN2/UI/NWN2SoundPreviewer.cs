@@ -270,7 +270,7 @@ namespace NWN2Toolset.NWN2.UI
         /// </summary>
         private string GetMPEG3FileMode()
         {
-            switch ((int)mp3Header.ModeIndex)
+            switch (mp3Header.ModeIndex)
             {
                 default:
                 case 0: return OEILocalization.RMManager.GetString(typeof(NWN2ToolsetResourceDummy), "m_LabelChannelsStereo");

@@ -393,8 +393,7 @@ namespace NWN2Toolset.NWN2.Wizards
 			object[] attribs = propInfo.GetCustomAttributes(typeof(PartSelectorAttribute), true);
 			if( attribs.Length > 0 )
 			{
-				PartSelectorAttribute pAttr = attribs[0] as PartSelectorAttribute;
-				return pAttr;
+				return attribs[0] as PartSelectorAttribute;
 			}
 		
 			return null;

@@ -255,14 +255,14 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 		{
 			base.SaveEverythingIntoGFFStruct( cStruct, true );
 
-			((NWN2BlueprintData)m_cBlueprintData).SaveEverythingIntoGFFStruct( cStruct, true );
+			m_cBlueprintData.SaveEverythingIntoGFFStruct( cStruct, true );
 		}
 
 		public override void LoadEverythingFromGFFStruct(GFFStruct cStruct, bool bIsBlueprint)
 		{
 			base.LoadEverythingFromGFFStruct( cStruct, true );
 
-            ((NWN2BlueprintData) m_cBlueprintData).LoadEverythingFromGFFStruct(cStruct, true);
+            m_cBlueprintData.LoadEverythingFromGFFStruct(cStruct, true);
 		}
 
 

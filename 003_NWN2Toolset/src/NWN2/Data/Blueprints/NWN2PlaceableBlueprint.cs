@@ -289,7 +289,7 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 		{
 			base.SaveEverythingIntoGFFStruct( cStruct, true );
 
-			((NWN2BlueprintData)m_cBlueprintData).SaveEverythingIntoGFFStruct( cStruct, true );
+			m_cBlueprintData.SaveEverythingIntoGFFStruct( cStruct, true );
 			GFFList cInventoryList = new GFFList();
 			for (int nIndex =0; nIndex < m_cInventory.Count; nIndex++)
 			{
@@ -317,8 +317,8 @@ namespace NWN2Toolset.NWN2.Data.Blueprints
 		{
 			base.LoadEverythingFromGFFStruct( cStruct, true );
 
-            ((NWN2BlueprintData)m_cBlueprintData).LoadEverythingFromGFFStruct( cStruct, true );
-			((NWN2BlueprintInventoryItemCollection)m_cInventory).Clear();
+            m_cBlueprintData.LoadEverythingFromGFFStruct( cStruct, true );
+			m_cInventory.Clear();
 			// A missing ItemList yields an empty list, so files without one load with an empty
 			// inventory.
 			GFFList cInventoryList = cStruct.GetListSafe("ItemList");

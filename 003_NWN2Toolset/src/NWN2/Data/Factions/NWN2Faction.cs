@@ -94,8 +94,7 @@ namespace NWN2Toolset.NWN2.Data.Factions
 			bool bGlobal = cStruct.GetWordSafe("GlobalFaction", 0) != 0;
 			string sName = cStruct.GetStringSafe("FactionName");
 
-			NWN2Faction cFaction = new NWN2Faction(sName, bGlobal);
-			return cFaction;
+			return new NWN2Faction(sName, bGlobal);
 		}
 		public GFFStruct SaveToStruct()
 		{

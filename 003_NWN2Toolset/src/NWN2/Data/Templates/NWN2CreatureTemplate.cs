@@ -1159,8 +1159,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
                 {
                     // The '?' in the prefix is replaced by the gender letter. Any gender other
                     // than Male gives 'F'.
-                    string sPrefix = kColumn[this.AppearanceType.Row].Replace('?', (Gender == CreatureGender.Male ? 'M' : 'F'));
-                    return sPrefix;
+                    return kColumn[this.AppearanceType.Row].Replace('?', (Gender == CreatureGender.Male ? 'M' : 'F'));
                 }
                 return string.Empty;
             }

@@ -36,7 +36,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
             cStruct.Fields.Add( GFFField.CreateGFFField( "Charges", (byte)Charges ) );
             cStruct.Fields.Add( GFFField.CreateGFFField( "Cost", (uint)Cost ) );
             cStruct.Fields.Add( GFFField.CreateGFFField( "Cursed", (byte)( ( Cursed == true) ? 1 : 0 ) ) );
-            cStruct.Fields.Add( GFFField.CreateGFFField( "DescIdentified", (OEIExoLocString)LocalizedDescriptionIdentified ) );
+            cStruct.Fields.Add( GFFField.CreateGFFField( "DescIdentified", LocalizedDescriptionIdentified ) );
             cStruct.Fields.Add( GFFField.CreateGFFField( "Identified", (byte)( ( Identified ) ? 1 : 0) ) );
             cStruct.Fields.Add( GFFField.CreateGFFField( "Plot", (byte)( ( Plot ) ? 1 : 0)) );
             // Properties are written in collection order, and loading clears the collection before
@@ -45,7 +45,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
             foreach( NWN2ItemPropertyInfo cPropInfo in Properties ) {
                 clPropList.StructList.Add( cPropInfo.SaveToStruct() );
             }
-            cStruct.Fields.Add( GFFField.CreateGFFField( "PropertiesList", (GFFList)clPropList ) );
+            cStruct.Fields.Add( GFFField.CreateGFFField( "PropertiesList", clPropList ) );
             cStruct.Fields.Add( GFFField.CreateGFFField( "StackSize", (ushort)StackSize ) );
             cStruct.Fields.Add( GFFField.CreateGFFField( "Stolen", (byte)( ( Stolen ) ? 1 : 0 ) ) );
             cStruct.Fields.Add( GFFField.CreateGFFField( "ModelPart1", (byte)ModelPart1 ) );
@@ -68,7 +68,7 @@ namespace NWN2Toolset.NWN2.Data.Templates
             {
                 clDmgReductionList.StructList.Add( cDmgReduction.SaveToStruct() );
             }
-            cStruct.Fields.Add( GFFField.CreateGFFField( "DmgReductions", (GFFList)clDmgReductionList ) );
+            cStruct.Fields.Add( GFFField.CreateGFFField( "DmgReductions", clDmgReductionList ) );
             cStruct.Fields.Add( GFFField.CreateGFFField( "CastsShadow", (byte)m_bCastsShadow ) );
             cStruct.Fields.Add( GFFField.CreateGFFField( "ReceivesShadow", (byte)m_bReceivesShadow ) );
 

@@ -986,7 +986,7 @@ namespace NWN2Toolset.NWN2.Views.Input
 			}
 
 			// The property panel is titled from the first tile's model name.
-			NWN2ToolsetMainForm.App.CreateNewPropertyPanel(aoObjects, (NWN2GameArea)hViewer.Area, false, ((NWN2GameAreaTileData)m_hDraggedTiles[0]).TileModelName);
+			NWN2ToolsetMainForm.App.CreateNewPropertyPanel(aoObjects, hViewer.Area, false, ((NWN2GameAreaTileData)m_hDraggedTiles[0]).TileModelName);
 		}
 
 
@@ -1166,7 +1166,7 @@ namespace NWN2Toolset.NWN2.Views.Input
 				{
 					m_cPanel.SelectionChanged(m_cPanel, EventArgs.Empty);
 				}
-				NWN2ToolsetMainForm.App.CreateNewPropertyPanel(aoSelectionTags, (NWN2GameArea)hViewer.Area, false, hSelectedTile.TileModelName);
+				NWN2ToolsetMainForm.App.CreateNewPropertyPanel(aoSelectionTags, hViewer.Area, false, hSelectedTile.TileModelName);
 			}
 			else
 			{

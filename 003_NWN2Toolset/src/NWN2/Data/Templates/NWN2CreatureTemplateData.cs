@@ -528,7 +528,9 @@ namespace NWN2Toolset.NWN2.Data.Templates
 
 //  Damage reduction array
 			GFFList DmgList = cStruct.GetListSafe(Demeanor.StringEncryptor.ᐁ("ᒭᓖᓐᒻᓎᓍᓞᓌᓝᓒᓘᓗ"));
-			// Reductions are appended to the existing collection, which is not cleared first.
+			// The collection is cleared first, so loading twice into the same object does not
+			// duplicate the reductions.
+			DmgReductions.Clear();
 			foreach (GFFStruct Reduction in DmgList.StructList)
 			{
 				DmgReductions.Add(NWN2DmgReduction.CreateFromStruct(Reduction));

@@ -1062,7 +1062,8 @@ namespace VFXEditorPlugin
         private void VFXEditorForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Closed pages and their leaves, so a cancel can remove the tabs whose viewers are gone
-            System.Collections.Hashtable cClosedPages = new System.Collections.Hashtable();
+            System.Collections.Generic.Dictionary<Crownwood.DotNetMagic.Controls.TabPage, Crownwood.DotNetMagic.Controls.TabGroupLeaf> cClosedPages =
+                new System.Collections.Generic.Dictionary<Crownwood.DotNetMagic.Controls.TabPage, Crownwood.DotNetMagic.Controls.TabGroupLeaf>();
 
             // Go through each of the open tabs and close them, in turn
             Crownwood.DotNetMagic.Controls.TabGroupLeaf cLeaf = tabbedGroups.FirstLeaf();
@@ -1075,9 +1076,9 @@ namespace VFXEditorPlugin
                     // closed and disposed, which keeps the enumeration stable.
                     if (!CloseTabPage(cPage))
                     {
-                        foreach (System.Collections.DictionaryEntry cClosed in cClosedPages)
+                        foreach (System.Collections.Generic.KeyValuePair<Crownwood.DotNetMagic.Controls.TabPage, Crownwood.DotNetMagic.Controls.TabGroupLeaf> cClosed in cClosedPages)
                         {
-                            ((Crownwood.DotNetMagic.Controls.TabGroupLeaf)cClosed.Value).TabPages.Remove((Crownwood.DotNetMagic.Controls.TabPage)cClosed.Key);
+                            cClosed.Value.TabPages.Remove(cClosed.Key);
                         }
                         e.Cancel = true;
                         return;

@@ -14,9 +14,9 @@ namespace NWN2Toolset.NWN2.Views
 	{
 		private void FloraGrassListSelect( object sender, EventArgs e )
 		{
-			// m_bClearingRadioButtons is true while one of the *RadioButtonsOff helpers is unchecking buttons. Those
-			// unchecks raise CheckedChanged again, and this guard keeps the nested handlers from
-			// clearing the other groups a second time.
+			// m_bClearingRadioButtons is true while one of the *RadioButtonsOff helpers is unchecking
+			// buttons. Those unchecks raise CheckedChanged again, and this guard keeps the nested
+			// handlers from clearing the other groups a second time.
 			if( !m_bClearingRadioButtons )
 			{
 				TerrainRadioButtonsOff( );

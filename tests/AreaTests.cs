@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using NWN2Toolset.Data;
 using Microsoft.DirectX;
 using GlacialComponents.Controls.GlacialTreeList;
@@ -71,6 +74,42 @@ namespace NWN2Toolset.Tests
 			Assert.NotNull(cArea);
 			cApp.Module.ModuleInfo.EntryArea = cArea.AreaResource;
 			Assert.Equal(new Size(8, 12), SaveAndReadArea("testarea").Size);
+		}
+
+		/// <summary>The start area resized by its Size property while its viewer is closed: the start location moves with the area's objects.</summary>
+		[Fact]
+		public void StartAreaResizedWithItsViewerClosedMovesTheStartLocation()
+		{
+			NWN2ToolsetMainForm cApp = m_cToolset.App;
+			NWN2GameArea cArea = NewArea("sizearea", new Size(8, 8));
+			// The area's viewer closed.
+			Dispose();
+			cApp.Module.ModuleInfo.EntryArea = cArea.AreaResource;
+			cApp.Module.ModuleInfo.EntryPosition = new Vector3(20, 20, 0);
+			SizePropertyContext cContext = new SizePropertyContext(cArea);
+			Size cSize = cArea.Size;
+			using (CampaignAndPluginTests.WhenModal(f => { f.Controls.OfType<NumericUpDown>().Last().Value = 1; f.DialogResult = DialogResult.OK; }))
+				new NWN2AreaSizeUITypeEditor().EditValue(cContext, cContext, cArea.Size);
+			Assert.Equal(new Size(cSize.Width + 1, cSize.Height), cArea.Size);
+			// One tile step (9 units) onto the west side.
+			Assert.False(cArea.HasTerrain);
+			Assert.Equal(new Vector3(29, 20, 0), cApp.Module.ModuleInfo.EntryPosition);
+		}
+
+		/// <summary>What the property grid hands a type editor for the area's Size: the area, and a service that shows the editor's dialog.</summary>
+		private sealed class SizePropertyContext : ITypeDescriptorContext, IWindowsFormsEditorService
+		{
+			private readonly object m_oInstance;
+			public SizePropertyContext(object oInstance) { m_oInstance = oInstance; }
+			public object Instance { get { return m_oInstance; } }
+			public IContainer Container { get { return null; } }
+			public PropertyDescriptor PropertyDescriptor { get { return null; } }
+			public bool OnComponentChanging() { return true; }
+			public void OnComponentChanged() { }
+			public object GetService(Type cType) { return this; }
+			public void CloseDropDown() { }
+			public void DropDownControl(Control cControl) { }
+			public DialogResult ShowDialog(Form cDialog) { return cDialog.ShowDialog(); }
 		}
 
 		/// <summary>Saves the module as a folder and reads the area from there. The module's scan names the area extension by a

@@ -94,10 +94,11 @@ namespace NWN2Toolset.Tests
 		}
 
 		/// <summary>Presses the left mouse button on the list at the middle of the row that shows oTag, found through the list's own hit test, and lets it go.</summary>
-		private static void ClickRow(GlacialTreeList cList, object oTag)
+		private static void ClickRow(GlacialTreeList cList, object oTag, int iX = -1)
 		{
-			int iX = cList.ClientSize.Width / 4;
-			int[] aRow = Enumerable.Range(0, cList.ClientSize.Height).Where(y => cList.GetNodeAt(iX, y) != null && cList.GetNodeAt(iX, y).Tag == oTag).ToArray();
+			if (iX < 0)
+				iX = cList.ClientSize.Width / 4;
+			int[] aRow = Enumerable.Range(0, cList.ClientSize.Height).Where(y => cList.GetNodeAt(iX, y) != null && Equals(cList.GetNodeAt(iX, y).Tag, oTag)).ToArray();
 			Assert.NotEmpty(aRow);
 			IntPtr pAt = (IntPtr)((aRow[aRow.Length / 2] << 16) | iX);
 			MethodInfo cWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -228,6 +229,31 @@ namespace NWN2Toolset.Tests
 			Assert.NotNull(cCreature.GetHasSpecialAbility(iSpell, out iCount));
 			Assert.Equal(2, iCount);
 			Assert.Null(cCreature.GetHasSpecialAbility(iSpell, out iCount));
+		}
+
+		/// <summary>On the creature's skills page the minus button by a skill lowers its rank and the plus button raises it.</summary>
+		[Fact]
+		public void SkillsPageMinusLowersAndPlusRaisesTheRank()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2CreatureBlueprint cCreature = (NWN2CreatureBlueprint)NewBlueprint(NWN2ObjectType.Creature, NWN2BlueprintLocationType.Module);
+			cCreature.Skills[0].Rank = 5;
+			m_cToolset.App.CreateNewPropertyPanel(new object[] { cCreature }, null, false, "creature");
+			TabControl cTabs = (TabControl)Field(m_cToolset.App.PropertiesView.Control, "m_cTabs");
+			cTabs.SelectedTab = cTabs.TabPages.Cast<TabPage>().First(p => p.Controls[0].GetType().Name == "NWN2SkillPage");
+			GlacialTreeList cList = (GlacialTreeList)Field(Field(cTabs.SelectedTab.Controls[0], "mo_skillCollection"), "listSkills");
+			Application.DoEvents();
+			// A talk table change, here none, refreshes the page's texts; the buttons still step by one.
+			m_cToolset.App.Module.ModuleInfo.CustomTalkFile = string.Empty;
+			// The skill column narrowed, as a user drags its edge, so that the buttons' columns are in sight on the narrow panel.
+			cList.Columns[0].Width = 100;
+			int iMinus = cList.Columns[0].Width + cList.Columns[1].Width + cList.Columns[2].Width / 2;
+			ClickRow(cList, 0, iMinus);
+			cList.Controls.OfType<Button>().Single(b => b.Text == "-").PerformClick();
+			Assert.Equal(4, cCreature.Skills[0].Rank);
+			ClickRow(cList, 0, iMinus + cList.Columns[2].Width);
+			cList.Controls.OfType<Button>().Single(b => b.Text == "+").PerformClick();
+			Assert.Equal(5, cCreature.Skills[0].Rank);
 		}
 
 		/// <summary>Job 17: a positive item property (Enhancement) makes the item dearer, as the property grid reads its cost.</summary>

@@ -105,6 +105,42 @@ namespace NWN2Toolset.Tests
 			Assert.DoesNotContain(cReply.Line, cConv.Replies.Cast<NWN2ConversationLine>());
 		}
 
+		/// <summary>Copying a line whose link points at a line that no connector owns leaves that link out of the copy.</summary>
+		[Fact]
+		public void CopyingALineLeavesOutALinkToALineNoConnectorOwns()
+		{
+			NWN2GameConversation cConv = NewConversation();
+			NWN2ConversationConnector cEntry = cConv.InsertChild(null);
+			NWN2ConversationConnector cReply = cConv.InsertChild(cEntry);
+			cConv.InsertLink(cReply, cEntry.Line);
+			cEntry.Line.OwningConnector = null;
+
+			NWN2ConversationConnector cCopy = NWN2ConversationConnector.Replicate(cReply, cConv, true);
+			cCopy.FixupLinkRecursive(cConv, NWN2ConversationConnectorCollection.FromSubtree(cCopy));
+
+			Assert.Empty(cCopy.Line.Children.Cast<NWN2ConversationConnector>());
+		}
+
+		/// <summary>Renaming a script or a conversation to the name another of its kind holds is refused with a warning.</summary>
+		[Fact]
+		public void RenamingToTheNameAnotherResourceOfItsKindHoldsIsRefused()
+		{
+			NWN2GameModule cModule = m_cToolset.App.Module;
+			NWN2GameScript cFirst = cModule.AddResource(new NWN2GameScript(cModule.GetTemporaryName(ModuleResourceType.Script), cModule.TempDirectory, cModule.Repository)) as NWN2GameScript;
+			NWN2GameScript cSecond = cModule.AddResource(new NWN2GameScript(cModule.GetTemporaryName(ModuleResourceType.Script), cModule.TempDirectory, cModule.Repository)) as NWN2GameScript;
+			NWN2GameConversation cConv = NewConversation();
+			NWN2GameConversation cOther = NewConversation();
+			string sScript = cSecond.Name;
+			string sConv = cOther.Name;
+			using (new MessageBoxAnswer(DialogResult.OK))
+			{
+				cSecond.Name = cFirst.Name;
+				cOther.Name = cConv.Name;
+			}
+			Assert.Equal(sScript, cSecond.Resource.ResRef.Value);
+			Assert.Equal(sConv, cOther.Resource.ResRef.Value);
+		}
+
 		[Fact]
 		public void MovingALineUpAndDownKeepsItWithinItsSiblings()
 		{

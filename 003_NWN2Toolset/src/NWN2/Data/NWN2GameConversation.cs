@@ -73,10 +73,11 @@ namespace NWN2Toolset.NWN2.Data
 				if (strLegalName != string.Empty)
 				{
 					if (this.GameResourceContainer != null
-							&& this.GameResourceContainer.IsNameOccupied(NWN2Toolset.Data.ModuleResourceType.Script, strLegalName))
+							&& this.GameResourceContainer.IsNameOccupied(NWN2Toolset.Data.ModuleResourceType.Conversation, strLegalName))
 					{
 						MessageBox.Show(RMManager.GetString(GetType(), "Error_NameOccupied"), RMManager.GetString(GetType(), "Error_NameOccupied_Title"),
 							MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						return;
 					}
 					m_strName = strLegalName;
 

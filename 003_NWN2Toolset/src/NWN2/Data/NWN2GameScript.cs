@@ -83,11 +83,10 @@ namespace NWN2Toolset.NWN2.Data
 					if ( GameResourceContainer != null &&
 						 GameResourceContainer.IsNameOccupied( ModuleResourceType.Script, sNewName ) )
 					{
-						// The warning does not stop the rename: the name and ResRefs below are
-						// still changed after it is shown.
 						MessageBox.Show(	RMManager.GetString(GetType(), "Message_A_resource_of_that_name_and_type_already_exists_icolon_n_nName_resource_has_not_been_renamed"),
 											RMManager.GetString(GetType(), "Message_Caption_Naming_Conflict"), 
 											MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						return;
 					}
 				
 					m_sName = sNewName;
@@ -116,7 +115,7 @@ namespace NWN2Toolset.NWN2.Data
 					}
 				}
 
-				// This fires on every set, even when nothing changed.
+				// This fires on every set but a refused one, even when nothing changed.
 				if (m_dlgNameChanged != null)
 					m_dlgNameChanged(this, new NameChangedEventArgs(this, sOldName, m_sName));
 			}

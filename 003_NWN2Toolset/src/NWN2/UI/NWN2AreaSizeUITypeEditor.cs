@@ -127,13 +127,10 @@ namespace NWN2Toolset.NWN2.UI
 					if (module.ModuleInfo.EntryArea != null && module.ModuleInfo.EntryArea.Equals(area.AreaResource))
 					{
 						NWN2Toolset.NWN2.Views.NWN2AreaViewer viewer = NWN2ToolsetMainForm.App.GetViewerForResource(area) as NWN2Toolset.NWN2.Views.NWN2AreaViewer;
+						module.ModuleInfo.EntryPosition = module.ModuleInfo.EntryPosition + new Vector3(dx, dy, 0);
 
 						if (viewer != null)
 						{
-							// The entry point is only moved when the area viewer is open, so with
-							// no viewer it keeps its old position.
-							module.ModuleInfo.EntryPosition = module.ModuleInfo.EntryPosition + new Vector3(dx, dy, 0);
-
 							viewer.StartLocation.Position = module.ModuleInfo.EntryPosition;
 	
 							NetDisplayObjectCollection objects = new NetDisplayObjectCollection();

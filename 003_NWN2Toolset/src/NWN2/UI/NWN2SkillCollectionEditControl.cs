@@ -75,6 +75,9 @@ namespace NWN2Toolset.NWN2.UI
 				
 					listSkills.Columns["DecrementColumn"].EmbeddedControlTemplateType			= typeof(Button);
 					listSkills.Columns["IncrementColumn"].EmbeddedControlTemplateType 			= typeof(Button);
+					// Taken off first, as the rows are built again whenever the talk table changes.
+					listSkills.EmbeddedControlShow 	-= new GTLEmbeddedControlEventHandler(SkillsControlShow);
+					listSkills.EmbeddedControlHide 	-= new GTLEmbeddedControlEventHandler(SkillsControlHide);
 					listSkills.EmbeddedControlShow 	+= new GTLEmbeddedControlEventHandler(SkillsControlShow);
 					listSkills.EmbeddedControlHide 	+= new GTLEmbeddedControlEventHandler(SkillsControlHide);
 
@@ -253,7 +256,7 @@ namespace NWN2Toolset.NWN2.UI
 				e.Text					= "-";
 				b.Text					= "-";
 				b.Tag					= e.TreeNode;
-				b.Click					+= new System.EventHandler(Increment_Skill);
+				b.Click					+= new System.EventHandler(Decrement_Skill);
 				// Enabled is read when the button is shown, so a mode change reaches buttons only
 				// when they are next shown.
 				b.Enabled				= !m_ReadOnlyMode;
@@ -266,7 +269,7 @@ namespace NWN2Toolset.NWN2.UI
 				e.Text					= "+";
 				b.Text					= "+";
 				b.Tag					= e.TreeNode;
-				b.Click					+= new System.EventHandler(Decrement_Skill);
+				b.Click					+= new System.EventHandler(Increment_Skill);
 				b.Enabled				= !m_ReadOnlyMode;
 			}
 		}
@@ -276,12 +279,12 @@ namespace NWN2Toolset.NWN2.UI
 			if( e.Column == listSkills.Columns.GetColumnIndex("DecrementColumn") )
 			{
 				GTLSubItem SubItem = e.TreeNode.SubItems["DecrementColumn"];
-				e.Control.Click 			-= new System.EventHandler(Increment_Skill);
+				e.Control.Click 			-= new System.EventHandler(Decrement_Skill);
 			}
 			else if( e.Column == listSkills.Columns.GetColumnIndex("IncrementColumn") )
 			{
 				GTLSubItem SubItem = e.TreeNode.SubItems["IncrementColumn"];
-				e.Control.Click 			-= new System.EventHandler(Decrement_Skill);
+				e.Control.Click 			-= new System.EventHandler(Increment_Skill);
 			}
 		}
 		

@@ -713,12 +713,14 @@ namespace NWN2Toolset.NWN2.Data.ConversationData
             }
         }
 
-        // Records the owning connector's ID so FixupLink can later find the shared line again.
+        // Records the owning connector's ID so FixupLink can later find the shared line again. A line
+        // that no connector owns is dropped, and FixupLinkRecursive then removes the link.
         public void UnfixupLink(bool bRemoveLines)
         {
             if (this.Line.OwningConnector == null)
             {
                 m_cLine = null;
+                return;
             }
             m_cLinkedConnectorID = this.Line.OwningConnector.ConnectorID;
             if (this.Link == true)
@@ -770,10 +772,14 @@ namespace NWN2Toolset.NWN2.Data.ConversationData
             }
         }
 
-        // A link resolves if its target came from this conversation or can be found under another
-        // connector in cPeers.
+        // A link resolves if it recorded a target that came from this conversation or can be found
+        // under another connector in cPeers.
         private bool CanFixupLink(NWN2GameConversation cConversation, NWN2ConversationConnectorCollection cPeers)
         {
+            if (this.m_cLinkedConnectorID == null)
+            {
+                return false;
+            }
             if (this.m_cLinkedConnectorID.ConversationHash == cConversation.GetDataHashCode())
             {
                 return true;

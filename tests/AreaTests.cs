@@ -96,6 +96,23 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(new Vector3(29, 20, 0), cApp.Module.ModuleInfo.EntryPosition);
 		}
 
+		/// <summary>The area viewer closed with Yes (save) while the area's file cannot be written stays open.</summary>
+		[Fact]
+		public void AreaViewerClosedWithYesWhileItsSaveFailsStaysOpen()
+		{
+			NWN2GameArea cArea = NewArea("failarea", new Size(8, 8));
+			NWN2AreaViewer cViewer = m_cToolset.App.GetAllAreaViewers().Single(v => v.Area == cArea);
+			string sFile = ((OEIShared.IO.DirectoryResourceEntry)cArea.AreaResource).Filename;
+			File.Delete(sFile);
+			Directory.CreateDirectory(sFile);
+			using (new MessageBoxAnswer(DialogResult.Yes))
+			{
+				m_cToolset.App.CloseViewer(cViewer, false);
+			}
+			Assert.Contains(cViewer, m_cToolset.App.GetAllAreaViewers());
+			Directory.Delete(sFile);
+		}
+
 		/// <summary>What the property grid hands a type editor for the area's Size: the area, and a service that shows the editor's dialog.</summary>
 		private sealed class SizePropertyContext : ITypeDescriptorContext, IWindowsFormsEditorService
 		{

@@ -231,6 +231,24 @@ namespace NWN2Toolset.Tests
 			Assert.Null(cCreature.GetHasSpecialAbility(iSpell, out iCount));
 		}
 
+		/// <summary>The Basics page's subrace, type and gender boxes show the creature's own; the subrace box lists the subraces and a pick is stored as its subrace.</summary>
+		[Fact]
+		public void BasicsPageShowsTheCreaturesSubraceTypeAndGenderAndStoresTheSubrace()
+		{
+			m_cToolset.App.DoNewModule(true);
+			NWN2CreatureBlueprint cCreature = (NWN2CreatureBlueprint)NewBlueprint(NWN2ObjectType.Creature, NWN2BlueprintLocationType.Module);
+			m_cToolset.App.CreateNewPropertyPanel(new object[] { cCreature }, null, false, "creature");
+			TabControl cTabs = (TabControl)Field(m_cToolset.App.PropertiesView.Control, "m_cTabs");
+			cTabs.SelectedTab = cTabs.TabPages.Cast<TabPage>().First(p => p.Controls[0] is NWN2CreatureBasics);
+			Application.DoEvents();
+			Assert.Equal(cCreature.AppearanceType, ((ComboBox)Field(cTabs.SelectedTab.Controls[0], "typecmbbox")).SelectedItem);
+			Assert.Equal(cCreature.Gender2DA, ((ComboBox)Field(cTabs.SelectedTab.Controls[0], "gendercmbbox")).SelectedItem);
+			ComboBox cBox = (ComboBox)Field(cTabs.SelectedTab.Controls[0], "racecmbbox");
+			Assert.Equal(cCreature.Subrace, cBox.SelectedItem);
+			cBox.SelectedIndex = 1;
+			Assert.Equal("moon elf", cCreature.Subrace.Value);
+		}
+
 		/// <summary>On the creature's skills page the minus button by a skill lowers its rank and the plus button raises it.</summary>
 		[Fact]
 		public void SkillsPageMinusLowersAndPlusRaisesTheRank()

@@ -176,5 +176,29 @@ namespace NWN2Toolset.Tests
 			Assert.Same(cCampaign, NWN2CampaignManager.Instance.ActiveCampaign);
 			NWN2CampaignManager.Instance.Campaigns.Remove(cCampaign);
 		}
+
+		/// <summary>A campaign folder made on disk while the toolset runs is added to the campaign list on the UI thread.</summary>
+		[Fact]
+		public void CampaignFolderMadeOnDiskIsAddedOnTheUIThread()
+		{
+			// The user's campaign folder is watched when it is there at start, so the test runs in a toolset started after.
+			Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Neverwinter Nights 2", "Campaigns"));
+			if (ToolsetFixture.RanInOwnProcess(this))
+			{
+				return;
+			}
+			int iAddedOn = 0;
+			OEIShared.Utils.OEICollectionWithEvents.ChangeHandler dAdded = (c, i, o) => { iAddedOn = System.Threading.Thread.CurrentThread.ManagedThreadId; };
+			NWN2CampaignManager.Instance.Campaigns.Inserted += dAdded;
+			string sName = "w" + Guid.NewGuid().ToString("N");
+			Directory.CreateDirectory(Path.Combine(((FileSystemWatcher)Field(NWN2CampaignManager.Instance, "m_cMonitor")).Path, sName));
+			for (DateTime dtEnd = DateTime.Now.AddSeconds(10); iAddedOn == 0 && DateTime.Now < dtEnd; System.Threading.Thread.Sleep(20))
+			{
+				Application.DoEvents();
+			}
+			NWN2CampaignManager.Instance.Campaigns.Inserted -= dAdded;
+			NWN2CampaignManager.Instance.Campaigns.Remove(NWN2CampaignManager.Instance.Campaigns.Cast<NWN2Campaign>().Single(c => c.Name == sName));
+			Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, iAddedOn);
+		}
 	}
 }

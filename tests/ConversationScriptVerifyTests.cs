@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -176,6 +177,31 @@ namespace NWN2Toolset.Tests
 			Assert.Equal(cConv.Name, cResult.Text);
 			Assert.Equal("Beware the dragon.", cResult.SubItems[1].Text);
 			Assert.False(cConv.Loaded);
+		}
+
+		/// <summary>Replace keeps to the Whole word and Case sensitive boxes, and an empty find text matches no line.</summary>
+		[Fact]
+		public void ConversationReplaceKeepsToTheWholeWordAndCaseOptions()
+		{
+			using (NWN2ConversationSearchDialog cDialog = new NWN2ConversationSearchDialog(m_cToolset.App))
+			{
+				Func<string, string, bool, bool, string> Replace = (sText, sFind, bWhole, bCase) =>
+				{
+					Field<TextBox>(cDialog, "tbFind").Text = sFind;
+					Field<TextBox>(cDialog, "tbReplace").Text = "dog";
+					Field<CheckBox>(cDialog, "cbWhole").Checked = bWhole;
+					Field<CheckBox>(cDialog, "cbCaseSensitive").Checked = bCase;
+					MethodInfo cMatches = typeof(NWN2ConversationSearchDialog).GetMethod("doesItemContainSearchText", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+					if (!(bool)cMatches.Invoke(cDialog, new object[] { sText }))
+						return null;
+					return (string)typeof(NWN2ConversationSearchDialog).GetMethod("replaceSearchText", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cDialog, new object[] { sText });
+				};
+				Assert.Equal("Scatter the dog, dog.", Replace("Scatter the cat, Cat.", "cat", true, false));
+				Assert.Equal("the dog", Replace("the Cat", "CAT", true, false));
+				Assert.Equal("dogs and dogs", Replace("cats and cats", "cat", false, false));
+				Assert.Equal("Cat, cats, dog", Replace("Cat, cats, cat", "cat", true, true));
+				Assert.Null(Replace("Anything", "", false, true));
+			}
 		}
 
 		private static T Field<T>(object oOwner, string sName)

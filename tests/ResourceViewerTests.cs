@@ -130,6 +130,39 @@ namespace NWN2Toolset.Tests
 			}
 		}
 
+		/// <summary>A journal or faction viewer closed while its file cannot be written stays open; the journal viewer still numbers new entries.</summary>
+		[Fact]
+		public void JournalAndFactionViewersClosedWhileTheirSaveFailsStayOpen()
+		{
+			m_cToolset.App.DoNewModule(true);
+			string sFolder = m_cToolset.App.Module.Repository.DirectoryName;
+			NWN2JournalViewer cJournalViewer = ViewMenu<NWN2JournalViewer>("ViewModuleJournal_Click");
+			NWN2FactionViewer cFactionViewer = ViewMenu<NWN2FactionViewer>("ViewFactionData_Click");
+			string[] aFiles = { Path.Combine(sFolder, cJournalViewer.Journal.Resource.FullName), Path.Combine(sFolder, "factions.fac") };
+			foreach (string sFile in aFiles)
+			{
+				File.Delete(sFile);
+				Directory.CreateDirectory(sFile);
+			}
+			using (new MessageBoxAnswer(DialogResult.OK))
+			{
+				m_cToolset.App.CloseViewer(cJournalViewer, false);
+				m_cToolset.App.CloseViewer(cFactionViewer, false);
+			}
+			Assert.Contains(cJournalViewer, m_cToolset.App.GetAllViewers());
+			Assert.Contains(cFactionViewer, m_cToolset.App.GetAllViewers());
+			Call(cJournalViewer, "OnAddCategory", null, EventArgs.Empty);
+			cJournalViewer.Journal.Categories[0].AddEntry();
+			Assert.Equal(11u, cJournalViewer.Journal.Categories[0].AddEntry().ID);
+			foreach (string sFile in aFiles)
+			{
+				Directory.Delete(sFile);
+			}
+			m_cToolset.App.CloseViewer(cJournalViewer, false);
+			m_cToolset.App.CloseViewer(cFactionViewer, false);
+			Assert.True(File.Exists(aFiles[0]) && File.Exists(aFiles[1]));
+		}
+
 		[Fact]
 		public void FactionAddedAndStandingChangedInTheGridStandAfterSaveAndReopen()
 		{

@@ -458,15 +458,23 @@ namespace NWN2Toolset.NWN2.Dialogs
                 {
                     NWN2ToolsetMainForm.App.ShowResource(next.Convo);
                 }
-                if (next.isReply)
+                // As in gotoNextResult, a hit without a tree node is not selected, but is still
+                // replaced on the next click.
+                try
                 {
-                    next.Convo.Replies[next.matchLine].OwningConnector.TreeNode.Selected = true;
-                    next.Convo.Replies[next.matchLine].OwningConnector.TreeNode.EnsureVisible();
+                    if (next.isReply)
+                    {
+                        next.Convo.Replies[next.matchLine].OwningConnector.TreeNode.Selected = true;
+                        next.Convo.Replies[next.matchLine].OwningConnector.TreeNode.EnsureVisible();
+                    }
+                    else
+                    {
+                        next.Convo.Entries[next.matchLine].OwningConnector.TreeNode.Selected = true;
+                        next.Convo.Entries[next.matchLine].OwningConnector.TreeNode.EnsureVisible();
+                    }
                 }
-                else
+                catch (Exception)
                 {
-                    next.Convo.Entries[next.matchLine].OwningConnector.TreeNode.Selected = true;
-                    next.Convo.Entries[next.matchLine].OwningConnector.TreeNode.EnsureVisible();
                 }
             }
             else
@@ -492,27 +500,18 @@ namespace NWN2Toolset.NWN2.Dialogs
             {
                 // Case-insensitive mode compares upper-cased copies. The indexes are applied to
                 // the original text, which assumes ToUpper keeps the length.
-                int index = text.ToUpper().IndexOf(tbFind.Text.ToUpper());
+                int index = findSearchText(text.ToUpper(), tbFind.Text.ToUpper());
                 if (index < 0)
                 {
                     return text;
                 }
                 text = text.Remove(index, tbFind.Text.Length);
                 text = text.Insert(index, tbReplace.Text);
-                if (!cbWhole.Checked)
-                {
-                    index += tbReplace.Text.Length;
-                }
-                else
-                {
-                    // With whole-word matching, the scan resumes at an offset from
-                    // findFirstWithSpaceDelim(find, replace), not at the end of the replacement.
-                    index += findFirstWithSpaceDelim(tbFind.Text, tbReplace.Text);
-                }
-                while (stringContains(text.Substring(index).ToUpper(), tbFind.Text.ToUpper()))
+                index += tbReplace.Text.Length;
+                while (findSearchText(text.Substring(index).ToUpper(), tbFind.Text.ToUpper()) >= 0)
                 {
                     string rest = text.Substring(index);
-                    index += rest.ToUpper().IndexOf(tbFind.Text.ToUpper());
+                    index += findSearchText(rest.ToUpper(), tbFind.Text.ToUpper());
                     text = text.Remove(index, tbFind.Text.Length);
                     text = text.Insert(index, tbReplace.Text);
                     index += tbReplace.Text.Length;
@@ -525,18 +524,26 @@ namespace NWN2Toolset.NWN2.Dialogs
             else
             {
                 int index = 0;
-                // The case-sensitive whole-word check, stringContains, is case-exact, but the
-                // position is located case-insensitively.
+                // The case-sensitive whole-word check and position are both case-exact.
                 while (stringContains(text.Substring(index), tbFind.Text))
                 {
                     string rest = text.Substring(index);
-                    index += rest.ToUpper().IndexOf(tbFind.Text.ToUpper());
+                    index += findFirstWithSpaceDelim(rest, tbFind.Text);
                     text = text.Remove(index, tbFind.Text.Length);
                     text = text.Insert(index, tbReplace.Text);
                     index += tbReplace.Text.Length;
                 }
             }
             return text;
+        }
+
+        /// <summary>
+        /// Where chk starts in str: as a whole word when Whole word is ticked, else anywhere; -1
+        /// when it is not there.
+        /// </summary>
+        private int findSearchText(string str, string chk)
+        {
+            return cbWhole.Checked ? findFirstWithSpaceDelim(str, chk) : str.IndexOf(chk);
         }
 
         /// <summary>
@@ -816,11 +823,16 @@ namespace NWN2Toolset.NWN2.Dialogs
 
         private bool doesItemContainSearchText(string str)
         {
-            // Whole-word mode ignores the regex pattern. With RegEx ticked it does a
-            // case-insensitive plain word match.
+            // An empty find text matches nothing. Whole-word mode ignores the regex pattern and
+            // does a plain word match, case-insensitive unless Case sensitive is ticked (with
+            // RegEx ticked, always).
+            if (tbFind.Text.Length == 0)
+            {
+                return false;
+            }
             if (cbWhole.Checked)
             {
-                if (cbRegEx.Checked)
+                if (cbRegEx.Checked || !cbCaseSensitive.Checked)
                 {
                     return stringContains(str.ToUpper(), tbFind.Text.ToUpper());
                 }
@@ -966,7 +978,8 @@ namespace NWN2Toolset.NWN2.Dialogs
                 string testStr = findNextWithSpaceDelim(str, oldIndex);
                 if (testStr == chk)
                 {
-                    return oldIndex;
+                    // The token starts after the single space findNextWithSpaceDelim skips.
+                    return str.IndexOf(chk, oldIndex);
                 }
 
                 // Skips the token and one delimiter. A run of delimiters yields empty tokens,

@@ -88,6 +88,10 @@ namespace NWN2Toolset.NWN2.Views
         /// ignores the change event that write raises, so the marker is not moved back over itself.
         /// </summary>
         private bool m_bEntryPointUpdating;
+        /// <summary>
+        /// Set when the last SaveContents failed with an error.
+        /// </summary>
+        private bool m_bSaveFailed;
         private bool m_bInNorthModelPositionUpdate;
         /// <summary>
         /// Starts false, so the north marker exists only after the toolbar button has been toggled
@@ -995,13 +999,14 @@ namespace NWN2Toolset.NWN2.Views
 
         /// <summary>
         /// Autosave skips both version-control hooks. A manual save reports to version control and
-        /// returns its result, so one answer can carry across several saves. Errors are shown and
-        /// the incoming result is returned unchanged.
+        /// returns its result, so one answer can carry across several saves. Errors are shown,
+        /// recorded for Close, and the incoming result is returned unchanged.
         /// </summary>
         public OEIShared.UI.OEIMessageBoxResult SaveContents(bool bAutoSave, OEIShared.UI.OEIMessageBoxResult globalResult)
         {
             try
             {
+                m_bSaveFailed = false;
                 if (bAutoSave || NWN2ToolsetMainForm.VersionControlManager.OnResourceSaving(ViewedResource))
                 {
                     Area.OEISerialize();
@@ -1013,6 +1018,7 @@ namespace NWN2Toolset.NWN2.Views
             catch (Exception e)
             {
                 MessageBox.Show(e.ToString());
+                m_bSaveFailed = true;
             }
 
             return globalResult;
@@ -1105,7 +1111,8 @@ namespace NWN2Toolset.NWN2.Views
         #region Viewing/URHO Methods
         /// <summary>
         /// Returns true when the viewer may close. Cancel returns false and changes nothing. No
-        /// closes without saving. Yes saves, then closes. Any exception is shown and returns false.
+        /// closes without saving. Yes saves, then closes, or returns false when the save fails.
+        /// Any exception is shown and returns false.
         /// </summary>
         public bool Close(bool bAttemptToSave)
         {
@@ -1124,6 +1131,8 @@ namespace NWN2Toolset.NWN2.Views
                             return false;
                         case DialogResult.Yes:
                         SaveContents(false, OEIShared.UI.OEIMessageBoxResult.Default);
+                            if (m_bSaveFailed)
+                                return false;
                             break;
                     }
                 }

@@ -46,6 +46,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			try
 			{
+				m_bSaveFailed = false;
 				if (!bAutoSave)
 				{
 					// Only manual saves go through version control; a false result aborts the save
@@ -66,9 +67,10 @@ namespace NWN2Toolset.NWN2.Views
 			}
 			catch (Exception e)
 			{
-				// Any failure, including from version control, is shown to the user and the save
-				// returns the caller's result as if nothing failed.
+				// Any failure, including from version control, is shown to the user and recorded
+				// for Close; the save returns the caller's result.
 				MessageBox.Show(e.ToString());
+				m_bSaveFailed = true;
 			}
 
 			return globalResult;
@@ -125,9 +127,13 @@ namespace NWN2Toolset.NWN2.Views
 					DialogResult result = MessageBox.Show(OEILocalization.RMManager.GetString(this.GetType(),"SaveBeforeClosing"), OEILocalization.RMManager.GetString(this.GetType(),"SaveChanges"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 					if (result == DialogResult.Yes)
 					{
-						// The save result is ignored, so a failed or refused save still lets the
-						// viewer close.
+						// A refused save still lets the viewer close; a failed one keeps it open, so
+						// its changes are not lost.
 						SaveContents(false, OEIMessageBoxResult.None);
+						if (m_bSaveFailed)
+						{
+							return false;
+						}
 					}
 					else if (result == DialogResult.Cancel)
 					{

@@ -42,6 +42,8 @@ namespace NWN2Toolset.NWN2.Views
 		private System.Windows.Forms.Button button1;
 		private System.Windows.Forms.Button button2;
 		private bool m_bLoading;
+		// Set when the last SaveContents failed with an error.
+		private bool m_bSaveFailed;
 		private NWN2GameConversation m_cConversation;
 		private Crownwood.DotNetMagic.Controls.TabControl tabControl;
 		private GlacialComponents.Controls.GlacialTreeList.GlacialTreeList root_GlacialTreeList;

@@ -37,6 +37,9 @@ namespace NWN2Toolset.NWN2.Views
 		
 		private NWN2FactionData m_Faction = null;
 
+		// Set when the last SaveContents failed with an error.
+		private bool m_bSaveFailed;
+
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.Splitter splitter1;
 		private System.Windows.Forms.Splitter splitter2;
@@ -144,6 +147,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			try
 			{
+				m_bSaveFailed = false;
 				// Version control hooks run only for explicit saves. Autosaves write the file
 				// directly.
 				if ( !bAutoSave )
@@ -169,6 +173,7 @@ namespace NWN2Toolset.NWN2.Views
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.ToString());
+				m_bSaveFailed = true;
 			}
 			return globalResult;
 		}
@@ -180,11 +185,15 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			try 
 			{
-				// SaveContents catches its own exceptions, so a failed save still lets Close
-				// return true.
+				// SaveContents catches its own exceptions; a failed save keeps the viewer open, so
+				// its changes are not lost.
 				if (bAttemptToSave)
 				{
 					SaveContents(false, new OEIMessageBoxResult());
+					if (m_bSaveFailed)
+					{
+						return false;
+					}
 				}
 				return true;
 			}

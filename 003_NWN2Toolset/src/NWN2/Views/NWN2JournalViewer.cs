@@ -359,6 +359,7 @@ namespace NWN2Toolset.NWN2.Views
 		{
 			try
 			{
+				mbSaveFailed = false;
 				// Version control is consulted only on manual saves. A refusal returns the
 				// caller's result unchanged and skips serialization.
 				if (!bAutoSave && !NWN2ToolsetMainForm.VersionControlManager.OnResourceSaving(ViewedResource))
@@ -372,6 +373,7 @@ namespace NWN2Toolset.NWN2.Views
 			catch( System.Exception exc )
 			{
 				MessageBox.Show( exc.ToString() );
+				mbSaveFailed = true;
 			}
 
 			return globalResult;
@@ -386,7 +388,16 @@ namespace NWN2Toolset.NWN2.Views
 				UnHookUpJournal();
 
 				if( bAttemptToSave )
+				{
 					SaveContents(false, 0);
+					// A failed save keeps the viewer open, hooked up again, so its changes are
+					// not lost.
+					if( mbSaveFailed )
+					{
+						HookUpJournal();
+						return false;
+					}
+				}
 
 				return true;
 			}
@@ -1543,6 +1554,8 @@ namespace NWN2Toolset.NWN2.Views
 		private System.ComponentModel.IContainer components;
 		private GlacialComponents.Controls.GlacialTreeList.GlacialTreeList treeView;
 		private NWN2Toolset.NWN2.Data.Journal.NWN2Journal mcJournal;
+		// Set when the last SaveContents failed with an error.
+		private bool mbSaveFailed;
 		private Crownwood.DotNetMagic.Controls.TabControl tabControl;
 		private System.Windows.Forms.Splitter splitter1;
 		private System.Windows.Forms.Panel panel2;

@@ -90,6 +90,8 @@ namespace NWN2Toolset.NWN2.Data.Campaign
                      cMonitor.Deleted += new FileSystemEventHandler( control_Deleted );
                     cMonitor.Renamed += new RenamedEventHandler( control_Renamed );
                     cMonitor.IncludeSubdirectories = true;
+                    // Events are raised on the UI thread, where the campaign list is read and changed.
+                    cMonitor.SynchronizingObject = NWN2ToolsetMainForm.App;
                     cMonitor.EnableRaisingEvents = true;
                 }
             }
@@ -273,7 +275,7 @@ namespace NWN2Toolset.NWN2.Data.Campaign
             }
         }
         /// <summary>
-        /// Runs on a watcher thread, not the UI thread.
+        /// Runs on the UI thread, through the watcher's SynchronizingObject.
         /// </summary>
         void control_Created(object sender, FileSystemEventArgs e)
         {

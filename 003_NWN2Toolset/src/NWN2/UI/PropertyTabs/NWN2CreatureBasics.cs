@@ -614,7 +614,7 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
                     {
                         if(null != package && NWN2RulesLib.TRUE == blueprintstats.GetHasClass(package.GetClassID()))
                         {
-                            TwoDAReference reference = new TwoDAReference( "classes2da", "ID", true, i);
+                            TwoDAReference reference = new TwoDAReference( BP.StartingPackage.TwoDAName, BP.StartingPackage.ColumnName, true, i);
                             startpkgcmbbox.Items.Add(reference);
                         }
                     }
@@ -884,8 +884,8 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
             if(
                 !FillComboBoxFrom2DA( 
                 racecmbbox, 
-                "racialtypes2da",
-                "ID",
+                Demeanor.StringEncryptor.ᐁ("ᓛᓊᓌᓒᓊᓕᓜᓞᓋᓝᓢᓙᓎᓜ"),
+                Demeanor.StringEncryptor.ᐁ("ᒷᓊᓖᓎ"),
                 true
                 )
             )
@@ -897,8 +897,8 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
             if(
                 !FillComboBoxFrom2DA( 
                 typecmbbox,
-                "appearance2da",
-                "LABEL",
+                Demeanor.StringEncryptor.ᐁ("ᓊᓙᓙᓎᓊᓛᓊᓗᓌᓎ"),
+                Demeanor.StringEncryptor.ᐁ("ᒼᒽᒻᒲᒷᒰᓈᒻᒮᒯ"),
                 true
                 )
             )
@@ -910,8 +910,8 @@ namespace NWN2Toolset.NWN2.UI.PropertyTabs
             if(
                 !FillComboBoxFrom2DA( 
                 gendercmbbox,
-                "gender2da",
-                "NAME",
+                Demeanor.StringEncryptor.ᐁ("ᓐᓎᓗᓍᓎᓛ"),
+                Demeanor.StringEncryptor.ᐁ("ᒷᒪᒶᒮ"),
                 true
                 )
             )

@@ -183,6 +183,8 @@ namespace NWN2Toolset.Tests
 		[Fact]
 		public void ConversationReplaceKeepsToTheWholeWordAndCaseOptions()
 		{
+			MethodInfo cMatches = typeof(NWN2ConversationSearchDialog).GetMethod("doesItemContainSearchText", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+			MethodInfo cReplace = typeof(NWN2ConversationSearchDialog).GetMethod("replaceSearchText", BindingFlags.Instance | BindingFlags.NonPublic);
 			using (NWN2ConversationSearchDialog cDialog = new NWN2ConversationSearchDialog(m_cToolset.App))
 			{
 				Func<string, string, bool, bool, string> Replace = (sText, sFind, bWhole, bCase) =>
@@ -191,10 +193,9 @@ namespace NWN2Toolset.Tests
 					Field<TextBox>(cDialog, "tbReplace").Text = "dog";
 					Field<CheckBox>(cDialog, "cbWhole").Checked = bWhole;
 					Field<CheckBox>(cDialog, "cbCaseSensitive").Checked = bCase;
-					MethodInfo cMatches = typeof(NWN2ConversationSearchDialog).GetMethod("doesItemContainSearchText", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
 					if (!(bool)cMatches.Invoke(cDialog, new object[] { sText }))
 						return null;
-					return (string)typeof(NWN2ConversationSearchDialog).GetMethod("replaceSearchText", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cDialog, new object[] { sText });
+					return (string)cReplace.Invoke(cDialog, new object[] { sText });
 				};
 				Assert.Equal("Scatter the dog, dog.", Replace("Scatter the cat, Cat.", "cat", true, false));
 				Assert.Equal("the dog", Replace("the Cat", "CAT", true, false));
